@@ -1,0 +1,85 @@
+using FastReport.Export.BIFF8;
+
+namespace HyperlinkRecords
+{
+  internal class HyperlinkRecord
+  {
+    private string url;
+    internal ushort FirstRow;
+    internal ushort LastRow;
+    internal ushort FirstColumn;
+    internal ushort LastColumn;
+    internal uint Options;
+    private bool containsMarker;
+
+    private void WriteUrlMoniker(StreamHelper stream)
+    {
+      byte[] buffer = new byte[16 /*0x10*/]
+      {
+        (byte) 224 /*0xE0*/,
+        (byte) 201,
+        (byte) 234,
+        (byte) 121,
+        (byte) 249,
+        (byte) 186,
+        (byte) 206,
+        (byte) 17,
+        (byte) 140,
+        (byte) 130,
+        (byte) 0,
+        (byte) 170,
+        (byte) 0,
+        (byte) 75,
+        (byte) 169,
+        (byte) 11
+      };
+      stream.WriteBytes(buffer);
+      uint urlLength = (uint) (this.url.Length * 4);
+      stream.WriteUInt32(urlLength);
+      for (int index = 0; index < this.url.Length; ++index)
+        stream.WriteUInt16(this.url[index]);
+      stream.WriteUInt16((ushort) 0);
+    }
+
+    internal HyperlinkRecord(string url)
+    {
+      this.url = url;
+      this.containsMarker = url.Contains(Localization4.StringTable.J1xn0ktl0sW(446840));
+    }
+
+    internal void WriteHyperlink(StreamHelper stream)
+    {
+      byte[] buffer = new byte[16 /*0x10*/]
+      {
+        (byte) 208 /*0xD0*/,
+        (byte) 201,
+        (byte) 234,
+        (byte) 121,
+        (byte) 249,
+        (byte) 186,
+        (byte) 206,
+        (byte) 17,
+        (byte) 140,
+        (byte) 130,
+        (byte) 0,
+        (byte) 170,
+        (byte) 0,
+        (byte) 75,
+        (byte) 169,
+        (byte) 11
+      };
+      this.Options = 3U;
+      ushort recordLength = (ushort) (32 /*0x20*/ + (20 + this.url.Length * 2 + 2));
+      stream.WriteUInt16((ushort) 440);
+      stream.WriteUInt16(recordLength);
+      stream.WriteUInt16(this.FirstRow);
+      stream.WriteUInt16(this.LastRow);
+      stream.WriteUInt16(this.FirstColumn);
+      stream.WriteUInt16(this.LastColumn);
+      stream.WriteBytes(buffer);
+      stream.WriteUInt32(2U);
+      stream.WriteUInt32(this.Options);
+      this.WriteUrlMoniker(stream);
+    }
+  }
+}

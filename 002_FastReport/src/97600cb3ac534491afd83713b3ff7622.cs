@@ -1,0 +1,10 @@
+namespace PropertySets
+{
+  internal class PropertySetEntry
+  {
+    internal uint PropertyId;
+    internal uint Offset;
+    internal uint ValueType;
+    internal object Value;
+  }
+}

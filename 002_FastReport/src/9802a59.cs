@@ -1,0 +1,352 @@
+using System;
+using System.Collections.Generic;
+using NumberSpelling.Primary;
+
+namespace NumberSpelling.Primary
+{
+	internal class NumberWordsPrimary : NumberConverterBase
+	{
+		private static Dictionary<string, CultureEntry> currencies;
+		private static string[] units;
+		private static string[] tens;
+		private static string[] hundreds;
+		private static DeclensionForms primaryForm;
+		private static DeclensionForms secondaryForm;
+		private static DeclensionForms tertiaryForm;
+		private static DeclensionForms quaternaryForm;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string UnitWord(bool male, long number)
+		{
+			return units[number];
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string TensWord(bool male, long number)
+		{
+			return tens[number];
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string HundredsWord(bool male, long number)
+		{
+			return hundreds[number / 100];
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override DeclensionForms GetPrimaryForm()
+		{
+			return primaryForm;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override DeclensionForms GetSecondaryForm()
+		{
+			return secondaryForm;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override DeclensionForms GetTertiaryForm()
+		{
+			return tertiaryForm;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override DeclensionForms GetQuaternaryForm()
+		{
+			return quaternaryForm;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override CultureEntry FindCurrency(string currencyName)
+		{
+			return currencies[currencyName];
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string GetPrefixWord()
+		{
+			return "-0";
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string GetSuffixWord()
+		{
+			return "-1";
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string GetJoinWord()
+		{
+			return " ";
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string GetSpacerWord()
+		{
+			return " ";
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string GetEndWord()
+		{
+			return "-2";
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static NumberWordsPrimary()
+		{
+			units = new string[]
+			{
+				"",
+				StringTable.J1xn0ktl0sW(221808), StringTable.J1xn0ktl0sW(221816), StringTable.J1xn0ktl0sW(221824),
+				StringTable.J1xn0ktl0sW(221832), StringTable.J1xn0ktl0sW(221844), StringTable.J1xn0ktl0sW(221854),
+				StringTable.J1xn0ktl0sW(221862), StringTable.J1xn0ktl0sW(221872), StringTable.J1xn0ktl0sW(221882),
+				StringTable.J1xn0ktl0sW(221890), StringTable.J1xn0ktl0sW(221898), StringTable.J1xn0ktl0sW(221912),
+				StringTable.J1xn0ktl0sW(221928), StringTable.J1xn0ktl0sW(221942), StringTable.J1xn0ktl0sW(221958),
+				StringTable.J1xn0ktl0sW(221974), StringTable.J1xn0ktl0sW(221990), StringTable.J1xn0ktl0sW(222002),
+				StringTable.J1xn0ktl0sW(222014)
+			};
+
+			tens = new string[]
+			{
+				"",
+				StringTable.J1xn0ktl0sW(221890), StringTable.J1xn0ktl0sW(222028), StringTable.J1xn0ktl0sW(222040),
+				StringTable.J1xn0ktl0sW(222048), StringTable.J1xn0ktl0sW(222058), StringTable.J1xn0ktl0sW(222072),
+				StringTable.J1xn0ktl0sW(222082), StringTable.J1xn0ktl0sW(222096), StringTable.J1xn0ktl0sW(222110)
+			};
+
+			hundreds = new string[]
+			{
+				"",
+				StringTable.J1xn0ktl0sW(222120), StringTable.J1xn0ktl0sW(222128), StringTable.J1xn0ktl0sW(222142),
+				StringTable.J1xn0ktl0sW(222154), StringTable.J1xn0ktl0sW(222170), StringTable.J1xn0ktl0sW(222184),
+				StringTable.J1xn0ktl0sW(222196), StringTable.J1xn0ktl0sW(222210), StringTable.J1xn0ktl0sW(222224)
+			};
+
+			primaryForm = new DeclensionForms(StringTable.J1xn0ktl0sW(222236));
+			secondaryForm = new DeclensionForms(StringTable.J1xn0ktl0sW(222248));
+			tertiaryForm = new DeclensionForms(StringTable.J1xn0ktl0sW(222264));
+			quaternaryForm = new DeclensionForms(StringTable.J1xn0ktl0sW(222282));
+
+			currencies = new Dictionary<string, CultureEntry>(3);
+			currencies.Add(StringTable.J1xn0ktl0sW(153564), new CultureEntry(
+				new DeclensionForms(StringTable.J1xn0ktl0sW(222300)),
+				new DeclensionForms(StringTable.J1xn0ktl0sW(222312))));
+			currencies.Add(StringTable.J1xn0ktl0sW(219198), new CultureEntry(
+				new DeclensionForms(StringTable.J1xn0ktl0sW(222332)),
+				new DeclensionForms(StringTable.J1xn0ktl0sW(222344))));
+			currencies.Add(StringTable.J1xn0ktl0sW(222354), new CultureEntry(
+				new DeclensionForms(StringTable.J1xn0ktl0sW(222364)),
+				new DeclensionForms(StringTable.J1xn0ktl0sW(222378))));
+		}
+	}
+}
+
+
+namespace NumberSpelling.Variants
+{
+	internal class NumberWordsSecondary : NumberConverterBase
+	{
+		private static Dictionary<string, CultureEntry> currencies;
+		private static DeclensionForms primaryForm;
+		private static DeclensionForms secondaryForm;
+		private static DeclensionForms tertiaryForm;
+		private static DeclensionForms quaternaryForm;
+		private bool useAlternateOne = false;
+		private static string[] hundreds;
+		private static string[] tens;
+		private static string[] units;
+		private static string[] twenties;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override CultureEntry FindCurrency(string currencyName)
+		{
+			currencyName = currencyName.ToUpper();
+			return currencies[currencyName];
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string UnitWord(bool male, long number)
+		{
+			if(useAlternateOne && number == 1)
+				return "эки";
+
+			return units[number];
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string HundredsWord(bool male, long number)
+		{
+			return hundreds[number / 100];
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override DeclensionForms GetTertiaryForm()
+		{
+			return tertiaryForm;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override DeclensionForms GetSecondaryForm()
+		{
+			return secondaryForm;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string GetSuffixWord()
+		{
+			return "-1";
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string TensWord(bool male, long number)
+		{
+			return tens[number];
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override DeclensionForms GetPrimaryForm()
+		{
+			return primaryForm;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override DeclensionForms GetQuaternaryForm()
+		{
+			return quaternaryForm;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string GetPrefixWord()
+		{
+			return "-0";
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string ConvertToWords(long value, DeclensionForms forms, int position)
+		{
+			long hundred = value % 1000;
+			if(hundred == 0)
+				return "";
+
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+
+			string hundredString = HundredsWord(forms.kSHhgHRtF5k, hundred);
+			if(hundredString != "")
+				sb.Append(hundredString);
+
+			string separator = GetSpacerWord();
+			if (value < 1000 && hundredString == "")
+				separator = "";
+
+			hundred %= 100;
+
+			if(position == 3 || position == 4 || position == 5)
+				useAlternateOne = true;
+			else
+				useAlternateOne = false;
+
+			if(hundred > 20 && hundred < 30)
+				sb.Append(separator + twenties[hundred-21]);
+			else if(hundred < S4nnhAFT5pc())
+			{
+				string number = UnitWord(forms.kSHhgHRtF5k, hundred);
+
+				if(number != "")
+					sb.Append(separator + number);
+			}
+			else
+			{
+				string decimalPart = TensWord(forms.kSHhgHRtF5k, hundred/10);
+				string number = UnitWord(forms.kSHhgHRtF5k, hundred % 10);
+
+				if (decimalPart != "" && number != "")
+					sb.Append(separator + decimalPart + GetJoinWord() + number);
+				else if (decimalPart != "")
+					sb.Append(separator + decimalPart);
+				else if (number != "")
+					sb.Append(separator + number);
+			}
+
+
+			sb.Append(" ");
+			sb.Append(AmBnhJ7pMZw(value, forms));
+
+			if(sb.Length != 0)
+				sb.Append(" ");
+
+			return sb.ToString().TrimStart(new char[]{' '});
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string GetJoinWord()
+		{
+			return "бүтүн";
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string GetSpacerWord()
+		{
+			return " ";
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		protected override string GetEndWord()
+		{
+			return "-2";
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static NumberWordsSecondary()
+		{
+			primaryForm = new DeclensionForms(StringTable.J1xn0ktl0sW(222444));
+			secondaryForm = new DeclensionForms(StringTable.J1xn0ktl0sW(222454), StringTable.J1xn0ktl0sW(222470));
+			tertiaryForm = new DeclensionForms(StringTable.J1xn0ktl0sW(222490), StringTable.J1xn0ktl0sW(222510));
+			quaternaryForm = new DeclensionForms(StringTable.J1xn0ktl0sW(222532), StringTable.J1xn0ktl0sW(222548));
+
+			hundreds = new string[]
+			{
+				"",
+				StringTable.J1xn0ktl0sW(222570), StringTable.J1xn0ktl0sW(222582), StringTable.J1xn0ktl0sW(222606),
+				StringTable.J1xn0ktl0sW(222632), StringTable.J1xn0ktl0sW(222662), StringTable.J1xn0ktl0sW(222686),
+				StringTable.J1xn0ktl0sW(222712), StringTable.J1xn0ktl0sW(222738), StringTable.J1xn0ktl0sW(222764)
+			};
+
+			tens = new string[]
+			{
+				"",
+				StringTable.J1xn0ktl0sW(222790), StringTable.J1xn0ktl0sW(222802), StringTable.J1xn0ktl0sW(222818),
+				StringTable.J1xn0ktl0sW(222836), StringTable.J1xn0ktl0sW(222856), StringTable.J1xn0ktl0sW(222878),
+				StringTable.J1xn0ktl0sW(222896), StringTable.J1xn0ktl0sW(222914), StringTable.J1xn0ktl0sW(222932)
+			};
+
+			units = new string[]
+			{
+				"",
+				StringTable.J1xn0ktl0sW(222950), StringTable.J1xn0ktl0sW(222960), StringTable.J1xn0ktl0sW(222970),
+				StringTable.J1xn0ktl0sW(222982), StringTable.J1xn0ktl0sW(222998), StringTable.J1xn0ktl0sW(223012),
+				StringTable.J1xn0ktl0sW(223024), StringTable.J1xn0ktl0sW(223038), StringTable.J1xn0ktl0sW(223050),
+				StringTable.J1xn0ktl0sW(222790), StringTable.J1xn0ktl0sW(223064), StringTable.J1xn0ktl0sW(223076),
+				StringTable.J1xn0ktl0sW(223088), StringTable.J1xn0ktl0sW(223102), StringTable.J1xn0ktl0sW(223120),
+				StringTable.J1xn0ktl0sW(223136), StringTable.J1xn0ktl0sW(223158), StringTable.J1xn0ktl0sW(223182),
+				StringTable.J1xn0ktl0sW(223204)
+			};
+
+			twenties = new string[]
+			{
+				StringTable.J1xn0ktl0sW(223228), StringTable.J1xn0ktl0sW(223250), StringTable.J1xn0ktl0sW(223272),
+				StringTable.J1xn0ktl0sW(223296), StringTable.J1xn0ktl0sW(223324), StringTable.J1xn0ktl0sW(223350),
+				StringTable.J1xn0ktl0sW(223374), StringTable.J1xn0ktl0sW(223400), StringTable.J1xn0ktl0sW(223424)
+			};
+
+			currencies = new Dictionary<string, CultureEntry>(2);
+			currencies.Add(StringTable.J1xn0ktl0sW(153564), new CultureEntry(
+				new DeclensionForms(StringTable.J1xn0ktl0sW(219268), StringTable.J1xn0ktl0sW(219280)),
+				new DeclensionForms(StringTable.J1xn0ktl0sW(223450), StringTable.J1xn0ktl0sW(223468))));
+			currencies.Add(StringTable.J1xn0ktl0sW(219198), new CultureEntry(
+				new DeclensionForms(StringTable.J1xn0ktl0sW(223488), StringTable.J1xn0ktl0sW(223502)),
+				new DeclensionForms(StringTable.J1xn0ktl0sW(223450), StringTable.J1xn0ktl0sW(223468))));
+		}
+	}
+}

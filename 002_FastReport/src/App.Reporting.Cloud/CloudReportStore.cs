@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using System.Text;
+using CloudFiles;
+using Labels;
+using Catalog;
+using viQYCnIDA7TXWy4MK1Q;
+using CaMoDPObZ4NMo6efM7s;
+using T1ObdyOVstanml65QF4;
+using CloudBase;
+using i40wd0IOYUYMYS6BZ2K;
+using FileListing;
+using Localization4;
+
+using System.Runtime.CompilerServices;using Convert = System.Convert;
+
+namespace App.Reporting.Cloud
+{
+	/// This class is used to work with the data source connections of report.
+	internal class CloudReportStore : FXlvbbONDJtWRR3ll2m, eHWGLaOum2iiZJ5JQHK
+	{       
+		/// Sends the report to the address of <paramref name="name"/> and returns the resulting <see cref="CloudFile"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CloudFile DNXnhMBk7h2(string name, viQYCnIDA7TXWy4MK1Q.ReportBase mode)
+		{
+			var reportAddress = ipuh56CxgHn(name);
+			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Sends the catalog item to the address of <paramref name="name"/> and returns the resulting <see cref="CloudFile"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CloudFile dqinhGFHjvV(string name, CatalogItem mode)
+		{
+			var reportAddress = aNuh58wcODa(name);
+			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Deletes a file with the specified <paramref name="path"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void Delete(CloudFile path)
+		{
+			var data_connectionsAddress = aqRh5CLDoNm(path);
+			CloudClientBase.SendRequest(CreateRequest(data_connectionsAddress, StringTable.J1xn0ktl0sW(261546), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Gets the binary content for <paramref name="name"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public BinaryResponse jbNnho4cttm(string name)
+		{
+			var strace_name = "data_connections/" + name;
+			return CloudClientBase.ReadBinaryResponse(CreateRequest(strace_name, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(261598)));
+		}
+
+		/// Gets a page of the file list at <paramref name="path"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public FileListPage UAYnh5qVGr4(string path, QueryOptions.QueryOptions options = null)
+		{
+			var listAddress = EvJh5M6VjyO(path, options);
+			return CloudClientBase.ReadJsonResponse<FileListPage>(CreateRequest(listAddress, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Sends the <paramref name="content"/> to the specified <paramref name="path"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CloudFile IPhnh9eUvu8(CloudFile path, NamedItem content)
+		{
+			var data_connectionsAddress = XR2h5QOkrqm(path);
+			return CloudClientBase.ReadJsonResponse<CloudFile>(this.CreatePostRequest(data_connectionsAddress, content, StringTable.J1xn0ktl0sW(254668), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Saves a data source to the specified <paramref name="path"/> with the properties of the <paramref name="reportObject"/> object.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void tvUnhOYu7hx(string path, viQYCnIDA7TXWy4MK1Q.ReportBase reportObject)
+		{
+			var data_connectionsAddress = BuildMetadataAddress(path);
+			CloudClientBase.SendRequest(this.CreatePostRequest(data_connectionsAddress, reportObject, StringTable.J1xn0ktl0sW(254668), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Gets the file at the specified <paramref name="path"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CloudFile q4HnhLsHvQM(string path)
+		{
+			string straceName = vqph5cNaNPC(path);
+			return CloudClientBase.ReadJsonResponse<CloudFile>(CreateRequest(straceName, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Helper function for the <see cref="tvUnhOYu7hx"/> method.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static string BuildMetadataAddress(string path)
+		{
+			StringBuilder sb = new StringBuilder();
+			sb.Append("data_connections").Append(@".metadata.json");
+			sb.Replace("data_connections", path);
+			return sb.ToString();
+		}
+	} 
+}

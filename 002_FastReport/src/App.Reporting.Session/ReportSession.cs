@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using K8qNMvOjo2ONyq8KSPh;
+using mhyldcOx5ZXNnRXuqDS.pexRVGORmftasMav6vn;
+using Workspaces;
+using T1ObdyOVstanml65QF4;
+using jjvluvOso43tkhmR9Jl;
+using TvEdWNOW7xAZ9wE1eE4;
+
+using System.Runtime.CompilerServices;using Convert = System.Convert;
+
+namespace App.Reporting.Session
+{
+	/// This class stores current plugin context
+	 static class ReportSession
+	{
+		private static CloudCredentials _pluginProxy;
+		private static ICloudClient _restClient;
+		private static ICollection<Workspace> _shards;
+		private static Workspace _workspace;
+		private static eHWGLaOum2iiZJ5JQHK _store;
+		private static IAccountClient _userSettings;
+
+		/// Gets or sets the context of the plugin.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static CloudCredentials GetPluginProxy()
+		{
+			return _pluginProxy;
+		}
+
+		/// Gets or sets the context of the plugin.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void SetPluginProxy(CloudCredentials value)
+		{
+			_pluginProxy = value;
+		}
+
+		/// Gets or sets the <see cref="ICloudClient"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static ICloudClient GetRestClient()
+		{
+			return _restClient;
+		}
+
+		/// Gets or sets the <see cref="ICloudClient"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void SetRestClient(ICloudClient value)
+		{
+			_restClient = value;
+		}
+
+		/// Gets or sets the shards collection.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static ICollection<Workspace> GetShards()
+		{
+			return _shards;
+		}
+
+		/// Gets or sets the shards collection.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void SetShards(ICollection<Workspace> value)
+		{
+			_shards = value;
+		}
+
+		/// Gets or sets the current workspace.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Workspace GetWorkspace()
+		{
+			return _workspace;
+		}
+
+		/// Gets or sets the current workspace.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void SetWorkspace(Workspace value)
+		{
+			_workspace = value;
+		}
+
+		/// Gets or sets the current store.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static eHWGLaOum2iiZJ5JQHK GetStore()
+		{
+			return _store;
+		}
+
+		/// Gets or sets the current store.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void SetStore(eHWGLaOum2iiZJ5JQHK value)
+		{
+			_store = value;
+		}
+
+		/// Gets or sets the current user settings.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static IAccountClient GetUserSettings()
+		{
+			return _userSettings;
+		}
+
+		/// Gets or sets the current user settings.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void SetUserSettings(IAccountClient value)
+		{
+			_userSettings = value;
+		}
+
+		/// Sets up the context.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static void Setup(CloudCredentials pluginProxy, OpenMode pipeMode)
+		{
+			SetPluginProxy(pluginProxy);
+			SetRestClient(pluginProxy.qg2nhdLQtsT());
+			SetShards(pluginProxy.PPUnhcOeipK().Km9nhRrQB4a());
+			SetUserSettings(pluginProxy.UserSettings);
+			SetWorkspace(FindCurrentWorkspace());
+			SetStore((pipeMode == OpenMode.Reports ? GetPluginProxy().Reports : GetPluginProxy().sZfnhfEmG5O()));
+		}
+
+		/// Gets current workspace.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static Workspace FindCurrentWorkspace()
+		{
+			var currentWorkspaceId = GetUserSettings().GetAccountInfo().DVrhOC0qH6S;
+
+			foreach (var shard in GetShards())
+			{
+				if (shard.Id == currentWorkspaceId)
+				{
+					return shard;
+				}
+			}
+
+			return GetShards().First();
+		}
+	}
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using System.Text;
+using CloudFiles;
+using Catalog;
+using Labels;
+using viQYCnIDA7TXWy4MK1Q;
+using Workspaces;
+using CaMoDPObZ4NMo6efM7s;
+using T1ObdyOVstanml65QF4;
+using CloudBase;
+using i40wd0IOYUYMYS6BZ2K;
+using FileListing;
+using Localization4;
+
+using System.Runtime.CompilerServices;using Convert = System.Convert;
+
+namespace App.Reporting.Web
+{
+	/// This class is used to work with the reports stored on rest server.
+	internal sealed class WebReportStore : FXlvbbONDJtWRR3ll2m, eHWGLaOum2iiZJ5JQHK
+	{ 
+		/// Sends the report to the address of <paramref name="name"/> and returns the resulting <see cref="CloudFile"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CloudFile DNXnhMBk7h2(string name, ReportBase mode)
+		{
+			var reportAddress = ipuh56CxgHn(name);
+			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Sends the catalog item to the address of <paramref name="name"/> and returns the resulting <see cref="CloudFile"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CloudFile dqinhGFHjvV(string name, CatalogItem mode)
+		{
+			var reportAddress = aNuh58wcODa(name);
+			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Deletes a file with the specified <paramref name="path"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void Delete(CloudFile path)
+		{
+			var reportAddress = aqRh5CLDoNm(path);
+			CloudClientBase.SendRequest(CreateRequest(reportAddress, StringTable.J1xn0ktl0sW(261546), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Gets the binary content for <paramref name="name"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public BinaryResponse jbNnho4cttm(string name)
+		{
+			var sb = new StringBuilder();
+			sb.Append(StringTable.J1xn0ktl0sW(261562)).Append(name);
+			var straceName = sb.ToString();
+			return CloudClientBase.ReadBinaryResponse(CreateRequest(straceName, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(261598)));
+		}
+
+		/// Gets a page of the file list at <paramref name="path"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public FileListPage UAYnh5qVGr4(string path, QueryOptions.QueryOptions options = null)
+		{
+			var listAddress = EvJh5M6VjyO(path, options);
+			return CloudClientBase.ReadJsonResponse<FileListPage>(CreateRequest(listAddress, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(260126)));
+		}
+
+		/// Sends the <paramref name="content"/> to the specified <paramref name="path"/>.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public CloudFile IPhnh9eUvu8(CloudFile path, NamedItem content)
+		{
+			var reportAddress = XR2h5QOkrqm(path);
+			return CloudClientBase.ReadJsonResponse<CloudFile>(this.CreatePostRequest(reportAddress, content, StringTable.J1xn0ktl0sW(254668), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
+		}
+	}
+}

@@ -1,0 +1,146 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using FastReport;
+using FastReport.AdvMatrix;
+using FastReport.Table;
+using CellKinds;
+using DgRISEicMaiKhYPUehD;
+using FormatEditors2;
+using MatrixTableCells;
+using PBR2euSDViMEYkcPePa;
+using VDTNQpJ1mlcvNQscmHS;
+
+namespace App.MatrixDesigner
+{
+  internal class MatrixCellContextMenu : DesignerMenuBase
+  {
+    private AdvMatrixObject matrix;
+    private SelectedObjectCollection cells;
+    public ContextMenuItem formatItem;
+    public ContextMenuItem hyperlinkItem;
+    public ContextMenuItem doubleClickItem;
+    public ContextMenuItem clearTextItem;
+    public ContextMenuItem mergeItem;
+    public ContextMenuItem collapseButtonItem;
+    public ContextMenuItem removeContentItem;
+
+    #region Public Properties
+
+    public AdvMatrixObject Matrix
+    {
+      get { return matrix; }
+    }
+
+    public TableCell Cell
+    {
+      get { return cells[0] as TableCell; }
+    }
+    #endregion
+
+    private void miOpenEditor_Click(object sender, EventArgs e)
+    {
+      matrix.HandleCellDoubleClick(Cell);
+    }
+
+    private void miFormat_Click(object sender, EventArgs e)
+    {
+      using (FormatEditorDialog frm = new FormatEditorDialog())
+      {
+        frm.SetTextObject(Cell);
+        if (frm.ShowDialog() == DialogResult.OK)
+        {
+          CellFormatApplier formats = new CellFormatApplier(Designer);
+          formats.Add();
+          formats.AddRange(frm.Formats);
+          Change();
+        }
+      }
+    }
+
+    private void miHyperlink_Click(object sender, EventArgs e)
+    {
+      using (HyperlinkDialog frm = new HyperlinkDialog())
+      {
+        frm.SetReportComponent(Cell);
+        if (TableCellMatrixExtensions.GetCellPosition(Cell) == CellKind.Data)
+          frm.SetModifyAppearanceAllowed(true);
+        if (frm.ShowDialog() == DialogResult.OK)
+        {
+          SelectedReportComponents objs = new SelectedReportComponents(Designer);
+          objs.Add();
+          objs.SetHyperlink(frm.Hyperlink, frm.ModifyAppearance, false);
+          Change();
+        }
+      }
+    }
+
+    private void miCollapseButton_Click(object sender, EventArgs e)
+    {
+      if (collapseButtonItem.Checked)
+        TableCellMatrixExtensions.AddCollapseButton(Cell);
+      else
+        TableCellMatrixExtensions.GetCollapseButton(Cell).Dispose();
+      Change();
+    }
+
+    private void miSortButton_Click(object sender, EventArgs e)
+    {
+      if (removeContentItem.Checked)
+        TableCellMatrixExtensions.AddSortButton(Cell);
+      else
+        TableCellMatrixExtensions.GetSortButton(Cell).Dispose();
+      Change();
+    }
+
+    private void miClearCell_Click(object sender, EventArgs e)
+    {
+      foreach (Base c in Designer.SelectedObjects)
+      {
+        if (c is TableCell)
+          (c as TableCell).Text = "";
+      }
+      Change();
+    }
+
+    private void miMergeCells_Click(object sender, EventArgs e)
+    {
+      TableCell cell = Cell;
+      if (mergeItem.Checked)
+      {
+        Rectangle r = matrix.GetSelection();
+        for (int x = 0; x < r.Width; x++)
+        {
+          for (int y = 0; y < r.Height; y++)
+          {
+            TableCell destroyed = matrix[x + r.X, y + r.Y];
+            destroyed.ColSpan = 1;
+            destroyed.RowSpan = 1;
+          }
+        }
+        cell.ColSpan = r.Width;
+        cell.RowSpan = r.Height;
+        cells.Clear();
+        cells.Add(cell);
+      }
+      else
+      {
+        cell.ColSpan = 1;
+        cell.RowSpan = 1;
+      }
+      Change();
+    }
+
+    protected override void Change()
+    {
+      if (!Designer.IsPreviewPageDesigner)
+      {
+        // rebuild cells
+        matrix.BuildTemplate();
+        Designer.GetActiveReportTab().GetReportTree().FillObjects(false);
+        matrix.UpdateStructure();
+      }
+      Designer.SetModified(matrix, "Change");
+    }
+  }
+}

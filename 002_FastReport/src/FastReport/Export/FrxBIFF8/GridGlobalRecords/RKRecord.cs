@@ -1,0 +1,77 @@
+using System;
+using System.Runtime.CompilerServices;
+using Biff8Records;
+using FastReport.Export.BIFF8;
+
+internal class RkRecord : RecordBase
+{
+  private ushort row;
+
+  private ushort column;
+
+  private ushort xfIndex;
+
+  private uint rkValue;
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  internal override void Read(StreamHelper stream)
+  {
+    row = stream.ReadUInt16();
+    column = stream.ReadUInt16();
+    xfIndex = stream.ReadUInt16();
+    rkValue = stream.ReadUInt32();
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  internal override void Write(StreamHelper stream)
+  {
+    stream.WriteUInt16(638);
+    stream.WriteUInt16(10);
+    stream.WriteUInt16(row);
+    stream.WriteUInt16(column);
+    stream.WriteUInt16(xfIndex);
+    stream.WriteUInt32(rkValue);
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  internal RkRecord()
+  {
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  internal RkRecord(ushort rw, ushort col, ushort xf, float value)
+  {
+    row = rw;
+    column = col;
+    xfIndex = xf;
+    rkValue = (uint) value;
+    rkValue <<= 2;
+    rkValue |= 2u;
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  internal RkRecord(ushort rw, ushort col, ushort xf, DateTime value)
+  {
+    row = rw;
+    column = col;
+    xfIndex = xf;
+    DateTime dateTime = new System.DateTime(1899, 12, 30);
+    long num = value.Ticks - dateTime.Ticks;
+    TimeSpan timeSpan = new System.TimeSpan(num);
+    rkValue = (uint) timeSpan.Days;
+    rkValue <<= 2;
+    rkValue |= 2u;
+  }
+
+  [MethodImpl(MethodImplOptions.NoInlining)]
+  internal RkRecord(ushort rw, ushort col, ushort xf, decimal value)
+  {
+    row = rw;
+    column = col;
+    xfIndex = xf;
+    long num = (long) (value * new decimal(100));
+    rkValue = (uint) num;
+    rkValue <<= 2;
+    rkValue |= 3u;
+  }
+}

@@ -1,0 +1,209 @@
+using System.Collections.Generic;
+
+namespace NumberToWords
+{
+  internal class NumberToWordsConverter : Q3TCpqDxsWN0y97j6a2.NumberConverterBase
+  {
+    private static Dictionary<string, Fyix9BwqApg3AdkpwGs.CultureEntry> currencies;
+    private static string[] ones;
+    private static string[] tens;
+    private static string[] hundreds;
+    private static rrLdbcw9bngdECQ8kp6.DeclensionForms thousandUnit;
+    private static rrLdbcw9bngdECQ8kp6.DeclensionForms millionUnit;
+    private static rrLdbcw9bngdECQ8kp6.DeclensionForms billionUnit;
+    private static rrLdbcw9bngdECQ8kp6.DeclensionForms negativeUnit;
+
+    /// <summary>
+    /// Converts number to a string.
+    /// </summary>
+    /// <param name="value">A number to convert.</param>
+    /// <param name="forms">A unit word forms.</param>
+    /// <param name="caseFlags">A case flags.</param>
+    /// <returns>A result string.</returns>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override string ConvertToWords(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int caseFlags)
+    {
+      long value1 = value;
+      long num1 = value1;
+      long num2 = 1000;
+      long num3 = num1 % num2;
+      if (num3 == 0L)
+        return "";
+      System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+      string str1 = GetHundredsWord(forms.kSHhgHRtF5k, num3);
+      if (str1 != "")
+        stringBuilder.Append(str1);
+      string str2 = FcfnhPNTctH();
+      if (value1 < 1000L && str1 == "")
+          str2 = "";
+      long value2 = num3;
+      long num4 = 100;
+      long num5 = value2 % num4;
+      if (num5 < S4nnhAFT5pc())
+      {
+        string str3 = GetOnesWord(forms.kSHhgHRtF5k, num5);
+        if (str3 != "")
+          stringBuilder.Append(str2 + str3);
+      }
+      else
+      {
+        string str3 = GetTensWord(forms.kSHhgHRtF5k, num5 / 10L);
+        string str4 = GetOnesWord(forms.kSHhgHRtF5k, num5 % 10L);
+        string str5 = @"n";
+        if (num5 % 10L == 2L || num5 % 10L == 3L)
+          str5 = "i";
+        if (str3 != "" && str4 != "")
+          stringBuilder.Append(str2 + str4 + str5 + str3);
+        else if (str3 != "")
+          stringBuilder.Append(str2 + str3);
+        else if (str4 != "")
+          stringBuilder.Append(str2 + str4);
+      }
+      if (caseFlags != 2)
+        stringBuilder.Append(@" ");
+      stringBuilder.Append(AmBnhJ7pMZw(value, forms));
+      if (stringBuilder.Length != 0)
+        stringBuilder.Append(@" ");
+      return stringBuilder.ToString().TrimStart(' ');
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override string GetOnesWord(bool male, long number)
+    {
+      return NumberToWordsConverter.ones[(int) number];
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override string GetTensWord(bool male, long number)
+    {
+      return NumberToWordsConverter.tens[(int) number];
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override string GetHundredsWord(bool male, long number)
+    {
+      return NumberToWordsConverter.hundreds[(int) (number / 100L)];
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetThousandUnit()
+    {
+      return NumberToWordsConverter.thousandUnit;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetMillionUnit()
+    {
+      return NumberToWordsConverter.millionUnit;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetBillionUnit()
+    {
+      return NumberToWordsConverter.billionUnit;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetNegativeWord()
+    {
+      return NumberToWordsConverter.negativeUnit;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override Fyix9BwqApg3AdkpwGs.CultureEntry LookupUnitEntry(string currencyName)
+    {
+      currencyName = currencyName.ToUpper();
+      if (currencyName == @"RUB")
+        currencyName = "RUR";
+      return NumberToWordsConverter.currencies[currencyName];
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override string GetHundredMarker()
+    {
+      return Localization4.StringTable.J1xn0ktl0sW(226478);
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override string GetAndWord()
+    {
+      return Localization4.StringTable.J1xn0ktl0sW(226488);
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    protected override string GetMinusWord()
+    {
+      return Localization4.StringTable.J1xn0ktl0sW(226498);
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    static NumberToWordsConverter()
+    {
+      NumberToWordsConverter.ones = new string[20]
+      {
+        "",
+        @"jedna",
+        @"dv\u011b",
+        @"t\u0159i",
+        @"\u010dty\u0159i",
+        @"p\u011bt",
+        @"\u0161est",
+        @"sedum",
+        @"osum",
+        @"dev\u011bt",
+        @"deset",
+        @"jeden\u00e1ct",
+        @"dvan\u00e1ct",
+        @"t\u0159in\u00e1ct",
+        @"\u010dtyrn\u00e1ct",
+        @"patn\u00e1ct",
+        @"\u0161estn\u00e1ct",
+        @"sedmn\u00e1ct",
+        @"osmn\u00e1ct",
+        @"devaten\u00e1ct"
+      };
+      NumberToWordsConverter.tens = new string[10]
+      {
+        "",
+        @"deset",
+        @"dvacet",
+        @"t\u0159icet",
+        @"\u010dty\u0159icet",
+        @"pades\u00e1t",
+        @"\u0161edes\u00e1t",
+        @"sedmdes\u00e1t",
+        @"osmdes\u00e1t",
+        @"devades\u00e1t"
+      };
+      NumberToWordsConverter.hundreds = new string[10]
+      {
+        "",
+        @"sto",
+        @"dvesta",
+        @"t\u0159ista",
+        Localization4.StringTable.J1xn0ktl0sW(226974),
+        Localization4.StringTable.J1xn0ktl0sW(227000),
+        Localization4.StringTable.J1xn0ktl0sW(227026),
+        Localization4.StringTable.J1xn0ktl0sW(227050),
+        Localization4.StringTable.J1xn0ktl0sW(227078),
+        Localization4.StringTable.J1xn0ktl0sW(227104)
+      };
+      NumberToWordsConverter.thousandUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(227132));
+      NumberToWordsConverter.millionUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(227150));
+      NumberToWordsConverter.billionUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(227168));
+      NumberToWordsConverter.negativeUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219178));
+      NumberToWordsConverter.currencies = new Dictionary<string, Fyix9BwqApg3AdkpwGs.CultureEntry>();
+      NumberToWordsConverter.currencies.Add(@"RUR", new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219208), Localization4.StringTable.J1xn0ktl0sW(219208)), new rrLdbcw9bngdECQ8kp6.DeclensionForms(@"centy", @"centy")));
+      NumberToWordsConverter.currencies.Add(@"EUR", new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(@"euro", @"euro"), new rrLdbcw9bngdECQ8kp6.DeclensionForms(@"centy", @"centy")));
+      NumberToWordsConverter.currencies.Add(@"CZK", new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224698), Localization4.StringTable.J1xn0ktl0sW(224698)), new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224728), Localization4.StringTable.J1xn0ktl0sW(224728))));
+    }
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="NumberToWordsConverter"/> class.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public NumberToWordsConverter()
+    {
+    }
+  }
+}

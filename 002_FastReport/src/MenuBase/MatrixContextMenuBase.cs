@@ -1,0 +1,189 @@
+namespace MenuBase
+{
+    internal partial class MatrixContextMenuBase : DesignerMenuBase
+    {
+        private FastReport.Matrix.MatrixObject matrix;
+        private MatrixDescriptorKind cellKind;
+        private FastReport.Matrix.MatrixDescriptor descriptor;
+        private FastReport.SelectedObjectCollection selection;
+        private FastReport.Table.TableCell topLeftCell;
+        public FastReport.ContextMenuItem editCellItem;
+        public FastReport.ContextMenuItem formatCellItem;
+        public FastReport.ContextMenuItem hyperlinkItem;
+        public FastReport.ContextMenuItem clearTextItem;
+        public FastReport.ContextMenuItem mergeCellsItem;
+        public FastReport.ContextMenuItem insertAnchorItem;
+        public FastReport.Matrix.MatrixObject Matrix
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+            get {
+                return matrix;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+
+        public MatrixDescriptorKind GetCellKind(
+            )
+        {
+            return cellKind;
+        }
+
+        public FastReport.Matrix.MatrixDescriptor Descriptor
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+            get {
+                return descriptor;
+            }
+        }
+
+        public FastReport.Table.TableCell Cell
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+
+            get { return selection[0] as FastReport.Table.TableCell; }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+
+        private void OnEditClick(object sender, System.EventArgs e)
+        {
+            Matrix.HandleCellDoubleClick(Cell);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+
+        private void OnFormatClick(object sender, System.EventArgs e)
+        {
+            using (FormatEditors2.FormatEditorDialog dialog = new FormatEditors2.FormatEditorDialog(
+                ))
+            {
+                dialog.SetTextObject(Cell);
+                if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    CellFormatApplier applier = new CellFormatApplier(
+                        Designer);
+                    applier.FLu2qW16Wi();
+                    applier.lrm2G0MGPk(dialog.Formats);
+                    Change();
+                }
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+
+        private void OnHyperlinkClick(object sender, System.EventArgs e)
+        {
+            using (HyperlinkDialog dialog = new HyperlinkDialog(
+                ))
+            {
+                dialog.tWYt7EOS7cO(Cell);
+                if (GetCellKind(
+                    ) == MatrixDescriptorKind.Cells)
+                {
+                    dialog.xXXt74ZwUmh(true);
+                }
+                if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    FastReport.SelectedReportComponents components = new FastReport.SelectedReportComponents(
+                        Designer);
+                    components.xeG2KGLdhY();
+                    components.SetHyperlink(dialog.Hyperlink, dialog.ModifyAppearance, false);
+                    Change();
+                }
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+
+        private void OnClearClick(object sender, System.EventArgs e)
+        {
+            foreach (FastReport.Base obj in Designer.SelectedObjects)
+            {
+                if (obj is FastReport.Table.TableCell)
+                {
+                    (obj as FastReport.Table.TableCell).Text = "";
+                }
+            }
+            Change();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+
+        private void OnMergeClick(object sender, System.EventArgs e)
+        {
+            if (mergeCellsItem.Checked)
+            {
+                System.Drawing.Rectangle rect = matrix.f8ZNRMrJ7V(
+                    );
+                for (int x = 0; x < rect.Width; x++)
+                {
+                    for (int y = 0; y < rect.Height; y++)
+                    {
+                        FastReport.Table.TableCell cell = matrix[x + rect.X, y + rect.Y];
+                        cell.ColSpan = 1;
+                        cell.RowSpan = 1;
+                    }
+                }
+                topLeftCell.ColSpan = rect.Width;
+                topLeftCell.RowSpan = rect.Height;
+                selection.Clear();
+                selection.Add(topLeftCell);
+            }
+            else
+            {
+                topLeftCell.ColSpan = 1;
+                topLeftCell.RowSpan = 1;
+            }
+            Change();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+
+        private void OnDeleteClick(object sender, System.EventArgs e)
+        {
+            if ((GetCellKind() == MatrixDescriptorKind.Columns || GetCellKind(
+                ) == MatrixDescriptorKind.Rows) &&
+                (Descriptor as FastReport.Matrix.MatrixHeaderDescriptor).TemplateTotalCell == Cell)
+            {
+                (Descriptor as FastReport.Matrix.MatrixHeaderDescriptor).Totals = false;
+            }
+            else
+            {
+                switch (GetCellKind())
+                {
+                    case MatrixDescriptorKind.Columns:
+                        Matrix.Data.Columns.Remove(Descriptor as FastReport.Matrix.MatrixHeaderDescriptor);
+                        break;
+                    case MatrixDescriptorKind.Rows:
+                        Matrix.Data.Rows.Remove(Descriptor as FastReport.Matrix.MatrixHeaderDescriptor);
+                        break;
+                    case MatrixDescriptorKind.Cells:
+                        Matrix.Data.Cells.Remove(Descriptor as FastReport.Matrix.MatrixCellDescriptor);
+                        break;
+                }
+            }
+            Change();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.
+                                            NoInlining)]
+
+        protected override void Change()
+        {
+            Matrix.BuildTemplate();
+            Designer.SetModified(
+                Matrix, Localization4.StringTable.J1xn0ktl0sW(15806));
+        }
+    }
+}

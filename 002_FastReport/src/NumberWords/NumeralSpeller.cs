@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Text;
+
+namespace NumberWords {
+    class NumeralSpeller : Q3TCpqDxsWN0y97j6a2.NumberConverterBase {
+        private static Dictionary<string, Fyix9BwqApg3AdkpwGs.CultureEntry> currencies;
+        private static string[] units = new string[20] {
+			"",
+			Localization4.StringTable.J1xn0ktl0sW(222392),
+			Localization4.StringTable.J1xn0ktl0sW(225072),
+			Localization4.StringTable.J1xn0ktl0sW(225084),
+			Localization4.StringTable.J1xn0ktl0sW(225098),
+			Localization4.StringTable.J1xn0ktl0sW(225114),
+			Localization4.StringTable.J1xn0ktl0sW(218490),
+			Localization4.StringTable.J1xn0ktl0sW(225126),
+			Localization4.StringTable.J1xn0ktl0sW(225138),
+			Localization4.StringTable.J1xn0ktl0sW(225150),
+			Localization4.StringTable.J1xn0ktl0sW(225162),
+			Localization4.StringTable.J1xn0ktl0sW(225172),
+			Localization4.StringTable.J1xn0ktl0sW(225184),
+			Localization4.StringTable.J1xn0ktl0sW(225198),
+			Localization4.StringTable.J1xn0ktl0sW(225214),
+			Localization4.StringTable.J1xn0ktl0sW(225234),
+			Localization4.StringTable.J1xn0ktl0sW(225250),
+			Localization4.StringTable.J1xn0ktl0sW(225264),
+			Localization4.StringTable.J1xn0ktl0sW(225284),
+			Localization4.StringTable.J1xn0ktl0sW(225304)
+		};
+        private static string[] seventies = new string[9] {
+			Localization4.StringTable.J1xn0ktl0sW(225324),
+			Localization4.StringTable.J1xn0ktl0sW(225360),
+			Localization4.StringTable.J1xn0ktl0sW(225392),
+			Localization4.StringTable.J1xn0ktl0sW(225426),
+			Localization4.StringTable.J1xn0ktl0sW(225464),
+			Localization4.StringTable.J1xn0ktl0sW(225498),
+			Localization4.StringTable.J1xn0ktl0sW(225530),
+			Localization4.StringTable.J1xn0ktl0sW(225568),
+			Localization4.StringTable.J1xn0ktl0sW(225606)
+		};
+        private static string[] nineties = new string[9] {
+			Localization4.StringTable.J1xn0ktl0sW(225644),
+			Localization4.StringTable.J1xn0ktl0sW(225682),
+			Localization4.StringTable.J1xn0ktl0sW(225722),
+			Localization4.StringTable.J1xn0ktl0sW(225764),
+			Localization4.StringTable.J1xn0ktl0sW(225810),
+			Localization4.StringTable.J1xn0ktl0sW(225852),
+			Localization4.StringTable.J1xn0ktl0sW(225892),
+			Localization4.StringTable.J1xn0ktl0sW(225938),
+			Localization4.StringTable.J1xn0ktl0sW(225984)
+		};
+        private static string[] tens = new string[10] {
+			"",
+			Localization4.StringTable.J1xn0ktl0sW(225162),
+			Localization4.StringTable.J1xn0ktl0sW(226030),
+			Localization4.StringTable.J1xn0ktl0sW(226044),
+			Localization4.StringTable.J1xn0ktl0sW(226060),
+			Localization4.StringTable.J1xn0ktl0sW(226080),
+			Localization4.StringTable.J1xn0ktl0sW(226102),
+			Localization4.StringTable.J1xn0ktl0sW(226122),
+			Localization4.StringTable.J1xn0ktl0sW(226150),
+			Localization4.StringTable.J1xn0ktl0sW(226178)
+		};
+        private static string[] hundreds = new string[10] {
+			"",
+			Localization4.StringTable.J1xn0ktl0sW(219242),
+			Localization4.StringTable.J1xn0ktl0sW(226214),
+			Localization4.StringTable.J1xn0ktl0sW(226236),
+			Localization4.StringTable.J1xn0ktl0sW(226260),
+			Localization4.StringTable.J1xn0ktl0sW(226286),
+			Localization4.StringTable.J1xn0ktl0sW(226308),
+			Localization4.StringTable.J1xn0ktl0sW(226328),
+			Localization4.StringTable.J1xn0ktl0sW(226350),
+			Localization4.StringTable.J1xn0ktl0sW(226372)
+		};
+        private static rrLdbcw9bngdECQ8kp6.DeclensionForms thousand = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(226394), Localization4.StringTable.J1xn0ktl0sW(226394), Localization4.StringTable.J1xn0ktl0sW(226394));
+        private static rrLdbcw9bngdECQ8kp6.DeclensionForms million = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(219130), Localization4.StringTable.J1xn0ktl0sW(226408), Localization4.StringTable.J1xn0ktl0sW(226408));
+        private static rrLdbcw9bngdECQ8kp6.DeclensionForms billion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(224756), Localization4.StringTable.J1xn0ktl0sW(226428), Localization4.StringTable.J1xn0ktl0sW(226428));
+        private static rrLdbcw9bngdECQ8kp6.DeclensionForms trillion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(219160), Localization4.StringTable.J1xn0ktl0sW(226450), Localization4.StringTable.J1xn0ktl0sW(226450));
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override string SpellGroup(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int group) {
+            long num = value % 1000L;
+            if (num == 0) {
+                return "";
+            }
+
+            StringBuilder stringBuilder = new StringBuilder();
+            string text = SpellHundreds(forms.kSHhgHRtF5k, num);
+            if (text != "") {
+                stringBuilder.Append(text);
+            }
+
+            string text2 = FcfnhPNTctH();
+            if (value < 1000 && text == "") {
+                text2 = "";
+            }
+
+            num %= 100;
+            if (num < 20) {
+                stringBuilder.Append(text2 + SpellUnits(forms.kSHhgHRtF5k, num));
+            } else if (num > 70 && num < 80) {
+                stringBuilder.Append(text2 + seventies[num - 71]);
+            } else if (num > 90 && num < 100) {
+                stringBuilder.Append(text2 + nineties[num - 91]);
+            } else {
+                string text3 = SpellTens(forms.kSHhgHRtF5k, num / 10);
+                string text4 = SpellUnits(forms.kSHhgHRtF5k, num % 10);
+                if (text3 != "" && text4 != "") {
+                    string text5 = Localization4.StringTable.J1xn0ktl0sW(35020);
+                    if (num % 10 == 1 && num / 10 != 8) {
+                        text5 = Localization4.StringTable.J1xn0ktl0sW(225014);
+                    }
+
+                    stringBuilder.Append(text2 + text3 + text5 + text4);
+                } else if (text3 != "") {
+                    stringBuilder.Append(text2 + text3);
+                } else if (text4 != "") {
+                    stringBuilder.Append(text2 + text4);
+                }
+            }
+
+            if (group == 1) {
+                if (num == 80) {
+                    stringBuilder.Append(Localization4.StringTable.J1xn0ktl0sW(6670));
+                }
+
+                if (num == 0 && value % 1000 > 100) {
+                    stringBuilder.Append(Localization4.StringTable.J1xn0ktl0sW(6670));
+                }
+            }
+
+            stringBuilder.Append(Localization4.StringTable.J1xn0ktl0sW(5690));
+            stringBuilder.Append(AmBnhJ7pMZw(value, forms));
+            if (stringBuilder.Length != 0) {
+                stringBuilder.Append(Localization4.StringTable.J1xn0ktl0sW(5690));
+            }
+
+            return stringBuilder.ToString().TrimStart(' ');
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override string SpellUnits(bool male, long value) {
+            string text = units[value];
+            if (!male && value == 1) {
+                return Localization4.StringTable.J1xn0ktl0sW(225026);
+            }
+
+            return text;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override string SpellTens(bool male, long value) {
+            return tens[value];
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override string SpellHundreds(bool male, long value) {
+            return hundreds[value / 100];
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetThousandUnit() {
+            return thousand;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetMillionUnit() {
+            return million;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetBillionUnit() {
+            return billion;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetTrillionUnit() {
+            return trillion;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override Fyix9BwqApg3AdkpwGs.CultureEntry GetCurrency(string currency) {
+            currency = currency.ToUpper();
+            if (currency == Localization4.StringTable.J1xn0ktl0sW(223770)) {
+                currency = Localization4.StringTable.J1xn0ktl0sW(219198);
+            }
+
+            return currencies[currency];
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override string GetSingularForm() {
+            return Localization4.StringTable.J1xn0ktl0sW(225036);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override string GetPairForm() {
+            return Localization4.StringTable.J1xn0ktl0sW(225048);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override string GetPluralForm() {
+            return Localization4.StringTable.J1xn0ktl0sW(225062);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static NumeralSpeller() {
+            currencies = new Dictionary<string, Fyix9BwqApg3AdkpwGs.CultureEntry>();
+            currencies.Add(Localization4.StringTable.J1xn0ktl0sW(219198), new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219208), Localization4.StringTable.J1xn0ktl0sW(219224)), new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219242), Localization4.StringTable.J1xn0ktl0sW(219254))));
+            currencies.Add(Localization4.StringTable.J1xn0ktl0sW(153564), new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219268), Localization4.StringTable.J1xn0ktl0sW(219280)), new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219242), Localization4.StringTable.J1xn0ktl0sW(219254))));
+            currencies.Add(Localization4.StringTable.J1xn0ktl0sW(224646), new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224646), Localization4.StringTable.J1xn0ktl0sW(224646)), new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224728), Localization4.StringTable.J1xn0ktl0sW(224728))));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public NumeralSpeller() {
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using System.Drawing.Design;
+using FastReport;
+using FastReport.Utils;
+
+namespace Reporting.Controls.ListItems
+{
+    /// <summary>
+    /// The item of a list that shows a text and a tooltip.
+    /// </summary>
+    internal class ListEntry : eFJdVANKcMBtLGrdyNU.ListItemBase
+    {
+        private readonly string displayText; private readonly string value;
+
+        /// <summary>
+        /// Gets the text to display in a list.
+        /// </summary>
+        public string DisplayText {
+            get { return displayText; }
+        }
+
+        public string GetValue()        {
+            return value;
+        }
+
+        public ListEntry(string displayText, string value)        {
+            this.displayText = displayText;
+            this.value = value;
+        }
+
+        public override string ToString()        {
+            return DisplayText;
+        }
+
+        public string GetTooltip()        {
+            return GetValue();
+        }
+    }
+}

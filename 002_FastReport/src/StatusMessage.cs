@@ -1,0 +1,33 @@
+using System;
+using Fi3w8iw1O3nUVPjfKn1;
+using Localization4;
+
+namespace App.Messages.Status
+{
+    class StatusMessage : MessageBase
+    {
+        public string Code;
+        public string Detail;
+
+        public StatusMessage()
+        {
+        }
+
+        public StatusMessage(string a) : base(a)
+        {
+        }
+
+        public override string Serialize()
+        {
+            return StringTable.GetString(248814) + Code + StringTable.GetString(5016) + Detail;
+        }
+
+        public override void Deserialize(string a)
+        {
+            string[] parts = a.Split(new string[] { StringTable.GetString(248814), StringTable.GetString(5016) }, StringSplitOptions.None);
+
+            Code = parts[1];
+            Detail = parts[2];
+        }
+    }
+}

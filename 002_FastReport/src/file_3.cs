@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace AltPropertyTabs
+{
+  internal class SecondaryPropertyGrid : PropertyGridStyling.StyledPropertyGrid
+  {
+    protected override Type DefaultTabType {
+      [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+      get {
+                return typeof (uYiCLfbsDx0Px1cJ6Vy.wbUqDlbfoDE0mEM2CbD);
+            }
+        }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public SecondaryPropertyGrid() : base()
+    {
+      this.PropertyTabs.AddTabType(typeof (uYiCLfbsDx0Px1cJ6Vy.wbUqDlbfoDE0mEM2CbD));
+        }
+  }
+}

@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Runtime.CompilerServices;
+using FastReport.Cloud.OAuth;
+using FastReport.Cloud.StorageClient.SkyDrive;
+using FastReport.Utils;
+using Localization4;
+
+namespace FastReport.Cloud.StorageClient.GoogleDrive
+{
+    /// <summary>
+    /// Represents a Google Drive storage client.
+    /// </summary>
+    public class GoogleDriveStorageClient : CloudStorageClient
+    {
+        private ClientInfo clientInfo;
+        private string authCode;
+        private string accessToken;
+
+        #region Public Properties
+
+        /// <summary>
+        /// Gets or sets the client authorization information.
+        /// </summary>
+        public ClientInfo ClientInfo
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+			get { return clientInfo; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+			set { clientInfo = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the authorization code.
+        /// </summary>
+        public string AuthCode
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+			get { return authCode; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+			set { authCode = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the access token.
+        /// </summary>
+        public string AccessToken
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+			get { return accessToken; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+			set { accessToken = value; }
+        }
+
+        #endregion // Public Properties
+
+        #region Constructors
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="GoogleDriveStorageClient"/> class.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public GoogleDriveStorageClient()
+		{
+            clientInfo = new ClientInfo("", "", "");
+            authCode = "";
+            accessToken = "";
+		}
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="GoogleDriveStorageClient"/> class with the specified client authorization information.
+        /// </summary>
+        /// <param name="clientInfo">Information about the client authorization.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public GoogleDriveStorageClient(ClientInfo clientInfo)
+		{
+            this.clientInfo = clientInfo;
+            authCode = "";
+            accessToken = "";
+		}
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="GoogleDriveStorageClient"/> class with the specified parameters.
+        /// </summary>
+        /// <param name="clientId">Application id.</param>
+        /// <param name="clientSecret">Application security code.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public GoogleDriveStorageClient(string clientId, string clientSecret)
+		{
+            clientInfo = new ClientInfo("", clientId, clientSecret);
+            authCode = "";
+            accessToken = "";
+		}
+
+        #endregion // Constructors
+
+        #region Private Methods
+
+        /// <summary>
+        /// Creates the body of the access token request.
+        /// </summary>
+        /// <returns>Request body as byte array.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private byte[] BuildTokenRequestBody()
+		{
+			var dictionary = new Dictionary<string, string>();
+			dictionary.Add(StringTable.GetString(254532), authCode);
+			dictionary.Add(StringTable.GetString(254330), clientInfo.Id);
+			dictionary.Add(StringTable.GetString(255704), clientInfo.Secret);
+			dictionary.Add(StringTable.GetString(254352), StringTable.GetString(255734));
+			dictionary.Add(StringTable.GetString(254468), StringTable.GetString(254492));
+			return Encoding.UTF8.GetBytes(JsonSerializer.Serialize(dictionary));
+        }
+
+        #endregion // Private Methods
+
+        #region Protected Methods
+
+        /// <summary>
+        /// Saves memory stream to cloud storage.
+        /// </summary>
+        /// <param name="ms">Memory stream that must be stored.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void SaveMemoryStream(MemoryStream ms)
+		{
+			try
+			{
+				ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+				var webRequest = WebRequest.Create(string.Format(StringTable.GetString(255788), accessToken));
+				webRequest.Method = StringTable.GetString(255440);
+				RequestUtils.SetProxySettings(webRequest, ProxySettings);
+				webRequest.ContentType = StringTable.GetString(255964);
+				var list = new List<byte>();
+				var stringBuilder = new StringBuilder(StringTable.GetString(256046));
+				stringBuilder.Append(StringTable.GetString(256080));
+				stringBuilder.Append(StringTable.GetString(17976));
+				stringBuilder.Append(StringTable.GetString(256178));
+				stringBuilder.AppendFormat(StringTable.GetString(256188), Filename);
+				stringBuilder.Append(StringTable.GetString(256224));
+				stringBuilder.Append(StringTable.GetString(17976));
+				stringBuilder.Append(StringTable.GetString(256046));
+				stringBuilder.Append(StringTable.GetString(256234));
+				stringBuilder.Append(StringTable.GetString(17976));
+				list.AddRange(Encoding.UTF8.GetBytes(stringBuilder.ToString()));
+				var num = Convert.ToInt32(ms.Length);
+				var array = new byte[num];
+				ms.Read(array, 0, num);
+				list.AddRange(array);
+				stringBuilder = new StringBuilder(StringTable.GetString(17976));
+				stringBuilder.Append(StringTable.GetString(256318));
+				list.AddRange(Encoding.UTF8.GetBytes(stringBuilder.ToString()));
+				var array2 = new byte[list.Count];
+				array2 = list.ToArray();
+				webRequest.ContentLength = array2.Length;
+				using (var stream = webRequest.GetRequestStream())
+				{
+					stream.Write(array2, 0, array2.Length);
+				}
+				webRequest.GetResponse().GetResponseStream();
+			}
+			catch (Exception ex)
+			{
+				throw new CloudStorageException(ex.Message, ex);
+			}
+        }
+
+        #endregion // Protected Methods
+
+        #region Public Methods
+
+        /// <summary>
+        /// Gets the url to complete OAuth authorization in Google Drive.
+        /// </summary>
+        /// <returns>The url.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetAuthorizationUrl()
+		{
+			return string.Format(StringTable.GetString(256352), StringTable.GetString(256558), StringTable.GetString(255734), clientInfo.Id);
+        }
+
+        /// <summary>
+        /// Retrieves the access token.
+        /// </summary>
+        /// <exception cref="CloudStorageException"/>
+        /// <returns>The access token.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetAccessToken()
+		{
+			ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+			var webRequest = WebRequest.Create(StringTable.GetString(256890));
+			webRequest.Method = StringTable.GetString(255440);
+			RequestUtils.SetProxySettings(webRequest, ProxySettings);
+			webRequest.ContentType = StringTable.GetString(255452);
+			var array = BuildTokenRequestBody();
+			webRequest.ContentLength = array.Length;
+			using (var stream = webRequest.GetRequestStream())
+			{
+				stream.Write(array, 0, array.Length);
+			}
+			var response = webRequest.GetResponse();
+			accessToken = Parser.ParseGoogleDriveToken(response.GetResponseStream());
+			return accessToken;
+		}
+
+        #endregion // Public Methods
+    }
+
+}
