@@ -66,16 +66,17 @@ internal class RowBlockList : ArrayList
     num = (ushort) (4 + Count * 2);
     stream.WriteUInt16(num);
     rowBlock = this[0] as RowBlock;
-    num2 = (uint) (stream.Position - rowBlock.StreamPosition);
+    num2 = (uint) (stream.Position + 16 - rowBlock.StreamPosition);
     stream.WriteUInt32(num2);
-    num3 = (ushort) (Count * 16);
+    num3 = (ushort) ((Count - 1) * 20);
     foreach (RowBlock block in this)
     {
       if (block.Count != 0)
       {
-        RecordBase firstRecord = block[0] as RecordBase;
         stream.WriteUInt16(num3);
-        num3 = firstRecord.RecordSize;
+        num3 = 0;
+        foreach (RecordBase record in block)
+          num3 += record.RecordSize;
       }
     }
   }

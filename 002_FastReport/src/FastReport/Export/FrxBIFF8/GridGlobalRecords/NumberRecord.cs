@@ -25,12 +25,14 @@ internal class NumberRecord : RecordBase
   [MethodImpl(MethodImplOptions.NoInlining)]
   internal override void Write(StreamHelper stream)
   {
+    StartPosition = stream.Position;
     stream.WriteUInt16(515);
     stream.WriteUInt16(14);
     stream.WriteUInt16(row);
     stream.WriteUInt16(column);
     stream.WriteUInt16(xfIndex);
     stream.WriteDouble(number);
+    RecordSize = (ushort) (stream.Position - StartPosition);
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]

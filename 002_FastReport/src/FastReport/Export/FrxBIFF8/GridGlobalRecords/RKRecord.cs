@@ -16,6 +16,7 @@ internal class RkRecord : RecordBase
   [MethodImpl(MethodImplOptions.NoInlining)]
   internal override void Read(StreamHelper stream)
   {
+    StartPosition = stream.Position;
     row = stream.ReadUInt16();
     column = stream.ReadUInt16();
     xfIndex = stream.ReadUInt16();
@@ -25,12 +26,14 @@ internal class RkRecord : RecordBase
   [MethodImpl(MethodImplOptions.NoInlining)]
   internal override void Write(StreamHelper stream)
   {
+    StartPosition = stream.Position;
     stream.WriteUInt16(638);
     stream.WriteUInt16(10);
     stream.WriteUInt16(row);
     stream.WriteUInt16(column);
     stream.WriteUInt16(xfIndex);
     stream.WriteUInt32(rkValue);
+    RecordSize = (ushort) (stream.Position - StartPosition);
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
@@ -44,9 +47,9 @@ internal class RkRecord : RecordBase
     row = rw;
     column = col;
     xfIndex = xf;
-    rkValue = (uint) value;
+    rkValue = (uint) (int) Math.Round(value * 100f);
     rkValue <<= 2;
-    rkValue |= 2u;
+    rkValue |= 3u;
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]

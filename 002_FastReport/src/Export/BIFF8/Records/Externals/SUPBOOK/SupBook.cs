@@ -65,7 +65,11 @@ namespace Biff8SharedStrings
                 case SstReadState.Continue:
                     ushort recordType = (ushort)(reader.ReadUInt16());
                     size = (ushort)(reader.ReadUInt16());
-                    if (recordType == 60)
+                    if (recordType == 60 && charsLeft == 0)
+                    {
+                        state = SstReadState.Header;
+                    }
+                    else if (recordType == 60)
                     {
                         highByte = (byte)(reader.ReadByte());
                         size--;
@@ -148,7 +152,33 @@ namespace Biff8SharedStrings
                     cnt += len;
                     ii++;
                 }
-                else break;
+                else if (cnt > 8)
+                    break;
+                else
+                {
+                    // a string longer than a record goes on in CONTINUE records, each led by its option byte
+                    string text = (string)strings[ii++];
+                    writer.WriteUInt16((ushort)text.Length);
+                    writer.WriteByte(1);
+                    cnt += 3;
+                    foreach (char c in text)
+                    {
+                        if (cnt + 2 > 8224)
+                        {
+                            long end = writer.Position;
+                            writer.Position = ds;
+                            writer.WriteUInt16(cnt);
+                            writer.Position = end;
+                            writer.WriteUInt16(60);
+                            ds = writer.Position;
+                            writer.WriteUInt16(0);
+                            writer.WriteByte(1);
+                            cnt = 1;
+                        }
+                        writer.WriteUInt16(c);
+                        cnt += 2;
+                    }
+                }
             }
             long dv = writer.Position;
             writer.Position = ds;

@@ -98,7 +98,7 @@ namespace DevExpress.Utils.Design {
 				if(factory != null) {
 					element = factory(xName);
 				} else {
-					element = new XElement(xName);
+					element = new XElement(@this.GetRootNamespace() + xName);
 				}
 				addAction(element);
 			}
