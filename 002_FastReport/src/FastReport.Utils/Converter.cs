@@ -1,0 +1,125 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
+using System.Text;
+
+namespace FastReport.Utils
+{
+    /// <summary>
+    /// Converts values to and from the invariant strings that the report file uses.
+    /// </summary>
+    public static class Converter
+    {
+        /// <summary>
+        /// Converts a value to its invariant string.
+        /// </summary>
+        public static string ToString(object value)
+        {
+            if (value == null)
+                return "";
+            if (value is string)
+                return (string)value;
+            if (value is float)
+                return ((float)value).ToString(CultureInfo.InvariantCulture);
+            if (value is double)
+                return ((double)value).ToString(CultureInfo.InvariantCulture);
+            if (value is decimal)
+                return ((decimal)value).ToString(CultureInfo.InvariantCulture);
+            if (value is Enum)
+                return value.ToString();
+            if (value is Color)
+            {
+                Color c = (Color)value;
+                if (c.IsKnownColor)
+                    return c.Name;
+                return c.ToArgb().ToString(CultureInfo.InvariantCulture);
+            }
+            if (value is Font)
+            {
+                Font f = (Font)value;
+                string result = f.Name + ", " + f.Size.ToString(CultureInfo.InvariantCulture) + "pt";
+                if (f.Style != FontStyle.Regular)
+                    result += ", style=" + f.Style.ToString();
+                return result;
+            }
+            if (value is Type)
+                return ((Type)value).FullName;
+            if (value is IConvertible)
+                return ((IConvertible)value).ToString(CultureInfo.InvariantCulture);
+            return TypeDescriptor.GetConverter(value).ConvertToInvariantString(value);
+        }
+
+        /// <summary>
+        /// Converts an invariant string to a value of the given type.
+        /// </summary>
+        public static object FromString(Type type, string value)
+        {
+            if (type == typeof(string))
+                return value;
+            if (type == typeof(float))
+                return float.Parse(value, CultureInfo.InvariantCulture);
+            if (type == typeof(double))
+                return double.Parse(value, CultureInfo.InvariantCulture);
+            if (type == typeof(decimal))
+                return decimal.Parse(value, CultureInfo.InvariantCulture);
+            if (type.IsEnum)
+                return Enum.Parse(type, value);
+            if (type == typeof(Color))
+            {
+                int argb;
+                if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out argb))
+                    return Color.FromArgb(argb);
+                return Color.FromName(value);
+            }
+            if (type == typeof(Font))
+            {
+                string[] parts = value.Split(',');
+                float size = parts.Length > 1 ? float.Parse(parts[1].Trim().Replace("pt", ""), CultureInfo.InvariantCulture) : 10;
+                FontStyle style = FontStyle.Regular;
+                if (parts.Length > 2)
+                    style = (FontStyle)Enum.Parse(typeof(FontStyle), value.Substring(value.IndexOf("style=") + 6));
+                return new Font(parts[0].Trim(), size, style);
+            }
+            if (type == typeof(Type))
+                return Type.GetType(value);
+            if (typeof(IConvertible).IsAssignableFrom(type))
+                return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+            return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(value);
+        }
+
+        /// <summary>
+        /// Converts a string to a float, accepting both '.' and ',' as the decimal separator.
+        /// </summary>
+        public static float StringToFloat(string value, bool removeNonDigit)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (char c in value)
+            {
+                if (c == '.' || c == ',')
+                    sb.Append('.');
+                else if (!removeNonDigit || Char.IsDigit(c) || c == '-')
+                    sb.Append(c);
+            }
+            float result;
+            float.TryParse(sb.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out result);
+            return result;
+        }
+
+        /// <summary>
+        /// Rounds a value to the given number of decimal digits.
+        /// </summary>
+        public static float DecreasePrecision(float value, int digits)
+        {
+            return (float)Math.Round(value, digits);
+        }
+
+        /// <summary>
+        /// Escapes a string for use in XML.
+        /// </summary>
+        public static string ToXml(string value)
+        {
+            return System.Security.SecurityElement.Escape(value ?? "");
+        }
+    }
+}
