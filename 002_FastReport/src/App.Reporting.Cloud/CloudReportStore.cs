@@ -18,12 +18,18 @@ namespace App.Reporting.Cloud
 {
 	/// This class is used to work with the data source connections of report.
 	internal class CloudReportStore : FXlvbbONDJtWRR3ll2m, eHWGLaOum2iiZJ5JQHK
-	{       
+	{
+		/// Initializes a new instance of the <see cref="CloudReportStore"/> class.
+		public CloudReportStore(FastReport.Auth.AuthService authService)
+			: base(authService, "api/rp/v1/Templates")
+		{
+		}
+       
 		/// Sends the report to the address of <paramref name="name"/> and returns the resulting <see cref="CloudFile"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CloudFile DNXnhMBk7h2(string name, viQYCnIDA7TXWy4MK1Q.ReportBase mode)
 		{
-			var reportAddress = ipuh56CxgHn(name);
+			var reportAddress = GetUploadAddress(name);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
 		}
 
@@ -31,7 +37,7 @@ namespace App.Reporting.Cloud
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CloudFile dqinhGFHjvV(string name, CatalogItem mode)
 		{
-			var reportAddress = aNuh58wcODa(name);
+			var reportAddress = GetCreateFolderAddress(name);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
 		}
 
@@ -39,7 +45,7 @@ namespace App.Reporting.Cloud
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Delete(CloudFile path)
 		{
-			var data_connectionsAddress = aqRh5CLDoNm(path);
+			var data_connectionsAddress = GetEntryAddress(path);
 			CloudClientBase.SendRequest(CreateRequest(data_connectionsAddress, StringTable.J1xn0ktl0sW(261546), StringTable.J1xn0ktl0sW(260126)));
 		}
 
@@ -55,7 +61,7 @@ namespace App.Reporting.Cloud
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FileListPage UAYnh5qVGr4(string path, QueryOptions.QueryOptions options = null)
 		{
-			var listAddress = EvJh5M6VjyO(path, options);
+			var listAddress = GetListAddress(path, options);
 			return CloudClientBase.ReadJsonResponse<FileListPage>(CreateRequest(listAddress, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(260126)));
 		}
 
@@ -63,7 +69,7 @@ namespace App.Reporting.Cloud
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CloudFile IPhnh9eUvu8(CloudFile path, NamedItem content)
 		{
-			var data_connectionsAddress = XR2h5QOkrqm(path);
+			var data_connectionsAddress = GetRenameAddress(path);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(this.CreatePostRequest(data_connectionsAddress, content, StringTable.J1xn0ktl0sW(254668), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
 		}
 
@@ -79,7 +85,7 @@ namespace App.Reporting.Cloud
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CloudFile q4HnhLsHvQM(string path)
 		{
-			string straceName = vqph5cNaNPC(path);
+			string straceName = GetFileAddress(path);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(CreateRequest(straceName, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(260126)));
 		}
 

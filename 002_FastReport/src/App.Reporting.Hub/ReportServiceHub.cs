@@ -1,6 +1,5 @@
 using System;
 using K8qNMvOjo2ONyq8KSPh;
-using mhyldcOx5ZXNnRXuqDS.pexRVGORmftasMav6vn;
 using T1ObdyOVstanml65QF4;
 using jjvluvOso43tkhmR9Jl;
 using TvEdWNOW7xAZ9wE1eE4;

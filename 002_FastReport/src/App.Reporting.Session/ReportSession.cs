@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using K8qNMvOjo2ONyq8KSPh;
-using mhyldcOx5ZXNnRXuqDS.pexRVGORmftasMav6vn;
 using Workspaces;
 using T1ObdyOVstanml65QF4;
 using jjvluvOso43tkhmR9Jl;
@@ -122,7 +121,7 @@ namespace App.Reporting.Session
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static Workspace FindCurrentWorkspace()
 		{
-			var currentWorkspaceId = GetUserSettings().GetAccountInfo().DVrhOC0qH6S;
+			var currentWorkspaceId = GetUserSettings().GetAccountInfo().DefaultSubscription;
 
 			foreach (var shard in GetShards())
 			{

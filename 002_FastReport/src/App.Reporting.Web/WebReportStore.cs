@@ -19,12 +19,18 @@ namespace App.Reporting.Web
 {
 	/// This class is used to work with the reports stored on rest server.
 	internal sealed class WebReportStore : FXlvbbONDJtWRR3ll2m, eHWGLaOum2iiZJ5JQHK
-	{ 
+	{
+		/// Initializes a new instance of the <see cref="WebReportStore"/> class.
+		public WebReportStore(FastReport.Auth.AuthService authService)
+			: base(authService, "api/rp/v1/Reports")
+		{
+		}
+ 
 		/// Sends the report to the address of <paramref name="name"/> and returns the resulting <see cref="CloudFile"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CloudFile DNXnhMBk7h2(string name, ReportBase mode)
 		{
-			var reportAddress = ipuh56CxgHn(name);
+			var reportAddress = GetUploadAddress(name);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
 		}
 
@@ -32,7 +38,7 @@ namespace App.Reporting.Web
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CloudFile dqinhGFHjvV(string name, CatalogItem mode)
 		{
-			var reportAddress = aNuh58wcODa(name);
+			var reportAddress = GetCreateFolderAddress(name);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
 		}
 
@@ -40,7 +46,7 @@ namespace App.Reporting.Web
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Delete(CloudFile path)
 		{
-			var reportAddress = aqRh5CLDoNm(path);
+			var reportAddress = GetEntryAddress(path);
 			CloudClientBase.SendRequest(CreateRequest(reportAddress, StringTable.J1xn0ktl0sW(261546), StringTable.J1xn0ktl0sW(260126)));
 		}
 
@@ -58,7 +64,7 @@ namespace App.Reporting.Web
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public FileListPage UAYnh5qVGr4(string path, QueryOptions.QueryOptions options = null)
 		{
-			var listAddress = EvJh5M6VjyO(path, options);
+			var listAddress = GetListAddress(path, options);
 			return CloudClientBase.ReadJsonResponse<FileListPage>(CreateRequest(listAddress, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(260126)));
 		}
 
@@ -66,7 +72,7 @@ namespace App.Reporting.Web
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CloudFile IPhnh9eUvu8(CloudFile path, NamedItem content)
 		{
-			var reportAddress = XR2h5QOkrqm(path);
+			var reportAddress = GetRenameAddress(path);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(this.CreatePostRequest(reportAddress, content, StringTable.J1xn0ktl0sW(254668), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
 		}
 	}

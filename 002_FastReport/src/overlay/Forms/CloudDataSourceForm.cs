@@ -8,6 +8,8 @@ using System.Text;
 using System.Windows.Forms;
 using App.Reporting.Hub;
 using App.Reporting.Session;
+using AppSettings;
+using CloudDataSourceServices;
 using FastReport.Auth;
 using FastReport.Controls;
 using FastReport.Data;
@@ -58,9 +60,9 @@ namespace FastReport.Forms
         private void UpdateDataList()
         {
             DataSourceQuery dataSourceFilter = new DataSourceQuery();
-            dataSourceFilter.SetWorkspaceId(ReportSession.GetCurrentWorkspace().Id);
-            dataSourceFilter.SetOffset(0);
-            dataSourceFilter.SetLimit(50);
+            dataSourceFilter.SetWorkspaceId(ReportSession.GetWorkspace().Id);
+            dataSourceFilter.SetSkip(0);
+            dataSourceFilter.SetTake(50);
             DataSourceResult collection = CloudDataSourceService.GetDataSources(dataSourceFilter);
             if (collection.Count == 0 )
             {
@@ -98,7 +100,7 @@ namespace FastReport.Forms
         {
             try
             {
-                ReportSession.Connect(new ReportServiceHub(AuthService.Instance), AppEnvironment.GetCurrent());
+                ReportSession.Setup(new ReportServiceHub(AuthService.Instance), AppEnvironment.GetOpenMode());
             }
             catch (WebException)
             {
@@ -112,15 +114,15 @@ namespace FastReport.Forms
 
         private void UpdateComboBox()
         {
-            foreach (Workspaces.Workspace item in ReportSession.GetWorkspaces())
+            foreach (Workspaces.Workspace item in ReportSession.GetShards())
             {
                 ComboBox.Items.Add(item.Name);
             }
 
             int index = 0;
-            foreach (Workspaces.Workspace item in ReportSession.GetWorkspaces())
+            foreach (Workspaces.Workspace item in ReportSession.GetShards())
             {
-                if (item == ReportSession.GetCurrentWorkspace())
+                if (item == ReportSession.GetWorkspace())
                 {
                     ComboBox.SelectedIndex = index;
                     break;
@@ -143,7 +145,7 @@ namespace FastReport.Forms
 
         private void OnOk(object sender, MouseEventArgs e)
         {
-            _ds = CloudDataSourceService.GetConnectionById(selectedDataSourceId);
+            _ds = CloudDataSourceService.Get(selectedDataSourceId);
             connectionParameters = GetXmlElements();
             switch(_ds.ConnectionType)
             {
@@ -232,12 +234,12 @@ namespace FastReport.Forms
         
         private void OnSelect(object sender, EventArgs e)
         {
-            Workspaces.Workspace workspace = ReportSession.GetCurrentWorkspace();
-            foreach (Workspaces.Workspace item in ReportSession.GetWorkspaces())
+            Workspaces.Workspace workspace = ReportSession.GetWorkspace();
+            foreach (Workspaces.Workspace item in ReportSession.GetShards())
             {
                 if (item.Name == ComboBox.Text)
                 {
-                    ReportSession.SetCurrentWorkspace(item);
+                    ReportSession.SetWorkspace(item);
                     break;
                 }
             }
@@ -256,7 +258,7 @@ namespace FastReport.Forms
                 if (httpResponse != null && httpResponse.StatusCode == HttpStatusCode.PaymentRequired)
                 {
                     MessageBox.Show(Res.Get("FastReport,CloudDialog,Status,TarrifExpired"), Res.Get("FastReport,CloudDialog,Status,NoAccess"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    ReportSession.SetCurrentWorkspace(workspace);
+                    ReportSession.SetWorkspace(workspace);
                     ComboBox.Text = workspace.Name;
                     UpdateDataList();
                 }

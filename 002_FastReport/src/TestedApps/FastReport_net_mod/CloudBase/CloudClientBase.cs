@@ -45,9 +45,9 @@ namespace CloudBase
       }
       else
       {
-        if (!string.IsNullOrEmpty(user.GetToken()))
+        if (!string.IsNullOrEmpty(user.GetAccessToken()))
         {
-          str = StringTable.GetString(254708) + user.GetToken();
+          str = StringTable.GetString(254708) + user.GetAccessToken();
         }
         else
           throw new Exception(StringTable.GetString(262052));
@@ -83,6 +83,9 @@ namespace CloudBase
         uriBuilder.Host = serverUrl.Trim('/');
       }
       uriBuilder.Host = GetIdnMapping().GetAscii(uriBuilder.Host);
+      Uri server = new Uri(uriBuilder.Scheme + "://" + uriBuilder.Host.Trim('[', ']'));
+      uriBuilder.Host = server.Host;
+      uriBuilder.Port = server.Port;
       string[] strArray = relativeUrl.Split('?');
       uriBuilder.Path = strArray[0];
       uriBuilder.Query = strArray.Length == 2 ? strArray[1] : "";

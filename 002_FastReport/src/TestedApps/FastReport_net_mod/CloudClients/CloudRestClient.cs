@@ -5,11 +5,10 @@ using System.Text;
 using CloudBase;
 using jjvluvOso43tkhmR9Jl;
 using Localization4;
-using PvU8hyIrhyfeVB8mfVX;
-using awvAP5I82Moc0xXiJaM;
-using gx4wDpFqENwpXlpNGQZ;
-using Wtk03CFJivQYpv5akpi;
-using atLLMJF9dqiRKuYmITU;
+using FastReport.Cloud.FastReport.Models.DataSource;
+using DataSourceGroupRequests;
+using DataSourceNameRequests;
+using DataSourceConnectionRequests;
 
 #nullable disable
 namespace CloudClients
@@ -23,10 +22,10 @@ namespace CloudClients
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public uWChStIxUN5iHDbw3Cb.CloudDataSourceInfo SubmitDocument(EIEDgyI0ckgHQQoBxva.CloudDataSourceInfo info)
+    public CloudDataSourceInfo SubmitDocument(CloudDataSourceInfo info)
     {
       string path = BuildRootPath();
-      return ReadJsonResponse<uWChStIxUN5iHDbw3Cb.CloudDataSourceInfo>(CreatePostRequest<EIEDgyI0ckgHQQoBxva.CloudDataSourceInfo>(path, info, StringTable.GetString(255440), StringTable.GetString(260126), StringTable.GetString(260126)));
+      return ReadJsonResponse<CloudDataSourceInfo>(CreatePostRequest<CloudDataSourceInfo>(path, info, StringTable.GetString(255440), StringTable.GetString(260126), StringTable.GetString(260126)));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -37,10 +36,10 @@ namespace CloudClients
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public uWChStIxUN5iHDbw3Cb.CloudDataSourceInfo GetPageInfo(string id)
+    public CloudDataSourceInfo GetPageInfo(string id)
     {
       string path = BuildFilterPath(id);
-      return ReadJsonResponse<uWChStIxUN5iHDbw3Cb.CloudDataSourceInfo>(CreateRequest(path, StringTable.GetString(261588), StringTable.GetString(260126)));
+      return ReadJsonResponse<CloudDataSourceInfo>(CreateRequest(path, StringTable.GetString(261588), StringTable.GetString(260126)));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -9,6 +9,13 @@ using System.Linq;
 using System.IO;
 using System.Net;
 using App.Reporting.Session;
+using AppSettings;
+using CloudTemplates;
+using ExportModels;
+using K8qNMvOjo2ONyq8KSPh;
+using TNiaNBIyV1dXVtsFApu;
+using viQYCnIDA7TXWy4MK1Q;
+using w7sQLPIileWvouySmK2;
 using Reporting.Layout.Text;
 using CloudFile = CloudFiles.CloudFile;
 using NamedItem = Labels.NamedItem;
@@ -110,7 +117,7 @@ namespace ReportBrowserDialogs
         {
             try
             {
-                ReportSession.Connect(credentials, AppEnvironment.GetOpenMode());
+                ReportSession.Setup(credentials, AppEnvironment.GetOpenMode());
             }
             catch (WebException ex)
             {
@@ -121,7 +128,7 @@ namespace ReportBrowserDialogs
                         MessageBox.Show(res.Get(StringTable.GetString(102854)),
                             res.Get(StringTable.GetString(102926)), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
-                    else if (credentials.GetProfile().GetWorkspaces().Count == 0)
+                    else if (credentials.PPUnhcOeipK().Km9nhRrQB4a().Count == 0)
                     {
                         MessageBox.Show(res.Get(StringTable.GetString(102976)),
                             res.Get(StringTable.GetString(103052)), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -136,7 +143,7 @@ namespace ReportBrowserDialogs
             {
                 try
                 {
-                    OpenWorkspace(ReportSession.GetCurrentWorkspace());
+                    OpenWorkspace(ReportSession.GetWorkspace());
                 }
                 catch (WebException ex)
                 {
@@ -146,16 +153,16 @@ namespace ReportBrowserDialogs
                     if (response != null && response.StatusCode == HttpStatusCode.PaymentRequired)
                     {
                         int i = 0;
-                        while (i < ReportSession.GetWorkspaces().Count && exceptionFlag)
+                        while (i < ReportSession.GetShards().Count && exceptionFlag)
                         {
-                            Workspace currentRootContent = ReportSession.GetWorkspaces().ElementAt(i);
-                            if (currentRootContent.Name != ReportSession.GetCurrentWorkspace().Name)
+                            Workspace currentRootContent = ReportSession.GetShards().ElementAt(i);
+                            if (currentRootContent.Name != ReportSession.GetWorkspace().Name)
                             {
                                 try
                                 {
                                     OpenWorkspace(currentRootContent);
                                     exceptionFlag = false;
-                                    ReportSession.SetCurrentWorkspace(currentRootContent);
+                                    ReportSession.SetWorkspace(currentRootContent);
                                     break;
                                 }
                                 catch (WebException)
@@ -191,7 +198,7 @@ namespace ReportBrowserDialogs
                 listView.Items.Clear();
                 SelectEntry(null);
                 QueryOptions.QueryOptions options = new QueryOptions.QueryOptions();
-                options.SetOffset(100);
+                options.SetLimit(100);
                 options.SetFilter(filterString);
                 options.SetSortOrder(currIconSortOrder);
                 page = CloudTemplateStore.GetFiles(folderId, options);
@@ -199,8 +206,8 @@ namespace ReportBrowserDialogs
             else
             {
                 QueryOptions.QueryOptions options = new QueryOptions.QueryOptions();
-                options.SetSkip(listView.Items.Count);
-                options.SetOffset(100);
+                options.SetOffset(listView.Items.Count);
+                options.SetLimit(100);
                 options.SetFilter(filterString);
                 options.SetSortOrder(currIconSortOrder);
                 page = CloudTemplateStore.GetFiles(folderId, options);
@@ -254,12 +261,12 @@ namespace ReportBrowserDialogs
             string folderId;
             if (AppEnvironment.GetOpenMode() == global::OpenMode.Template)
             {
-                folderId = workspace.TemplatesFolder.Id;
+                folderId = workspace.TemplatesFolder.FolderId;
                 paths.Add(res.Get(StringTable.GetString(103128)));
             }
             else
             {
-                folderId = workspace.ReportsFolder.Id;
+                folderId = workspace.ReportsFolder.FolderId;
                 paths.Add(res.Get(StringTable.GetString(103170)));
             }
             GUIDList.Add(folderId);
@@ -268,14 +275,14 @@ namespace ReportBrowserDialogs
 
         private void FillWorkspaceBox()
         {
-            foreach (Workspace workspace in ReportSession.GetWorkspaces())
+            foreach (Workspace workspace in ReportSession.GetShards())
             {
                 comboBoxBoard.Items.Add(workspace.Name);
             }
             int index = 0;
-            foreach (Workspace workspace in ReportSession.GetWorkspaces())
+            foreach (Workspace workspace in ReportSession.GetShards())
             {
-                if (workspace == ReportSession.GetCurrentWorkspace())
+                if (workspace == ReportSession.GetWorkspace())
                 {
                     comboBoxBoard.SelectedIndex = index;
                     return;
@@ -463,7 +470,7 @@ namespace ReportBrowserDialogs
         private void SaveReport()
         {
             string folderId = GUIDList[GUIDList.Count - 1];
-            if (AppEnvironment.GetOpenMode() == global::OpenMode.Report)
+            if (AppEnvironment.GetOpenMode() == global::OpenMode.Reports)
             {
                 CloudTemplateStore.Upload(folderId, new PreparedReport
                 {
@@ -584,19 +591,19 @@ namespace ReportBrowserDialogs
 
         private void comboBoxBoard_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Workspace previous = ReportSession.GetCurrentWorkspace();
+            Workspace previous = ReportSession.GetWorkspace();
             ComboBox comboBox = sender as ComboBox;
-            foreach (Workspace workspace in ReportSession.GetWorkspaces())
+            foreach (Workspace workspace in ReportSession.GetShards())
             {
                 if (workspace.Name == comboBox.Text)
                 {
-                    ReportSession.SetCurrentWorkspace(workspace);
+                    ReportSession.SetWorkspace(workspace);
                     break;
                 }
             }
             try
             {
-                OpenWorkspace(ReportSession.GetCurrentWorkspace());
+                OpenWorkspace(ReportSession.GetWorkspace());
             }
             catch (WebException ex)
             {
@@ -605,9 +612,9 @@ namespace ReportBrowserDialogs
                 {
                     MessageBox.Show(res.Get(StringTable.GetString(103324)),
                         res.Get(StringTable.GetString(103406)), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    ReportSession.SetCurrentWorkspace(previous);
+                    ReportSession.SetWorkspace(previous);
                     comboBox.Text = previous.Name;
-                    OpenWorkspace(ReportSession.GetCurrentWorkspace());
+                    OpenWorkspace(ReportSession.GetWorkspace());
                 }
             }
         }

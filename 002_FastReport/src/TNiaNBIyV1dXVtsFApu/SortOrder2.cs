@@ -1,0 +1,18 @@
+namespace TNiaNBIyV1dXVtsFApu
+{
+    /// <summary>Column a file list is sorted by</summary>
+    internal enum SortOrder2
+    {
+        /// <summary>Server's order</summary>
+        None,
+
+        /// <summary>By name</summary>
+        Name,
+
+        /// <summary>By last edit time</summary>
+        ModifiedTime,
+
+        /// <summary>By size</summary>
+        Size
+    }
+}

@@ -1,0 +1,12 @@
+using FastReport.Utils.Json.Serialization;
+
+namespace WB23gkIn4wg5XnQ6lNt
+{
+    /// <summary>Settings of the account</summary>
+    internal sealed class AccountInfo
+    {
+        /// <summary>Gets the id of the workspace opened first</summary>
+        [JsonProperty("defaultSubscription", true)]
+        public string DefaultSubscription { get; set; }
+    }
+}

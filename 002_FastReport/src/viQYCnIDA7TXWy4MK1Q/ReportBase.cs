@@ -1,0 +1,16 @@
+using FastReport.Utils.Json.Serialization;
+
+namespace viQYCnIDA7TXWy4MK1Q
+{
+    /// <summary>A report or template file sent to the cloud</summary>
+    internal class ReportBase
+    {
+        /// <summary>Gets or sets file's name</summary>
+        [JsonProperty("name", true)]
+        public string Name { get; set; }
+
+        /// <summary>Gets or sets file's content</summary>
+        [JsonProperty("content", true)]
+        public byte[] Content { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace w7sQLPIileWvouySmK2
+{
+    /// <summary>Kind of a cloud object</summary>
+    internal enum FileKind
+    {
+        /// <summary>A file</summary>
+        File,
+
+        /// <summary>A folder</summary>
+        Folder
+    }
+}
