@@ -1,7 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Globalization;
+using System.IO;
+using System.Reflection;
 using System.Text;
 
 namespace FastReport.Utils
@@ -20,6 +23,8 @@ namespace FastReport.Utils
                 return "";
             if (value is string)
                 return (string)value;
+            if (value is bool)
+                return (bool)value ? "true" : "false";
             if (value is float)
                 return ((float)value).ToString(CultureInfo.InvariantCulture);
             if (value is double)
@@ -38,13 +43,30 @@ namespace FastReport.Utils
             if (value is Font)
             {
                 Font f = (Font)value;
-                string result = f.Name + ", " + f.Size.ToString(CultureInfo.InvariantCulture) + "pt";
+                string result = (String.IsNullOrEmpty(f.OriginalFontName) ? f.Name : f.OriginalFontName) + ", " + f.Size.ToString(CultureInfo.InvariantCulture) + "pt";
                 if (f.Style != FontStyle.Regular)
                     result += ", style=" + f.Style.ToString();
                 return result;
             }
             if (value is Type)
                 return ((Type)value).FullName;
+            if (value is Image)
+            {
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    ((Image)value).Save(stream, ImageFormat.Png);
+                    return Convert.ToBase64String(stream.ToArray());
+                }
+            }
+            if (value is FloatCollection)
+            {
+                StringBuilder sb = new StringBuilder();
+                foreach (float f in (FloatCollection)value)
+                    sb.Append(sb.Length == 0 ? "" : ",").Append(f.ToString(CultureInfo.InvariantCulture));
+                return sb.ToString();
+            }
+            if (value is string[])
+                return String.Join("\r\n", (string[])value);
             if (value is IConvertible)
                 return ((IConvertible)value).ToString(CultureInfo.InvariantCulture);
             return TypeDescriptor.GetConverter(value).ConvertToInvariantString(value);
@@ -82,10 +104,44 @@ namespace FastReport.Utils
                 return new Font(parts[0].Trim(), size, style);
             }
             if (type == typeof(Type))
-                return Type.GetType(value);
+            {
+                Type result = Type.GetType(value);
+                foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    if (result == null)
+                        result = assembly.GetType(value);
+                }
+                return result;
+            }
+            if (typeof(Image).IsAssignableFrom(type))
+                return String.IsNullOrEmpty(value) ? null : Image.FromStream(new MemoryStream(Convert.FromBase64String(value)));
+            if (type == typeof(FloatCollection))
+            {
+                FloatCollection list = new FloatCollection();
+                foreach (string f in value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                    list.Add(float.Parse(f, CultureInfo.InvariantCulture));
+                return list;
+            }
+            if (type == typeof(string[]))
+                return value.Split(new string[] { "\r\n" }, StringSplitOptions.None);
             if (typeof(IConvertible).IsAssignableFrom(type))
                 return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
             return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(value);
+        }
+
+        /// <summary>
+        /// Determines whether values of the type can be converted to strings and back.
+        /// </summary>
+        public static bool CanConvert(Type type)
+        {
+            if (type == typeof(string) || type.IsPrimitive || type.IsEnum || type == typeof(decimal) || type == typeof(DateTime) ||
+                type == typeof(Color) || type == typeof(Font) || type == typeof(Type) || typeof(Image).IsAssignableFrom(type) ||
+                type == typeof(FloatCollection) || type == typeof(string[]))
+                return true;
+            if (!type.IsValueType)
+                return false;
+            TypeConverter converter = TypeDescriptor.GetConverter(type);
+            return converter.CanConvertFrom(typeof(string)) && converter.CanConvertTo(typeof(string));
         }
 
         /// <summary>

@@ -1,0 +1,79 @@
+using System.ComponentModel;
+
+namespace FastReport.Barcode
+{
+    /// <summary>
+    /// An object that prints a barcode of its text, a data column or an expression.
+    /// </summary>
+    public class BarcodeObject : ReportComponentBase
+    {
+        /// <summary>
+        /// Gets or sets the barcode kind.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public BarcodeBase Barcode { get; set; } = new Barcode128();
+
+        /// <summary>
+        /// Gets or sets the data encoded.
+        /// </summary>
+        public string Text { get; set; } = "12345678";
+
+        /// <summary>
+        /// Gets or sets the data column that gives the data.
+        /// </summary>
+        public string DataColumn { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets the expression that gives the data.
+        /// </summary>
+        public string Expression { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets whether expressions in brackets in the text are calculated.
+        /// </summary>
+        public bool AllowExpressions { get; set; }
+
+        /// <summary>
+        /// Gets or sets the brackets of expressions, as "open,close".
+        /// </summary>
+        public string Brackets { get; set; } = "[,]";
+
+        /// <summary>
+        /// Gets or sets whether the data is printed under the bars.
+        /// </summary>
+        public bool ShowText { get; set; } = true;
+
+        /// <summary>
+        /// Gets or sets whether the object's size fits the barcode.
+        /// </summary>
+        public bool AutoSize { get; set; } = true;
+
+        /// <summary>
+        /// Gets or sets the rotation, in degrees.
+        /// </summary>
+        public int Angle { get; set; }
+
+        /// <summary>
+        /// Gets or sets the zoom of the bars.
+        /// </summary>
+        public float Zoom { get; set; } = 1;
+
+        /// <summary>
+        /// Gets or sets whether nothing is printed when there is no data.
+        /// </summary>
+        public bool HideIfNoData { get; set; } = true;
+
+        /// <summary>
+        /// Gets or sets the text printed when there is no data.
+        /// </summary>
+        public string NoDataText { get; set; } = "";
+
+        /// <summary>
+        /// Initializes the object.
+        /// </summary>
+        public BarcodeObject()
+        {
+            BaseName = "Barcode";
+        }
+    }
+}

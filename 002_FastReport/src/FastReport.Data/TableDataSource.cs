@@ -1,0 +1,62 @@
+using System.ComponentModel;
+using System.Data;
+
+namespace FastReport.Data
+{
+    /// <summary>
+    /// A data source that reads a <see cref="DataTable"/>.
+    /// </summary>
+    public class TableDataSource : DataSourceBase
+    {
+        /// <summary>
+        /// Gets or sets the name of the table in the connection's data set.
+        /// </summary>
+        public string TableName { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets the query of a SQL connection.
+        /// </summary>
+        public string SelectCommand { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets the table.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public DataTable Table { get; set; }
+
+        /// <summary>
+        /// Gets the connection the data source belongs to, or null.
+        /// </summary>
+        [Browsable(false)]
+        public DataConnectionBase Connection
+        {
+            get { return Parent as DataConnectionBase; }
+        }
+
+        /// <summary>
+        /// Adds a column for each column of the table that the data source doesn't have yet.
+        /// </summary>
+        public void InitSchema()
+        {
+            if (Table == null)
+                return;
+            foreach (DataColumn dc in Table.Columns)
+            {
+                if (Columns.FindByName(dc.ColumnName) != null)
+                    continue;
+                Column column = new Column();
+                column.Name = dc.ColumnName;
+                column.DataType = dc.DataType;
+                Columns.Add(column);
+            }
+        }
+
+        /// <summary>
+        /// Initializes the data source.
+        /// </summary>
+        public TableDataSource()
+        {
+            BaseName = "Table";
+        }
+    }
+}

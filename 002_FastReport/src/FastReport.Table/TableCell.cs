@@ -1,0 +1,151 @@
+using System.ComponentModel;
+using System.Drawing;
+
+namespace FastReport.Table
+{
+    /// <summary>
+    /// A cell of a table: a text object that may span columns and rows and hold other objects.
+    /// </summary>
+    public class TableCell : TextObject
+    {
+        /// <summary>
+        /// Gets or sets the number of columns the cell spans.
+        /// </summary>
+        public int ColSpan { get; set; } = 1;
+
+        /// <summary>
+        /// Gets or sets the number of rows the cell spans.
+        /// </summary>
+        public int RowSpan { get; set; } = 1;
+
+        /// <summary>
+        /// Gets the objects in the cell.
+        /// </summary>
+        [Browsable(false)]
+        public ReportComponentCollection Objects { get; private set; }
+
+        /// <summary>
+        /// Gets the table the cell belongs to.
+        /// </summary>
+        [Browsable(false)]
+        public TableBase Table
+        {
+            get { return Parent == null ? null : Parent.Parent as TableBase; }
+        }
+
+        /// <summary>
+        /// Gets the column and row of the cell.
+        /// </summary>
+        [Browsable(false)]
+        public Point Address
+        {
+            get
+            {
+                TableRow row = Parent as TableRow;
+                if (row == null)
+                    return new Point(-1, -1);
+                for (int i = 0; i < row.Count; i++)
+                {
+                    if (row[i] == this)
+                        return new Point(i, row.Index);
+                }
+                return new Point(-1, row.Index);
+            }
+        }
+
+        /// <summary>
+        /// Gets the left coordinate of the cell in its table.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public override float Left
+        {
+            get { return Table == null ? 0 : Table.Columns[Address.X].Left; }
+            set { }
+        }
+
+        /// <summary>
+        /// Gets the top coordinate of the cell in its table.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public override float Top
+        {
+            get { return 0; }
+            set { }
+        }
+
+        /// <summary>
+        /// Gets the width of the spanned columns.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public override float Width
+        {
+            get
+            {
+                TableBase table = Table;
+                if (table == null)
+                    return 0;
+                float result = 0;
+                int col = Address.X;
+                for (int i = col; i < col + ColSpan && i < table.Columns.Count; i++)
+                    result += table.Columns[i].Width;
+                return result;
+            }
+            set { }
+        }
+
+        /// <summary>
+        /// Gets the height of the spanned rows.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public override float Height
+        {
+            get
+            {
+                TableBase table = Table;
+                if (table == null)
+                    return 0;
+                float result = 0;
+                int row = Address.Y;
+                for (int i = row; i < row + RowSpan && i < table.Rows.Count; i++)
+                    result += table.Rows[i].Height;
+                return result;
+            }
+            set { }
+        }
+
+        /// <inheritdoc/>
+        public override void GetChildObjects(ObjectCollection list)
+        {
+            foreach (Base obj in Objects)
+                list.Add(obj);
+        }
+
+        /// <inheritdoc/>
+        public override bool CanContain(Base child)
+        {
+            return child is ReportComponentBase && !(child is BandBase);
+        }
+
+        /// <inheritdoc/>
+        public override void AddChild(Base child)
+        {
+            Objects.Add(child);
+        }
+
+        /// <inheritdoc/>
+        public override void RemoveChild(Base child)
+        {
+            Objects.Remove(child);
+        }
+
+        /// <summary>
+        /// Initializes a cell.
+        /// </summary>
+        public TableCell()
+        {
+            BaseName = "Cell";
+            Objects = new ReportComponentCollection(this);
+            Flags &= ~(Flags.CanMove | Flags.CanResize | Flags.CanChangeParent | Flags.CanWriteBounds | Flags.CanCopy);
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.ComponentModel;
+
+namespace FastReport
+{
+    /// <summary>
+    /// The hyperlink of a report object.
+    /// </summary>
+    [TypeConverter(typeof(ExpandableObjectConverter))]
+    public class Hyperlink
+    {
+        /// <summary>
+        /// Gets or sets what the hyperlink points to.
+        /// </summary>
+        public HyperlinkKind Kind { get; set; }
+
+        /// <summary>
+        /// Gets or sets the expression that gives the value.
+        /// </summary>
+        public string Expression { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets the value (an address, page number or bookmark).
+        /// </summary>
+        public string Value { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets the separator of several values.
+        /// </summary>
+        public string ValuesSeparator { get; set; } = ";";
+    }
+}

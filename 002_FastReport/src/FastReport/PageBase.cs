@@ -1,0 +1,17 @@
+namespace FastReport
+{
+    /// <summary>
+    /// The base of report and dialog pages.
+    /// </summary>
+    public abstract class PageBase : ComponentBase
+    {
+        /// <summary>
+        /// Initializes the page.
+        /// </summary>
+        protected PageBase()
+        {
+            BaseName = "Page";
+            Flags &= ~(Flags.CanMove | Flags.CanResize | Flags.CanGroup | Flags.CanChangeParent | Flags.CanCopy);
+        }
+    }
+}
