@@ -297,6 +297,17 @@ namespace FastReport
             CopyFrom(source, true);
         }
 
+        /// <summary>
+        /// Returns a copy of the object with its child objects.
+        /// </summary>
+        public Base Clone()
+        {
+            Base result = (Base)Activator.CreateInstance(GetType());
+            result.SetReport(Report);
+            result.AssignAll(this);
+            return result;
+        }
+
         private void CopyFrom(Base source, bool children)
         {
             string saveName = Name;

@@ -6,6 +6,13 @@ namespace FastReport
     public abstract class PageBase : ComponentBase
     {
         /// <summary>
+        /// Gives a page just added by the designer its default settings.
+        /// </summary>
+        public virtual void SetDefaults()
+        {
+        }
+
+        /// <summary>
         /// Initializes the page.
         /// </summary>
         protected PageBase()
