@@ -263,6 +263,13 @@ namespace FastReport
         }
 
         /// <summary>
+        /// Called by the designer before it inserts a new object; sets up what a new object of the kind needs.
+        /// </summary>
+        public virtual void OnBeforeInsert(int flags)
+        {
+        }
+
+        /// <summary>
         /// Removes the object from its parent and disposes it.
         /// </summary>
         public void Delete()

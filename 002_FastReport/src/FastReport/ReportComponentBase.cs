@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Drawing;
 
 namespace FastReport
 {
@@ -18,6 +19,16 @@ namespace FastReport
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public FillBase Fill { get; set; } = new SolidFill();
+
+        /// <summary>
+        /// Gets or sets the color of a solid fill.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Color FillColor
+        {
+            get { return Fill is SolidFill ? ((SolidFill)Fill).Color : Color.Transparent; }
+            set { Fill = new SolidFill(value); }
+        }
 
         /// <summary>
         /// Gets or sets the name of the report style applied to the object.
