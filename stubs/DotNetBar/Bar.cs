@@ -47,6 +47,13 @@ namespace FastReport.DevComponents.DotNetBar
             return strip.GetPreferredSize(proposedSize);
         }
 
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            if (Parent != null)
+                Parent.PerformLayout();
+        }
+
         protected override void SetVisibleCore(bool value)
         {
             shown = value;

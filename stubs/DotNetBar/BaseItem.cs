@@ -76,10 +76,11 @@ namespace FastReport.DevComponents.DotNetBar
             get { return visible; }
             set
             {
+                if (visible == value)
+                    return;
                 visible = value;
-                if (view != null)
-                    ApplyState();
-                else if (Parent != null)
+                ApplyState();
+                if (Parent != null)
                     Parent.RefreshItems();
             }
         }
@@ -196,6 +197,8 @@ namespace FastReport.DevComponents.DotNetBar
                 ((ToolStripButton)view).Checked = isChecked;
             else if (view is ToolStripMenuItem)
                 ((ToolStripMenuItem)view).Checked = isChecked;
+            if (view.Owner != null && view.Owner.Parent != null)
+                view.Owner.Parent.PerformLayout();
         }
 
         internal virtual void AddViews(ToolStrip target, bool menu)
@@ -215,7 +218,7 @@ namespace FastReport.DevComponents.DotNetBar
             if (popup != null)
                 return popup;
             ToolStripDropDownItem dd = view as ToolStripDropDownItem;
-            return dd != null && (dd is ToolStripMenuItem || SubItems.Count > 0) ? dd.DropDown : null;
+            return dd != null ? dd.DropDown : null;
         }
 
         internal void Rebuild(ToolStrip strip)
@@ -232,7 +235,7 @@ namespace FastReport.DevComponents.DotNetBar
         {
         }
 
-        internal void RefreshItems()
+        internal virtual void RefreshItems()
         {
             ToolStrip strip = ItemsStrip();
             if (strip != null)

@@ -8,52 +8,53 @@ namespace FastReport.DevComponents.DotNetBar
     /// </summary>
     public class ItemContainer : BaseItem
     {
-        private ToolStrip inner;
-        private ToolStripControlHost innerHost;
+        private ItemPanel panel;
+        private ToolStripControlHost panelHost;
+        private bool inMenu;
 
         /// <summary>Gets or sets the direction the items are laid out in.</summary>
         public eOrientation LayoutOrientation { get; set; }
 
-        internal override ToolStrip ItemsStrip()
+        internal ItemPanel Panel()
         {
-            return view != null ? inner : null;
+            if (panel == null)
+                panel = new ItemPanel(this);
+            inMenu = false;
+            return panel;
+        }
+
+        internal override void RefreshItems()
+        {
+            if (panel != null && !inMenu)
+                panel.Rebuild();
+            else
+                base.RefreshItems();
         }
 
         internal override void AddViews(ToolStrip target, bool menu)
         {
-            if (menu)
+            inMenu = menu;
+            view = null;
+            if (!menu)
             {
-                view = null;
-                if (!Visible)
-                    return;
-                bool first = true;
-                foreach (BaseItem item in SubItems)
-                {
-                    if (first && BeginGroup && target.Items.Count > 0)
-                        target.Items.Add(new ToolStripSeparator());
-                    first = false;
-                    item.AddViews(target, true);
-                }
+                if (panelHost == null)
+                    panelHost = new ToolStripControlHost(Panel());
+                Panel().Rebuild();
+                view = panelHost;
+                base.ApplyState();
+                target.Items.Add(panelHost);
                 return;
             }
-            if (inner == null)
+            if (!Visible)
+                return;
+            bool first = true;
+            foreach (BaseItem item in SubItems)
             {
-                inner = new ToolStrip();
-                inner.GripStyle = ToolStripGripStyle.Hidden;
-                inner.CanOverflow = false;
-                inner.Dock = DockStyle.None;
-                inner.Padding = Padding.Empty;
-                inner.Renderer = new Ribbon.FlatRenderer();
-                innerHost = new ToolStripControlHost(inner);
+                if (first && BeginGroup && target.Items.Count > 0)
+                    target.Items.Add(new ToolStripSeparator());
+                first = false;
+                item.AddViews(target, true);
             }
-            inner.LayoutStyle = LayoutOrientation == eOrientation.Vertical ?
-                ToolStripLayoutStyle.VerticalStackWithOverflow : ToolStripLayoutStyle.HorizontalStackWithOverflow;
-            if (BeginGroup && target.Items.Count > 0)
-                target.Items.Add(new ToolStripSeparator());
-            view = innerHost;
-            Rebuild(inner);
-            ApplyState();
-            target.Items.Add(innerHost);
         }
     }
 }

@@ -8,25 +8,24 @@ namespace FastReport.DevComponents.DotNetBar
     /// <summary>A group of items on a ribbon panel with its caption under them.</summary>
     public class RibbonBar : Control
     {
-        private readonly ToolStrip strip;
         private readonly Label caption;
-        private readonly BaseItem root;
+        private readonly ItemContainer root;
+        private readonly Control panel;
 
         /// <summary>Creates an empty ribbon bar.</summary>
         public RibbonBar()
         {
-            strip = new ToolStrip();
-            strip.Dock = DockStyle.Fill;
-            strip.GripStyle = ToolStripGripStyle.Hidden;
-            strip.CanOverflow = false;
-            strip.Renderer = new Ribbon.FlatRenderer();
             caption = new Label();
             caption.Dock = DockStyle.Bottom;
             caption.TextAlign = ContentAlignment.MiddleCenter;
             caption.Height = 16;
-            Controls.Add(strip);
+            root = new ItemContainer();
+            root.hostControl = this;
+            panel = root.Panel();
+            panel.Location = new Point(3, 2);
+            panel.SizeChanged += delegate { if (Parent != null) Parent.PerformLayout(); };
+            Controls.Add(panel);
             Controls.Add(caption);
-            root = new ItemHost(this, strip, delegate { if (Parent != null) Parent.PerformLayout(); });
         }
 
         /// <summary>Gets the items of the bar.</summary>
@@ -44,9 +43,14 @@ namespace FastReport.DevComponents.DotNetBar
 
         public override Size GetPreferredSize(Size proposedSize)
         {
-            Size size = strip.GetPreferredSize(Size.Empty);
-            int width = Math.Max(size.Width, TextRenderer.MeasureText(caption.Text, caption.Font).Width) + 6;
-            return new Size(width, size.Height + caption.Height);
+            int width = Math.Max(panel.Width, TextRenderer.MeasureText(caption.Text, caption.Font).Width) + 8;
+            return new Size(width, panel.Height + caption.Height + 4);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            e.Graphics.DrawLine(SystemPens.ControlDark, Width - 1, 2, Width - 1, Height - 3);
         }
     }
 }

@@ -49,6 +49,7 @@ namespace FastReport.DevComponents.DotNetBar
             SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.AllPaintingInWmPaint, true);
             Height = 25;
             CanReorderTabs = true;
+            AutoHideSystemBox = true;
             ColorScheme = new TabColorScheme(eTabStripStyle.Office2007);
         }
 
