@@ -32,8 +32,7 @@ namespace FastReport.DevComponents.DotNetBar
         /// <summary>Gets or sets user data.</summary>
         public object Tag { get; set; }
 
-        /// <summary>Gets the parent item.</summary>
-        public BaseItem Parent { get; internal set; }
+        internal BaseItem Parent { get; set; }
 
         /// <summary>Gets the sub-items, shown as a drop-down or popup.</summary>
         public SubItemsCollection SubItems
