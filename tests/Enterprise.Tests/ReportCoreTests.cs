@@ -147,6 +147,16 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ResGet_ReadsEnglishLocale_AndMarksUnknownKeys()
+        {
+            Assert.Equal("Document map", Res.Get("Misc,DocumentMap"));
+            Assert.Equal("Hide page info", new MyRes("Viewer,Sidebar,DocumentMapOptions").Get("HidePageInfo"));
+            Assert.Equal("Misc,NoSuchKey *", Res.Get("Misc,NoSuchKey"));
+            Assert.False(Res.StringExists("Misc,NoSuchKey"));
+            Assert.Equal("Misc,NoSuchKey", Res.TryGet("Misc,NoSuchKey"));
+        }
+
+        [Fact]
         public void Config_WrittenAndReadBackFromItsFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "ReportCoreTests_" + Guid.NewGuid().ToString("N"));
