@@ -147,6 +147,57 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Load_ReadsGzipCompressedFrx()
+        {
+            Report report = new Report();
+            using (MemoryStream zipped = new MemoryStream())
+            {
+                using (System.IO.Compression.GZipStream zip = new System.IO.Compression.GZipStream(zipped, System.IO.Compression.CompressionMode.Compress, true))
+                {
+                    byte[] frx = System.Text.Encoding.UTF8.GetBytes(Frx.Replace("{0}", ""));
+                    zip.Write(frx, 0, frx.Length);
+                }
+                zipped.Position = 0;
+                report.Load(zipped);
+            }
+            Assert.Equal("Customers", ((TextObject)report.FindObject("Text1")).Text);
+        }
+
+        [Fact]
+        public void DataConnections_CreateTablesFromCsvAndJson()
+        {
+            string csv = Path.Combine(Path.GetTempPath(), "ReportCoreTests_" + Guid.NewGuid().ToString("N") + ".csv");
+            try
+            {
+                File.WriteAllText(csv, "Id;Name\r\n1;\"Ann\"\r\n2;Bob\r\n");
+                CsvConnectionStringBuilder builder = new CsvConnectionStringBuilder();
+                builder.CsvFile = csv;
+                builder.FieldNamesInFirstString = true;
+                CsvDataConnection connection = new CsvDataConnection();
+                connection.ConnectionString = builder.ToString();
+                connection.CreateAllTables();
+                TableDataSource table = (TableDataSource)connection.Tables[0];
+                Assert.Equal("Name", table.Columns[1].Name);
+                Assert.Equal("Ann", table.Table.Rows[0]["Name"]);
+                Assert.Equal(2, table.Table.Rows.Count);
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+
+            FastReport.Data.JsonConnection.JsonDataSourceConnectionStringBuilder json = new FastReport.Data.JsonConnection.JsonDataSourceConnectionStringBuilder();
+            json.Json = "{\"orders\": [{\"id\": 1, \"total\": 2.5}, {\"id\": 2}]}";
+            FastReport.Data.JsonConnection.JsonDataSourceConnection jsonConnection = new FastReport.Data.JsonConnection.JsonDataSourceConnection();
+            jsonConnection.ConnectionString = json.ToString();
+            jsonConnection.CreateAllTables();
+            TableDataSource orders = (TableDataSource)jsonConnection.Tables[0];
+            Assert.Equal("orders", orders.Name);
+            Assert.Equal(2, orders.Table.Rows.Count);
+            Assert.Equal(DBNull.Value, orders.Table.Rows[1]["total"]);
+        }
+
+        [Fact]
         public void ResGet_ReadsEnglishLocale_AndMarksUnknownKeys()
         {
             Assert.Equal("Document map", Res.Get("Misc,DocumentMap"));
