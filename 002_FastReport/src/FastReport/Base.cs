@@ -263,6 +263,13 @@ namespace FastReport
         }
 
         /// <summary>
+        /// Called by the designer before it inserts a new object; sets up what a new object of the kind needs.
+        /// </summary>
+        public virtual void OnBeforeInsert(int flags)
+        {
+        }
+
+        /// <summary>
         /// Removes the object from its parent and disposes it.
         /// </summary>
         public void Delete()
@@ -295,6 +302,17 @@ namespace FastReport
         {
             Clear();
             CopyFrom(source, true);
+        }
+
+        /// <summary>
+        /// Returns a copy of the object with its child objects.
+        /// </summary>
+        public Base Clone()
+        {
+            Base result = (Base)Activator.CreateInstance(GetType());
+            result.SetReport(Report);
+            result.AssignAll(this);
+            return result;
         }
 
         private void CopyFrom(Base source, bool children)
