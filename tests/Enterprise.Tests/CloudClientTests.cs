@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using App.Reporting.Folders;
+using App.Reporting.Hub;
+using App.Reporting.Session;
+using Catalog;
+using CloudAccounts;
+using CloudDataSourceServices;
+using CloudFiles;
+using CloudTemplates;
+using DataSourceConnectionRequests;
+using DataSourceNameRequests;
+using FastReport.Auth;
+using FastReport.Cloud.FastReport;
+using FastReport.Cloud.FastReport.Models.DataSource;
+using FastReport.Utils;
+using Labels;
+using Stubs.CloudServer;
+using TNiaNBIyV1dXVtsFApu;
+using viQYCnIDA7TXWy4MK1Q;
+using w7sQLPIileWvouySmK2;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    public class CloudClientTests : IDisposable
+    {
+        private readonly CloudServer server = new CloudServer("test-key");
+        private readonly string url;
+
+        public CloudClientTests()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            server.Start(port);
+            url = "http://127.0.0.1:" + port;
+            Config.Folder = Path.Combine(Path.GetTempPath(), "fr-cloud-tests");
+            FRCloudOptions.Instance.SetServerUrl(url);
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        private static AuthService KeyAuth(string key)
+        {
+            AuthService auth = new AuthService();
+            auth.User.ApiKey = key;
+            return auth;
+        }
+
+        private static ReportBase File(string name, int size)
+        {
+            return new ReportBase { Name = name, Content = Encoding.UTF8.GetBytes(new string('x', size)) };
+        }
+
+        [Fact]
+        public void SignInThroughBrowserGivesBearerAccessAndSignOutResets()
+        {
+            // the "browser" follows the authorize redirect back to the client's callback
+            string bin = Path.Combine(Path.GetTempPath(), "fr-cloud-browser");
+            Directory.CreateDirectory(bin);
+            string open = Path.Combine(bin, "xdg-open");
+            System.IO.File.WriteAllText(open, "#!/bin/sh\ncurl -sL \"$1\" >/dev/null &\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + open).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+
+            AuthService auth = new AuthService();
+            auth.Settings.Host = url;
+            auth.SignIn();
+            Assert.True(auth.User.IsAuthenticated);
+            Assert.Equal("Cloud User", auth.User.DisplayName);
+            Assert.Equal("user@example.com", auth.User.DisplayEmail);
+            Assert.True(auth.CanRefresh);
+            Assert.True(auth.Refresh());
+            Assert.Equal("ws-main", new CloudAccountClient(auth).GetAccountInfo().DefaultSubscription);
+
+            auth.SignOut();
+            Assert.False(auth.User.IsAuthenticated);
+        }
+
+        [Fact]
+        public void ReportsAreFiledListedRenamedDownloadedAndDeleted()
+        {
+            ReportSession.Setup(new ReportServiceHub(KeyAuth("test-key")), OpenMode.Reports);
+            Assert.Equal("Main", ReportSession.GetWorkspace().Name);
+            Assert.Equal(2, ReportSession.GetShards().Count);
+
+            CloudFile folder = CloudTemplateStore.CreateFolder(ReportSession.GetWorkspace().ReportsFolder.FolderId, new CatalogItem { Name = "Sales" });
+            CloudFile big = CloudTemplateStore.Upload(folder.Id, File("b-big.frx", 30));
+            CloudTemplateStore.Upload(folder.Id, File("a-small.frx", 10));
+            CloudTemplateStore.Upload(folder.Id, File("c-other.frx", 20));
+
+            QueryOptions.QueryOptions options = new QueryOptions.QueryOptions();
+            options.SetSortOrder(SortOrder2.Size);
+            options.Desc = true;
+            options.SetLimit(2);
+            FileListing.FileListPage page = CloudTemplateStore.GetFiles(folder.Id, options);
+            Assert.Equal(3, page.Count);
+            Assert.Equal(new[] { "b-big.frx", "c-other.frx" }, page.Files.Select(f => f.Name));
+            options.SetOffset(2);
+            Assert.Equal("a-small.frx", CloudTemplateStore.GetFiles(folder.Id, options).Files.Single().Name);
+
+            options = new QueryOptions.QueryOptions();
+            options.SetFilter("small");
+            Assert.Equal("a-small.frx", CloudTemplateStore.GetFiles(folder.Id, options).Files.Single().Name);
+
+            Assert.Equal("renamed.frx", CloudTemplateStore.Rename(big, new NamedItem { Name = "renamed.frx" }).Name);
+            Assert.Equal(new string('x', 30), Encoding.UTF8.GetString(CloudTemplateStore.DownloadFile(big.Id).Stream.ToArray()));
+
+            CloudTemplateStore.Delete(big);
+            Assert.Equal(2, CloudTemplateStore.GetFiles(folder.Id, null).Count);
+            CloudTemplateStore.Delete(folder);
+            Assert.Equal(0, CloudTemplateStore.GetFiles(ReportSession.GetWorkspace().ReportsFolder.FolderId, null).Count);
+        }
+
+        [Fact]
+        public void TemplatesAreKeptInTheTemplatesStore()
+        {
+            ReportSession.Setup(new ReportServiceHub(KeyAuth("test-key")), OpenMode.Template);
+            string folderId = ReportSession.GetWorkspace().TemplatesFolder.FolderId;
+            CloudFile template = CloudTemplateStore.Upload(folderId, File("invoice.frx", 5));
+            Assert.Equal(FileKind.File, template.Type);
+            Assert.Equal("invoice.frx", CloudTemplateStore.GetFiles(folderId, null).Files.Single().Name);
+            Assert.Equal(5, CloudTemplateStore.DownloadFile(template.Id).Stream.Length);
+        }
+
+        [Fact]
+        public void DataSourceKeepsItsConnectionString()
+        {
+            ReportSession.Setup(new ReportServiceHub(KeyAuth("test-key")), OpenMode.Reports);
+            CloudDataSourceInfo created = CloudDataSourceService.Create(new CloudDataSourceInfo
+            {
+                Name = "Northwind",
+                ConnectionType = DataSourceConnectionType.MSSQL,
+                ConnectionString = "Data Source=db;Initial Catalog=Northwind",
+                GroupId = ReportSession.GetWorkspace().Id
+            });
+            CloudDataSourceService.UpdateConnection(created.ConnectionId, new DataSourceConnectionUpdate { ConnectionString = "Data Source=db2" });
+            CloudDataSourceService.UpdateName(created.ConnectionId, new DataSourceNameUpdate { Name = "Orders" });
+
+            CloudDataSourceInfo read = CloudDataSourceService.GetDataSources(new DataSourceQuery()).Items.Single();
+            Assert.Equal("Orders", read.Name);
+            Assert.Equal(DataSourceConnectionType.MSSQL, read.ConnectionType);
+            Assert.Equal("Data Source=db2", CloudDataSourceService.Get(created.ConnectionId).ConnectionString);
+        }
+
+        [Fact]
+        public void BadKeyIsRefusedAndExpiredTariffAnswers402()
+        {
+            WebException refused = Assert.Throws<WebException>(() => new FolderCatalog(KeyAuth("wrong")).Km9nhRrQB4a());
+            Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse)refused.Response).StatusCode);
+
+            ReportSession.Setup(new ReportServiceHub(KeyAuth("test-key")), OpenMode.Reports);
+            Workspaces.Workspace expired = ReportSession.GetShards().Single(w => w.Id == server.ExpiredWorkspaceId);
+            WebException unpaid = Assert.Throws<WebException>(() => CloudTemplateStore.GetFiles(expired.ReportsFolder.FolderId, null));
+            Assert.Equal(HttpStatusCode.PaymentRequired, ((HttpWebResponse)unpaid.Response).StatusCode);
+        }
+    }
+}
