@@ -1,4 +1,8 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
+using CA5obcNys2E1w1PVoQG;
+using Reporting.Layout.Text;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -162,6 +166,35 @@ namespace Enterprise.Tests
             Workspaces.Workspace expired = ReportSession.GetShards().Single(w => w.Id == server.ExpiredWorkspaceId);
             WebException unpaid = Assert.Throws<WebException>(() => CloudTemplateStore.GetFiles(expired.ReportsFolder.FolderId, null));
             Assert.Equal(HttpStatusCode.PaymentRequired, ((HttpWebResponse)unpaid.Response).StatusCode);
+        }
+
+        private sealed class PathBar : HostControl
+        {
+            public void ClickAt(int x)
+            {
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, Height / 2, 0));
+            }
+        }
+
+        [Fact]
+        public void PathBarRaisesFolderClicksAndPutsFirstFoldersInTheDropDown()
+        {
+            using (PathBar bar = new PathBar { Size = new Size(1000, 26) })
+            {
+                foreach (string name in new[] { "Reports", "Sales", "2024" })
+                    bar.GetItems().Add(new TextLayoutItem { Text = name, Tag = name });
+                bar.RefreshItems();
+                Assert.Equal(string.Join(Path.DirectorySeparatorChar.ToString(), "Reports", "Sales", "2024"), bar.Path);
+
+                object clicked = null;
+                bar.AddItemClickHandler((s, e) => clicked = ((TextLayoutItem)s).Tag);
+                bar.ClickAt(bar.GetItems()[1].Left + 1);
+                Assert.Equal("Sales", clicked);
+                Assert.Empty(bar.GetOverflowItems());
+
+                bar.Width = 60;
+                Assert.Equal(new[] { "Reports", "Sales" }, bar.GetOverflowItems().Select(i => i.Text));
+            }
         }
     }
 }

@@ -20,9 +20,9 @@ namespace Reporting.Layout.DropDown
             }
 
             this.menu.Font = GetHost().Font;
-            this.menu.Renderer = GetHost().aEdnxs6g3nF;
+            this.menu.Renderer = GetHost().Renderer;
             this.menu.Items.Clear();
-            foreach (Reporting.Layout.Text.TextLayoutItem item in GetHost().icgnxALw3Ea())            {
+            foreach (Reporting.Layout.Text.TextLayoutItem item in GetHost().GetOverflowItems())            {
                 ToolStripMenuItem menuItem = new ToolStripMenuItem() { Text = item.Text, Tag = item, Image = GetHost().Image };
                 menuItem.Click += new System.EventHandler(MenuItem_Click);
                 this.menu.Items.Add(menuItem);
@@ -52,7 +52,7 @@ namespace Reporting.Layout.DropDown
         }
 
         private void MenuItem_Click(object sender, System.EventArgs e)        {
-            GetHost().HAJnxDuxOBM((sender as ToolStripMenuItem).Tag as Reporting.Layout.Text.TextLayoutItem);
+            GetHost().OnItemClick((sender as ToolStripMenuItem).Tag as Reporting.Layout.Text.TextLayoutItem);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Reporting.Layout.Text
         }
 
         internal override void OnClick()        {
-            GetHost().HAJnxDuxOBM(this);
+            GetHost().OnItemClick(this);
         }
     }
 }
