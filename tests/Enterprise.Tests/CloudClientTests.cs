@@ -68,17 +68,27 @@ namespace Enterprise.Tests
         [Fact]
         public void SignInThroughBrowserGivesBearerAccessAndSignOutResets()
         {
-            // the "browser" follows the authorize redirect back to the client's callback
+            // xdg-open stands in for the browser: it leaves the address for the test, which follows its redirects
             string bin = Path.Combine(Path.GetTempPath(), "fr-cloud-browser");
+            string address = Path.Combine(bin, "address.txt");
             Directory.CreateDirectory(bin);
             string open = Path.Combine(bin, "xdg-open");
-            System.IO.File.WriteAllText(open, "#!/bin/sh\ncurl -sL \"$1\" >/dev/null &\n");
+            System.IO.File.WriteAllText(open, "#!/bin/sh\necho \"$1\" > \"" + address + ".tmp\" && mv \"" + address + ".tmp\" \"" + address + "\"\n");
             System.Diagnostics.Process.Start("chmod", "+x " + open).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Action<Action> browse = action =>
+            {
+                System.IO.File.Delete(address);
+                System.Threading.Tasks.Task task = System.Threading.Tasks.Task.Run(action);
+                for (int i = 0; i < 200 && !System.IO.File.Exists(address); i++)
+                    System.Threading.Thread.Sleep(50);
+                WebRequest.Create(System.IO.File.ReadAllText(address).Trim()).GetResponse().Close();
+                task.Wait();
+            };
 
             AuthService auth = new AuthService();
             auth.Settings.Host = url;
-            auth.SignIn();
+            browse(auth.SignIn);
             Assert.True(auth.User.IsAuthenticated);
             Assert.Equal("Cloud User", auth.User.DisplayName);
             Assert.Equal("user@example.com", auth.User.DisplayEmail);
@@ -86,7 +96,7 @@ namespace Enterprise.Tests
             Assert.True(auth.Refresh());
             Assert.Equal("ws-main", new CloudAccountClient(auth).GetAccountInfo().DefaultSubscription);
 
-            auth.SignOut();
+            browse(auth.SignOut);
             Assert.False(auth.User.IsAuthenticated);
         }
 
