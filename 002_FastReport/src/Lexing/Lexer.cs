@@ -127,7 +127,7 @@ namespace Lexing
                 return null;
             }
             this.position++;
-            return new Token(TokenKind.TokenKind.delim, this.text[this.position - 1].ToString(), this.position - 1);
+            return new Token(TokenKind.TokenKind.Symbol, this.text[this.position - 1].ToString(), this.position - 1);
         }
 
         private Token ReadKeyword()
@@ -153,7 +153,7 @@ namespace Lexing
                 }
                 if (this.position + this.keywords[i].Length >= this.text.Length || char.IsWhiteSpace(this.text[this.position + this.keywords[i].Length]) || this.IsDelimiter(this.text[this.position + this.keywords[i].Length]) || this.IsDelimiter(this.text[this.position + this.keywords[i].Length - 1]) && !this.IsDelimiter(this.text[this.position + this.keywords[i].Length]))
                 {
-                    Token token = new Token(TokenKind.TokenKind.keyw, this.text.Substring(this.position, this.keywords[i].Length), this.position);
+                    Token token = new Token(TokenKind.TokenKind.Operator, this.text.Substring(this.position, this.keywords[i].Length), this.position);
                     this.position = this.position + this.keywords[i].Length;
                     return token;
                 }
@@ -203,7 +203,7 @@ namespace Lexing
             {
                 return null;
             }
-            return new Token(TokenKind.TokenKind.ident, stringBuilder.ToString(), start);
+            return new Token(TokenKind.TokenKind.Identifier, stringBuilder.ToString(), start);
         }
 
         private Token ReadFunction()
@@ -229,7 +229,7 @@ namespace Lexing
                 }
                 if (this.position + this.functions[i].Length >= this.text.Length || char.IsWhiteSpace(this.text[this.position + this.functions[i].Length]) || this.IsDelimiter(this.text[this.position + this.functions[i].Length]))
                 {
-                    Token token = new Token(TokenKind.TokenKind.func, this.functions[i], this.position);
+                    Token token = new Token(TokenKind.TokenKind.Keyword, this.functions[i], this.position);
                     this.position = this.position + this.functions[i].Length;
                     return token;
                 }

@@ -1,5 +1,5 @@
 using MbgCBjkn6a4JRjVeqOP;
-using G39oNakrOlpFfY3N5fV;
+using Parsing.Rules;
 using Lexing;
 using Lexing.Tokens;
 using Gnw44pklVPKyZ6FNfpw;
@@ -41,7 +41,7 @@ namespace Parsing.Model
     {
       if (this.position < this.tokens.Count)
         return this.tokens[this.position];
-      return new Token(TokenKind.TokenKind.End, "", this.sql.Length);
+      return new Token(TokenKind.TokenKind.EndOfInput, "", this.sql.Length);
     }
 
     public List<ColumnReference> Fields
@@ -122,7 +122,7 @@ namespace Parsing.Model
         rule.Handle(this);
       else
         this.ThrowSyntaxError(this.CurrentToken(), Localization4.StringTable.J1xn0ktl0sW(93654));
-      return (ParseResult) null;
+      return new ParseResult(this);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

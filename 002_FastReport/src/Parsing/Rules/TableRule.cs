@@ -17,7 +17,7 @@ namespace Parsing.Rules
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void Handle(SqlStatement statement)
     {
-      for (Token token = statement.Advance(); token.Type != TokenKind.TokenKind.End; token = statement.Advance())
+      for (Token token = statement.Advance(); token.Type != TokenKind.TokenKind.EndOfInput; token = statement.Advance())
       {
         if (token.Type == TokenKind.TokenKind.Keyword)
           break;
@@ -34,13 +34,13 @@ namespace Parsing.Rules
         else if (normalized == Localization4.StringTable.J1xn0ktl0sW(93562))
           kind = ClauseEnums.ConditionKind.NotEqual;
         else if (normalized == Localization4.StringTable.J1xn0ktl0sW(93570))
-          kind = ClauseEnums.ConditionKind.Greater;
+          kind = ClauseEnums.ConditionKind.GreaterThanOrEqual;
         else if (normalized == Localization4.StringTable.J1xn0ktl0sW(47970))
-          kind = ClauseEnums.ConditionKind.GreaterOrEqual;
+          kind = ClauseEnums.ConditionKind.GreaterThan;
         else if (normalized == Localization4.StringTable.J1xn0ktl0sW(93578))
-          kind = ClauseEnums.ConditionKind.Less;
+          kind = ClauseEnums.ConditionKind.LessThanOrEqual;
         else if (normalized == Localization4.StringTable.J1xn0ktl0sW(47928))
-          kind = ClauseEnums.ConditionKind.LessOrEqual;
+          kind = ClauseEnums.ConditionKind.LessThan;
         else if (normalized == Localization4.StringTable.J1xn0ktl0sW(93586))
           kind = ClauseEnums.ConditionKind.Like;
         else if (normalized == Localization4.StringTable.J1xn0ktl0sW(93598))
@@ -66,7 +66,7 @@ namespace Parsing.Rules
           System.Text.StringBuilder filter = new System.Text.StringBuilder();
           filter.Append(operatorText).Append(Localization4.StringTable.J1xn0ktl0sW(5690));
           int depth = 0;
-          while (token.Type != TokenKind.TokenKind.End)
+          while (token.Type != TokenKind.TokenKind.EndOfInput)
           {
             filter.Append(token.Text);
             Token previous = token;

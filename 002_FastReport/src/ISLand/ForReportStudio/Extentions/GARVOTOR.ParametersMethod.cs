@@ -113,7 +113,7 @@ namespace Parsing.Rules
 					else if (tableRule.CanHandle(statement))
 						tableRule.Handle(statement);
 					else
-						statement.ThrowSyntaxError(token, Localization4.StringTable.Get(93824));
+						statement.ThrowSyntaxError(statement.CurrentToken(), Localization4.StringTable.Get(93824));
 				}
 
 			}

@@ -2,6 +2,7 @@ using System;
 using Lexing.Tokens;
 using Parsing.Core;
 using Parsing.Model;
+using y7GyDLku3xuq9pFIUQG;
 
 namespace Parsing.Rules
 {
@@ -96,7 +97,7 @@ namespace Parsing.Rules
                                 statement.ThrowSyntaxError(token, Localization4.StringTable.Get(93618));
                                 return;
                             }
-                            relationKind = ClauseEnums.ConditionKind.Between;
+                            relationKind = ClauseEnums.ConditionKind.Like;
                             break;
                         case 284975636:
                             if (!(relation == Localization4.StringTable.Get(93570)))
@@ -104,7 +105,7 @@ namespace Parsing.Rules
                                 statement.ThrowSyntaxError(token, Localization4.StringTable.Get(93618));
                                 return;
                             }
-                            relationKind = ClauseEnums.ConditionKind.GreatThan;
+                            relationKind = ClauseEnums.ConditionKind.GreaterThanOrEqual;
                             break;
                         case 940354920:
                             if (!(relation == Localization4.StringTable.Get(5432)))
@@ -120,7 +121,7 @@ namespace Parsing.Rules
                                 statement.ThrowSyntaxError(token, Localization4.StringTable.Get(93618));
                                 return;
                             }
-                            relationKind = ClauseEnums.ConditionKind.GreatThanOrEqual;
+                            relationKind = ClauseEnums.ConditionKind.LessThan;
                             break;
                         case 990687777:
                             if (!(relation == Localization4.StringTable.Get(47970)))
@@ -128,7 +129,7 @@ namespace Parsing.Rules
                                 statement.ThrowSyntaxError(token, Localization4.StringTable.Get(93618));
                                 return;
                             }
-                            relationKind = ClauseEnums.ConditionKind.Less;
+                            relationKind = ClauseEnums.ConditionKind.GreaterThan;
                             break;
                         case 2482446367u:
                             if (!(relation == Localization4.StringTable.Get(93562)))
@@ -136,7 +137,7 @@ namespace Parsing.Rules
                                 statement.ThrowSyntaxError(token, Localization4.StringTable.Get(93618));
                                 return;
                             }
-                            relationKind = ClauseEnums.ConditionKind.Exist;
+                            relationKind = ClauseEnums.ConditionKind.NotEqual;
                             break;
                         case 2499223986u:
                             if (!(relation == Localization4.StringTable.Get(93578)))
@@ -152,7 +153,7 @@ namespace Parsing.Rules
                                 statement.ThrowSyntaxError(token, Localization4.StringTable.Get(93618));
                                 return;
                             }
-                            relationKind = ClauseEnums.ConditionKind.NotExist;
+                            relationKind = ClauseEnums.ConditionKind.NotLike;
                             break;
                         default:
                             statement.ThrowSyntaxError(token, Localization4.StringTable.Get(93618));

@@ -1,0 +1,13 @@
+namespace Gnw44pklVPKyZ6FNfpw
+{
+    /// <summary>
+    /// The sort order of a column reference.
+    /// </summary>
+    internal enum ColumnKind
+    {
+        /// <summary>Ascending order (the default).</summary>
+        Ascending,
+        /// <summary>Descending order.</summary>
+        Descending
+    }
+}
