@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using NumberSpelling.Primary;
+using Fyix9BwqApg3AdkpwGs;
+using Localization4;
+using Q3TCpqDxsWN0y97j6a2;
+using rrLdbcw9bngdECQ8kp6;
 
 namespace NumberSpelling.Primary
 {
@@ -34,63 +38,63 @@ namespace NumberSpelling.Primary
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override DeclensionForms GetPrimaryForm()
+		protected override DeclensionForms GetThousandUnit()
 		{
 			return primaryForm;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override DeclensionForms GetSecondaryForm()
+		protected override DeclensionForms GetMillionUnit()
 		{
 			return secondaryForm;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override DeclensionForms GetTertiaryForm()
+		protected override DeclensionForms GetBillionUnit()
 		{
 			return tertiaryForm;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override DeclensionForms GetQuaternaryForm()
+		protected override DeclensionForms GetTrillionUnit()
 		{
 			return quaternaryForm;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override CultureEntry FindCurrency(string currencyName)
+		protected override CultureEntry GetCurrency(string currencyName)
 		{
 			return currencies[currencyName];
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string GetPrefixWord()
+		protected override string GetZeroWord()
 		{
-			return "-0";
+			return "صفر";
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string GetSuffixWord()
+		protected override string GetMinusWord()
 		{
-			return "-1";
+			return "منفی";
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string GetJoinWord()
+		protected override string GetTensSeparator()
 		{
-			return " ";
+			return " و ";
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string GetSpacerWord()
+		protected override string GetHundredsSeparator()
 		{
-			return " ";
+			return " و ";
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string GetEndWord()
+		protected override string GetDecimalSeparator()
 		{
-			return "-2";
+			return " و ";
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -160,7 +164,7 @@ namespace NumberSpelling.Variants
 		private static string[] twenties;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override CultureEntry FindCurrency(string currencyName)
+		protected override CultureEntry GetCurrency(string currencyName)
 		{
 			currencyName = currencyName.ToUpper();
 			return currencies[currencyName];
@@ -170,7 +174,7 @@ namespace NumberSpelling.Variants
 		protected override string UnitWord(bool male, long number)
 		{
 			if(useAlternateOne && number == 1)
-				return "эки";
+				return "un";
 
 			return units[number];
 		}
@@ -182,21 +186,21 @@ namespace NumberSpelling.Variants
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override DeclensionForms GetTertiaryForm()
+		protected override DeclensionForms GetBillionUnit()
 		{
 			return tertiaryForm;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override DeclensionForms GetSecondaryForm()
+		protected override DeclensionForms GetMillionUnit()
 		{
 			return secondaryForm;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string GetSuffixWord()
+		protected override string GetMinusWord()
 		{
-			return "-1";
+			return "menos";
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -206,25 +210,25 @@ namespace NumberSpelling.Variants
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override DeclensionForms GetPrimaryForm()
+		protected override DeclensionForms GetThousandUnit()
 		{
 			return primaryForm;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override DeclensionForms GetQuaternaryForm()
+		protected override DeclensionForms GetTrillionUnit()
 		{
 			return quaternaryForm;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string GetPrefixWord()
+		protected override string GetZeroWord()
 		{
-			return "-0";
+			return "cero";
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string ConvertToWords(long value, DeclensionForms forms, int position)
+		protected override string ConvertGroup(long value, DeclensionForms forms, int position)
 		{
 			long hundred = value % 1000;
 			if(hundred == 0)
@@ -232,11 +236,11 @@ namespace NumberSpelling.Variants
 
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
-			string hundredString = HundredsWord(forms.kSHhgHRtF5k, hundred);
+			string hundredString = HundredsWord(forms.Male, hundred);
 			if(hundredString != "")
 				sb.Append(hundredString);
 
-			string separator = GetSpacerWord();
+			string separator = GetHundredsSeparator();
 			if (value < 1000 && hundredString == "")
 				separator = "";
 
@@ -249,20 +253,20 @@ namespace NumberSpelling.Variants
 
 			if(hundred > 20 && hundred < 30)
 				sb.Append(separator + twenties[hundred-21]);
-			else if(hundred < S4nnhAFT5pc())
+			else if(hundred < GetTeensLimit())
 			{
-				string number = UnitWord(forms.kSHhgHRtF5k, hundred);
+				string number = UnitWord(forms.Male, hundred);
 
 				if(number != "")
 					sb.Append(separator + number);
 			}
 			else
 			{
-				string decimalPart = TensWord(forms.kSHhgHRtF5k, hundred/10);
-				string number = UnitWord(forms.kSHhgHRtF5k, hundred % 10);
+				string decimalPart = TensWord(forms.Male, hundred/10);
+				string number = UnitWord(forms.Male, hundred % 10);
 
 				if (decimalPart != "" && number != "")
-					sb.Append(separator + decimalPart + GetJoinWord() + number);
+					sb.Append(separator + decimalPart + GetTensSeparator() + number);
 				else if (decimalPart != "")
 					sb.Append(separator + decimalPart);
 				else if (number != "")
@@ -271,7 +275,7 @@ namespace NumberSpelling.Variants
 
 
 			sb.Append(" ");
-			sb.Append(AmBnhJ7pMZw(value, forms));
+			sb.Append(SelectForm(value, forms));
 
 			if(sb.Length != 0)
 				sb.Append(" ");
@@ -280,21 +284,21 @@ namespace NumberSpelling.Variants
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string GetJoinWord()
+		protected override string GetTensSeparator()
 		{
-			return "бүтүн";
+			return " y ";
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string GetSpacerWord()
+		protected override string GetHundredsSeparator()
 		{
 			return " ";
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		protected override string GetEndWord()
+		protected override string GetDecimalSeparator()
 		{
-			return "-2";
+			return " con ";
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

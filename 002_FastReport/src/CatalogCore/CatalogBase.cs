@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using Fyix9BwqApg3AdkpwGs;
 using Localization4;
+using Q3TCpqDxsWN0y97j6a2;
+using rrLdbcw9bngdECQ8kp6;
 
 namespace CatalogCore
 {
@@ -8,41 +11,41 @@ namespace CatalogCore
   {
     private static Dictionary<string, CultureEntry> pairs;
 
-    protected override string ReadPrimary(bool flag, long index)
+    protected override string UnitWord(bool flag, long index)
     {
       return primaryWords[index];
     }
 
-    protected override string ReadSecondary(bool flag, long index)
+    protected override string TensWord(bool flag, long index)
     {
       return secondaryWords[index];
     }
-    protected override string ReadGrouped(bool flag, long index)
+    protected override string HundredsWord(bool flag, long index)
     {
       return groupedWords[index / 100];
     }
 
-    protected override DeclensionForms GetDefaultLabel()
+    protected override DeclensionForms GetThousandUnit()
     {
       return defaultLabel;
     }
 
-    protected override DeclensionForms GetAltLabel()
+    protected override DeclensionForms GetMillionUnit()
     {
       return altLabel;
     }
 
-    protected override DeclensionForms GetExtraLabel()
+    protected override DeclensionForms GetBillionUnit()
     {
       return extraLabel;
     }
 
-    protected override DeclensionForms GetLastLabel()
+    protected override DeclensionForms GetTrillionUnit()
     {
       return lastLabel;
     }
     
-    protected override CultureEntry FindPairByKey(
+    protected override CultureEntry GetCurrency(
     string key)
     {
       key = key.ToUpper();
@@ -53,27 +56,27 @@ namespace CatalogCore
       return pairs[key];
     }
 
-    protected override string GetHeaderText()
+    protected override string GetZeroWord()
     {
       return StringTable.GetString(218382);
     }
 
-    protected override string GetTitleText()
+    protected override string GetMinusWord()
     {
       return StringTable.GetString(218368);
     }
 
-    protected override string GetFooterText()
+    protected override string GetHundredsSeparator()
     {
       return StringTable.GetString(218394);
     }
 
-    protected override string GetPrefix()
+    protected override string GetTensSeparator()
     {
       return StringTable.GetString(35020);
     }
 
-    protected override string GetSuffix()
+    protected override string GetDecimalSeparator()
     {
       return StringTable.GetString(224684);
     }

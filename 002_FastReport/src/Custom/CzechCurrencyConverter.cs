@@ -14,7 +14,7 @@ namespace Localization2
 	#region Protected Methods
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string GetNumberWord(bool a, long b)
+    protected override string UnitWord(bool a, long b)
 	  {
       string result = fixedWords[b];
       if (!a)
@@ -32,77 +32,77 @@ namespace Localization2
 	  }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string GetOrdinalWord(bool a, long b)
+    protected override string TensWord(bool a, long b)
     {
       return tens[b];
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string GetHundredWord(bool a, long b)
+    protected override string HundredsWord(bool a, long b)
     {
       return hundreds[b / 100];
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override DeclensionForms GetSecondUnit()
+    protected override DeclensionForms GetThousandUnit()
 	  {
       return secondUnit;
 	  }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override DeclensionForms GetMinuteUnit()
+    protected override DeclensionForms GetMillionUnit()
     {
       return minuteUnit;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override DeclensionForms GetHourUnit()
+    protected override DeclensionForms GetBillionUnit()
     {
       return hourUnit;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override DeclensionForms GetDayUnit()
+    protected override DeclensionForms GetTrillionUnit()
 	  {
       return dayUnit;
 	  }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override CultureEntry FindEntry(string a)
+    protected override CultureEntry GetCurrency(string a)
     {
       a = a.ToUpper();
       return entries[a];
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string GetNegativeText()
+    protected override string GetZeroWord()
     {
       return StringTable.J1xn0ktl0sW(227196);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string GetInfinityText()
+    protected override string GetMinusWord()
     {
       return StringTable.J1xn0ktl0sW(227208);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string SelectPluralForm(long a, DeclensionForms b)
+    protected override string SelectForm(long a, DeclensionForms b)
     {
       a %= 100;
-      if (a > S4nnhAFT5pc())
+      if (a > GetTeensLimit())
       {
         a = a % 10;
       }
       if (a == 1)
       {
-        return b.LHChg0vhdMr;
+        return b.One;
       }
       else if (a >= 2 && a <= 4)
 	  {
-        return b.a2Whgzaax44;
+        return b.Few;
       }
-      return b.YVlhovGec4V;
+      return b.Many;
     }
     #endregion Protected Methods
     #region Private Static Fields

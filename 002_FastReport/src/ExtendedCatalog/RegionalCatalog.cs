@@ -1,16 +1,17 @@
 using CatalogCore;
 using Localization4;
+using rrLdbcw9bngdECQ8kp6;
 
 namespace ExtendedCatalog
 {
   internal class RegionalCatalog : CatalogBase
   {
-    protected override DeclensionForms GetExtraLabel()
+    protected override DeclensionForms GetBillionUnit()
     {
       return extraLabel;
     }
 
-    protected override DeclensionForms GetLastLabel()
+    protected override DeclensionForms GetTrillionUnit()
     {
       return lastLabel;
     }

@@ -21,7 +21,7 @@ namespace NumberToWords
     /// <param name="caseFlags">A case flags.</param>
     /// <returns>A result string.</returns>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override string ConvertToWords(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int caseFlags)
+    protected override string ConvertGroup(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int caseFlags)
     {
       long value1 = value;
       long num1 = value1;
@@ -30,25 +30,25 @@ namespace NumberToWords
       if (num3 == 0L)
         return "";
       System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-      string str1 = GetHundredsWord(forms.kSHhgHRtF5k, num3);
+      string str1 = HundredsWord(forms.Male, num3);
       if (str1 != "")
         stringBuilder.Append(str1);
-      string str2 = FcfnhPNTctH();
+      string str2 = GetHundredsSeparator();
       if (value1 < 1000L && str1 == "")
           str2 = "";
       long value2 = num3;
       long num4 = 100;
       long num5 = value2 % num4;
-      if (num5 < S4nnhAFT5pc())
+      if (num5 < GetTeensLimit())
       {
-        string str3 = GetOnesWord(forms.kSHhgHRtF5k, num5);
+        string str3 = UnitWord(forms.Male, num5);
         if (str3 != "")
           stringBuilder.Append(str2 + str3);
       }
       else
       {
-        string str3 = GetTensWord(forms.kSHhgHRtF5k, num5 / 10L);
-        string str4 = GetOnesWord(forms.kSHhgHRtF5k, num5 % 10L);
+        string str3 = TensWord(forms.Male, num5 / 10L);
+        string str4 = UnitWord(forms.Male, num5 % 10L);
         string str5 = @"n";
         if (num5 % 10L == 2L || num5 % 10L == 3L)
           str5 = "i";
@@ -61,26 +61,26 @@ namespace NumberToWords
       }
       if (caseFlags != 2)
         stringBuilder.Append(@" ");
-      stringBuilder.Append(AmBnhJ7pMZw(value, forms));
+      stringBuilder.Append(SelectForm(value, forms));
       if (stringBuilder.Length != 0)
         stringBuilder.Append(@" ");
       return stringBuilder.ToString().TrimStart(' ');
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override string GetOnesWord(bool male, long number)
+    protected override string UnitWord(bool male, long number)
     {
       return NumberToWordsConverter.ones[(int) number];
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override string GetTensWord(bool male, long number)
+    protected override string TensWord(bool male, long number)
     {
       return NumberToWordsConverter.tens[(int) number];
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override string GetHundredsWord(bool male, long number)
+    protected override string HundredsWord(bool male, long number)
     {
       return NumberToWordsConverter.hundreds[(int) (number / 100L)];
     }
@@ -104,13 +104,13 @@ namespace NumberToWords
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetNegativeWord()
+    protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetTrillionUnit()
     {
       return NumberToWordsConverter.negativeUnit;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override Fyix9BwqApg3AdkpwGs.CultureEntry LookupUnitEntry(string currencyName)
+    protected override Fyix9BwqApg3AdkpwGs.CultureEntry GetCurrency(string currencyName)
     {
       currencyName = currencyName.ToUpper();
       if (currencyName == @"RUB")
@@ -119,15 +119,20 @@ namespace NumberToWords
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override string GetHundredMarker()
+    protected override string GetHundredsSeparator()
     {
       return Localization4.StringTable.J1xn0ktl0sW(226478);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override string GetAndWord()
+    protected override string GetDecimalSeparator()
     {
       return Localization4.StringTable.J1xn0ktl0sW(226488);
+    }
+
+    protected override string GetZeroWord()
+    {
+      return @"nula";
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -143,44 +148,44 @@ namespace NumberToWords
       {
         "",
         @"jedna",
-        @"dv\u011b",
-        @"t\u0159i",
-        @"\u010dty\u0159i",
-        @"p\u011bt",
-        @"\u0161est",
+        "dv\u011b",
+        "t\u0159i",
+        "\u010dty\u0159i",
+        "p\u011bt",
+        "\u0161est",
         @"sedum",
         @"osum",
-        @"dev\u011bt",
+        "dev\u011bt",
         @"deset",
-        @"jeden\u00e1ct",
-        @"dvan\u00e1ct",
-        @"t\u0159in\u00e1ct",
-        @"\u010dtyrn\u00e1ct",
-        @"patn\u00e1ct",
-        @"\u0161estn\u00e1ct",
-        @"sedmn\u00e1ct",
-        @"osmn\u00e1ct",
-        @"devaten\u00e1ct"
+        "jeden\u00e1ct",
+        "dvan\u00e1ct",
+        "t\u0159in\u00e1ct",
+        "\u010dtyrn\u00e1ct",
+        "patn\u00e1ct",
+        "\u0161estn\u00e1ct",
+        "sedmn\u00e1ct",
+        "osmn\u00e1ct",
+        "devaten\u00e1ct"
       };
       NumberToWordsConverter.tens = new string[10]
       {
         "",
         @"deset",
         @"dvacet",
-        @"t\u0159icet",
-        @"\u010dty\u0159icet",
-        @"pades\u00e1t",
-        @"\u0161edes\u00e1t",
-        @"sedmdes\u00e1t",
-        @"osmdes\u00e1t",
-        @"devades\u00e1t"
+        "t\u0159icet",
+        "\u010dty\u0159icet",
+        "pades\u00e1t",
+        "\u0161edes\u00e1t",
+        "sedmdes\u00e1t",
+        "osmdes\u00e1t",
+        "devades\u00e1t"
       };
       NumberToWordsConverter.hundreds = new string[10]
       {
         "",
         @"sto",
         @"dvesta",
-        @"t\u0159ista",
+        "t\u0159ista",
         Localization4.StringTable.J1xn0ktl0sW(226974),
         Localization4.StringTable.J1xn0ktl0sW(227000),
         Localization4.StringTable.J1xn0ktl0sW(227026),

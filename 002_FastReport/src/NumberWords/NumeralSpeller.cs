@@ -79,33 +79,33 @@ namespace NumberWords {
         private static rrLdbcw9bngdECQ8kp6.DeclensionForms billion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(224756), Localization4.StringTable.J1xn0ktl0sW(226428), Localization4.StringTable.J1xn0ktl0sW(226428));
         private static rrLdbcw9bngdECQ8kp6.DeclensionForms trillion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(219160), Localization4.StringTable.J1xn0ktl0sW(226450), Localization4.StringTable.J1xn0ktl0sW(226450));
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string SpellGroup(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int group) {
+        protected override string ConvertGroup(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int group) {
             long num = value % 1000L;
             if (num == 0) {
                 return "";
             }
 
             StringBuilder stringBuilder = new StringBuilder();
-            string text = SpellHundreds(forms.kSHhgHRtF5k, num);
+            string text = HundredsWord(forms.Male, num);
             if (text != "") {
                 stringBuilder.Append(text);
             }
 
-            string text2 = FcfnhPNTctH();
+            string text2 = GetHundredsSeparator();
             if (value < 1000 && text == "") {
                 text2 = "";
             }
 
             num %= 100;
             if (num < 20) {
-                stringBuilder.Append(text2 + SpellUnits(forms.kSHhgHRtF5k, num));
+                stringBuilder.Append((num == 0 ? "" : text2) + UnitWord(forms.Male, num));
             } else if (num > 70 && num < 80) {
                 stringBuilder.Append(text2 + seventies[num - 71]);
             } else if (num > 90 && num < 100) {
                 stringBuilder.Append(text2 + nineties[num - 91]);
             } else {
-                string text3 = SpellTens(forms.kSHhgHRtF5k, num / 10);
-                string text4 = SpellUnits(forms.kSHhgHRtF5k, num % 10);
+                string text3 = TensWord(forms.Male, num / 10);
+                string text4 = UnitWord(forms.Male, num % 10);
                 if (text3 != "" && text4 != "") {
                     string text5 = Localization4.StringTable.J1xn0ktl0sW(35020);
                     if (num % 10 == 1 && num / 10 != 8) {
@@ -131,7 +131,7 @@ namespace NumberWords {
             }
 
             stringBuilder.Append(Localization4.StringTable.J1xn0ktl0sW(5690));
-            stringBuilder.Append(AmBnhJ7pMZw(value, forms));
+            stringBuilder.Append(SelectForm(value, forms));
             if (stringBuilder.Length != 0) {
                 stringBuilder.Append(Localization4.StringTable.J1xn0ktl0sW(5690));
             }
@@ -140,7 +140,7 @@ namespace NumberWords {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string SpellUnits(bool male, long value) {
+        protected override string UnitWord(bool male, long value) {
             string text = units[value];
             if (!male && value == 1) {
                 return Localization4.StringTable.J1xn0ktl0sW(225026);
@@ -150,12 +150,12 @@ namespace NumberWords {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string SpellTens(bool male, long value) {
+        protected override string TensWord(bool male, long value) {
             return tens[value];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string SpellHundreds(bool male, long value) {
+        protected override string HundredsWord(bool male, long value) {
             return hundreds[value / 100];
         }
 
@@ -190,17 +190,17 @@ namespace NumberWords {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string GetSingularForm() {
+        protected override string GetZeroWord() {
             return Localization4.StringTable.J1xn0ktl0sW(225036);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string GetPairForm() {
+        protected override string GetMinusWord() {
             return Localization4.StringTable.J1xn0ktl0sW(225048);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string GetPluralForm() {
+        protected override string GetHundredsSeparator() {
             return Localization4.StringTable.J1xn0ktl0sW(225062);
         }
 

@@ -22,7 +22,7 @@ namespace NumberSpelling
         private static DeclensionForms billionForm;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override CultureEntry LookupEntry(string key)
+        protected override CultureEntry GetCurrency(string key)
         {
             key = key.ToUpper();
             return entries[key];
@@ -35,25 +35,25 @@ namespace NumberSpelling
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string HundredWord(bool masculine, long value)
+        protected override string HundredsWord(bool masculine, long value)
         {
             return hundredWords[(int) (value / 100L)];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override DeclensionForms GetBillionForm()
+        protected override DeclensionForms GetBillionUnit()
         {
             return billionForm;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override DeclensionForms GetMillionForm()
+        protected override DeclensionForms GetMillionUnit()
         {
             return millionForm;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string GetUnitSuffix()
+        protected override string GetMinusWord()
         {
             return StringTable.J1xn0ktl0sW(218368);
         }
@@ -65,13 +65,13 @@ namespace NumberSpelling
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override DeclensionForms GetThousandForm()
+        protected override DeclensionForms GetThousandUnit()
         {
             return thousandForm;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override DeclensionForms GetScaleForm()
+        protected override DeclensionForms GetTrillionUnit()
         {
             return scaleForm;
         }
@@ -83,7 +83,7 @@ namespace NumberSpelling
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string GetMinusWord()
+        protected override string GetHundredsSeparator()
         {
             return StringTable.J1xn0ktl0sW(218394);
         }
@@ -99,7 +99,7 @@ namespace NumberSpelling
         {
             if (value == 0L)
             {
-                result.Append(this.GetZeroWord() + StringTable.J1xn0ktl0sW(5690) + forms.YVlhovGec4V + StringTable.J1xn0ktl0sW(5690));
+                result.Append(this.GetZeroWord() + StringTable.J1xn0ktl0sW(5690) + forms.Many + StringTable.J1xn0ktl0sW(5690));
             }
             else
             {
@@ -109,14 +109,14 @@ namespace NumberSpelling
                 }
                 else
                 {
-                    result.Append(StringTable.J1xn0ktl0sW(5690) + forms.YVlhovGec4V + StringTable.J1xn0ktl0sW(5690));
+                    result.Append(StringTable.J1xn0ktl0sW(5690) + forms.Many + StringTable.J1xn0ktl0sW(5690));
                 }
                 value /= 1000L;
-                result.Insert(0, this.ConvertGroup(value, this.GetThousandForm(), 2));
+                result.Insert(0, this.ConvertGroup(value, this.GetThousandUnit(), 2));
                 value /= 100L;
-                result.Insert(0, this.ConvertGroup(value, this.GetMillionForm(), 3));
+                result.Insert(0, this.ConvertGroup(value, this.GetMillionUnit(), 3));
                 value /= 100L;
-                result.Insert(0, this.ConvertGroup(value, this.GetBillionForm(), 4));
+                result.Insert(0, this.ConvertGroup(value, this.GetBillionUnit(), 4));
                 value /= 100L;
                 result.Insert(0, this.ConvertGroup(value, new DeclensionForms(StringTable.J1xn0ktl0sW(45550)), 5));
                 value /= 100L;
@@ -144,13 +144,13 @@ namespace NumberSpelling
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string SelectFormWord(long value, DeclensionForms forms)
+        protected override string SelectForm(long value, DeclensionForms forms)
         {
             if (this.plural)
             {
-                return forms.YVlhovGec4V;
+                return forms.Many;
             }
-            return forms.LHChg0vhdMr;
+            return forms.One;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -178,20 +178,20 @@ namespace NumberSpelling
                 return "";
             }
             StringBuilder builder = new StringBuilder();
-            string hundreds = this.HundredWord(forms.kSHhgHRtF5k, groupValue);
+            string hundreds = this.HundredsWord(forms.Male, groupValue);
             if (hundreds != "")
             {
                 builder.Append(hundreds);
             }
-            string separator = this.FcfnhPNTctH();
+            string separator = this.GetHundredsSeparator();
             if ((value < 1000L) && (hundreds == ""))
             {
                 separator = "";
             }
             groupValue %= 100L;
-            if (groupValue < this.S4nnhAFT5pc())
+            if (groupValue < this.GetTeensLimit())
             {
-                string units = this.UnitWord(forms.kSHhgHRtF5k, groupValue);
+                string units = this.UnitWord(forms.Male, groupValue);
                 if (units != "")
                 {
                     builder.Append(separator + units);
@@ -199,8 +199,8 @@ namespace NumberSpelling
             }
             else
             {
-                string tens = this.TensWord(forms.kSHhgHRtF5k, groupValue / 10L);
-                string ones = this.UnitWord(forms.kSHhgHRtF5k, groupValue % 10L);
+                string tens = this.TensWord(forms.Male, groupValue / 10L);
+                string ones = this.UnitWord(forms.Male, groupValue % 10L);
                 if ((tens != "") && (ones != ""))
                 {
                     builder.Append(separator + tens + this.GetTensSeparator() + ones);
@@ -219,7 +219,7 @@ namespace NumberSpelling
             {
                 this.plural = true;
             }
-            builder.Append(this.SelectFormWord(value, forms));
+            builder.Append(this.SelectForm(value, forms));
             if (builder.Length != 0)
             {
                 builder.Append(StringTable.J1xn0ktl0sW(5690));

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using FastReport;
-using FastReport.Utils;
-using FastReport.Data;
-using FastReport.Dialog;
-using FastReport.Barcode;
-using FastReport.Table;
-using FastReport.Format;
+using Fyix9BwqApg3AdkpwGs;
+using Localization4;
+using Q3TCpqDxsWN0y97j6a2;
+using rrLdbcw9bngdECQ8kp6;
 
 namespace Localization
 {
@@ -21,7 +19,7 @@ namespace Localization
 		private static DeclensionForms abbreviatedForms;
 		private static DeclensionForms fullForms;
 
-		protected override string GetLabel(bool male, long value)
+		protected override string UnitWord(bool male, long value)
 		{
 			
 			string label = labels[value];
@@ -40,38 +38,38 @@ namespace Localization
 			return label;
 		}
 
-		protected override string GetShortLabel(bool male, long value)
+		protected override string TensWord(bool male, long value)
 		{
 			return shortLabels[value];
 		}
 
-		protected override string GetGroupLabel(bool male, long value)
+		protected override string HundredsWord(bool male, long value)
 		{
 			
 			return groupLabels[value / 100L];
 		}
 
-		protected override DeclensionForms GetCardinalForms()
+		protected override DeclensionForms GetThousandUnit()
 		{
 			return cardinalForms;
 		}
 
-		protected override DeclensionForms GetOrdinalForms()
+		protected override DeclensionForms GetMillionUnit()
 		{
 			return ordinalForms;
 		}
 
-		protected override DeclensionForms GetAbbreviatedForms()
+		protected override DeclensionForms GetBillionUnit()
 		{
 			return abbreviatedForms;
 		}
 
-		protected override DeclensionForms GetFullForms()
+		protected override DeclensionForms GetTrillionUnit()
 		{
 			return fullForms;
 		}
 
-		protected override CultureEntry GetEntry(string key)
+		protected override CultureEntry GetCurrency(string key)
 		{
 			
 			key = key.ToUpper();
@@ -83,12 +81,12 @@ namespace Localization
 
 			return entries[key];
 		}
-		protected override string GetPrefix()
+		protected override string GetZeroWord()
 		{
 			return StringTable.J1xn0ktl0sW(220510);
 		}
 
-		protected override string GetSuffix()
+		protected override string GetMinusWord()
 		{
 			return StringTable.J1xn0ktl0sW(220522);
 		}
@@ -96,22 +94,22 @@ namespace Localization
 		protected override string SelectForm(long value, DeclensionForms forms)
 		{
 			value %= 100L;
-			if (value > S4nnhAFT5pc())
+			if (value > GetTeensLimit())
 			{
 				value %= 10L;
 			}
 
 			if (value == 1L)
 			{
-				return forms.LHChg0vhdMr;
+				return forms.One;
 			}
 			
 			if (value == 2L || value == 3L || value == 4L)
 			{
-				return forms.a2Whgzaax44;
+				return forms.Few;
 			}
 
-			return forms.YVlhovGec4V;
+			return forms.Many;
 		}
 		public SlavicLocale() : base()
 		{

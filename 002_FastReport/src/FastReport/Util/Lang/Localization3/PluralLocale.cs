@@ -1,5 +1,8 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using Fyix9BwqApg3AdkpwGs;
+using Q3TCpqDxsWN0y97j6a2;
+using rrLdbcw9bngdECQ8kp6;
 
 namespace Localization3
 {
@@ -15,7 +18,7 @@ namespace Localization3
     private static DeclensionForms pluralForms;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string LookupNumeric(bool male, long number)
+    protected override string UnitWord(bool male, long number)
     {
       string index = PluralLocale.numbers[number];
       if (!male)
@@ -29,43 +32,43 @@ namespace Localization3
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string LookupOrdinal(bool male, long number)
+    protected override string TensWord(bool male, long number)
     {
       return PluralLocale.ordinals[number];
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string LookupScale(bool male, long number)
+    protected override string HundredsWord(bool male, long number)
     {
       return PluralLocale.hundreds[number / 100L];
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override DeclensionForms GetNominativeForms()
+    protected override DeclensionForms GetThousandUnit()
     {
       return PluralLocale.nominativeForms;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override DeclensionForms GetGenitiveForms()
+    protected override DeclensionForms GetMillionUnit()
     {
       return PluralLocale.genitiveForms;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override DeclensionForms GetAccusativeForms()
+    protected override DeclensionForms GetBillionUnit()
     {
       return PluralLocale.accusativeForms;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override DeclensionForms GetPluralForms()
+    protected override DeclensionForms GetTrillionUnit()
     {
       return PluralLocale.pluralForms;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override CultureEntry FindEntry(string name)
+    protected override CultureEntry GetCurrency(string name)
     {
       name = name.ToUpper();
       if (name == "UTC")
@@ -74,19 +77,19 @@ namespace Localization3
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string GetLocaleName()
+    protected override string GetZeroWord()
     {
       return "NoEra";
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string GetFallbackLocale()
+    protected override string GetMinusWord()
     {
       return "BC";
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    protected override string SelectPluralForm(long number, DeclensionForms forms)
+    protected override string SelectForm(long number, DeclensionForms forms)
     {
       number %= 100L;
       if (number > this.GetTeensLimit())
