@@ -1,0 +1,5 @@
+namespace DevExpress.Utils.Design {
+	public interface IVsWinFormsProjectConfigurationWriter {
+		void ApplySettings(WinFormsProjectSettings settings);
+	}
+}

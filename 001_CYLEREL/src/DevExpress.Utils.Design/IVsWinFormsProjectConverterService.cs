@@ -1,0 +1,6 @@
+namespace DevExpress.Utils.Design {
+	public interface IVsWinFormsProjectConverterService {
+		void ToDevExpressProject();
+		bool IsDevExpressProject();
+	}
+}

@@ -1,0 +1,5 @@
+namespace DevExpress.Utils.Design {
+	public interface IWinFormsSettingsViewHostService {
+		void RequestTransition(WinFormsSettingsViewKind viewKind);
+	}
+}

@@ -1,0 +1,7 @@
+// Stands in for DevExpress.LookAndFeel.PaletteKind (DevExpress.Utils).
+namespace DevExpress.LookAndFeel {
+	public enum PaletteKind {
+		Default,
+		Regular
+	}
+}

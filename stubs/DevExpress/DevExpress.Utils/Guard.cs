@@ -1,0 +1,11 @@
+// Stands in for DevExpress.Utils.Guard (DevExpress.Utils).
+using System;
+
+namespace DevExpress.Utils {
+	public static class Guard {
+		public static void ArgumentNotNull(object value, string name) {
+			if(value == null)
+				throw new ArgumentNullException(name);
+		}
+	}
+}

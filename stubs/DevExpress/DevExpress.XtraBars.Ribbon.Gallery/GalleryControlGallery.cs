@@ -1,0 +1,9 @@
+// Stands in for DevExpress.XtraBars.Ribbon.Gallery.GalleryControlGallery (DevExpress.XtraBars).
+namespace DevExpress.XtraBars.Ribbon.Gallery {
+	public class GalleryControlGallery : BaseGallery {
+		public GalleryControlGallery(GalleryControl galleryControl) {
+			GalleryControl = galleryControl;
+		}
+		public GalleryControl GalleryControl { get; private set; }
+	}
+}

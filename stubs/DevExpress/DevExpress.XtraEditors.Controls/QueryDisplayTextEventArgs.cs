@@ -1,0 +1,13 @@
+// Stands in for DevExpress.XtraEditors.Controls.QueryDisplayTextEventArgs (DevExpress.XtraEditors).
+using System;
+
+namespace DevExpress.XtraEditors.Controls {
+	public class QueryDisplayTextEventArgs : EventArgs {
+		public QueryDisplayTextEventArgs(object editValue, string displayText) {
+			EditValue = editValue;
+			DisplayText = displayText;
+		}
+		public object EditValue { get; private set; }
+		public string DisplayText { get; set; }
+	}
+}

@@ -1,0 +1,5 @@
+// Stands in for DevExpress.XtraEditors.Repository.RepositoryItemTextEdit (DevExpress.XtraEditors).
+namespace DevExpress.XtraEditors.Repository {
+	public class RepositoryItemTextEdit : RepositoryItem {
+	}
+}
