@@ -92,7 +92,7 @@ namespace DevExpress.Utils.Design {
 			AddRow(table, string.Empty, useTouchUIEdit);
 			AddRow(table, "Touch scale factor", touchScaleFactorEdit);
 			AddRow(table, string.Empty, saveButton);
-			saveButton.Anchor = AnchorStyles.Right;
+			saveButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			Controls.Add(table);
 		}
 		static void AddRow(TableLayoutPanel table, string caption, Control editor) {

@@ -1,0 +1,39 @@
+// Does Visual Studio's part for 001_CYLEREL: a design surface with the services the designers ask for and the project folder given on the command line.
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.IO;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using DevExpress.Utils.Design;
+
+namespace DesignTimeHost {
+	static class Program {
+		[STAThread]
+		static int Main(string[] args) {
+			if(args.Length == 0 || !Directory.Exists(args[0]) || Directory.GetFiles(args[0], "*.csproj").Length == 0) {
+				Console.Error.WriteLine("usage: DesignTimeHost <folder with a .csproj> [--legacy]");
+				return 1;
+			}
+			Application.EnableVisualStyles();
+			WindowsFormsSynchronizationContext.AutoInstall = false;
+			using(var surface = CreateSurface(args[0])) {
+				if(Array.IndexOf(args, "--legacy") > 0) {
+					var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+					new LegacyProjectSettingsHelper(host.CreateComponent(typeof(Component))).Check(true);
+				} else {
+					WinFormsSettingsDesigner.Show(surface);
+				}
+			}
+			return 0;
+		}
+		public static DesignSurface CreateSurface(string projectFolder) {
+			var services = new ServiceContainer();
+			services.AddService(typeof(EnvDTE.Project), new FolderProject(projectFolder));
+			services.AddService(typeof(IUIService), new DesignerUIService());
+			var surface = new DesignSurface(services);
+			surface.BeginLoad(typeof(Form));
+			return surface;
+		}
+	}
+}
