@@ -24,7 +24,7 @@ namespace DesignTimeHost {
 		}
 		public void SetUIDirty() {
 		}
-		public DialogResult ShowDialog(Form form) {
+		public virtual DialogResult ShowDialog(Form form) {
 			return form.ShowDialog();
 		}
 		public void ShowError(string message) {

@@ -8,7 +8,7 @@ using System.Windows.Forms.Design;
 using DevExpress.Utils.Design;
 
 namespace DesignTimeHost {
-	static class Program {
+	public static class Program {
 		[STAThread]
 		static int Main(string[] args) {
 			if(args.Length == 0 || !Directory.Exists(args[0]) || Directory.GetFiles(args[0], "*.csproj").Length == 0) {
@@ -17,7 +17,7 @@ namespace DesignTimeHost {
 			}
 			Application.EnableVisualStyles();
 			WindowsFormsSynchronizationContext.AutoInstall = false;
-			using(var surface = CreateSurface(args[0])) {
+			using(var surface = CreateSurface(args[0], new DesignerUIService())) {
 				if(Array.IndexOf(args, "--legacy") > 0) {
 					var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 					new LegacyProjectSettingsHelper(host.CreateComponent(typeof(Component))).Check(true);
@@ -27,10 +27,10 @@ namespace DesignTimeHost {
 			}
 			return 0;
 		}
-		public static DesignSurface CreateSurface(string projectFolder) {
+		public static DesignSurface CreateSurface(string projectFolder, IUIService uiService) {
 			var services = new ServiceContainer();
 			services.AddService(typeof(EnvDTE.Project), new FolderProject(projectFolder));
-			services.AddService(typeof(IUIService), new DesignerUIService());
+			services.AddService(typeof(IUIService), uiService);
 			var surface = new DesignSurface(services);
 			surface.BeginLoad(typeof(Form));
 			return surface;

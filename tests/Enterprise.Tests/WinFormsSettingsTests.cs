@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.IO;
 using System.Linq;
@@ -152,6 +154,33 @@ namespace Enterprise.Tests {
 			}
 			var references = XDocument.Load(Path.Combine(dir, "App1.csproj")).Descendants("Reference").Select(x => (string)x.Attribute("Include")).ToList();
 			Assert.Single(references, x => x.StartsWith("DevExpress,"));
+		}
+
+		class AnsweringUIService : DesignerUIService {
+			public readonly List<Type> Dialogs = new List<Type>();
+			public override DialogResult ShowDialog(Form form) {
+				Dialogs.Add(form.GetType() == typeof(Form) ? form.Controls[0].GetType() : form.GetType());
+				return DialogResult.OK;
+			}
+		}
+
+		[Fact]
+		public void LegacySettingsQuestionIsAskedOnceAndOpensThePage() {
+			const string key = @"Software\Developer Express\Designer\LegacyProjectSettingsHelper";
+			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(key, false);
+			try {
+				var uiService = new AnsweringUIService();
+				using(var surface = Program.CreateSurface(NewProjectFolder(true), uiService)) {
+					var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+					new LegacyProjectSettingsHelper(host.CreateComponent(typeof(Component))).Check(false);
+					Application.DoEvents();
+					new LegacyProjectSettingsHelper(host.CreateComponent(typeof(Component))).Check(false);
+					Application.DoEvents();
+				}
+				Assert.Equal(new[] { typeof(PreferableSettingsDesignerAskForm), typeof(WinFormsSettingsViewHost) }, uiService.Dialogs);
+			} finally {
+				Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(key, false);
+			}
 		}
 
 		[Fact]
