@@ -13,9 +13,7 @@ namespace DevExpress.Utils {
 			: this(null, false) {
 		}
 		public AppearanceObject(IAppearanceOwner owner, bool reserved) {
-			Owner = owner;
 		}
-		public IAppearanceOwner Owner { get; private set; }
 		public AppearanceOptions Options {
 			get {
 				if(options == null)

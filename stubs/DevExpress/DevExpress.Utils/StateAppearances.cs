@@ -3,9 +3,7 @@ namespace DevExpress.Utils {
 	public class StateAppearances : IAppearanceOwner {
 		AppearanceObject normal, hovered, pressed;
 		public StateAppearances(IAppearanceOwner owner) {
-			Owner = owner;
 		}
-		public IAppearanceOwner Owner { get; private set; }
 		public AppearanceObject Normal { get { return normal ?? (normal = CreateAppearanceCore()); } }
 		public AppearanceObject Hovered { get { return hovered ?? (hovered = CreateAppearanceCore()); } }
 		public AppearanceObject Pressed { get { return pressed ?? (pressed = CreateAppearanceCore()); } }

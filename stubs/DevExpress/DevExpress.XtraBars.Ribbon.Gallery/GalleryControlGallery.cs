@@ -2,8 +2,6 @@
 namespace DevExpress.XtraBars.Ribbon.Gallery {
 	public class GalleryControlGallery : BaseGallery {
 		public GalleryControlGallery(GalleryControl galleryControl) {
-			GalleryControl = galleryControl;
 		}
-		public GalleryControl GalleryControl { get; private set; }
 	}
 }

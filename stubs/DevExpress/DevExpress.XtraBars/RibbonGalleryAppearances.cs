@@ -6,9 +6,7 @@ namespace DevExpress.XtraBars {
 		AppearanceObject groupCaption;
 		StateAppearances itemCaptionAppearance;
 		public RibbonGalleryAppearances(IAppearanceOwner owner) {
-			Owner = owner;
 		}
-		public IAppearanceOwner Owner { get; private set; }
 		public AppearanceObject GroupCaption {
 			get { return groupCaption ?? (groupCaption = CreateAppearance()); }
 		}

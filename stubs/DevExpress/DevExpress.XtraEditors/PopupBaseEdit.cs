@@ -5,7 +5,7 @@ using DevExpress.XtraEditors.Popup;
 
 namespace DevExpress.XtraEditors {
 	public class PopupBaseEdit : TextEdit {
-		readonly Button dropDownButton = new Button { Dock = DockStyle.Right, Width = 22, Text = "..." };
+		readonly Button dropDownButton = new Button { Dock = DockStyle.Right, Width = 22, Text = "\u25BC", Font = new Font(FontFamily.GenericSansSerif, 6f) };
 		PopupBaseForm popupForm;
 		public PopupBaseEdit() {
 			textBox.ReadOnly = true;
@@ -14,9 +14,6 @@ namespace DevExpress.XtraEditors {
 		}
 		protected virtual PopupBaseForm CreatePopupForm() {
 			return null;
-		}
-		public bool IsPopupOpen {
-			get { return popupForm != null && !popupForm.IsDisposed && popupForm.Visible; }
 		}
 		public void ShowPopup() {
 			ClosePopup();

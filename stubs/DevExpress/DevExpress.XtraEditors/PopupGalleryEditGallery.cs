@@ -7,8 +7,6 @@ namespace DevExpress.XtraEditors {
 		public PopupGalleryEditGallery() {
 		}
 		public PopupGalleryEditGallery(RepositoryItemPopupGalleryEdit properties) {
-			Properties = properties;
 		}
-		public RepositoryItemPopupGalleryEdit Properties { get; private set; }
 	}
 }
