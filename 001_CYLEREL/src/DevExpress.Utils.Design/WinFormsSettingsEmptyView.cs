@@ -14,7 +14,7 @@ namespace DevExpress.Utils.Design {
 			Controls.Add(convertButton);
 			Controls.Add(new Label {
 				Text = "This project does not reference the DevExpress libraries. Convert it to a DevExpress project to edit its settings.",
-				Dock = DockStyle.Top, Height = 48, Font = WinSettingsDesignerViewStyle.FontBold
+				Dock = DockStyle.Top, Height = 48, Font = new WinSettingsViewCaptionAppearanceObject().Font
 			});
 		}
 	}

@@ -97,7 +97,7 @@ namespace DevExpress.Utils.Design {
 		}
 		static void AddRow(TableLayoutPanel table, string caption, Control editor) {
 			table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
-			table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left, Font = WinSettingsDesignerViewStyle.DefaultFont });
+			table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left, Font = new WinSettingsViewLabelAppearanceObject().Font });
 			if(editor.Anchor == (AnchorStyles.Top | AnchorStyles.Left) && !(editor is FlowLayoutPanel))
 				editor.Anchor = AnchorStyles.Left | AnchorStyles.Right;
 			table.Controls.Add(editor);
