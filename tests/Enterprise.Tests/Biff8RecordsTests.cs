@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Biff8Records;
+using Biff8SharedStrings;
 using FastReport.Export.BIFF8;
 using Xunit;
 
@@ -43,6 +44,38 @@ namespace Enterprise.Tests
             Assert.Equal(14, record.RecordSize);
             s.Position = 10;
             return s.ReadUInt32();
+        }
+
+        [Fact]
+        public void SharedStringTableSpillsIntoContinueRecordsAndReadsBack()
+        {
+            SharedStringTable sst = new SharedStringTable();
+            for (int i = 0; i < 700; i++)
+                sst.AddString("string number " + i);
+            string longText = new string('x', 5000);
+            sst.AddString(longText);
+            StreamHelper s = new StreamHelper();
+            sst.WriteStringChunks(s);
+
+            // every record fits BIFF8's limit, and the table needs CONTINUE records
+            int continues = 0;
+            s.Position = 0;
+            while (s.Position < s.Length)
+            {
+                ushort type = s.ReadUInt16();
+                ushort size = s.ReadUInt16();
+                Assert.True(size <= 8224);
+                if (type == 60)
+                    continues++;
+                s.Position += size;
+            }
+            Assert.True(continues >= 2);
+
+            s.Position = 2;
+            SharedStringTable read = new SharedStringTable();
+            read.ReadStringChunk(s, s.ReadUInt16());
+            Assert.Equal(701u, read.Count);
+            Assert.Equal(s.Length, s.Position);
         }
 
         [Fact]
