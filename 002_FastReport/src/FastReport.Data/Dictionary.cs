@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.IO;
+using FastReport.Utils;
 
 namespace FastReport.Data
 {
@@ -99,6 +101,46 @@ namespace FastReport.Data
                 i++;
             }
             return result;
+        }
+
+        /// <summary>
+        /// Saves the dictionary to a file (.frd).
+        /// </summary>
+        public void Save(string fileName)
+        {
+            using (FRWriter writer = new FRWriter())
+            using (FileStream stream = new FileStream(fileName, FileMode.Create))
+            {
+                writer.Write(this);
+                writer.Save(stream);
+            }
+        }
+
+        /// <summary>
+        /// Replaces the dictionary's contents with those of a file saved by <see cref="Save"/>.
+        /// </summary>
+        public void Load(string fileName)
+        {
+            Clear();
+            using (FRReader reader = new FRReader(Report))
+            using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+            {
+                reader.Load(stream);
+                reader.Read(this);
+                reader.Resolve();
+            }
+        }
+
+        /// <summary>
+        /// Moves to this dictionary the objects of another one whose names this one doesn't have.
+        /// </summary>
+        public void Merge(Dictionary source)
+        {
+            foreach (Base obj in source.ChildObjects)
+            {
+                if (FindByName(obj.Name) == null)
+                    obj.Parent = this;
+            }
         }
 
         /// <inheritdoc/>

@@ -19,6 +19,7 @@ namespace FastReport.Utils
         }
 
         private Report report;
+        private Base root;
         private XmlDocument doc;
         private XmlItem item;
         private XmlItem curItem;
@@ -75,6 +76,8 @@ namespace FastReport.Utils
         /// </summary>
         public void Read(IFRSerializable obj)
         {
+            if (root == null)
+                root = obj as Base;
             XmlItem read = curItem;
             XmlItem saveItem = item;
             int saveIndex = index;
@@ -202,14 +205,16 @@ namespace FastReport.Utils
         }
 
         /// <summary>
-        /// Sets the references to report objects, once all objects are read.
+        /// Sets the references to report objects, once all objects are read: objects of the report,
+        /// or of the object read first if the reader has no report.
         /// </summary>
         public void Resolve()
         {
+            Base owner = report != null ? report : root;
             foreach (Fixup fixup in fixups)
             {
-                if (!String.IsNullOrEmpty(fixup.Name) && report != null)
-                    fixup.Property.SetValue(fixup.Target, report.FindObject(fixup.Name), null);
+                if (!String.IsNullOrEmpty(fixup.Name) && owner != null)
+                    fixup.Property.SetValue(fixup.Target, owner.FindObject(fixup.Name), null);
             }
             fixups.Clear();
         }
