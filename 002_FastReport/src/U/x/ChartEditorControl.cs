@@ -9,7 +9,7 @@ using FastReport.Design;
 using System.Windows.Forms;
 using FastReport.Controls;
 using FastReport.MSChart;
-using FastReport.DataVisualization.Charting;
+using System.Windows.Forms.DataVisualization.Charting;
 
 namespace ChartEditor
 {
@@ -383,7 +383,7 @@ namespace ChartEditor
 
     public void SetActivePageIndex(int value) => this.pageControl.ActivePageIndex = value;
 
-    private FastReport.DataVisualization.Charting.Chart GetNativeChart() => this.chartObject.Chart;
+    private System.Windows.Forms.DataVisualization.Charting.Chart GetNativeChart() => this.chartObject.Chart;
 
     private FastReport.Report Report => this.chartObject.Report;
 
