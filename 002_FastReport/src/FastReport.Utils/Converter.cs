@@ -33,13 +33,6 @@ namespace FastReport.Utils
                 return ((decimal)value).ToString(CultureInfo.InvariantCulture);
             if (value is Enum)
                 return value.ToString();
-            if (value is Color)
-            {
-                Color c = (Color)value;
-                if (c.IsKnownColor)
-                    return c.Name;
-                return c.ToArgb().ToString(CultureInfo.InvariantCulture);
-            }
             if (value is Font)
             {
                 Font f = (Font)value;
@@ -87,13 +80,6 @@ namespace FastReport.Utils
                 return decimal.Parse(value, CultureInfo.InvariantCulture);
             if (type.IsEnum)
                 return Enum.Parse(type, value);
-            if (type == typeof(Color))
-            {
-                int argb;
-                if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out argb))
-                    return Color.FromArgb(argb);
-                return Color.FromName(value);
-            }
             if (type == typeof(Font))
             {
                 string[] parts = value.Split(',');
