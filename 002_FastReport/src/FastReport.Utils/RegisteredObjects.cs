@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace FastReport.Utils
 {
@@ -18,9 +19,18 @@ namespace FastReport.Utils
             if (types == null)
             {
                 Dictionary<string, Type> list = new Dictionary<string, Type>();
-                foreach (Type t in typeof(RegisteredObjects).Assembly.GetTypes())
+                Type[] all;
+                try
                 {
-                    if (!t.IsAbstract && t.IsPublic && typeof(IFRSerializable).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
+                    all = typeof(RegisteredObjects).Assembly.GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    all = e.Types;
+                }
+                foreach (Type t in all)
+                {
+                    if (t != null && !t.IsAbstract && t.IsPublic && typeof(IFRSerializable).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
                         list[t.Name] = t;
                 }
                 types = list;
