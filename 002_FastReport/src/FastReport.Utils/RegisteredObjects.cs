@@ -31,7 +31,11 @@ namespace FastReport.Utils
                 foreach (Type t in all)
                 {
                     if (t != null && !t.IsAbstract && t.IsPublic && typeof(IFRSerializable).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
-                        list[t.Name] = t;
+                    {
+                        // a class of the FastReport namespaces wins over a namesake of another namespace
+                        if (!list.ContainsKey(t.Name) || (t.Namespace ?? "").StartsWith("FastReport"))
+                            list[t.Name] = t;
+                    }
                 }
                 types = list;
             }
