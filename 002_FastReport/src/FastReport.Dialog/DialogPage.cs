@@ -43,6 +43,43 @@ namespace FastReport.Dialog
         }
 
         /// <summary>
+        /// Gets the controls of the dialog.
+        /// </summary>
+        [Browsable(false)]
+        public ReportComponentCollection Controls { get; private set; }
+
+        /// <inheritdoc/>
+        public override void GetChildObjects(ObjectCollection list)
+        {
+            foreach (Base c in Controls)
+                list.Add(c);
+        }
+
+        /// <inheritdoc/>
+        public override bool CanContain(Base child)
+        {
+            return child is DialogControl;
+        }
+
+        /// <inheritdoc/>
+        public override void AddChild(Base child)
+        {
+            if (child is DialogControl)
+            {
+                Controls.Add(child);
+                Form.Controls.Add(((DialogControl)child).Control);
+            }
+        }
+
+        /// <inheritdoc/>
+        public override void RemoveChild(Base child)
+        {
+            if (child is DialogControl)
+                Form.Controls.Remove(((DialogControl)child).Control);
+            Controls.Remove(child);
+        }
+
+        /// <summary>
         /// Gives the dialog its default size.
         /// </summary>
         public override void SetDefaults()
@@ -67,6 +104,7 @@ namespace FastReport.Dialog
         {
             BaseName = "Form";
             Form = new Form();
+            Controls = new ReportComponentCollection(this);
             Form.ShowIcon = false;
             Form.ShowInTaskbar = false;
             Form.FormBorderStyle = FormBorderStyle.FixedDialog;

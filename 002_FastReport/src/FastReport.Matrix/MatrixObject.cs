@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using FastReport.Data;
 using FastReport.Table;
@@ -62,6 +63,60 @@ namespace FastReport.Matrix
                 reader.Read(Data.Cells);
             else
                 base.DeserializeSubItem(reader);
+        }
+
+        /// <summary>
+        /// Lays out the table from the descriptors: column headers in the top rows, row headers in the
+        /// left columns, the data cells after them and the first headers' totals at the end; each
+        /// descriptor gets its template column, row and cell (copied from its former template cell).
+        /// </summary>
+        public void BuildTemplate()
+        {
+            int left = Math.Max(Data.Rows.Count, 1);
+            int top = Math.Max(Data.Columns.Count, 1);
+            int cells = Math.Max(Data.Cells.Count, 1);
+            bool columnTotals = Data.Columns.Count > 0 && Data.Columns[0].Totals;
+            bool rowTotals = Data.Rows.Count > 0 && Data.Rows[0].Totals;
+            ColumnCount = left + (columnTotals ? cells * 2 : cells);
+            RowCount = top + (rowTotals ? 2 : 1);
+            for (int i = 0; i < Data.Columns.Count; i++)
+            {
+                SetTemplate(Data.Columns[i], left, i);
+                if (i == 0 && columnTotals)
+                    SetTotalTemplate(Data.Columns[i], left + cells, i);
+            }
+            for (int i = 0; i < Data.Rows.Count; i++)
+            {
+                SetTemplate(Data.Rows[i], i, top);
+                if (i == 0 && rowTotals)
+                    SetTotalTemplate(Data.Rows[i], i, top + 1);
+            }
+            for (int i = 0; i < Data.Cells.Count; i++)
+                SetTemplate(Data.Cells[i], left + i, top);
+        }
+
+        private void SetTemplate(MatrixDescriptor descriptor, int col, int row)
+        {
+            TableCell cell = this[col, row];
+            if (descriptor.TemplateCell == null)
+                cell.Text = "[" + descriptor.Expression + "]";
+            else if (descriptor.TemplateCell != cell)
+                cell.Assign(descriptor.TemplateCell);
+            descriptor.TemplateColumn = Columns[col];
+            descriptor.TemplateRow = Rows[row];
+            descriptor.TemplateCell = cell;
+        }
+
+        private void SetTotalTemplate(MatrixHeaderDescriptor descriptor, int col, int row)
+        {
+            TableCell cell = this[col, row];
+            if (descriptor.TemplateTotalCell == null)
+                cell.Text = "Total";
+            else if (descriptor.TemplateTotalCell != cell)
+                cell.Assign(descriptor.TemplateTotalCell);
+            descriptor.TemplateTotalColumn = Columns[col];
+            descriptor.TemplateTotalRow = Rows[row];
+            descriptor.TemplateTotalCell = cell;
         }
 
         /// <summary>

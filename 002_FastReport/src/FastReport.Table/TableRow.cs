@@ -54,11 +54,23 @@ namespace FastReport.Table
         }
 
         /// <summary>
-        /// Gets the cell in the given column.
+        /// Gets or sets the cell in the given column.
         /// </summary>
         public TableCell this[int col]
         {
             get { return cells[col]; }
+            set
+            {
+                if (col >= cells.Count)
+                    SetCellCount(col + 1);
+                if (cells[col] == value)
+                    return;
+                if (value.Parent != null)
+                    value.Parent.RemoveChild(value);
+                cells[col].SetParent(null);
+                cells[col] = value;
+                value.SetParent(this);
+            }
         }
 
         /// <summary>

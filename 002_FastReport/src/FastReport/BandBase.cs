@@ -64,6 +64,20 @@ namespace FastReport
         /// </summary>
         public FloatCollection Guides { get; set; } = new FloatCollection();
 
+        /// <summary>
+        /// Returns the band's height grown (if it can grow) to hold its visible objects.
+        /// </summary>
+        public float CalcHeight()
+        {
+            float height = Height;
+            foreach (ReportComponentBase obj in Objects)
+            {
+                if (CanGrow && obj.Visible && obj.Bottom > height)
+                    height = obj.Bottom;
+            }
+            return height;
+        }
+
         /// <inheritdoc/>
         public override void GetChildObjects(ObjectCollection list)
         {

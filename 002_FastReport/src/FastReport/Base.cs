@@ -159,6 +159,14 @@ namespace FastReport
         }
 
         /// <summary>
+        /// Sets the name without checking it.
+        /// </summary>
+        public void SetName(string value)
+        {
+            name = value;
+        }
+
+        /// <summary>
         /// Sets the parent field only, without moving the object between collections.
         /// </summary>
         public void SetParent(Base value)

@@ -13,6 +13,11 @@ namespace FastReport
         public bool Checked { get; set; } = true;
 
         /// <summary>
+        /// Gets or sets a value indicating whether the box can be checked in the preview.
+        /// </summary>
+        public bool Editable { get; set; }
+
+        /// <summary>
         /// Gets or sets the symbol of the checked box.
         /// </summary>
         public CheckedSymbol CheckedSymbol { get; set; }

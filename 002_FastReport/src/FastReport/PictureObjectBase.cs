@@ -20,6 +20,11 @@ namespace FastReport
         public string DataColumn { get; set; } = "";
 
         /// <summary>
+        /// Gets or sets the space between the border and the picture.
+        /// </summary>
+        public System.Windows.Forms.Padding Padding { get; set; }
+
+        /// <summary>
         /// Gets or sets how the picture is sized in the object.
         /// </summary>
         public PictureBoxSizeMode SizeMode { get; set; } = PictureBoxSizeMode.Zoom;

@@ -59,6 +59,24 @@ namespace FastReport
         public string[] ReferencedAssemblies { get; set; }
 
         /// <summary>
+        /// Gets or sets the report's alias.
+        /// </summary>
+        public string Alias { get; set; } = "";
+
+        /// <summary>
+        /// Adds an assembly to <see cref="ReferencedAssemblies"/> unless it is there.
+        /// </summary>
+        public void AddReferencedAssembly(string assembly)
+        {
+            if (Array.IndexOf(ReferencedAssemblies, assembly) >= 0)
+                return;
+            string[] list = ReferencedAssemblies;
+            Array.Resize(ref list, list.Length + 1);
+            list[list.Length - 1] = assembly;
+            ReferencedAssemblies = list;
+        }
+
+        /// <summary>
         /// Gets or sets the name of the file the report was loaded from or saved to.
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -11,6 +11,11 @@ namespace FastReport
         public string DataColumn { get; set; } = "";
 
         /// <summary>
+        /// Gets or sets a value indicating whether the rich text is converted to text objects in the preview.
+        /// </summary>
+        public bool ConvertRichText { get; set; }
+
+        /// <summary>
         /// Initializes the object.
         /// </summary>
         public RichObject()

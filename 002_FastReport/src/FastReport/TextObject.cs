@@ -106,6 +106,17 @@ namespace FastReport
         public TextRenderType TextRenderType { get; set; }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the text can be edited in the preview.
+        /// </summary>
+        public bool Editable { get; set; }
+
+        /// <summary>
+        /// Gets the conditions of the highlight.
+        /// </summary>
+        [Browsable(false)]
+        public System.Collections.Generic.List<HighlightCondition> Highlight { get; private set; } = new System.Collections.Generic.List<HighlightCondition>();
+
+        /// <summary>
         /// Gets whether the text holds HTML tags to draw.
         /// </summary>
         [Browsable(false)]

@@ -41,7 +41,7 @@ namespace FastReport.Import.StimulSoft
             if(!name.Contains("."))
                 return name;
             string[] names = name.Split(new char[] { '.' });
-            return names[names.Length - 1].Replace("Report","");
+            return names[names.Length - 1].Replace("Sti", "");
         }
         private string RemoveHttp(string str)
         {
@@ -51,19 +51,19 @@ namespace FastReport.Import.StimulSoft
         #region ProcessComponent
         private void ProcessImage(ReportComponentBase c, XmlNode node, bool offset)
         {
-            if (node["Image"] != null && new FileInfo(node["Image"].InnerText).Extension == ".svg"
+            if (node["ImageURL"] != null && new FileInfo(node["ImageURL"].InnerText).Extension == ".svg"
                 || node["SvgContent"] != null && node["SvgContent"].InnerText.EndsWith(".svg"))
             {
                 ProcessSVGObject(c, node, offset);
                 return;
             }
 
-            PictureObject img = ComponentsFactory.CreatePictureObject(node["ClassName"].InnerText, c);
+            PictureObject img = ComponentsFactory.CreatePictureObject(node["Name"].InnerText, c);
             ProcessObject(img, node);
 
             if (c is FastReport.Table.TableCell)
             {
-                RectangleF r = ConvertRectF(node["ComponentBounds"].InnerText);
+                RectangleF r = ConvertRectF(node["ClientRectangle"].InnerText);
                 r.Offset(-r.Left, -r.Top);
                 r.Offset(-r.Left + 1, -r.Top + 1);
                 r.Width -= 2;
@@ -73,20 +73,20 @@ namespace FastReport.Import.StimulSoft
             else if (offset)
                 ApplyOffset(img, c);
 
-            if (node["Padding"] != null)
-                img.Padding = ConvertPadding1(node["Padding"].InnerText);
+            if (node["Margins"] != null)
+                img.Padding = ConvertPadding1(node["Margins"].InnerText);
 
-            if (node["Image"] != null)
-                img.ImageLocation = node["Image"].InnerText;
+            if (node["ImageURL"] != null)
+                img.ImageLocation = node["ImageURL"].InnerText;
             else if (node["SvgContent"] != null)
                 img.ImageLocation = node["SvgContent"].InnerText;
-            else if (node["DataSourceName"] != null)
-                img.DataColumn = node["DataSourceName"].InnerText;
-            else if (node["Image3"] != null)
+            else if (node["DataColumn"] != null)
+                img.DataColumn = node["DataColumn"].InnerText;
+            else if (node["Image"] != null)
             {
                 MemoryStream str = new MemoryStream();
                 StreamWriter sw = new StreamWriter(str);
-                byte[] file = Convert.FromBase64String(node["Image3"].InnerText);
+                byte[] file = Convert.FromBase64String(node["Image"].InnerText);
                 img.Image = FRConvert.ToImage(file);
                 sw.Dispose();
                 str.Dispose();
@@ -98,12 +98,12 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessSVGObject(ReportComponentBase c, XmlNode node, bool offset)
         {
-            SVGObject svg = ComponentsFactory.CreateSVGObject(node["ClassName"].InnerText, c);
+            SVGObject svg = ComponentsFactory.CreateSVGObject(node["Name"].InnerText, c);
             ProcessObject(svg, node);
 
             if (c is FastReport.Table.TableCell)
             {
-                RectangleF r = ConvertRectF(node["ComponentBounds"].InnerText);
+                RectangleF r = ConvertRectF(node["ClientRectangle"].InnerText);
                 r.Offset(-r.Left, -r.Top);
                 r.Offset(-r.Left + 1, -r.Top + 1);
                 r.Width -= 2;
@@ -113,18 +113,18 @@ namespace FastReport.Import.StimulSoft
             else if (offset)
                 ApplyOffset(svg, c);
 
-            if (node["Padding"] != null)
-                svg.Padding = ConvertPadding1(node["Padding"].InnerText);
+            if (node["Margins"] != null)
+                svg.Padding = ConvertPadding1(node["Margins"].InnerText);
 
-            if (node["Image"] != null)
-                svg.ImageLocation = node["Image"].InnerText;
+            if (node["ImageURL"] != null)
+                svg.ImageLocation = node["ImageURL"].InnerText;
             else if (node["SvgContent"] != null)
                 svg.ImageLocation = node["SvgContent"].InnerText;
         }
 
         private void ProcessCheckBox(ReportComponentBase c, XmlNode node, bool offset)
         {
-            CheckBoxObject box = ComponentsFactory.CreateCheckBoxObject(node["ClassName"].InnerText, c);
+            CheckBoxObject box = ComponentsFactory.CreateCheckBoxObject(node["Name"].InnerText, c);
             ProcessObject(box, node);
 
             if (c is FastReport.Table.TableCell)
@@ -151,13 +151,13 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessLine(BandBase band, XmlNode node, bool offset)
         {
-            switch (GetShortClassName(node["LinesOfObject"].Attributes["Type"].Value))
+            switch (GetShortClassName(node["LinesOfObject"].Attributes["type"].Value))
             {
                 case "LineBottomRight":
-                    LineObject lineObjectbrtr = ComponentsFactory.CreateLineObject(node["ClassName"].InnerText, band);
+                    LineObject lineObjectbrtr = ComponentsFactory.CreateLineObject(node["Name"].InnerText, band);
                     ProcessObject(lineObjectbrtr, node);
                     lineObjectbrtr.Diagonal = true;
-                    RectangleF rectF = ConvertRectF(node["ComponentBounds"].InnerText);
+                    RectangleF rectF = ConvertRectF(node["ClientRectangle"].InnerText);
                     lineObjectbrtr.Bounds = new RectangleF(rectF.X, rectF.Y + rectF.Height, rectF.Width, -rectF.Height);
                     if (offset)
                         ApplyOffset(lineObjectbrtr, band);
@@ -170,7 +170,7 @@ namespace FastReport.Import.StimulSoft
                         lineObjectbrtr.Border.Style = UnitsConverter.ConvertLineStyle(node["DefaultBorderStyle"].InnerText);
                     break;
                 case "LineTopRight":
-                    LineObject lineObjecttr = ComponentsFactory.CreateLineObject(node["ClassName"].InnerText, band);
+                    LineObject lineObjecttr = ComponentsFactory.CreateLineObject(node["Name"].InnerText, band);
                     ProcessObject(lineObjecttr, node);
                     lineObjecttr.Diagonal = true;
                     if (offset)
@@ -185,7 +185,7 @@ namespace FastReport.Import.StimulSoft
                     break;
                 case "HorizontalLine":
                 case "VerticalLine":
-                    LineObject lineObject = ComponentsFactory.CreateLineObject(node["ClassName"].InnerText, band);
+                    LineObject lineObject = ComponentsFactory.CreateLineObject(node["Name"].InnerText, band);
                     ProcessObject(lineObject, node);
                     if (offset)
                         ApplyOffset(lineObject, band);
@@ -202,7 +202,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessZipCode(BandBase band, XmlNode node, bool offset)
         {
-            ZipCodeObject zipObject = ComponentsFactory.CreateZipCodeObject(node["ClassName"].InnerText, band);
+            ZipCodeObject zipObject = ComponentsFactory.CreateZipCodeObject(node["Name"].InnerText, band);
             ProcessObject(zipObject, node);
             if (offset)
                 ApplyOffset(zipObject, band);
@@ -218,7 +218,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessCrossTab(BandBase band, XmlNode node, bool offset)
         {
-            MatrixObject m = ComponentsFactory.CreateMatrixObject(node["ClassName"].InnerText, band);
+            MatrixObject m = ComponentsFactory.CreateMatrixObject(node["Name"].InnerText, band);
             m.AutoSize = false;
             ProcessObject(m, node);
             if (offset)
@@ -228,26 +228,26 @@ namespace FastReport.Import.StimulSoft
 
             foreach (XmlNode crossTabItem in node["Components"])
             {
-                string shortClassName = GetShortClassName(crossTabItem.Attributes["Type"].Value);
+                string shortClassName = GetShortClassName(crossTabItem.Attributes["type"].Value);
 
                 if (shortClassName == "CrossColumnTotal" ||
                     shortClassName == "CrossRowTotal")
-                    crosstabTextCells.Add(crossTabItem["Key"].InnerText, ProcessTableCell(crossTabItem));
+                    crosstabTextCells.Add(crossTabItem["Guid"].InnerText, ProcessTableCell(crossTabItem));
             }
 
             foreach (XmlNode crossTabItem in node["Components"])
             {
-                switch (GetShortClassName(crossTabItem.Attributes["Type"].Value))
+                switch (GetShortClassName(crossTabItem.Attributes["type"].Value))
                 {
                     case "CrossColumn":
                         MatrixHeaderDescriptor cd = new MatrixHeaderDescriptor(crossTabItem["AlternativeName"].InnerText.Replace("&", "").Replace("=", ""));
-                        m.Data.Rows.Add(cd);
+                        m.Data.Columns.Add(cd);
                         m.BuildTemplate();
-                        RectangleF template = ConvertRectF(crossTabItem["ComponentBounds"].InnerText);
+                        RectangleF template = ConvertRectF(crossTabItem["ClientRectangle"].InnerText);
                         cd.TemplateColumn.Width = template.Width;
                         cd.TemplateRow.Height = template.Height;
                         cd.TemplateCell.AssignAll(ProcessTableCell(crossTabItem));
-                        cd.TemplateCell.Brackets = "[,]";
+                        cd.TemplateCell.Brackets = "{,}";
                         if (crossTabItem["PrintOnEveryPage"] != null)
                             cd.Totals = UnitsConverter.ConvertBool(crossTabItem["PrintOnEveryPage"].InnerText);
                         if (crossTabItem["ColumnTotalKey"] != null)
@@ -255,24 +255,24 @@ namespace FastReport.Import.StimulSoft
                         break;
                     case "CrossRow":
                         MatrixHeaderDescriptor rd = new MatrixHeaderDescriptor(crossTabItem["AlternativeName"].InnerText.Replace("&", "").Replace("=", ""));
-                        m.Data.Columns.Add(rd);
+                        m.Data.Rows.Add(rd);
                         m.BuildTemplate();
-                        RectangleF template1 = ConvertRectF(crossTabItem["ComponentBounds"].InnerText);
+                        RectangleF template1 = ConvertRectF(crossTabItem["ClientRectangle"].InnerText);
                         rd.TemplateColumn.Width = template1.Width;
                         rd.TemplateRow.Height = template1.Height;
                         rd.TemplateCell.AssignAll(ProcessTableCell(crossTabItem));
-                        rd.TemplateCell.Brackets = "[,]";
+                        rd.TemplateCell.Brackets = "{,}";
                         if (crossTabItem["RowTotalKey"] != null)
                             rd.TemplateTotalCell = crosstabTextCells[crossTabItem["RowTotalKey"].InnerText];
                         if (crossTabItem["PrintOnEveryPage"] != null)
                             rd.Totals = UnitsConverter.ConvertBool(crossTabItem["PrintOnEveryPage"].InnerText);
                         break;
-                    case "CrossCell":
+                    case "CrossSummary":
                         MatrixCellDescriptor cell = new MatrixCellDescriptor(crossTabItem["AlternativeName"].InnerText.Replace("&", "").Replace("=", ""), UnitsConverter.GetMatrixAggregateFunction(crossTabItem));
                         m.Data.Cells.Add(cell);
                         m.BuildTemplate();
                         cell.TemplateCell.AssignAll(ProcessTableCell(crossTabItem));
-                        cell.TemplateCell.Brackets = "[,]";
+                        cell.TemplateCell.Brackets = "{,}";
                         if (crossTabItem["TextInCells"] != null && crossTabItem["TextInCells"].InnerText == "Text")
                         {
                             cell.Expression = "";
@@ -288,7 +288,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessTable(BandBase band, XmlNode node, bool offset)
         {
-            TableObject table = ComponentsFactory.CreateTableObject(node["ClassName"].InnerText, band);
+            TableObject table = ComponentsFactory.CreateTableObject(node["Name"].InnerText, band);
             ProcessObject(table, node);
             int fixedRows = 0;
             DataBand dataBand = null;
@@ -301,9 +301,9 @@ namespace FastReport.Import.StimulSoft
                 table.Bounds = bounds;
             }
 
-            if (node["HeadersRowCount"] != null)
+            if (node["HeaderRowsCount"] != null)
             {
-                fixedRows = UnitsConverter.ConvertInt(node["HeadersRowCount"].InnerText);
+                fixedRows = UnitsConverter.ConvertInt(node["HeaderRowsCount"].InnerText);
                 table.FixedRows = fixedRows;
             }
 
@@ -324,9 +324,9 @@ namespace FastReport.Import.StimulSoft
                 {
                     if (table.Rows.Count == fixedRows)
                     {
-                        SubreportObject subreport = ComponentsFactory.CreateSubreportObject("SubReport" + node["ClassName"].InnerText, band);
+                        SubreportObject subreport = ComponentsFactory.CreateSubreportObject("SubReport" + node["Name"].InnerText, band);
                         ReportPage subc = ComponentsFactory.CreateReportPage(this.Report);
-                        subc.SetName("SubReport" + node["ClassName"].InnerText);
+                        subc.SetName("SubReport" + node["Name"].InnerText);
                         subreport.Bounds = bounds;
                         subc.PaperWidth = (float)subreport.Bounds.Width / Units.Millimeters;
                         subc.PaperHeight = (float)subreport.Bounds.Height / Units.Millimeters;
@@ -337,7 +337,7 @@ namespace FastReport.Import.StimulSoft
                         subreport.ReportPage = subc;
                         dataBand = ComponentsFactory.CreateDataBand(subc);
                         dataBand.CanGrow = true;
-                        table = ComponentsFactory.CreateTableObject(node["ClassName"].InnerText, dataBand);
+                        table = ComponentsFactory.CreateTableObject(node["Name"].InnerText, dataBand);
                         table.ColumnCount = columns;
                         j = 0;
                     }
@@ -345,14 +345,14 @@ namespace FastReport.Import.StimulSoft
                     row = new TableRow();
                     row.SetReport(Report);
                     row.CreateUniqueName();
-                    row.Height = ConvertRectF(row_item["ComponentBounds"].InnerText).Height;
+                    row.Height = ConvertRectF(row_item["ClientRectangle"].InnerText).Height;
                     bounds.Height -= row.Height;
                     bounds.Y += row.Height;
                     table.Rows.Add(row);
                 }
 
                 if (j < columns)
-                    table.Columns[j].Width = ConvertRectF(row_item["ComponentBounds"].InnerText).Width;
+                    table.Columns[j].Width = ConvertRectF(row_item["ClientRectangle"].InnerText).Width;
 
                 var cell = ProcessTableCell(row_item);
                 cell.SetReport(Report);
@@ -361,7 +361,7 @@ namespace FastReport.Import.StimulSoft
 
                 List<int> Position = new List<int>();
 
-                foreach (XmlNode pos in row_item["Position"])
+                foreach (XmlNode pos in row_item["JoinCells"])
                 {
                     Position.Add(UnitsConverter.ConvertInt(pos.InnerText));
                 }
@@ -370,9 +370,9 @@ namespace FastReport.Import.StimulSoft
                 int rowSpan = 1;
                 int colSpan = 1;
 
-                if (row_item["RowSpan"] != null)
+                if (row_item["JoinHeight"] != null)
                 {
-                    rowSpan = UnitsConverter.ConvertInt(row_item["RowSpan"].InnerText);
+                    rowSpan = UnitsConverter.ConvertInt(row_item["JoinHeight"].InnerText);
                 }
                 else
                 {
@@ -381,9 +381,9 @@ namespace FastReport.Import.StimulSoft
                         rowSpan = 1;
                 }
 
-                if (row_item["ColumnSpan"] != null)
+                if (row_item["JoinWidth"] != null)
                 {
-                    colSpan = UnitsConverter.ConvertInt(row_item["ColumnSpan"].InnerText);
+                    colSpan = UnitsConverter.ConvertInt(row_item["JoinWidth"].InnerText);
                 }
                 else
                 {
@@ -412,16 +412,16 @@ namespace FastReport.Import.StimulSoft
                     table.Rows[table.Rows.Count - rowSpan][j % columns].RowSpan = rowSpan;
                 }
 
-                switch (GetShortClassName(row_item.Attributes["Type"].Value))
+                switch (GetShortClassName(row_item.Attributes["type"].Value))
                 {
-                    case "TableCell":
+                    case "TableCellRichText":
                         ProcessRichText(mainCell, row_item, false);
                         cell.Text = "";
                         break;
-                    case "TableImage":
+                    case "TableCellImage":
                         ProcessImage(mainCell, row_item, false);
                         break;
-                    case "TableCheckBox":
+                    case "TableCellCheckBox":
                         ProcessCheckBox(mainCell, row_item, false);
                         break;
                 }
@@ -435,14 +435,14 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessBarcode(BandBase band, XmlNode node, bool offset)
         {
-            BarcodeObject barcode = ComponentsFactory.CreateBarcodeObject(node["ClassName"].InnerText, band);
+            BarcodeObject barcode = ComponentsFactory.CreateBarcodeObject(node["Name"].InnerText, band);
             ProcessObject(barcode, node);
-            barcode.Brackets = "[,]";
+            barcode.Brackets = "{,}";
 
             if (node["MaskValue"] != null)
                 barcode.Text = node["MaskValue"].InnerText;
 
-            UnitsConverter.ConvertBarcodeSymbology(node["BarcodeSymbology"].Attributes["Type"].Value, barcode);
+            UnitsConverter.ConvertBarcodeSymbology(node["BarcodeSymbology"].Attributes["type"].Value, barcode);
 
             if (offset)
                 ApplyOffset(barcode, band);
@@ -454,12 +454,12 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessRichText(ReportComponentBase c, XmlNode node, bool offset)
         {
-            RichObject rtObject = ComponentsFactory.CreateRichObject(node["ClassName"].InnerText, c);
+            RichObject rtObject = ComponentsFactory.CreateRichObject(node["Name"].InnerText, c);
             ProcessObject(rtObject, node);
 
             if (c is FastReport.Table.TableCell)
             {
-                RectangleF r = ConvertRectF(node["ComponentBounds"].InnerText);
+                RectangleF r = ConvertRectF(node["ClientRectangle"].InnerText);
                 r.Offset(-r.Left + 1, -r.Top + 1);
                 r.Width -= 2;
                 r.Height -= 2;
@@ -468,11 +468,11 @@ namespace FastReport.Import.StimulSoft
             else if (offset)
                 ApplyOffset(rtObject, c);
 
-            if (node["Padding"] != null)
-                rtObject.Padding = ConvertPadding1(node["Padding"].InnerText);
+            if (node["Margins"] != null)
+                rtObject.Padding = ConvertPadding1(node["Margins"].InnerText);
 
-            if (node["TextValue"] != null)
-                rtObject.Text = UnitsConverter.ConvertRTF(node["TextValue"].InnerText);
+            if (node["Text"] != null)
+                rtObject.Text = UnitsConverter.ConvertRTF(node["Text"].InnerText);
 
             if (node["RichTextAsHtml"] != null)
                 rtObject.ConvertRichText = UnitsConverter.ConvertBool(node["RichTextAsHtml"].InnerText);
@@ -480,7 +480,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessMap(ReportComponentBase c, XmlNode node, bool offset)
         {
-            MapObject map = ComponentsFactory.CreateMapObject(node["ClassName"].InnerText, c);
+            MapObject map = ComponentsFactory.CreateMapObject(node["Name"].InnerText, c);
             ProcessObject(map, node);
             if (offset)
                 ApplyOffset(map, c);
@@ -497,14 +497,14 @@ namespace FastReport.Import.StimulSoft
                         gauge = (GaugeObject)ComponentsFactory.CreateSimpleProgressGauge(node["GaugeMode"].InnerText, band);
                         break;
                     case "Full180":
-                        gauge = (GaugeObject)ComponentsFactory.CreateSimpleGauge(node["ClassName"].InnerText, band);
+                        gauge = (GaugeObject)ComponentsFactory.CreateSimpleGauge(node["Name"].InnerText, band);
                         break;
                     default:
-                        gauge = (GaugeObject)ComponentsFactory.CreateRadialGauge(node["ClassName"].InnerText, band);
+                        gauge = (GaugeObject)ComponentsFactory.CreateRadialGauge(node["Name"].InnerText, band);
                         break;
                 }
             else
-                gauge = (GaugeObject)ComponentsFactory.CreateRadialGauge(node["ClassName"].InnerText, band);
+                gauge = (GaugeObject)ComponentsFactory.CreateRadialGauge(node["Name"].InnerText, band);
 
             ProcessObject(gauge, node);
 
@@ -524,7 +524,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessSparkline(BandBase band, XmlNode node, bool offset)
         {
-            SparklineObject spank = ComponentsFactory.CreateSparklineObject(node["ClassName"].InnerText, band);
+            SparklineObject spank = ComponentsFactory.CreateSparklineObject(node["Name"].InnerText, band);
             ProcessObject(spank, node);
             if (offset)
                 ApplyOffset(spank, band);
@@ -537,25 +537,25 @@ namespace FastReport.Import.StimulSoft
         {
             ProcessObject(textVoid, node);
 
-            textVoid.Brackets = "[,]";
-            if (node["TextValue"] != null)
-                textVoid.Text = node["TextValue"].InnerText;
-            if (node["Padding"] != null)
-                textVoid.Padding = ConvertPadding1(node["Padding"].InnerText);
+            textVoid.Brackets = "{,}";
+            if (node["Text"] != null)
+                textVoid.Text = node["Text"].InnerText;
+            if (node["Margins"] != null)
+                textVoid.Padding = ConvertPadding1(node["Margins"].InnerText);
             if (node["Font"] != null)
                 textVoid.Font = ConvertFont(node["Font"].InnerText);
-            if (node["TextBrushValue"] != null)
-                textVoid.TextColor = UnitsConverter.ConvertColor(node["TextBrushValue"].InnerText);
+            if (node["TextBrush"] != null)
+                textVoid.TextColor = UnitsConverter.ConvertColor(node["TextBrush"].InnerText);
             if (node["HorAlignment"] != null)
                 textVoid.HorzAlign = UnitsConverter.ConvertTextAlignmentToHorzAlign(node["HorAlignment"].InnerText);
             if (node["VertAlignment"] != null)
                 textVoid.VertAlign = UnitsConverter.ConvertTextAlignmentToVertAlign(node["VertAlignment"].InnerText);
-            if (node["Type"] != null)
-                textVoid.Format = UnitsConverter.ConvertFormat(node["Type"]);
             if (node["TextFormat"] != null)
-                SetFormat(textVoid, node["TextFormat"].InnerText);
-            if (node["CanShrink"] != null)
-                textVoid.TextRenderType = UnitsConverter.ConvertBool(node["CanShrink"].InnerText) ? TextRenderType.HtmlTags : TextRenderType.Default;
+                textVoid.Format = UnitsConverter.ConvertFormat(node["TextFormat"]);
+            if (node["TextOptions"] != null)
+                SetFormat(textVoid, node["TextOptions"].InnerText);
+            if (node["AllowHtmlTags"] != null)
+                textVoid.TextRenderType = UnitsConverter.ConvertBool(node["AllowHtmlTags"].InnerText) ? TextRenderType.HtmlTags : TextRenderType.Default;
             if (node["Editable"] != null)
                 textVoid.Editable = UnitsConverter.ConvertBool(node["Editable"].InnerText);
             foreach (XmlNode cond in node["Conditions"])
@@ -581,7 +581,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessTextObject(BandBase band, XmlNode node, bool offset)
         {
-            TextObject text = ComponentsFactory.CreateTextObject(node["ClassName"].InnerText, band);
+            TextObject text = ComponentsFactory.CreateTextObject(node["Name"].InnerText, band);
             ProcessTextVoid(text, node);
             if (offset)
                 ApplyOffset(text, band);
@@ -589,7 +589,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessCellularText(BandBase band, XmlNode node, bool offset)
         {
-            CellularTextObject cellText = ComponentsFactory.CreateCellularTextObject(node["ClassName"].InnerText, band);
+            CellularTextObject cellText = ComponentsFactory.CreateCellularTextObject(node["Name"].InnerText, band);
             ProcessTextVoid(cellText, node);
             if (offset)
                 ApplyOffset(cellText, band);
@@ -600,7 +600,7 @@ namespace FastReport.Import.StimulSoft
         }
         private void ProcessShape(BandBase band, XmlNode node, ShapeKind shape, bool offset)
         {
-            ShapeObject shapeObject = ComponentsFactory.CreateShapeObject(node["ClassName"].InnerText, band);
+            ShapeObject shapeObject = ComponentsFactory.CreateShapeObject(node["Name"].InnerText, band);
             shapeObject.Shape = shape;
             ProcessObject(shapeObject, node);
             if (offset)
@@ -617,7 +617,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessSubReport(BandBase band, XmlNode node, bool offset)
         {
-            SubreportObject subreport = ComponentsFactory.CreateSubreportObject(node["ClassName"].InnerText, band);
+            SubreportObject subreport = ComponentsFactory.CreateSubreportObject(node["Name"].InnerText, band);
             ReportPage reportPage = ComponentsFactory.CreateReportPage(this.Report);
             ProcessObject(subreport, node);
             if (offset)
@@ -635,7 +635,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessLineObject(BandBase band, XmlNode node, bool offset)
         {
-            LineObject lineObject = ComponentsFactory.CreateLineObject(node["ClassName"].InnerText, band);
+            LineObject lineObject = ComponentsFactory.CreateLineObject(node["Name"].InnerText, band);
             ProcessObject(lineObject, node);
             if (offset)
                 ApplyOffset(lineObject, band);
@@ -654,7 +654,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessChart(BandBase band, XmlNode node, bool offset)
         {
-            MSChartObject chart = ComponentsFactory.CreateMSChartObject(node["ClassName"].InnerText, band);
+            MSChartObject chart = ComponentsFactory.CreateMSChartObject(node["Name"].InnerText, band);
             ProcessObject(chart, node);
             if (offset)
                 ApplyOffset(chart, band);
@@ -663,8 +663,8 @@ namespace FastReport.Import.StimulSoft
             Title title = new Title();
             chart.Chart.Titles.Add(title);
 
-            if (node["TextValue"] != null)
-                title.Text = node["TextValue"].InnerText;
+            if (node["Text"] != null)
+                title.Text = node["Text"].InnerText;
             if (node["Font"] != null)
                 title.Font = ConvertFont(node["Font"].InnerText);
             ChartArea sArea = new ChartArea("Area");
@@ -702,8 +702,8 @@ namespace FastReport.Import.StimulSoft
                     legend.BackColor = UnitsConverter.ConvertColor(node["LegendAppearence"]["BackgroundBrush"].InnerText);
                 if (node["LegendAppearence"]["TextFont"] != null)
                     legend.Font = ConvertFont(node["LegendAppearence"]["TextFont"].InnerText);
-                if (node["LegendAppearence"]["TextValue"] != null)
-                    legend.Title = node["LegendAppearence"]["TextValue"].InnerText;
+                if (node["LegendAppearence"]["Text"] != null)
+                    legend.Title = node["LegendAppearence"]["Text"].InnerText;
                 if (node["LegendAppearence"]["Font"] != null)
                     legend.TitleFont = ConvertFont(node["LegendAppearence"]["Font"].InnerText);
                 if (node["LegendAppearence"]["BorderColor"] != null)
@@ -712,11 +712,11 @@ namespace FastReport.Import.StimulSoft
 
             foreach (XmlNode serie in node["Series"])
             {
-                MSChartSeries c = chart.AddSeries(UnitsConverter.ConvertChartType(serie.Attributes["Type"].Value));
+                MSChartSeries c = chart.AddSeries(UnitsConverter.ConvertChartType(serie.Attributes["type"].Value));
                 if (serie["Click"] != null)
                     c.SeriesSettings.ToolTip = serie["Click"].InnerText;
-                if (serie["TextValue"] != null)
-                    c.Name = serie["TextValue"].InnerText;
+                if (serie["Text"] != null)
+                    c.Name = serie["Text"].InnerText;
                 if (serie["Brush"] != null)
                     c.SeriesSettings.Color = UnitsConverter.ConvertBrushToColor(UnitsConverter.ConvertBrush(serie["Brush"].InnerText));
 
@@ -747,14 +747,14 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessHeaderFooter(XmlNode node)
         {
-            headerReportPage = ComponentsFactory.CreateReportPage(node["ClassName"].InnerText, this.Report);
+            headerReportPage = ComponentsFactory.CreateReportPage(node["Name"].InnerText, this.Report);
             if (node["PageWidth"] != null && node["PageHeight"] != null)
             {
                 headerReportPage.PaperWidth = UnitsConverter.ConvertFloat(node["PageWidth"].InnerText) * UnitsConverter.GetPixelsInUnit(mainUnit) / Units.Millimeters;
                 headerReportPage.PaperHeight = UnitsConverter.ConvertFloat(node["PageHeight"].InnerText) * UnitsConverter.GetPixelsInUnit(mainUnit) / Units.Millimeters;
             }
-            else if (node["PageSize"] != null)
-                UnitsConverter.ConvertPaperSize(node["PageSize"].InnerText, headerReportPage);
+            else if (node["PaperSize"] != null)
+                UnitsConverter.ConvertPaperSize(node["PaperSize"].InnerText, headerReportPage);
 
             if (node["Margins"] != null)
             {
@@ -765,14 +765,14 @@ namespace FastReport.Import.StimulSoft
                 headerReportPage.BottomMargin = newMargin.Bottom / Units.Millimeters;
             }
 
-            if (node["PageCount"] != null)
-                headerReportPage.Columns.Count = UnitsConverter.ConvertInt(node["PageCount"].InnerText);
-            if (node["PageWidth"] != null)
-                headerReportPage.Columns.Width = UnitsConverter.ConvertFloat(node["PageWidth"].InnerText) * UnitsConverter.GetPixelsInUnit(mainUnit) / Units.Millimeters;
+            if (node["Columns"] != null)
+                headerReportPage.Columns.Count = UnitsConverter.ConvertInt(node["Columns"].InnerText);
+            if (node["ColumnWidth"] != null)
+                headerReportPage.Columns.Width = UnitsConverter.ConvertFloat(node["ColumnWidth"].InnerText) * UnitsConverter.GetPixelsInUnit(mainUnit) / Units.Millimeters;
 
-            if (node["Gap"] != null)
-                headerReportPage.Columns.Width += UnitsConverter.ConvertFloat(node["Gap"].InnerText) * UnitsConverter.GetPixelsInUnit(mainUnit) / Units.Millimeters;
-            headerReportPage.Tag = node["Key"].InnerText;
+            if (node["ColumnGaps"] != null)
+                headerReportPage.Columns.Width += UnitsConverter.ConvertFloat(node["ColumnGaps"].InnerText) * UnitsConverter.GetPixelsInUnit(mainUnit) / Units.Millimeters;
+            headerReportPage.Tag = node["Guid"].InnerText;
             ProcessPageComponent(node, headerReportPage);
             ProcessBand(node, headerReportPage);
         }
@@ -788,77 +788,77 @@ namespace FastReport.Import.StimulSoft
             foreach (XmlNode child in SortComponentList(parent))
             {
                 BandBase band = null;
-                switch (GetShortClassName(child.Attributes["Type"].Value))
+                switch (GetShortClassName(child.Attributes["type"].Value))
                 {
-                    case "Data":
+                    case "DataBand":
                         band = ComponentsFactory.CreateDataBand(report_page);
                         if (child["DataSourceName"] != null)
                             (band as DataBand).DataSource = Report.GetDataSource(child["DataSourceName"].InnerText);
 
-                        if (child["PageCount"] != null)
-                            (band as DataBand).Columns.Count = UnitsConverter.ConvertInt(child["PageCount"].InnerText);
-                        if (child["PageWidth"] != null)
-                            (band as DataBand).Columns.Width = UnitsConverter.ConvertFloat(child["PageWidth"].InnerText) * UnitsConverter.GetPixelsInUnit(mainUnit);
-                        if (child["Gap"] != null)
-                            (band as DataBand).Columns.Width += UnitsConverter.ConvertFloat(child["Gap"].InnerText) * UnitsConverter.GetPixelsInUnit(mainUnit);
+                        if (child["Columns"] != null)
+                            (band as DataBand).Columns.Count = UnitsConverter.ConvertInt(child["Columns"].InnerText);
+                        if (child["ColumnWidth"] != null)
+                            (band as DataBand).Columns.Width = UnitsConverter.ConvertFloat(child["ColumnWidth"].InnerText) * UnitsConverter.GetPixelsInUnit(mainUnit);
+                        if (child["ColumnGaps"] != null)
+                            (band as DataBand).Columns.Width += UnitsConverter.ConvertFloat(child["ColumnGaps"].InnerText) * UnitsConverter.GetPixelsInUnit(mainUnit);
                         break;
-                    case "Title":
+                    case "ReportTitleBand":
                         band = FindBandInPage(typeof(ReportTitleBand));
                         if (band != null)
                             break;
                         band = ComponentsFactory.CreateReportTitleBand(report_page);
                         break;
-                    case "Summary":
+                    case "ReportSummaryBand":
                         band = FindBandInPage(typeof(FastReport.ReportSummaryBand));
                         if (band != null)
                             break;
                         band = ComponentsFactory.CreateReportSummaryBand(report_page);
                         break;
-                    case "Overlay":
+                    case "OverlayBand":
                         band = ComponentsFactory.CreateOverlayBand(report_page);
                         break;
-                    case "ColumnHeader":
+                    case "ColumnHeaderBand":
                         band = FindBandInPage(typeof(ColumnHeaderBand));
                         if (band != null)
                             break;
                         band = ComponentsFactory.CreateColumnHeaderBand(report_page);
                         break;
-                    case "ColumnFooter":
+                    case "ColumnFooterBand":
                         band = FindBandInPage(typeof(ColumnFooterBand));
                         if (band != null)
                             break;
                         band = ComponentsFactory.CreateColumnFooterBand(report_page);
                         break;
-                    case "PageHeader":
+                    case "PageHeaderBand":
                         band = FindBandInPage(typeof(PageHeaderBand));
                         if (band != null)
                             break;
                         band = ComponentsFactory.CreatePageHeaderBand(report_page);
                         break;
-                    case "PageFooter":
+                    case "PageFooterBand":
                         band = FindBandInPage(typeof(PageFooterBand));
                         if (band != null)
                             break;
                         band = ComponentsFactory.CreatePageFooterBand(report_page);
                         break;
-                    case "DataBand":
+                    case "HierarchicalBand":
                         band = ComponentsFactory.CreateDataBand(report_page);
-                        if (child["MasterComponentIndent"] != null)
-                            (band as DataBand).Indent = UnitsConverter.ConvertFloat(child["MasterComponentIndent"].InnerText);
+                        if (child["Indent"] != null)
+                            (band as DataBand).Indent = UnitsConverter.ConvertFloat(child["Indent"].InnerText);
                         if (child["DataSourceName"] != null)
                         {
                             (band as DataBand).DataSource = Report.GetDataSource(child["DataSourceName"].InnerText);
-                            if (child["MasterComponentKeys"] != null)
-                                (band as DataBand).IdColumn = child["DataSourceName"].InnerText + "." + child["MasterComponentKeys"].InnerText;
-                            if (child["MasterComponentKey"] != null)
-                                (band as DataBand).ParentIdColumn = child["DataSourceName"].InnerText + "." + child["MasterComponentKey"].InnerText;
+                            if (child["KeyDataColumn"] != null)
+                                (band as DataBand).IdColumn = child["DataSourceName"].InnerText + "." + child["KeyDataColumn"].InnerText;
+                            if (child["MasterKeyDataColumn"] != null)
+                                (band as DataBand).ParentIdColumn = child["DataSourceName"].InnerText + "." + child["MasterKeyDataColumn"].InnerText;
                         }
                         break;
                     default:
-                        if (child["ComponentBounds"] != null)
+                        if (child["ClientRectangle"] != null)
                         {
                             DataBand dataBand = ComponentsFactory.CreateDataBand(report_page);
-                            RectangleF rect = ConvertRectF(child["ComponentBounds"].InnerText);
+                            RectangleF rect = ConvertRectF(child["ClientRectangle"].InnerText);
                             dataBand.Bounds = rect;
                             foreach (Base item in report_page.AllObjects)
                             {
@@ -886,7 +886,7 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessObject(BandBase r, XmlNode node, bool offset)
         {
-            switch (GetShortClassName(node.Attributes["Type"].Value))
+            switch (GetShortClassName(node.Attributes["type"].Value))
             {
                 case "Text":
                     ProcessTextObject(r, node, offset);
@@ -911,7 +911,7 @@ namespace FastReport.Import.StimulSoft
                     ProcessSubReport(r, node, offset);
                     break;
                 case "SubReportPage":
-                    SubreportObject subreportLink = ComponentsFactory.CreateSubreportObject(node["ClassName"].InnerText, r);
+                    SubreportObject subreportLink = ComponentsFactory.CreateSubreportObject(node["Name"].InnerText, r);
                     ProcessObject(subreportLink, node);
                     if (offset)
                         ApplyOffset(subreportLink, r);
@@ -927,7 +927,7 @@ namespace FastReport.Import.StimulSoft
                 case "ArrowLine":
                     ProcessLineObject(r, node, offset);
                     break;
-                case "Crosstab":
+                case "CrossTab":
                     ProcessCrossTab(r, node, offset);
                     break;
                 case "Table":
@@ -956,7 +956,7 @@ namespace FastReport.Import.StimulSoft
                 case "Clone":
                 case "DataPanel":
                 case "PanelBand":
-                    RectangleF rectF = ConvertRectF(node["ComponentBounds"].InnerText);
+                    RectangleF rectF = ConvertRectF(node["ClientRectangle"].InnerText);
                     currentOffsetX = rectF.X;
                     ProcessDataComponent(node, r);
                     currentOffsetX = 0;
@@ -1011,10 +1011,10 @@ namespace FastReport.Import.StimulSoft
         {
             foreach (XmlNode child in SortComponentList(parent))
             {
-                switch (GetShortClassName(child.Attributes["Type"].Value))
+                switch (GetShortClassName(child.Attributes["type"].Value))
                 {
-                    case "DataHeader":
-                        BandBase dataHeaderBand = FindBand(ConvertRectF(child["ComponentBounds"].InnerText), page, true);
+                    case "HeaderBand":
+                        BandBase dataHeaderBand = FindBand(ConvertRectF(child["ClientRectangle"].InnerText), page, true);
                         BandBase dataHeadeItem;
                         if (dataHeaderBand is DataBand)
                             dataHeadeItem = ComponentsFactory.CreateDataHeaderBand((DataBand)dataHeaderBand);
@@ -1022,8 +1022,8 @@ namespace FastReport.Import.StimulSoft
                             dataHeadeItem = ComponentsFactory.CreateChildBand(dataHeaderBand);
                         ProcessBand(child, dataHeadeItem);
                         break;
-                    case "DataFooter":
-                        BandBase dataFooterBand = FindBand(ConvertRectF(child["ComponentBounds"].InnerText), page, false);
+                    case "FooterBand":
+                        BandBase dataFooterBand = FindBand(ConvertRectF(child["ClientRectangle"].InnerText), page, false);
                         BandBase dataFooterItem;
                         if (dataFooterBand is DataBand)
                             dataFooterItem = ComponentsFactory.CreateDataFooterBand((DataBand)dataFooterBand);
@@ -1031,20 +1031,20 @@ namespace FastReport.Import.StimulSoft
                             dataFooterItem = ComponentsFactory.CreateChildBand(dataFooterBand);
                         ProcessBand(child, dataFooterItem);
                         break;
-                    case "GroupHeader":
+                    case "GroupHeaderBand":
                         GroupHeaderBand grouphBand = ComponentsFactory.CreateGroupHeaderBand(page);
-                        grouphBand.Data = FindData(ConvertRectF(child["ComponentBounds"].InnerText), page);
-                        grouphBand.Condition = child["Expression"].InnerText;
+                        grouphBand.Data = FindData(ConvertRectF(child["ClientRectangle"].InnerText), page);
+                        grouphBand.Condition = child["Condition"].InnerText;
                         ProcessBand(child, grouphBand);
                         break;
-                    case "GroupFooter":
+                    case "GroupFooterBand":
                         BandBase groupFooterBand = ComponentsFactory.CreateGroupFooterBand(
-                            FindGroup(ConvertRectF(child["ComponentBounds"].InnerText), page));
+                            FindGroup(ConvertRectF(child["ClientRectangle"].InnerText), page));
                         ProcessBand(child, groupFooterBand);
                         break;
-                    case "MasterDetail":
+                    case "ChildBand":
                         BandBase masterDetailBand = ComponentsFactory.CreateChildBand(
-                            FindSecondaryData(ConvertRectF(child["ComponentBounds"].InnerText), page));
+                            FindSecondaryData(ConvertRectF(child["ClientRectangle"].InnerText), page));
                         ProcessBand(child, masterDetailBand);
                         break;
                 }
@@ -1056,45 +1056,45 @@ namespace FastReport.Import.StimulSoft
             if (band == null)
                 return;
 
-            band.Bounds = ConvertRectF(node["ComponentBounds"].InnerText);
-            if (node["DefaultBorderStyle"] != null)
-                band.Border = UnitsConverter.ConvertBorder(node["DefaultBorderStyle"].InnerText);
-            if (node["BackgroundColor"] != null)
-                band.Fill = UnitsConverter.ConvertBrush(node["BackgroundColor"].InnerText);
-            if (node["AllowPageBreak"] != null)
-                band.CanBreak = UnitsConverter.ConvertBool(node["AllowPageBreak"].InnerText);
-            if (node["StretchComponent"] != null)
-                band.CanGrow = UnitsConverter.ConvertBool(node["StretchComponent"].InnerText);
+            band.Bounds = ConvertRectF(node["ClientRectangle"].InnerText);
+            if (node["Border"] != null)
+                band.Border = UnitsConverter.ConvertBorder(node["Border"].InnerText);
+            if (node["Brush"] != null)
+                band.Fill = UnitsConverter.ConvertBrush(node["Brush"].InnerText);
+            if (node["CanBreak"] != null)
+                band.CanBreak = UnitsConverter.ConvertBool(node["CanBreak"].InnerText);
+            if (node["CanGrow"] != null)
+                band.CanGrow = UnitsConverter.ConvertBool(node["CanGrow"].InnerText);
             else band.CanGrow = true;
-            if (node["ShrinkComponent"] != null)
-                band.CanShrink = UnitsConverter.ConvertBool(node["ShrinkComponent"].InnerText);
+            if (node["CanShrink"] != null)
+                band.CanShrink = UnitsConverter.ConvertBool(node["CanShrink"].InnerText);
             ProcessDataComponent(node, band);
         }
 
         private void ProcessObject(ReportComponentBase c, XmlNode node)
         {
-            if (node["ComponentBounds"] != null)
+            if (node["ClientRectangle"] != null)
             {
-                RectangleF r = ConvertRectF(node["ComponentBounds"].InnerText);
+                RectangleF r = ConvertRectF(node["ClientRectangle"].InnerText);
                 r.X += currentOffsetX;
                 c.Bounds = r;
             }
             if (node["Style"] != null)
                 ApplyStyle(c, node["Style"].InnerText);
-            if (node["DefaultBorderStyle"] != null)
-                c.Border = UnitsConverter.ConvertBorder(node["DefaultBorderStyle"].InnerText);
-            if (node["BackgroundColor"] != null)
-                c.Fill = UnitsConverter.ConvertBrush(node["BackgroundColor"].InnerText);
-            if (node["StretchComponent"] != null)
-                c.CanGrow = UnitsConverter.ConvertBool(node["StretchComponent"].InnerText);
-            if (node["ShrinkComponent"] != null)
-                c.CanShrink = UnitsConverter.ConvertBool(node["ShrinkComponent"].InnerText);
+            if (node["Border"] != null)
+                c.Border = UnitsConverter.ConvertBorder(node["Border"].InnerText);
+            if (node["Brush"] != null)
+                c.Fill = UnitsConverter.ConvertBrush(node["Brush"].InnerText);
+            if (node["CanGrow"] != null)
+                c.CanGrow = UnitsConverter.ConvertBool(node["CanGrow"].InnerText);
+            if (node["CanShrink"] != null)
+                c.CanShrink = UnitsConverter.ConvertBool(node["CanShrink"].InnerText);
 
             if (node["DataSets"] != null)
             {
                 foreach (XmlNode childDataRelation in node["DataSets"])
                 {
-                    if (childDataRelation.Attributes["Type"] != null && GetShortClassName(childDataRelation.Attributes["Type"].Value) == "HyperLinkExp")
+                    if (childDataRelation.Attributes["type"] != null && GetShortClassName(childDataRelation.Attributes["type"].Value) == "HyperLinkExp")
                     {
                         c.Hyperlink.Expression = childDataRelation["KeyExp"].InnerText;
                     }
@@ -1116,8 +1116,8 @@ namespace FastReport.Import.StimulSoft
                 }
             }
 
-            if (c is BreakableComponent && node["AllowPageBreak"] != null)
-                (c as BreakableComponent).CanBreak = UnitsConverter.ConvertBool(node["AllowPageBreak"].InnerText);
+            if (c is BreakableComponent && node["CanBreak"] != null)
+                (c as BreakableComponent).CanBreak = UnitsConverter.ConvertBool(node["CanBreak"].InnerText);
         }
 
         private BandBase FindBandInPage(Type type)
@@ -1259,7 +1259,7 @@ namespace FastReport.Import.StimulSoft
             if (format == null)
                 return;
             String[] formatSplit = format.Split(new char[] { ',' });
-            if (formatSplit[2].Contains("Dir="))
+            if (formatSplit[2].Contains("RightToLeft="))
                 c.RightToLeft = UnitsConverter.ConvertBool(formatSplit[2].Split(new char[] { '=' })[1]);
             if (formatSplit[4].Contains("IsWordWrap="))
                 c.WordWrap = UnitsConverter.ConvertBool(formatSplit[4].Split(new char[] { '=' })[1]);
@@ -1347,12 +1347,12 @@ namespace FastReport.Import.StimulSoft
         {
             mainUnit = UnitsConverter.ConverPageUnits(root["ReportUnit"].InnerText);
             Report.SetName((root["ReportName"].InnerText));
-            Report.ScriptLanguage = root["ReportLanguage"].InnerText == "CSharp" ? Language.CSharp : Language.Vb;
-            Report.ScriptText += ("using System;\n" + root["ReportCodeScript"].InnerText + "namespace FastReport\r\n{");
+            Report.ScriptLanguage = root["ScriptLanguage"].InnerText == "CSharp" ? Language.CSharp : Language.Vb;
+            Report.ScriptText = "/* StimulSoft script:\r\n" + root["Script"].InnerText.Replace("*/", "* /") + "\r\n*/\r\n" + Report.ScriptText;
             Report.Alias = root["ReportAlias"].InnerText;
             if (root["ReportDescription"] != null)
                 Report.ReportInfo.Description = root["ReportDescription"].InnerText;
-            CheckAssemblyRef(root["AssemblyReferences"]);
+            CheckAssemblyRef(root["ReferencedAssemblies"]);
         }
 
         private void ProcessArrayStyle()
@@ -1360,19 +1360,19 @@ namespace FastReport.Import.StimulSoft
             foreach (XmlNode nsStyle in root["Styles"])
             {
                 Style style = ComponentsFactory.CreateStyle(nsStyle["Name"].InnerText, this.Report);
-                if (nsStyle["DefaultBorderStyle"] != null)
+                if (nsStyle["Border"] != null)
                 {
-                    style.Border = UnitsConverter.ConvertBorder(nsStyle["DefaultBorderStyle"].InnerText);
+                    style.Border = UnitsConverter.ConvertBorder(nsStyle["Border"].InnerText);
                     style.ApplyBorder = true;
                 }
-                if (nsStyle["TextBrushValue"] != null)
+                if (nsStyle["TextBrush"] != null)
                 {
-                    style.TextFill = UnitsConverter.ConvertBrush(nsStyle["TextBrushValue"].InnerText);
+                    style.TextFill = UnitsConverter.ConvertBrush(nsStyle["TextBrush"].InnerText);
                     style.ApplyTextFill = true;
                 }
-                if (nsStyle["BackgroundColor"] != null)
+                if (nsStyle["Brush"] != null)
                 {
-                    style.Fill = UnitsConverter.ConvertBrush(nsStyle["BackgroundColor"].InnerText);
+                    style.Fill = UnitsConverter.ConvertBrush(nsStyle["Brush"].InnerText);
                     style.ApplyFill = true;
                 }
                 if (nsStyle["Font"] != null)
@@ -1406,18 +1406,18 @@ namespace FastReport.Import.StimulSoft
 
         private void ProcessData()
         {
-            foreach (XmlNode item in root["DataSources"]["Items"])
+            foreach (XmlNode item in root["Dictionary"]["Databases"])
             {
-                string fullAssemblyName = item.Attributes["Type"].Value;
+                string fullAssemblyName = item.Attributes["type"].Value;
                 if (GetShortClassName(fullAssemblyName) == "CsvDatabase")
                 {
-                    if (File.Exists(item["Path"].InnerText))
+                    if (File.Exists(item["PathData"].InnerText))
                     {
                         FastReport.Data.CsvDataConnection csv = new FastReport.Data.CsvDataConnection();
                         FastReport.Data.CsvConnectionStringBuilder conString = new FastReport.Data.CsvConnectionStringBuilder();
-                        conString.CsvFile = item["Path"].InnerText;
+                        conString.CsvFile = item["PathData"].InnerText;
                         conString.Codepage = UnitsConverter.ConvertInt(item["CodePage"].InnerText);
-                        conString.Separator = item["CodePage"].InnerText;
+                        conString.Separator = item["Separator"].InnerText;
                         csv.Name = item["Name"].InnerText;
                         csv.Alias = item["Alias"].InnerText;
                         csv.ConnectionString =conString.ToString();
@@ -1434,9 +1434,9 @@ namespace FastReport.Import.StimulSoft
                 {
                     XmlDataConnection xml = new XmlDataConnection();
                     XmlConnectionStringBuilder conString = new XmlConnectionStringBuilder();
-                    if (item["Xsd"].InnerText != "")
-                        conString.XsdFile = item["Xsd"].InnerText;
-                    conString.XmlFile = item["Path"].InnerText;
+                    if (item["PathSchema"].InnerText != "")
+                        conString.XsdFile = item["PathSchema"].InnerText;
+                    conString.XmlFile = item["PathData"].InnerText;
                     xml.Name = item["Name"].InnerText;
                     xml.Alias = item["Alias"].InnerText;
                     xml.ConnectionString = conString.ToString();
@@ -1448,17 +1448,17 @@ namespace FastReport.Import.StimulSoft
                         xml_source.Enabled = true;
                     }
                 }
-                else if (GetShortClassName(fullAssemblyName) == "JsonDataSource")
+                else if (GetShortClassName(fullAssemblyName) == "JsonDatabase")
                 {
                     JsonDataSourceConnection json = new JsonDataSourceConnection();
                     JsonDataSourceConnectionStringBuilder conString = new JsonDataSourceConnectionStringBuilder();
-                    if (item["Path"].InnerText.StartsWith("{"))
+                    if (item["PathData"].InnerText.StartsWith("{"))
                     {
-                        conString.Json = item["Path"].InnerText;
+                        conString.Json = item["PathData"].InnerText;
                     }
                     else
                     {
-                        conString.Json = (new StreamReader(item["Path"].InnerText)).ReadToEnd();
+                        conString.Json = (new StreamReader(item["PathData"].InnerText)).ReadToEnd();
                     }
                     json.Name = item["Name"].InnerText;
                     json.Alias = item["Alias"].InnerText;
@@ -1478,7 +1478,7 @@ namespace FastReport.Import.StimulSoft
         {
             foreach (XmlNode item in root["Pages"].ChildNodes)
             {
-                switch (GetShortClassName(item.Attributes["Type"].Value))
+                switch (GetShortClassName(item.Attributes["type"].Value))
                 {
                     case "Dialog":
                         ProcessDialogPage(item);
@@ -1496,7 +1496,7 @@ namespace FastReport.Import.StimulSoft
             DialogPage dp = ComponentsFactory.CreateDialogPage(this.Report);
             dp.Form.Width = UnitsConverter.ConvertSize(node["Margins"].InnerText).Width;
             dp.Form.Height = UnitsConverter.ConvertSize(node["Margins"].InnerText).Height + 10;
-            dp.Text = node["TextValue"].InnerText;
+            dp.Text = node["Text"].InnerText;
             ProcessConrols(dp, node);
             dp.Form.Scale(new SizeF(DrawUtils.ScreenDpi / 96f, DrawUtils.ScreenDpi / 96f));
         }
@@ -1531,7 +1531,7 @@ namespace FastReport.Import.StimulSoft
         {
             this.Report = report;
             this.Report.Clear();
-            XmlDocument xml = new XmlDocument();
+            System.Xml.XmlDocument xml = new System.Xml.XmlDocument();
             xml.Load(stream);
             this.root = xml.LastChild;
             this.headerReportPage = null;
@@ -1554,8 +1554,8 @@ namespace FastReport.Import.StimulSoft
             {
                 if (node["Title"]["Font"] != null)
                     a.TitleFont = ConvertFont(node["Title"]["Font"].InnerText);
-                if (node["Title"]["TextBrushValue"] != null)
-                    a.TitleForeColor = UnitsConverter.ConvertColor(node["Title"]["TextBrushValue"].InnerText);
+                if (node["Title"]["TextBrush"] != null)
+                    a.TitleForeColor = UnitsConverter.ConvertColor(node["Title"]["TextBrush"].InnerText);
             }
         }
 
@@ -1563,34 +1563,34 @@ namespace FastReport.Import.StimulSoft
         {
             foreach (XmlNode item in node["Components"])
             {
-                switch (GetShortClassName(item.Attributes["Type"].Value))
+                switch (GetShortClassName(item.Attributes["type"].Value))
                 {
                     case "MultiLine":
-                        TextBoxControl textBox = ComponentsFactory.CreateTextBoxControl(item["ClassName"].InnerText, c);
+                        TextBoxControl textBox = ComponentsFactory.CreateTextBoxControl(item["Name"].InnerText, c);
                         textBox.Multiline = true;
                         ProcessControl(textBox, item);
                         break;
                     case "Label":
-                        LabelControl label = ComponentsFactory.CreateLabelControl(item["ClassName"].InnerText, c);
+                        LabelControl label = ComponentsFactory.CreateLabelControl(item["Name"].InnerText, c);
                         label.AutoSize = false;
                         ProcessControl(label, item);
-                        label.Text = item["TextValue"].InnerText;
+                        label.Text = item["Text"].InnerText;
                         if (item["HorAlignment"] != null)
                             label.TextAlign = UnitsConverter.ConvertContentAlignment(item["HorAlignment"].InnerText);
                         break;
                     case "Radio":
-                        RadioButtonControl radio = ComponentsFactory.CreateRadioButtonControl(item["ClassName"].InnerText, c);
+                        RadioButtonControl radio = ComponentsFactory.CreateRadioButtonControl(item["Name"].InnerText, c);
                         ProcessControl(radio, item);
-                        radio.Text = item["TextValue"].InnerText;
+                        radio.Text = item["Text"].InnerText;
                         if (item["CheckedValue"] != null)
                             radio.Checked = UnitsConverter.ConvertBool(item["CheckedValue"].InnerText);
                         break;
                     case "DateTimePicker":
-                        DateTimePickerControl dateTimePicker = ComponentsFactory.CreateDateTimePickerControl(item["ClassName"].InnerText, c);
+                        DateTimePickerControl dateTimePicker = ComponentsFactory.CreateDateTimePickerControl(item["Name"].InnerText, c);
                         ProcessControl(dateTimePicker, item);
                         break;
                     case "DataGrid":
-                        GridControl gc = ComponentsFactory.CreateGridControl(item["ClassName"].InnerText, c);
+                        GridControl gc = ComponentsFactory.CreateGridControl(item["Name"].InnerText, c);
                         ProcessControl(gc, item);
                         foreach (XmlNode col in item["Columns"])
                         {
@@ -1606,53 +1606,53 @@ namespace FastReport.Import.StimulSoft
                         }
                         break;
                     case "GroupBox":
-                        GroupBoxControl groupBox = ComponentsFactory.CreateGroupBoxControl(item["ClassName"].InnerText, c);
+                        GroupBoxControl groupBox = ComponentsFactory.CreateGroupBoxControl(item["Name"].InnerText, c);
                         ProcessControl(groupBox, item);
                         ProcessConrols(groupBox, item);
-                        groupBox.Text = item["TextValue"].InnerText;
+                        groupBox.Text = item["Text"].InnerText;
                         break;
                     case "ButtonImage":
-                        ButtonControl bc = ComponentsFactory.CreateButtonControl(item["ClassName"].InnerText, c);
+                        ButtonControl bc = ComponentsFactory.CreateButtonControl(item["Name"].InnerText, c);
                         ProcessControl(bc, item);
-                        bc.Text = item["TextValue"].InnerText;
-                        if (item["Image3"] != null)
+                        bc.Text = item["Text"].InnerText;
+                        if (item["Image"] != null)
                         {
                             MemoryStream str = new MemoryStream();
                             StreamWriter sw = new StreamWriter(str);
-                            byte[] file = Convert.FromBase64String(item["Image3"].InnerText);
+                            byte[] file = Convert.FromBase64String(item["Image"].InnerText);
                             bc.Image = FRConvert.ToImage(file);
                             sw.Dispose();
                             str.Dispose();
                         }
                         break;
                     case "Check":
-                        CheckBoxControl checkBox = ComponentsFactory.CreateCheckBoxControl(item["ClassName"].InnerText, c);
+                        CheckBoxControl checkBox = ComponentsFactory.CreateCheckBoxControl(item["Name"].InnerText, c);
                         if (item["CheckedValue"] != null)
                             checkBox.Checked = UnitsConverter.ConvertBool(item["CheckedValue"].InnerText);
                         ProcessControl(checkBox, item);
-                        checkBox.Text = item["TextValue"].InnerText;
+                        checkBox.Text = item["Text"].InnerText;
                         break;
                     case "ListBox":
-                        ListBoxControl listBox = ComponentsFactory.CreateListBoxControl(item["ClassName"].InnerText, c);
+                        ListBoxControl listBox = ComponentsFactory.CreateListBoxControl(item["Name"].InnerText, c);
                         ProcessControl(listBox, item);
                         break;
                     case "MultiColumn":
-                        CheckedListBoxControl checkedListBox = ComponentsFactory.CreateCheckedListBoxControl(item["ClassName"].InnerText, c);
+                        CheckedListBoxControl checkedListBox = ComponentsFactory.CreateCheckedListBoxControl(item["Name"].InnerText, c);
                         ProcessControl(checkedListBox, item);
                         break;
                     case "Panel":
-                        PanelControl panel = ComponentsFactory.CreatePanelControl(item["ClassName"].InnerText, c);
+                        PanelControl panel = ComponentsFactory.CreatePanelControl(item["Name"].InnerText, c);
                         ProcessControl(panel, item);
                         ProcessConrols(panel, item);
                         break;
                     case "ComboBox":
-                        ComboBoxControl comboBox = ComponentsFactory.CreateComboBoxControl(item["ClassName"].InnerText, c);
+                        ComboBoxControl comboBox = ComponentsFactory.CreateComboBoxControl(item["Name"].InnerText, c);
                         comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
                         ProcessControl(comboBox, item);
-                        comboBox.Text = item["TextValue"].InnerText;
+                        comboBox.Text = item["Text"].InnerText;
                         break;
                     case "Every":
-                        NumericUpDownControl num = ComponentsFactory.CreateNumericUpDownControl(item["ClassName"].InnerText, c);
+                        NumericUpDownControl num = ComponentsFactory.CreateNumericUpDownControl(item["Name"].InnerText, c);
                         ProcessControl(num, item);
                         if (item["ScaleRangeStart"] != null)
                             num.Minimum = (decimal)UnitsConverter.ConvertFloat(item["ScaleRangeStart"].InnerText);
@@ -1662,30 +1662,30 @@ namespace FastReport.Import.StimulSoft
                             num.Value = (decimal)UnitsConverter.ConvertFloat(item["ValueCurrent"].InnerText);
                         break;
                     case "Picture":
-                        PictureBoxControl picture = ComponentsFactory.CreatePictureBoxControl(item["ClassName"].InnerText, c);
+                        PictureBoxControl picture = ComponentsFactory.CreatePictureBoxControl(item["Name"].InnerText, c);
                         ProcessControl(picture, item);
                         picture.PictureBox.SizeMode = PictureBoxSizeMode.Zoom;
-                        if (item["Image3"] != null)
+                        if (item["Image"] != null)
                         {
                             MemoryStream str = new MemoryStream();
                             StreamWriter sw = new StreamWriter(str);
-                            byte[] file = Convert.FromBase64String(item["Image3"].InnerText);
+                            byte[] file = Convert.FromBase64String(item["Image"].InnerText);
                             picture.Image = FRConvert.ToImage(file);
                             sw.Dispose();
                             str.Dispose();
                         }
                         break;
                     case "ListView":
-                        ListViewControl listView = ComponentsFactory.CreateListViewControl(item["ClassName"].InnerText, c);
+                        ListViewControl listView = ComponentsFactory.CreateListViewControl(item["Name"].InnerText, c);
                         ProcessControl(listView, item);
                         break;
                     case "RichTextBox":
-                        RichTextBoxControl richTB = ComponentsFactory.CreateRichTextBoxControl(item["ClassName"].InnerText, c);
+                        RichTextBoxControl richTB = ComponentsFactory.CreateRichTextBoxControl(item["Name"].InnerText, c);
                         ProcessControl(richTB, item);
-                        richTB.RichTextBox.Rtf = UnitsConverter.ConvertRTF(item["TextValue"].InnerText);
+                        richTB.RichTextBox.Rtf = UnitsConverter.ConvertRTF(item["Text"].InnerText);
                         break;
                     case "TreeView":
-                        TreeViewControl treeView = ComponentsFactory.CreateTreeViewControl(item["ClassName"].InnerText, c);
+                        TreeViewControl treeView = ComponentsFactory.CreateTreeViewControl(item["Name"].InnerText, c);
                         ProcessControl(treeView, item);
                         break;
                 }
@@ -1695,12 +1695,12 @@ namespace FastReport.Import.StimulSoft
         private void ProcessControl(DialogControl c, XmlNode node)
         {
             c.Size = UnitsConverter.ConvertSize(node["ClientRectangle"].InnerText);
-            c.Location = UnitsConverter.ConvertPoint(node["ComponentBounds"].InnerText);
+            c.Location = UnitsConverter.ConvertPoint(node["ClientRectangle"].InnerText);
         }
 
         private float getY(XmlNode node)
         {
-            return ConvertRectF(node["ComponentBounds"].InnerText).Top;
+            return ConvertRectF(node["ClientRectangle"].InnerText).Top;
         }
         #endregion
     }

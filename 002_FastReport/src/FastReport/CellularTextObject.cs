@@ -1,0 +1,26 @@
+namespace FastReport
+{
+    /// <summary>
+    /// Shows its text one character a cell, in a grid of cells.
+    /// </summary>
+    public class CellularTextObject : TextObject
+    {
+        /// <summary>
+        /// Gets or sets the width of a cell, in pixels; 0 makes it fit the font.
+        /// </summary>
+        public float CellWidth { get; set; }
+
+        /// <summary>
+        /// Gets or sets the height of a cell, in pixels; 0 makes it fit the font.
+        /// </summary>
+        public float CellHeight { get; set; }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="CellularTextObject"/> class.
+        /// </summary>
+        public CellularTextObject()
+        {
+            BaseName = "CellularText";
+        }
+    }
+}

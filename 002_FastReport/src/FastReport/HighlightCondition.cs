@@ -1,0 +1,23 @@
+namespace FastReport
+{
+    /// <summary>
+    /// A condition of a text object's highlight: the look applied when the expression is true.
+    /// </summary>
+    public class HighlightCondition : StyleBase
+    {
+        /// <summary>
+        /// Gets or sets the condition's expression.
+        /// </summary>
+        public string Expression { get; set; } = "";
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="HighlightCondition"/> class.
+        /// </summary>
+        public HighlightCondition()
+        {
+            ApplyBorder = false;
+            ApplyFill = false;
+            ApplyFont = false;
+        }
+    }
+}

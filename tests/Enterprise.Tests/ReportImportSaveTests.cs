@@ -1,0 +1,149 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using FastReport;
+using FastReport.Data;
+using FastReport.Import.StimulSoft;
+using FastReport.Table;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    public class ReportImportSaveTests
+    {
+        private const string Mrt = @"<?xml version=""1.0"" encoding=""utf-8"" standalone=""yes""?>
+<StiSerializer version=""1.02"" type=""Net"" application=""StiReport"">
+  <Dictionary Ref=""1"" type=""Dictionary"" isKey=""true"">
+    <Databases isList=""true"" count=""1"">
+      <People Ref=""2"" type=""Stimulsoft.Report.Dictionary.StiCsvDatabase"" isKey=""true"">
+        <Alias>People</Alias><CodePage>65001</CodePage><Name>People</Name>
+        <PathData>{CSV}</PathData><Separator>;</Separator>
+      </People>
+    </Databases>
+  </Dictionary>
+  <Pages isList=""true"" count=""1"">
+    <Page1 Ref=""3"" type=""Page"" isKey=""true"">
+      <Components isList=""true"" count=""2"">
+        <ReportTitleBand1 Ref=""4"" type=""ReportTitleBand"" isKey=""true"">
+          <ClientRectangle>0,0.4,19,2</ClientRectangle>
+          <Components isList=""true"" count=""2"">
+            <Text1 Ref=""5"" type=""Text"" isKey=""true"">
+              <Border>All;Red;2;Dash;False;4;Black</Border><Brush>[255:255:0]</Brush>
+              <ClientRectangle>0,0,10,1</ClientRectangle><Font>Arial,14,Bold</Font>
+              <HorAlignment>Center</HorAlignment><Margins>0,0,0,0</Margins><Name>Text1</Name>
+              <Conditions isList=""true"" count=""0"" /><Text>People &amp; places</Text><TextBrush>Blue</TextBrush>
+              <TextFormat Ref=""6"" type=""NumberFormat"" isKey=""true"" /><Type>Expression</Type>
+            </Text1>
+            <Image1 Ref=""7"" type=""Image"" isKey=""true"">
+              <ClientRectangle>12,0,2,2</ClientRectangle><Image>{PNG}</Image><Name>Image1</Name><Stretch>True</Stretch>
+            </Image1>
+          </Components>
+          <Name>ReportTitleBand1</Name>
+        </ReportTitleBand1>
+        <DataPeople Ref=""8"" type=""DataBand"" isKey=""true"">
+          <ClientRectangle>0,3.2,19,0.8</ClientRectangle>
+          <Components isList=""true"" count=""1"">
+            <Table1 Ref=""9"" type=""Stimulsoft.Report.Components.Table.StiTable"" isKey=""true"">
+              <ClientRectangle>0,0,8,0.8</ClientRectangle><ColumnCount>2</ColumnCount>
+              <Components isList=""true"" count=""2"">
+                <Table1_Cell1 Ref=""10"" type=""TableCell"" isKey=""true"">
+                  <ClientRectangle>0,0,3,0.8</ClientRectangle><Conditions isList=""true"" count=""0"" /><JoinCells isList=""true"" count=""0"" /><Name>Table1_Cell1</Name><Text>{People.Name}</Text>
+                </Table1_Cell1>
+                <Table1_Cell2 Ref=""11"" type=""TableCell"" isKey=""true"">
+                  <ClientRectangle>3,0,5,0.8</ClientRectangle><Conditions isList=""true"" count=""0"" /><JoinCells isList=""true"" count=""0"" /><Name>Table1_Cell2</Name><Text>{People.City}</Text>
+                </Table1_Cell2>
+              </Components>
+              <Name>Table1</Name><RowCount>1</RowCount>
+            </Table1>
+          </Components>
+          <DataSourceName>People</DataSourceName><Name>DataPeople</Name>
+        </DataPeople>
+      </Components>
+      <Guid>0b2f4c1e9d</Guid><Margins>1,1,1.5,1.5</Margins><Name>Page1</Name>
+      <PageHeight>29.7</PageHeight><PageWidth>21</PageWidth><PaperSize>A4</PaperSize>
+    </Page1>
+  </Pages>
+  <ReferencedAssemblies isList=""true"" count=""1""><value>System.Dll</value></ReferencedAssemblies>
+  <ReportAlias>Report</ReportAlias><ReportDescription>People list</ReportDescription>
+  <ReportName>PeopleReport</ReportName><ReportUnit>Centimeters</ReportUnit>
+  <Script>namespace Reports { public class Report : StiReport { } }</Script><ScriptLanguage>CSharp</ScriptLanguage>
+  <Styles isList=""true"" count=""0"" />
+</StiSerializer>";
+
+        private static string TempFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ImportSave" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        internal static Report ImportMrt()
+        {
+            string folder = TempFolder();
+            string csv = Path.Combine(folder, "People.csv");
+            File.WriteAllText(csv, "Name;City\nAnn;Oslo\nBob;Rome\n");
+            string png;
+            using (Bitmap bmp = new Bitmap(4, 3))
+            using (MemoryStream ms = new MemoryStream())
+            {
+                bmp.Save(ms, ImageFormat.Png);
+                png = Convert.ToBase64String(ms.ToArray());
+            }
+            string mrt = Path.Combine(folder, "people.mrt");
+            File.WriteAllText(mrt, Mrt.Replace("{CSV}", csv).Replace("{PNG}", png));
+            Report report = new Report();
+            new StimulSoftImport().LoadReport(report, mrt);
+            return report;
+        }
+
+        [Fact]
+        public void MrtImportBuildsPagesBandsObjectsAndData()
+        {
+            Report report = ImportMrt();
+            Assert.Equal("PeopleReport", report.Name);
+            Assert.Equal("People list", report.ReportInfo.Description);
+            Assert.Contains("public class Report : StiReport", report.ScriptText);
+            Assert.EndsWith("public class ReportScript\r\n  {\r\n  }\r\n}\r\n", report.ScriptText);
+
+            ReportPage page = (ReportPage)report.FindObject("Page1");
+            Assert.Equal(210, page.PaperWidth, 1);
+            Assert.Equal(10, page.LeftMargin, 0);
+            Assert.Equal(15, page.BottomMargin, 0);
+
+            Assert.Equal(75.6f, page.ReportTitle.Height, 1);
+            TextObject text = (TextObject)report.FindObject("Text1");
+            Assert.Same(page.ReportTitle, text.Parent);
+            Assert.Equal("People & places", text.Text);
+            Assert.Equal(new RectangleF(0, 0, 378, 37.8f), text.Bounds);
+            Assert.Equal(14, text.Font.Size);
+            Assert.True(text.Font.Bold);
+            Assert.Equal(HorzAlign.Center, text.HorzAlign);
+            Assert.Equal(Color.Blue.ToArgb(), text.TextColor.ToArgb());
+            Assert.Equal(Color.FromArgb(255, 255, 0).ToArgb(), text.FillColor.ToArgb());
+            Assert.Equal(BorderLines.All, text.Border.Lines);
+            Assert.Equal(LineStyle.Dash, text.Border.Style);
+            Assert.Equal(2, text.Border.Width);
+            Assert.IsType<FastReport.Format.NumberFormat>(text.Format);
+
+            PictureObject picture = (PictureObject)report.FindObject("Image1");
+            Assert.Equal(12 * 37.8f, picture.Left, 1);
+            Assert.Equal(new Size(4, 3), picture.Image.Size);
+
+            CsvDataConnection csv = (CsvDataConnection)report.Dictionary.Connections[0];
+            Assert.Equal(";", new CsvConnectionStringBuilder(csv.ConnectionString).Separator);
+            DataBand data = (DataBand)page.Bands[0];
+            Assert.Equal("People", data.DataSource.Name);
+            Assert.Equal(2, data.DataSource.Columns.Count);
+
+            TableObject table = null;
+            foreach (Base obj in report.AllObjects)
+                if (obj is TableObject)
+                    table = (TableObject)obj;
+            Assert.Equal(2, table.ColumnCount);
+            Assert.Equal(189, table.Columns[1].Width, 1);
+            Assert.Equal("{People.City}", table[1, 0].Text);
+            Assert.Equal("{,}", table[1, 0].Brackets);
+        }
+    }
+}
