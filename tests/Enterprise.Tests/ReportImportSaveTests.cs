@@ -1,7 +1,13 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using FastReport.Design.ExportPlugins.FR3;
 using FastReport;
 using FastReport.Data;
 using FastReport.Import.StimulSoft;
@@ -42,19 +48,17 @@ namespace Enterprise.Tests
           <Name>ReportTitleBand1</Name>
         </ReportTitleBand1>
         <DataPeople Ref=""8"" type=""DataBand"" isKey=""true"">
-          <ClientRectangle>0,3.2,19,0.8</ClientRectangle>
+          <ClientRectangle>0,3.2,19,1.6</ClientRectangle>
           <Components isList=""true"" count=""1"">
             <Table1 Ref=""9"" type=""Stimulsoft.Report.Components.Table.StiTable"" isKey=""true"">
-              <ClientRectangle>0,0,8,0.8</ClientRectangle><ColumnCount>2</ColumnCount>
-              <Components isList=""true"" count=""2"">
-                <Table1_Cell1 Ref=""10"" type=""TableCell"" isKey=""true"">
-                  <ClientRectangle>0,0,3,0.8</ClientRectangle><Conditions isList=""true"" count=""0"" /><JoinCells isList=""true"" count=""0"" /><Name>Table1_Cell1</Name><Text>{People.Name}</Text>
-                </Table1_Cell1>
-                <Table1_Cell2 Ref=""11"" type=""TableCell"" isKey=""true"">
-                  <ClientRectangle>3,0,5,0.8</ClientRectangle><Conditions isList=""true"" count=""0"" /><JoinCells isList=""true"" count=""0"" /><Name>Table1_Cell2</Name><Text>{People.City}</Text>
-                </Table1_Cell2>
+              <ClientRectangle>0,0,8,1.6</ClientRectangle><ColumnCount>2</ColumnCount>
+              <Components isList=""true"" count=""4"">
+                <Table1_Cell1 Ref=""10"" type=""TableCell"" isKey=""true""><ClientRectangle>0,0,3,0.8</ClientRectangle><Conditions isList=""true"" count=""0"" /><JoinCells isList=""true"" count=""0"" /><Name>Table1_Cell1</Name><Text>Name</Text></Table1_Cell1>
+                <Table1_Cell2 Ref=""11"" type=""TableCell"" isKey=""true""><ClientRectangle>3,0,5,0.8</ClientRectangle><Conditions isList=""true"" count=""0"" /><JoinCells isList=""true"" count=""0"" /><Name>Table1_Cell2</Name><Text>City</Text></Table1_Cell2>
+                <Table1_Cell3 Ref=""12"" type=""TableCell"" isKey=""true""><ClientRectangle>0,0.8,3,0.8</ClientRectangle><Conditions isList=""true"" count=""0"" /><JoinCells isList=""true"" count=""0"" /><Name>Table1_Cell3</Name><Text>{People.Name}</Text></Table1_Cell3>
+                <Table1_Cell4 Ref=""13"" type=""TableCell"" isKey=""true""><ClientRectangle>3,0.8,5,0.8</ClientRectangle><Conditions isList=""true"" count=""0"" /><JoinCells isList=""true"" count=""0"" /><Name>Table1_Cell4</Name><Text>{People.City}</Text></Table1_Cell4>
               </Components>
-              <Name>Table1</Name><RowCount>1</RowCount>
+              <HeaderRowsCount>1</HeaderRowsCount><Name>Table1</Name><RowCount>2</RowCount>
             </Table1>
           </Components>
           <DataSourceName>People</DataSourceName><Name>DataPeople</Name>
@@ -136,14 +140,86 @@ namespace Enterprise.Tests
             Assert.Equal("People", data.DataSource.Name);
             Assert.Equal(2, data.DataSource.Columns.Count);
 
-            TableObject table = null;
-            foreach (Base obj in report.AllObjects)
-                if (obj is TableObject)
-                    table = (TableObject)obj;
-            Assert.Equal(2, table.ColumnCount);
-            Assert.Equal(189, table.Columns[1].Width, 1);
+            TableObject header = (TableObject)report.FindObject("Table1");
+            Assert.Same(data, header.Parent);
+            Assert.Equal(1, header.RowCount);
+            Assert.Equal("City", header[1, 0].Text);
+            Assert.Equal(189, header.Columns[1].Width, 1);
+            SubreportObject sub = (SubreportObject)report.FindObject("SubReportTable1");
+            TableObject table = (TableObject)sub.ReportPage.Bands[0].ChildObjects[0];
             Assert.Equal("{People.City}", table[1, 0].Text);
             Assert.Equal("{,}", table[1, 0].Brackets);
+        }
+    
+        [Fact]
+        public void Fr3SaveIsWellFormedWithInvariantSizes()
+        {
+            Report report = ImportMrt();
+            report.ReportInfo.Author = "Ann & \"Bob\"";
+            string file = Path.Combine(TempFolder(), "people.fr3");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                new FR3ExportPlugin().SaveReport(report, file);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            XElement root = XDocument.Load(file).Root;
+            Assert.Equal("TfrReport", root.Name.LocalName);
+            Assert.Equal("Ann & \"Bob\"", root.Element("Info").Element("Report").Attribute("Author").Value);
+            XElement page = root.Element("TfrPageObject");
+            Assert.Equal("210", page.Attribute("PaperWidth").Value);
+            XElement title = page.Element("TfrTitleObject");
+            Assert.Equal("75.6", title.Attribute("Height").Value);
+            XElement text = title.Elements("TfrTextObject").Single(e => e.Attribute("Name").Value == "Text1");
+            Assert.Equal("378", text.Attribute("Width").Value);
+            Assert.Equal("37.8", text.Attribute("Height").Value);
+            Assert.Equal("People & places", text.Attribute("Text").Value);
+            Assert.Equal("-19", text.Attribute("Font.Height").Value);
+            Assert.Equal("65535", text.Attribute("FillColor").Value);
+            Assert.Equal("75.6", title.Elements("TfrPictureObject").Single().Attribute("Width").Value);
+            XElement table = page.Element("TfrMasterObject").Element("TfrTableObject");
+            Assert.Equal(new[] { "Name", "City" }, table.Element("TfrTableRow").Elements("TfrTableCell").Select(c => c.Attribute("Text").Value));
+        }
+
+        [Fact]
+        public void ReportDumpSavesPageOneAsManagedTable()
+        {
+            Report report = ImportMrt();
+            report.ReportInfo.Description = "Say \"hi\" & go";
+            ((TextObject)report.FindObject("Text1")).Text = "a < b & c";
+            string file = Path.Combine(TempFolder(), "people.xml");
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    foreach (Button button in form.Controls.OfType<Button>())
+                        if (button.Text.Replace("&", "") == "Yes")
+                            button.PerformClick();
+            };
+            answer.Start();
+            new ReportExport.ReportDumpPlugin().SaveReport(report, file);
+            answer.Dispose();
+
+            XElement root = XDocument.Load(file).Root;
+            Assert.Equal("ManagedTable", root.Name.LocalName);
+            Assert.Equal("Say \"hi\" & go", root.Attribute("Description").Value);
+            Assert.Equal("210mm", root.Element("GLWidth").Value);
+            Assert.Equal("297mm", root.Element("GLHeight").Value);
+            XElement labels = root.Element("ReportHeaders").Element("TLabels");
+            XElement label = labels.Elements("TLabel").Single(e => e.Attribute("Name").Value == "Text1");
+            Assert.Equal("a < b & c", label.Element("Text").Value);
+            Assert.Equal("100mm", label.Element("Width").Value);
+            Assert.Equal("10mm", label.Element("Height").Value);
+            Assert.Equal("Image1", labels.Element("TLabelImage").Attribute("Name").Value);
+            XElement table = root.Element("ReportBody").Element("TLabels").Element("ManageableTable");
+            Assert.Equal("Table1", table.Attribute("Name").Value);
+            float[] widths = table.Element("Columns").Elements("Column").Select(c => float.Parse(c.Element("Width").Value.Replace("mm", ""), CultureInfo.InvariantCulture)).ToArray();
+            Assert.Equal(30, widths[0], 2);
+            Assert.Equal(50, widths[1], 2);
         }
     }
 }

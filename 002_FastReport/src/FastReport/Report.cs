@@ -59,6 +59,16 @@ namespace FastReport
         public string[] ReferencedAssemblies { get; set; }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the report is prepared in two passes.
+        /// </summary>
+        public bool DoublePass { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether prepared pages are cached in a file.
+        /// </summary>
+        public bool UseFileCache { get; set; }
+
+        /// <summary>
         /// Gets or sets the report's alias.
         /// </summary>
         public string Alias { get; set; } = "";

@@ -19,8 +19,9 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         string ReplaceString(string str) {
+            str = str.Replace("&", "&amp;");
             str = str.Replace(Environment.NewLine, "\\n");
-            str = str.Replace("\"", "\"\"");
+            str = str.Replace("\"", "&quot;");
             str = str.Replace("{", "{{");
             str = str.Replace("}", "}}");
             str = str.Replace("<", "&lt;");
@@ -164,8 +165,8 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteGLSettings() {
-            writer.WriteLine("    <GLWidth>" + ValueFormatter.FormatPageDimension(page.PaperHeight) + "</GLWidth>");
-            writer.WriteLine("    <GLHeight>" + ValueFormatter.FormatPageDimension(page.PaperWidth) + "</GLHeight>");
+            writer.WriteLine("    <GLWidth>" + ValueFormatter.FormatFloatWithUnitSuffix(page.PaperWidth) + "</GLWidth>");
+            writer.WriteLine("    <GLHeight>" + ValueFormatter.FormatFloatWithUnitSuffix(page.PaperHeight) + "</GLHeight>");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -277,7 +278,7 @@ namespace ReportExport {
         void WriteTableCell(FastReport.Table.TableCell cell) {
             writer.WriteLine("<Col>");
             writer.WriteLine("    <Cell>");
-            writer.WriteLine("        <Function Name=\"" + cell.Name + "\">");
+            writer.WriteLine("        <Function Name=\"" + ReplaceString(cell.Name) + "\">");
             FastReport.ReportComponentBase currentObj = component;
             component = cell;
             WriteObject("            ");
@@ -296,7 +297,7 @@ namespace ReportExport {
             writer.WriteLine("<Row>");
             writer.WriteLine("    <Cols>");
             for (int i = 0; i < (component as FastReport.Table.TableObject).ColumnCount; i++) {
-                WriteTableCell((component as FastReport.Table.TableObject).GetCellData(i, ind).Cell);
+                WriteTableCell((component as FastReport.Table.TableObject)[i, ind]);
             }
             writer.WriteLine("    </Cols>");
             writer.WriteLine("    <Height>" + ValueFormatter.FormatFloatAsMillimeters(row.Height) + "</Height>");
@@ -342,7 +343,7 @@ namespace ReportExport {
         void WriteHeaderRowsForMatrix() {
             FastReport.Matrix.MatrixObject matrix = component as FastReport.Matrix.MatrixObject;
             FastReport.ReportComponentBase currentObj = component;
-            FastReport.Table.TableCell cell = matrix.GetCellData(0, 0).Cell;
+            FastReport.Table.TableCell cell = matrix[0, 0];
 
             writer.WriteLine("    <Rows>");
             writer.WriteLine("        <Header>");
@@ -354,8 +355,8 @@ namespace ReportExport {
             writer.WriteLine("            <Filter/>");
             writer.WriteLine("        </Source>");
             writer.WriteLine("        <Cells>");
-            cell = matrix.GetCellData(1, 0).Cell;
-            writer.WriteLine("            <Function Name=\"" + cell.Name + "\">");
+            cell = matrix[1, 0];
+            writer.WriteLine("            <Function Name=\"" + ReplaceString(cell.Name) + "\">");
             currentObj = component;
             component = cell;
             WriteObject("                ");
@@ -367,8 +368,8 @@ namespace ReportExport {
             writer.WriteLine("        </Cells>");
             writer.WriteLine("        <Totals>");
             writer.WriteLine("            <Total>");
-            cell = matrix.GetCellData(matrix.ColumnCount - 1, 0).Cell;
-            writer.WriteLine("                <Function Name=\"" + cell.Name + "\">");
+            cell = matrix[matrix.ColumnCount - 1, 0];
+            writer.WriteLine("                <Function Name=\"" + ReplaceString(cell.Name) + "\">");
             currentObj = component;
             component = cell;
             WriteObject("                    ");
@@ -389,7 +390,7 @@ namespace ReportExport {
         void WriteHeaderColumnsForMatrix() {
             FastReport.Matrix.MatrixObject matrix = component as FastReport.Matrix.MatrixObject;
             FastReport.ReportComponentBase currentObj = component;
-            FastReport.Table.TableCell cell = matrix.GetCellData(0, 0).Cell;
+            FastReport.Table.TableCell cell = matrix[0, 0];
 
             writer.WriteLine("    <Columns>");
             writer.WriteLine("        <Column>");
@@ -401,8 +402,8 @@ namespace ReportExport {
             writer.WriteLine("            <Filter/>");
             writer.WriteLine("        </Source>");
             writer.WriteLine("        <Cells>");
-            cell = matrix.GetCellData(0, 1).Cell;
-            writer.WriteLine("            <Function Name=\"" + cell.Name + "\">");
+            cell = matrix[0, 1];
+            writer.WriteLine("            <Function Name=\"" + ReplaceString(cell.Name) + "\">");
             currentObj = component;
             component = cell;
             WriteObject("                ");
@@ -414,8 +415,8 @@ namespace ReportExport {
             writer.WriteLine("        </Cells>");
             writer.WriteLine("        <Totals>");
             writer.WriteLine("            <Total>");
-            cell = matrix.GetCellData(0, matrix.RowCount - 1).Cell;
-            writer.WriteLine("                <Function Name=\"" + cell.Name + "\">");
+            cell = matrix[0, matrix.RowCount - 1];
+            writer.WriteLine("                <Function Name=\"" + ReplaceString(cell.Name) + "\">");
             currentObj = component;
             component = cell;
             WriteObject("                    ");
@@ -450,10 +451,10 @@ namespace ReportExport {
             writer.WriteLine("        <Row>");
             writer.WriteLine("            <Height>" + ValueFormatter.FormatFloatAsMillimeters(matrix.Rows[1].Height) + "</Height>");
             writer.WriteLine("            <Cols>");
-            FastReport.Table.TableCell cell = matrix.GetCellData(1, 1).Cell;
+            FastReport.Table.TableCell cell = matrix[1, 1];
             writer.WriteLine("                <Col>");
             writer.WriteLine("            <Total>");
-            writer.WriteLine("                <Function Name=\"" + cell.Name + "\">");
+            writer.WriteLine("                <Function Name=\"" + ReplaceString(cell.Name) + "\">");
             FastReport.ReportComponentBase currentObj = component;
             component = cell;
             WriteObject("                    ");
@@ -481,7 +482,7 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteLine(FastReport.LineObject obj) {
-            writer.WriteLine("    <TLabelLine Name=\"" + obj.Name + "\">");
+            writer.WriteLine("    <TLabelLine Name=\"" + ReplaceString(obj.Name) + "\">");
             component = obj;
             WritePositions();
             writer.WriteLine("    </TLabelLine>");
@@ -489,7 +490,7 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteShape(FastReport.ShapeObject obj) {
-            writer.WriteLine("    <TLabelShape Name=\"" + obj.Name + "\">");
+            writer.WriteLine("    <TLabelShape Name=\"" + ReplaceString(obj.Name) + "\">");
             component = obj;
             WritePositions();
             writer.WriteLine("    </TLabelShape>");
@@ -497,7 +498,7 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteLabel(FastReport.TextObject obj) {
-            writer.WriteLine("    <TLabel Name=\"" + obj.Name + "\">");
+            writer.WriteLine("    <TLabel Name=\"" + ReplaceString(obj.Name) + "\">");
             component = obj;
             WritePositions();
             writer.WriteLine("        <CanGrow>" + ValueFormatter.BoolToLowerString(obj.CanGrow) + "</CanGrow>");
@@ -508,27 +509,27 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteImage(FastReport.PictureObject obj) {
-            writer.WriteLine("    <TLabelImage Name=\"" + obj.Name + "\">");
+            writer.WriteLine("    <TLabelImage Name=\"" + ReplaceString(obj.Name) + "\">");
             component = obj;
             WritePositions();
             writer.WriteLine("        <Picture/>");
-            writer.WriteLine("        <Text>" + obj.ImageLocation + "</Text>");
+            writer.WriteLine("        <Text>" + ReplaceString(obj.ImageLocation) + "</Text>");
             writer.WriteLine("        <SizeMode>" + ValueFormatter.PictureBoxSizeModeToString(obj.SizeMode) + "</SizeMode>");
             writer.WriteLine("    </TLabelImage>");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteSubReport(FastReport.SubreportObject obj) {
-            writer.WriteLine("    <TLabelSubreport Name=\"" + obj.Name + "\">");
+            writer.WriteLine("    <TLabelSubreport Name=\"" + ReplaceString(obj.Name) + "\">");
             component = obj;
             WritePositions();
-            writer.WriteLine("        <Subreport Name=\"" + obj.Name + "\"/>");
+            writer.WriteLine("        <Subreport Name=\"" + ReplaceString(obj.Name) + "\"/>");
             writer.WriteLine("    </TLabelSubreport>");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteMSChart(FastReport.MSChart.MSChartObject obj) {
-            writer.WriteLine("    <MSChart Window=\"MSChart\" Name=\"" + obj.Name + "\">");
+            writer.WriteLine("    <MSChart Window=\"MSChart\" Name=\"" + ReplaceString(obj.Name) + "\">");
             component = obj;
             WritePositions();
             writer.WriteLine("    <ChartType>" + ValueFormatter.SeriesChartTypeToString(obj.Series[0].SeriesSettings.ChartType) + "</ChartType>");
@@ -556,7 +557,7 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteTable(FastReport.Table.TableObject obj) {
-            writer.WriteLine("    <ManageableTable Name=\"" + obj.Name + "\">");
+            writer.WriteLine("    <ManageableTable Name=\"" + ReplaceString(obj.Name) + "\">");
             component = obj;
             WritePositions();
             WriteHeaderColumns();
@@ -568,7 +569,7 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteMatrix(FastReport.Matrix.MatrixObject obj) {
-            writer.WriteLine("<FormattedTableMatrix Name=\"" + obj.Name + "\">");
+            writer.WriteLine("<FormattedTableMatrix Name=\"" + ReplaceString(obj.Name) + "\">");
             component = obj;
             WritePositions();
             WriteHeaderRowsForMatrix();
@@ -601,7 +602,7 @@ namespace ReportExport {
                         WriteTable(obj as FastReport.Table.TableObject);
                     } else if (obj is FastReport.Matrix.MatrixObject) {
                         WriteMatrix(obj as FastReport.Matrix.MatrixObject);
-                    } else {
+                    } else if (obj is FastReport.ReportComponentBase) {
                         FastReport.TextObject errorLabel = new FastReport.TextObject();
                         FastReport.ReportComponentBase objt = obj as FastReport.ReportComponentBase;
                         errorLabel.Name = objt.Name;
@@ -680,21 +681,21 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WritePaperMargins() {
-            writer.WriteLine("    <PaperMarginB>" + ValueFormatter.FormatPageDimension(page.BottomMargin) + "</PaperMarginB>");
-            writer.WriteLine("    <PaperMarginL>" + ValueFormatter.FormatPageDimension(page.LeftMargin) + "</PaperMarginL>");
-            writer.WriteLine("    <PaperMarginR>" + ValueFormatter.FormatPageDimension(page.RightMargin) + "</PaperMarginR>");
-            writer.WriteLine("    <PaperMarginT>" + ValueFormatter.FormatPageDimension(page.TopMargin) + "</PaperMarginT>");
+            writer.WriteLine("    <PaperMarginB>" + ValueFormatter.FormatFloatWithUnitSuffix(page.BottomMargin) + "</PaperMarginB>");
+            writer.WriteLine("    <PaperMarginL>" + ValueFormatter.FormatFloatWithUnitSuffix(page.LeftMargin) + "</PaperMarginL>");
+            writer.WriteLine("    <PaperMarginR>" + ValueFormatter.FormatFloatWithUnitSuffix(page.RightMargin) + "</PaperMarginR>");
+            writer.WriteLine("    <PaperMarginT>" + ValueFormatter.FormatFloatWithUnitSuffix(page.TopMargin) + "</PaperMarginT>");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteXML() {
             writer.WriteLine("<ManagedTable Description=\"" + ReplaceString(Report.ReportInfo.Description) + "\"");
-            writer.WriteLine("              Author=\"" + Report.ReportInfo.Author + "\">");
+            writer.WriteLine("              Author=\"" + ReplaceString(Report.ReportInfo.Author) + "\">");
             WriteGLSettings();
             WriteTitleBand();
             WriteBody();
             WritePages();
-            writer.WriteLine("    <Width>" + ValueFormatter.FormatPageDimension(page.PaperWidth) + "</Width>");
+            writer.WriteLine("    <Width>" + ValueFormatter.FormatFloatWithUnitSuffix(page.PaperWidth) + "</Width>");
             WritePaperMargins();
         }
 

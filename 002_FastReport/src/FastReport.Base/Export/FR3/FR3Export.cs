@@ -4,6 +4,8 @@ using FastReport.Code;
 using System.Windows.Forms;
 using System.IO;
 using System.ComponentModel;
+using System.Globalization;
+using System.Threading;
 using FastReport.Table;
 using FastReport.Barcode;
 using FastReport.Map;
@@ -61,13 +63,13 @@ namespace FastReport.Design.ExportPlugins.FR3
 
     private void WriteReportInfo()
     {
-      swFR3.Write(" Author=\"" + Report.ReportInfo.Author + "\"");
+      swFR3.Write(" Author=\"" + ConvertText(Report.ReportInfo.Author) + "\"");
       swFR3.Write(" Description=\"" + ConvertText(Report.ReportInfo.Description) + "\"");
     }
 
     private void OpenReport()
     {
-      swFR3.WriteLine(">");
+      swFR3.WriteLine("  </Info>");
     }
 
     private void WriteBorder(Border a)
@@ -273,7 +275,7 @@ namespace FastReport.Design.ExportPlugins.FR3
       swFR3.Write(" Height2=\"" + (a.SegmentWidth / Units.Millimeters).ToString() + "\"");
       swFR3.Write(" Height3=\"" + (a.Spacing / Units.Millimeters).ToString() + "\"");
 
-      swFR3.Write(" Text=\"" + a.Text + "\"");
+      swFR3.Write(" Text=\"" + ConvertText(a.Text) + "\"");
 
       swFR3.WriteLine("/>");
     }
@@ -314,7 +316,7 @@ namespace FastReport.Design.ExportPlugins.FR3
 
       foreach (MapLayer i in a.Layers)
       {
-        swFR3.Write("				<TfrMapLayers Description=\"" + i.Name + "\"");
+        swFR3.Write("				<TfrMapLayers Description=\"" + ConvertText(i.Name) + "\"");
         swFR3.Write(" ColorRanges.ColorRangeCount=\"" + i.ColorRanges.RangeCount.ToString() + "\"");
         swFR3.Write(" ColorRanges.StartColor=\"" + UnitsConverter.ColorToTColor(i.ColorRanges.StartColor) + "\"");
         swFR3.Write(" ColorRanges.MiddleColor=\"" + UnitsConverter.ColorToTColor(i.ColorRanges.MiddleColor) + "\"");
@@ -331,10 +333,10 @@ namespace FastReport.Design.ExportPlugins.FR3
         swFR3.Write(" ");
         swFR3.Write(" SizeRanges.StartSize=\"" + i.SizeRanges.StartSize.ToString() + "\"");
         swFR3.Write(" SizeRanges.EndSize=\"" + i.SizeRanges.EndSize.ToString() + "\"");
-        swFR3.Write(" SpatialColumn=\"" + i.SpatialColumn + "\"");
+        swFR3.Write(" SpatialColumn=\"" + ConvertText(i.SpatialColumn) + "\"");
         swFR3.Write(" ");
         swFR3.Write(" Tolerance=\"" + i.Accuracy.ToString() + "\"");
-        swFR3.Write(" Shapefile=\"" + i.Shapefile + "\"");
+        swFR3.Write(" Shapefile=\"" + ConvertText(i.Shapefile) + "\"");
         swFR3.Write(" ");
 
         swFR3.WriteLine("/>");
@@ -533,10 +535,10 @@ namespace FastReport.Design.ExportPlugins.FR3
     {
       swFR3.WriteLine("<TfrReport>");
 
-      swFR3.Write("  <" + "Info");
+      swFR3.WriteLine("  <" + "Info>");
       WriteReportSettings();
       WriteReportInfo();
-      swFR3.WriteLine(">");
+      swFR3.WriteLine("/>");
       OpenReport();
 
       WritePages();
@@ -562,9 +564,18 @@ namespace FastReport.Design.ExportPlugins.FR3
     {
       this.Report = report;
 
-      using (swFR3 = new StreamWriter(new FileStream(filename, FileMode.Create)))
+      CultureInfo saveCulture = Thread.CurrentThread.CurrentCulture;
+      Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+      try
       {
-        WriteReport();
+        using (swFR3 = new StreamWriter(new FileStream(filename, FileMode.Create)))
+        {
+          WriteReport();
+        }
+      }
+      finally
+      {
+        Thread.CurrentThread.CurrentCulture = saveCulture;
       }
     }
 
