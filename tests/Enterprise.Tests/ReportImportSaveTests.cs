@@ -11,6 +11,7 @@ using FastReport.Design.ExportPlugins.FR3;
 using FastReport;
 using FastReport.Data;
 using FastReport.Import.StimulSoft;
+using FastReport.Matrix;
 using FastReport.Table;
 using Xunit;
 
@@ -44,6 +45,15 @@ namespace Enterprise.Tests
             <Image1 Ref=""7"" type=""Image"" isKey=""true"">
               <ClientRectangle>12,0,2,2</ClientRectangle><Image>{PNG}</Image><Name>Image1</Name><Stretch>True</Stretch>
             </Image1>
+            <CrossTab1 Ref=""20"" type=""Stimulsoft.Report.CrossTab.StiCrossTab"" isKey=""true"">
+              <ClientRectangle>0,1,6,1.5</ClientRectangle><Name>CrossTab1</Name>
+              <Components isList=""true"" count=""4"">
+              <CrossTab1_RowTotal1 Ref=""0"" type=""Stimulsoft.Report.CrossTab.StiCrossRowTotal"" isKey=""true""><ClientRectangle>0,1,2,0.5</ClientRectangle><Conditions isList=""true"" count=""0"" /><Name>CrossTab1_RowTotal1</Name><Guid>rt1</Guid><Text>All people</Text></CrossTab1_RowTotal1>
+              <CrossTab1_Row1 Ref=""0"" type=""Stimulsoft.Report.CrossTab.StiCrossRow"" isKey=""true""><ClientRectangle>0,0.5,2,0.5</ClientRectangle><Conditions isList=""true"" count=""0"" /><Name>CrossTab1_Row1</Name><ShowTotal>True</ShowTotal><Text>{People.Name}</Text><TotalGuid>rt1</TotalGuid><Value>{People.Name}</Value></CrossTab1_Row1>
+              <CrossTab1_Column1 Ref=""0"" type=""Stimulsoft.Report.CrossTab.StiCrossColumn"" isKey=""true""><ClientRectangle>2,0,2,0.5</ClientRectangle><Conditions isList=""true"" count=""0"" /><Name>CrossTab1_Column1</Name><ShowTotal>False</ShowTotal><Text>{People.City}</Text><Value>{People.City}</Value></CrossTab1_Column1>
+              <CrossTab1_Sum1 Ref=""0"" type=""Stimulsoft.Report.CrossTab.StiCrossSummary"" isKey=""true""><ClientRectangle>2,0.5,2,0.5</ClientRectangle><Conditions isList=""true"" count=""0"" /><Name>CrossTab1_Sum1</Name><Summary>Count</Summary><Text>0</Text><Value>{People.Name}</Value></CrossTab1_Sum1>
+              </Components>
+            </CrossTab1>
           </Components>
           <Name>ReportTitleBand1</Name>
         </ReportTitleBand1>
@@ -111,6 +121,14 @@ namespace Enterprise.Tests
             Assert.EndsWith("public class ReportScript\r\n  {\r\n  }\r\n}\r\n", report.ScriptText);
 
             ReportPage page = (ReportPage)report.FindObject("Page1");
+            MatrixObject matrix = (MatrixObject)report.FindObject("CrossTab1");
+            Assert.Equal("{People.Name}", matrix.Data.Rows[0].Expression);
+            Assert.True(matrix.Data.Rows[0].Totals);
+            Assert.Equal("{People.City}", matrix.Data.Columns[0].Expression);
+            Assert.False(matrix.Data.Columns[0].Totals);
+            Assert.Equal(MatrixAggregateFunction.Count, matrix.Data.Cells[0].Function);
+            Assert.Equal("All people", matrix.Data.Rows[0].TemplateTotalCell.Text);
+            Assert.Same(matrix[0, 2], matrix.Data.Rows[0].TemplateTotalCell);
             Assert.Equal(210, page.PaperWidth, 1);
             Assert.Equal(10, page.LeftMargin, 0);
             Assert.Equal(15, page.BottomMargin, 0);

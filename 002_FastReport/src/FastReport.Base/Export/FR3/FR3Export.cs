@@ -51,7 +51,7 @@ namespace FastReport.Design.ExportPlugins.FR3
       a = a.Replace(">", "&gt;");
       a = a.Replace("\"", "&quot;");
       a = a.Replace("'", "&apos;");
-      a = a.Replace(Environment.NewLine, "&#13;&#10;");
+      a = a.Replace("\r", "&#13;").Replace("\n", "&#10;");
       return a;
     }
 

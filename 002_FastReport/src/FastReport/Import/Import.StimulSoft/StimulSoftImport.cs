@@ -207,10 +207,10 @@ namespace FastReport.Import.StimulSoft
             if (offset)
                 ApplyOffset(zipObject, band);
 
-            if (node["MaskValue"] != null)
+            if (node["Code"] != null)
             {
-                zipObject.Text = node["MaskValue"].InnerText;
-                zipObject.SegmentCount = node["MaskValue"].InnerText.Length;
+                zipObject.Text = node["Code"].InnerText;
+                zipObject.SegmentCount = node["Code"].InnerText.Length;
             }
             if (node["SpaceBetweenElements"] != null)
                 zipObject.Spacing = UnitsConverter.ConvertFloat(node["SpaceBetweenElements"].InnerText);
@@ -240,7 +240,7 @@ namespace FastReport.Import.StimulSoft
                 switch (GetShortClassName(crossTabItem.Attributes["type"].Value))
                 {
                     case "CrossColumn":
-                        MatrixHeaderDescriptor cd = new MatrixHeaderDescriptor(crossTabItem["AlternativeName"].InnerText.Replace("&", "").Replace("=", ""));
+                        MatrixHeaderDescriptor cd = new MatrixHeaderDescriptor(crossTabItem["Value"].InnerText.Replace("&", "").Replace("=", ""));
                         m.Data.Columns.Add(cd);
                         m.BuildTemplate();
                         RectangleF template = ConvertRectF(crossTabItem["ClientRectangle"].InnerText);
@@ -248,13 +248,13 @@ namespace FastReport.Import.StimulSoft
                         cd.TemplateRow.Height = template.Height;
                         cd.TemplateCell.AssignAll(ProcessTableCell(crossTabItem));
                         cd.TemplateCell.Brackets = "{,}";
-                        if (crossTabItem["PrintOnEveryPage"] != null)
-                            cd.Totals = UnitsConverter.ConvertBool(crossTabItem["PrintOnEveryPage"].InnerText);
-                        if (crossTabItem["ColumnTotalKey"] != null)
-                            cd.TemplateTotalCell = crosstabTextCells[crossTabItem["ColumnTotalKey"].InnerText];
+                        if (crossTabItem["ShowTotal"] != null)
+                            cd.Totals = UnitsConverter.ConvertBool(crossTabItem["ShowTotal"].InnerText);
+                        if (crossTabItem["TotalGuid"] != null)
+                            cd.TemplateTotalCell = crosstabTextCells[crossTabItem["TotalGuid"].InnerText];
                         break;
                     case "CrossRow":
-                        MatrixHeaderDescriptor rd = new MatrixHeaderDescriptor(crossTabItem["AlternativeName"].InnerText.Replace("&", "").Replace("=", ""));
+                        MatrixHeaderDescriptor rd = new MatrixHeaderDescriptor(crossTabItem["Value"].InnerText.Replace("&", "").Replace("=", ""));
                         m.Data.Rows.Add(rd);
                         m.BuildTemplate();
                         RectangleF template1 = ConvertRectF(crossTabItem["ClientRectangle"].InnerText);
@@ -262,13 +262,13 @@ namespace FastReport.Import.StimulSoft
                         rd.TemplateRow.Height = template1.Height;
                         rd.TemplateCell.AssignAll(ProcessTableCell(crossTabItem));
                         rd.TemplateCell.Brackets = "{,}";
-                        if (crossTabItem["RowTotalKey"] != null)
-                            rd.TemplateTotalCell = crosstabTextCells[crossTabItem["RowTotalKey"].InnerText];
-                        if (crossTabItem["PrintOnEveryPage"] != null)
-                            rd.Totals = UnitsConverter.ConvertBool(crossTabItem["PrintOnEveryPage"].InnerText);
+                        if (crossTabItem["TotalGuid"] != null)
+                            rd.TemplateTotalCell = crosstabTextCells[crossTabItem["TotalGuid"].InnerText];
+                        if (crossTabItem["ShowTotal"] != null)
+                            rd.Totals = UnitsConverter.ConvertBool(crossTabItem["ShowTotal"].InnerText);
                         break;
                     case "CrossSummary":
-                        MatrixCellDescriptor cell = new MatrixCellDescriptor(crossTabItem["AlternativeName"].InnerText.Replace("&", "").Replace("=", ""), UnitsConverter.GetMatrixAggregateFunction(crossTabItem));
+                        MatrixCellDescriptor cell = new MatrixCellDescriptor(crossTabItem["Value"].InnerText.Replace("&", "").Replace("=", ""), UnitsConverter.GetMatrixAggregateFunction(crossTabItem));
                         m.Data.Cells.Add(cell);
                         m.BuildTemplate();
                         cell.TemplateCell.AssignAll(ProcessTableCell(crossTabItem));
@@ -439,16 +439,16 @@ namespace FastReport.Import.StimulSoft
             ProcessObject(barcode, node);
             barcode.Brackets = "{,}";
 
-            if (node["MaskValue"] != null)
-                barcode.Text = node["MaskValue"].InnerText;
+            if (node["Code"] != null)
+                barcode.Text = node["Code"].InnerText;
 
             UnitsConverter.ConvertBarcodeSymbology(node["BarcodeSymbology"].Attributes["type"].Value, barcode);
 
             if (offset)
                 ApplyOffset(barcode, band);
-            if (node["CanWrapBarCode"] != null)
+            if (node["ShowLabelText"] != null)
             {
-                barcode.ShowText = UnitsConverter.ConvertBool(node["CanWrapBarCode"].InnerText);
+                barcode.ShowText = UnitsConverter.ConvertBool(node["ShowLabelText"].InnerText);
             }
         }
 
@@ -915,7 +915,7 @@ namespace FastReport.Import.StimulSoft
                     ProcessObject(subreportLink, node);
                     if (offset)
                         ApplyOffset(subreportLink, r);
-                    subreportLink.Tag = node["SubReportPageKey"].InnerText;
+                    subreportLink.Tag = node["SubReportPageGuid"].InnerText;
                     break;
                 case "Sparkline":
                     ProcessSparkline(r, node, offset);
@@ -1079,8 +1079,8 @@ namespace FastReport.Import.StimulSoft
                 r.X += currentOffsetX;
                 c.Bounds = r;
             }
-            if (node["Style"] != null)
-                ApplyStyle(c, node["Style"].InnerText);
+            if (node["ComponentStyle"] != null)
+                ApplyStyle(c, node["ComponentStyle"].InnerText);
             if (node["Border"] != null)
                 c.Border = UnitsConverter.ConvertBorder(node["Border"].InnerText);
             if (node["Brush"] != null)
@@ -1101,17 +1101,17 @@ namespace FastReport.Import.StimulSoft
                 }
             }
 
-            if (node["HyperlinkString"] != null && !node["HyperlinkString"]
+            if (node["Hyperlink"] != null && !node["Hyperlink"]
                 .InnerText.StartsWith("StiFunctions.CreateDataSet"))
             {
-                if (node["HyperlinkString"].InnerText.StartsWith("Bookmark://"))
+                if (node["Hyperlink"].InnerText.StartsWith("Bookmark://"))
                 {
-                    c.Hyperlink.Expression = RemoveHttp(node["HyperlinkString"].InnerText.Replace("Bookmark://", ""));
+                    c.Hyperlink.Expression = RemoveHttp(node["Hyperlink"].InnerText.Replace("Bookmark://", ""));
                     c.Hyperlink.Kind = HyperlinkKind.Bookmark;
                 }
-                if (node["HyperlinkString"].InnerText.StartsWith("/?nID="))
+                if (node["Hyperlink"].InnerText.StartsWith("/?nID="))
                 {
-                    c.Hyperlink.Value = RemoveHttp(node["HyperlinkString"].InnerText);
+                    c.Hyperlink.Value = RemoveHttp(node["Hyperlink"].InnerText);
                     c.Hyperlink.Kind = HyperlinkKind.URL;
                 }
             }
