@@ -64,6 +64,14 @@ namespace FastReport
         /// </summary>
         public FloatCollection Guides { get; set; } = new FloatCollection();
 
+        /// <inheritdoc/>
+        public override void GetChildObjects(ObjectCollection list)
+        {
+            foreach (Base obj in Objects)
+                list.Add(obj);
+            list.Add(child);
+        }
+
         /// <summary>
         /// Returns the band's height grown (if it can grow) to hold its visible objects.
         /// </summary>
@@ -76,14 +84,6 @@ namespace FastReport
                     height = obj.Bottom;
             }
             return height;
-        }
-
-        /// <inheritdoc/>
-        public override void GetChildObjects(ObjectCollection list)
-        {
-            foreach (Base obj in Objects)
-                list.Add(obj);
-            list.Add(child);
         }
 
         /// <inheritdoc/>
