@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.Utils.Extensions;
 using DevExpress.XtraEditors;
 
@@ -34,6 +35,8 @@ namespace DevExpress.Utils.Design {
 				if(root == @object || visitedObjects.Contains(@object))
 					return new List<AppearanceInfo>();
 			}
+			if(@object == null && !string.IsNullOrEmpty(path))
+				return result;
 			if(@object == null)
 				@object = root;
 			foreach (object item in TypeDescriptor.GetProperties(@object)) {

@@ -2,15 +2,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
-using DevExpress.Utils.Win.Hook;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Design;
 using DevExpress.XtraEditors.Frames;
 using DevExpress.XtraTab;
 using DevExpress.Utils.Extensions;
-using DevExpress.XtraEditors.Designer.Utils;
 using System.Linq;
-using DevExpress.General.IntelliSense;
 
 namespace DevExpress.Utils.Design {
 	public partial class AppearancesFrame : AppearancesDesignerSimple {
@@ -33,10 +30,11 @@ namespace DevExpress.Utils.Design {
 			AppearancesCollection appearances = appCollection as AppearancesCollection;
 			lbcAppearances.BeginUpdate();
 			lbcAppearances.Items.Clear();
-			if(appCollection == null) return;
+			if(appCollection != null)
 			foreach (string name in appearances.AppearanceNames) {
 				lbcAppearances.Items.Add(name);
 			}
+			if(lbcAppearances.Items.Count > 0)
 			lbcAppearances.SelectedIndex = 0;
 			lbcAppearances.EndUpdate();
 		}

@@ -16,7 +16,7 @@ namespace DevExpress.Utils.Design {
 			foreach (DesignerActionList actionList in componentDesigner.ActionLists) {
 				foreach(DesignerActionItem actionItem in actionList.GetSortedActionItems()) {
 					if(actionItem.DisplayName == name && actionItem is DesignerActionMethodItem)
-						(actionItem as DesignerActionMethodItem).Invoke();
+						actionList.GetType().GetMethod(((DesignerActionMethodItem)actionItem).MemberName).Invoke(actionList, null);
 				} 
 			}
 		}

@@ -3,26 +3,13 @@ using System.ComponentModel;
 using DevExpress.Utils;
 using DevExpress.Utils.Design;
 using DevExpress.XtraEditors;
-using DevExpress.XtraLayout;
-using DevExpress.XtraLayout.Customization;
 using System.ComponentModel.Design;
 using DevExpress.Utils.Extensions;
 using DevExpress.XtraBars;
 using DevExpress.XtraTab;
-using DevExpress.XtraPivotGrid;
 using System.Windows.Forms;
-using DevExpress.XtraPivotGrid.Design;
-using DevExpress.Data.PivotGrid;
 using System.Windows.Forms.Design;
-using DevExpress.Data.Summary;
-using DevExpress.Utils.Extensions.Helpers;
-using DevExpress.XtraEditors.DXErrorProvider;
-using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraPivotGrid.DataSources;
-using DevExpress.XtraEditors.Designer.Utils;
 using DevExpress.Utils.Drawing;
-using DevExpress.XtraPivotGrid.ViewInfo;
-using DevExpress.XtraPivotGrid.Localization.Internal;
 
 namespace DevExpress.Design.Internal {
 	class MyPropertyDescriptor : PropertyDescriptor {

@@ -3,7 +3,6 @@ using System.Drawing;
 using DevExpress.Utils;
 using System.Windows.Forms;
 using DevExpress.Utils.Controls;
-using DevExpress.XtraEditors.DXErrorProvider;
 
 namespace DevExpress.Utils.Design {
 	public class PropertiesEditorDesigner : BaseDesigner {

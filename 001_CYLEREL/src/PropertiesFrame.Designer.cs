@@ -2,15 +2,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Design;
-using DevExpress.XtraEditors.Designer.Utils;
 using DevExpress.XtraTab;
-using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils.Extensions;
 using DevExpress.Utils;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using DevExpress.XtraTab.ViewInfo;
 
 namespace DevExpress.Utils.Design {
 	public partial class PropertiesFrame {

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Design;
-using DevExpress.XtraEditors.Designer.Utils;
 using DevExpress.XtraTab;
-using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraEditors.Repository;
 using System.Linq;
 using DevExpress.Utils.Extensions;
@@ -12,8 +10,6 @@ using DevExpress.Utils;
 using DevExpress.XtraEditors.ViewInfo;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using DevExpress.XtraTab.ViewInfo;
-using DevExpress.XtraVerticalGrid.Widgets;
 using System.Reflection;
 
 namespace DevExpress.Utils.Design {

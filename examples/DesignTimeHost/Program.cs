@@ -11,6 +11,8 @@ namespace DesignTimeHost {
 	public static class Program {
 		[STAThread]
 		static int Main(string[] args) {
+			if(args.Length > 0 && args[0] == "--appearances")
+				return AppearancesDemo.Run();
 			if(args.Length == 0 || !Directory.Exists(args[0]) || Directory.GetFiles(args[0], "*.csproj").Length == 0) {
 				Console.Error.WriteLine("usage: DesignTimeHost <folder with a .csproj> [--legacy]");
 				return 1;

@@ -20,7 +20,7 @@ namespace DevExpress.Utils.Design {
 		internal const string DefaultCaption = "Appearance Name";
 
 		internal static string pathToCommonDocuments { get { return Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments); } }
-		public static string PathToTemplates { get { return pathToCommonDocuments + "\\DevExpress\\AppearanceTemplates\\"; } }
+		public static string PathToTemplates { get { return Path.Combine(pathToCommonDocuments, "DevExpress", "AppearanceTemplates") + Path.DirectorySeparatorChar; } }
 		public virtual Boolean UpdateTrigger { get; set; }
 		public virtual AppearanceObjectEditorModel SelectedTemplateAppearance { get; set; }
 		public virtual BindingList<AppearanceObjectEditorModel> TemplateAppearances { get; set; }
@@ -87,7 +87,7 @@ namespace DevExpress.Utils.Design {
 		public void Save() {
 			File.Delete(SelectedTemplateAppearance.FilePath);
 			SaveAppearanceCore(SelectedTemplateAppearance, SelectedTemplateAppearance.TemplateName);
-			SelectedTemplateAppearance.ModelState &= ~AppearanceViewModelState.AllowDelete;
+			SelectedTemplateAppearance.ModelState &= ~AppearanceViewModelState.AllowSave;
 			CanExecuteChanged();
 			UpdateTrigger = !UpdateTrigger;
 		}

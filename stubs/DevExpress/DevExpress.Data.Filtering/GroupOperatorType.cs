@@ -1,0 +1,7 @@
+// Stands in for DevExpress.Data.Filtering.GroupOperatorType (DevExpress.Data).
+namespace DevExpress.Data.Filtering {
+	public enum GroupOperatorType {
+		And,
+		Or
+	}
+}
