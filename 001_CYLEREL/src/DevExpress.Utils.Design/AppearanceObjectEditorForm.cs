@@ -22,10 +22,10 @@ namespace DevExpress.Utils.Design {
 			MinimumSize = new Size(480, 320);
 			var commands = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 64 };
 			foreach(SimpleButton button in new[] { btnAdd, btnSave, btnRename, btnDelete }) {
-				button.Size = new Size(110, 25);
+				button.Size = new Size(116, 25);
 				commands.Controls.Add(button);
 			}
-			var templates = new Panel { Dock = DockStyle.Left, Width = 240, Padding = new Padding(8) };
+			var templates = new Panel { Dock = DockStyle.Left, Width = 272, Padding = new Padding(8) };
 			templates.Controls.Add(lbTemplates);
 			templates.Controls.Add(commands);
 			var properties = new Panel { Dock = DockStyle.Fill, Padding = new Padding(8) };
@@ -80,12 +80,14 @@ namespace DevExpress.Utils.Design {
 				return;
 			AppearanceObject appearance = Model(e.Index).AppearanceObject;
 			Rectangle bounds = Rectangle.Inflate(e.Bounds, -2, -2);
-			if(!appearance.BackColor.IsEmpty) {
-				using(var brush = new SolidBrush(appearance.BackColor))
-					e.Graphics.FillRectangle(brush, bounds);
-			}
-			Color fore = appearance.ForeColor.IsEmpty ? e.ForeColor : appearance.ForeColor;
+			using(var brush = new SolidBrush(appearance.BackColor.IsEmpty ? SystemColors.Window : appearance.BackColor))
+				e.Graphics.FillRectangle(brush, bounds);
+			Color fore = appearance.ForeColor.IsEmpty ? SystemColors.WindowText : appearance.ForeColor;
 			TextRenderer.DrawText(e.Graphics, Model(e.Index).TemplateName, appearance.Font, bounds, fore, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+			if((e.State & DrawItemState.Selected) != 0) {
+				using(var pen = new Pen(SystemColors.Highlight, 2))
+					e.Graphics.DrawRectangle(pen, bounds);
+			}
 		}
 		void UpdateView() {
 			if(viewModel == null)
