@@ -10,7 +10,7 @@ namespace DevExpress.XtraEditors.Design {
 		protected PanelControl horzSplitter = new PanelControl { Dock = DockStyle.Top, Height = 4 };
 		protected PanelControl pnlControl = new PanelControl { Dock = DockStyle.Top, Height = 8 };
 		protected PanelControl pnlMain = new PanelControl { Dock = DockStyle.Left, Width = 200 };
-		protected Splitter splMain = new Splitter { Dock = DockStyle.Left };
+		protected FrameSplitter splMain = new FrameSplitter { Dock = DockStyle.Left };
 		protected PanelControl pgContainer = new PanelControl { Dock = DockStyle.Fill };
 		protected FramePropertyGrid pgMain = new FramePropertyGrid { Dock = DockStyle.Fill };
 		public XtraPGFrame() {
