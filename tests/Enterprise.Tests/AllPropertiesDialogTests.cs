@@ -181,7 +181,7 @@ namespace Enterprise.Tests {
 		public void SearchShowsMatchingPropertiesOfNestedObjectsAndEditsThem() {
 			string[] topLabels = null;
 			SampleGrid grid = ShowSampleGrid(new FormDriver().On<PropertiesEditorForm>(form => {
-				Find<FramePropertyGrid>(form).Single().SearchText = "forecolor";
+				Find<TextBox>(form).Single(x => x.Parent.Parent is FramePropertyGrid).Text = "forecolor";
 				PropertyGrid pg = Grid(form);
 				GridItem root = pg.SelectedGridItem;
 				while(root.Parent != null)

@@ -57,9 +57,6 @@ namespace DevExpress.Utils.Design {
 			NotifyHelper.CanExecuteChanged += OnCanExecuteChanged;
 		}
 		public AppearanceObject ResultValue { get; private set; }
-		public AppearanceObjectEditorViewModel ViewModel {
-			get { return viewModel; }
-		}
 		public void Init(object value, IServiceProvider provider, string name) {
 			ApplyDialogFont(provider);
 			var copy = new AppearanceObject();

@@ -36,9 +36,6 @@ namespace DevExpress.Utils.Design {
 				activeDesigner = value;
 			}
 		}
-		public XtraFrame ActiveFrame {
-			get { return activeFrame; }
-		}
 		public object EditingObject { get; private set; }
 		public IComponent EditingComponent {
 			get { return EditingObject as IComponent; }

@@ -19,10 +19,6 @@ namespace DevExpress.XtraEditors.Design {
 		public PropertyGrid PropertyGrid {
 			get { return grid; }
 		}
-		public string SearchText {
-			get { return searchBox.Text; }
-			set { searchBox.Text = value; }
-		}
 		public override ISite Site {
 			get { return base.Site; }
 			set {

@@ -6,10 +6,6 @@ using System.Windows.Forms;
 namespace DevExpress.Utils {
 	public class ImageCollection {
 		readonly List<Image> images = new List<Image>();
-		public ImageCollection(Size imageSize) {
-			ImageSize = imageSize;
-		}
-		public Size ImageSize { get; private set; }
 		public List<Image> Images {
 			get { return images; }
 		}

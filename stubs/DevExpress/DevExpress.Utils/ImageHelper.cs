@@ -6,7 +6,7 @@ using System.Reflection;
 namespace DevExpress.Utils {
 	public static class ImageHelper {
 		public static ImageCollection CreateImageCollectionFromResources(string resourceName, Assembly assembly, Size imageSize) {
-			var collection = new ImageCollection(imageSize);
+			var collection = new ImageCollection();
 			using(Stream stream = assembly.GetManifestResourceStream(resourceName)) {
 				if(stream == null)
 					return collection;
