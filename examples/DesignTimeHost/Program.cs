@@ -31,6 +31,8 @@ namespace DesignTimeHost {
 			var services = new ServiceContainer();
 			services.AddService(typeof(EnvDTE.Project), new FolderProject(projectFolder));
 			services.AddService(typeof(IUIService), uiService);
+			services.AddService(typeof(IReferenceService), new ResXReferenceService(projectFolder));
+			services.AddService(typeof(Microsoft.VisualStudio.Shell.Interop.SVSMDCodeDomProvider), new CodeDomProviderService());
 			var surface = new DesignSurface(services);
 			surface.BeginLoad(typeof(Form));
 			return surface;

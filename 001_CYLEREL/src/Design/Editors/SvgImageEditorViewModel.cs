@@ -16,10 +16,7 @@ using System.Windows.Forms;
 using EnvDTE;
 using Microsoft.VisualStudio.Shell;
 using Microsoft.VisualStudio.Shell.Design;
-using DevExpress.CodeParser;
-using DevExpress.Utils.Design.Services.Implementation.LiveModeServices.VS;
 using DevExpress.Utils.Svg;
-using DevExpress.XtraImageGallery;
 using System.Drawing;
 
 namespace DevExpress.Utils.Design {
@@ -249,7 +246,7 @@ namespace DevExpress.Utils.Design {
 				if(ProjectUtilities.IsCriticalException(ex) && !(ex is OutOfMemoryException))
 					throw;
 				else
-					MessageBox.Show(""); 
+					MessageBox.Show("The selected file could not be loaded as an image.");
 			}
 			Value = image;
 		}

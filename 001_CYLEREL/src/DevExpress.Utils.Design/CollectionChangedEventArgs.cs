@@ -1,0 +1,10 @@
+using System;
+
+namespace DevExpress.Utils.Design {
+	public class CollectionChangedEventArgs : EventArgs {
+		public CollectionChangedEventArgs(object item) {
+			Item = item;
+		}
+		public object Item { get; private set; }
+	}
+}

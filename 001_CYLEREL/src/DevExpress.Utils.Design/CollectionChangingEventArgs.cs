@@ -1,0 +1,10 @@
+using System;
+
+namespace DevExpress.Utils.Design {
+	public class CollectionChangingEventArgs : EventArgs {
+		public CollectionChangingEventArgs(object item) {
+			Item = item;
+		}
+		public object Item { get; private set; }
+	}
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace DevExpress.Utils.Design {
+	public class DXCollectionPropertyGrid : PropertyGrid {
+		public void ShowTabEvents(bool show) {
+			ShowEventsButton(show);
+		}
+	}
+}

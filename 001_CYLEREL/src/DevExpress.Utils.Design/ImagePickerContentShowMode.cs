@@ -1,0 +1,6 @@
+namespace DevExpress.Utils.Design {
+	public enum ImagePickerContentShowMode {
+		Default,
+		ProjectResourceScope
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace DevExpress.Utils.Design {
+	public class SelectedItemChangedEventArgs : EventArgs {
+		public SelectedItemChangedEventArgs(object item) {
+			SelectedItem = item;
+		}
+		public object SelectedItem { get; private set; }
+	}
+}

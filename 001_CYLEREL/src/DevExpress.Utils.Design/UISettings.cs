@@ -1,0 +1,5 @@
+namespace DevExpress.Utils.Design {
+	public class UISettings {
+		public IDXCollectionEditorPreviewControl PreviewControl { get; set; }
+	}
+}

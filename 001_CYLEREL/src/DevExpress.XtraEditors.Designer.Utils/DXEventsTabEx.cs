@@ -1,0 +1,8 @@
+using System;
+using System.Windows.Forms.Design;
+
+namespace DevExpress.XtraEditors.Designer.Utils {
+	public class DXEventsTabEx : EventsTab {
+		public DXEventsTabEx(IServiceProvider serviceProvider) : base(serviceProvider) { }
+	}
+}

@@ -1,0 +1,87 @@
+using System;
+using System.CodeDom;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
+using System.IO;
+using System.Linq;
+using System.Resources;
+using System.Windows.Forms;
+using DesignTimeHost;
+using DevExpress.Utils;
+using DevExpress.Utils.Design;
+using DevExpress.Utils.Svg;
+using Xunit;
+
+namespace Enterprise.Tests {
+	public class ImageCollectionDesignersTests {
+		const string Svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"16\" height=\"24\"><rect width=\"16\" height=\"24\" fill=\"#FF0000\"/></svg>";
+		class DrivingUIService : DesignerUIService {
+			public Func<Form, DialogResult> Drive;
+			public override DialogResult ShowDialog(Form form) {
+				form.Show();
+				try {
+					return Drive(form);
+				} finally {
+					form.Hide();
+				}
+			}
+		}
+		static string NewProjectFolder() {
+			string dir = Path.Combine(Path.GetTempPath(), "p3-" + Path.GetRandomFileName());
+			Directory.CreateDirectory(Path.Combine(dir, "Properties"));
+			File.WriteAllText(Path.Combine(dir, "App1.csproj"), "<Project Sdk=\"Microsoft.NET.Sdk\"><ItemGroup><Reference Include=\"DevExpress.Utils.v18.1\" /></ItemGroup></Project>");
+			return dir;
+		}
+		static IEnumerable<T> Find<T>(Control control) {
+			return control.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Find<Control>(x))).OfType<T>();
+		}
+		static void ClickOk(Form form) {
+			Find<Button>(form).First(x => x.Text == "OK").PerformClick();
+		}
+		static void WhenFileDialogOpens(params string[] fileNames) {
+			var timer = new Timer { Interval = 200 };
+			timer.Tick += (s, e) => {
+				var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "DialogForm");
+				if(dialog == null) return;
+				timer.Dispose();
+				Find<ComboBox>(dialog).First(x => x.DropDownStyle == ComboBoxStyle.DropDown).Text = string.Join(" ", fileNames.Select(x => "\"" + x + "\""));
+				Find<Button>(dialog).First(x => x.Text == "Open" || x.Text == "&Open").PerformClick();
+			};
+			timer.Start();
+		}
+
+		[Fact]
+		public void SvgImagesLoadFromDiskAndProjectResXThenClear() {
+			string dir = NewProjectFolder();
+			File.WriteAllText(Path.Combine(dir, "add.svg"), Svg);
+			File.WriteAllText(Path.Combine(dir, "home.svg"), Svg);
+			using(var writer = new ResXResourceWriter(Path.Combine(dir, "Properties", "Resources.resx")))
+				writer.AddResource(new ResXDataNode("home", new ResXFileRef(Path.Combine(dir, "home.svg"), typeof(SvgImage).AssemblyQualifiedName)));
+			var ui = new DrivingUIService();
+			using(var surface = Program.CreateSurface(dir, ui)) {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				var collection = (SvgImageCollection)host.CreateComponent(typeof(SvgImageCollection), "svgImageCollection1");
+				var actions = (SvgImageCollectionDesignerActionList)((SvgImageCollectionDesigner)host.GetDesigner(collection)).ActionLists[0];
+				WhenFileDialogOpens(Path.Combine(dir, "add.svg"));
+				actions.LoadFromDisk();
+				ui.Drive = form => {
+					var items = Find<ListBox>(form).Single();
+					Assert.Equal(new[] { "home" }, items.Items.Cast<string>());
+					items.SelectedItem = "home";
+					ClickOk(form);
+					return form.DialogResult;
+				};
+				actions.LoadFromProjectResources();
+				Assert.Equal(new[] { "add", "home" }, collection.ImageInfos.Select(x => x.Name));
+				Assert.Equal(16, collection.ImageInfos[1].Bitmap.SvgImage.Width);
+				var projectImage = (ProjectSvgImageInfo)collection.ImageInfos[1];
+				Assert.Equal("App1.Properties.Resources", projectImage.ResourceType.FullName);
+				actions.Clear();
+				Assert.Equal(0, collection.Count);
+			}
+		}
+	}
+}
