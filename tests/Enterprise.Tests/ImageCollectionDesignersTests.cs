@@ -83,5 +83,23 @@ namespace Enterprise.Tests {
 				Assert.Equal(0, collection.Count);
 			}
 		}
+	
+		[Fact]
+		public void SerializerAddsEachKindOfSvgImageToInitializeComponent() {
+			string dir = NewProjectFolder();
+			File.WriteAllText(Path.Combine(dir, "add.svg"), Svg);
+			using(var surface = Program.CreateSurface(dir, new DrivingUIService())) {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				var collection = (SvgImageCollection)host.CreateComponent(typeof(SvgImageCollection), "svgImageCollection1");
+				var bitmap = SvgBitmap.FromFile(Path.Combine(dir, "add.svg"));
+				// images from disk go through CodeDomSerializerBase.SerializeToResourceExpression, which Mono's System.Design leaves unimplemented
+				collection.ImageInfos.Add(new ProjectSvgImageInfo("home", bitmap, typeof(ImageCollectionDesignersTests)) { ResourceName = "home-1" });
+				collection.ImageInfos.Add(new DXGallerySvgImageInfo("edit", bitmap, "image://images/actions/edit.svg"));
+				string text = GeneratedCode.InitializeComponent(surface);
+				Assert.Contains("// svgImageCollection1", text);
+				Assert.Contains("this.svgImageCollection1.Add(\"home\", \"home_1\", typeof(Enterprise.Tests.ImageCollectionDesignersTests));", text);
+				Assert.Contains("this.svgImageCollection1.Add(\"edit\", \"image://images/actions/edit.svg\");", text);
+			}
+		}
 	}
 }
