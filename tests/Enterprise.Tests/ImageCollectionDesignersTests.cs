@@ -7,10 +7,14 @@ using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.IO;
 using System.Linq;
+using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 using DesignTimeHost;
 using DevExpress.Utils;
+using DevExpress.Utils.Behavior.Design;
+using DevExpress.Utils.Behaviors;
+using DevExpress.Utils.DragDrop;
 using DevExpress.Utils.Design;
 using DevExpress.Utils.Svg;
 using Xunit;
@@ -99,6 +103,74 @@ namespace Enterprise.Tests {
 				Assert.Contains("// svgImageCollection1", text);
 				Assert.Contains("this.svgImageCollection1.Add(\"home\", \"home_1\", typeof(Enterprise.Tests.ImageCollectionDesignersTests));", text);
 				Assert.Contains("this.svgImageCollection1.Add(\"edit\", \"image://images/actions/edit.svg\");", text);
+			}
+		}
+	
+		[Fact]
+		public void ImagePickerGivesProjectResourceAndGalleryImages() {
+			string dir = NewProjectFolder();
+			new Bitmap(8, 8).Save(Path.Combine(dir, "logo.png"));
+			using(var writer = new ResXResourceWriter(Path.Combine(dir, "Properties", "Resources.resx")))
+				writer.AddResource(new ResXDataNode("logo", new ResXFileRef(Path.Combine(dir, "logo.png"), typeof(Bitmap).AssemblyQualifiedName)));
+			var ui = new DrivingUIService();
+			using(var surface = Program.CreateSurface(dir, ui)) {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				var pictureBox = host.CreateComponent(typeof(PictureBox), "pictureBox1");
+				var context = new EditorContextHelper(host.GetDesigner(pictureBox), TypeDescriptor.GetProperties(pictureBox)["Image"]);
+				ui.Drive = form => {
+					Find<ListBox>(form).Single().SelectedItem = "logo";
+					ClickOk(form);
+					return form.DialogResult;
+				};
+				Assert.Equal(new Size(8, 8), ((Image)new DXImageEditor().EditValue(context, context, null)).Size);
+				ui.Drive = form => {
+					var tabs = Find<TabControl>(form).Single();
+					tabs.SelectedIndex = 2;
+					var gallery = Find<ListView>(form).Single();
+					while(gallery.Items.Count == 0 || gallery.Items[0].Tag == null)
+						Application.DoEvents();
+					gallery.Items[0].Selected = true;
+					ClickOk(form);
+					return form.DialogResult;
+				};
+				Assert.Equal(new Size(16, 16), ((Image)new DXImageEditor().EditValue(context, context, null)).Size);
+				Assert.Contains("DevExpress.Images.v18.1", File.ReadAllText(Path.Combine(dir, "App1.csproj")));
+			}
+		}
+
+		[Fact]
+		public void BehaviorsAreAddedTargetedAndRemoved() {
+			var ui = new DrivingUIService();
+			using(var surface = Program.CreateSurface(NewProjectFolder(), ui)) {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				var listBox1 = (ListBox)host.CreateComponent(typeof(ListBox), "listBox1");
+				var listBox2 = (ListBox)host.CreateComponent(typeof(ListBox), "listBox2");
+				var manager = (BehaviorManager)host.CreateComponent(typeof(BehaviorManager), "behaviorManager1");
+				var designer = (BehaviorManagerDesigner)host.GetDesigner(manager);
+				var actions = (BehaviorManagerActionList)designer.ActionLists[0];
+				ui.Drive = form => {
+					Find<Button>(form).First(x => x.Text == "Add").PerformClick();
+					var wrapper = (BehaviorWrapper)Find<ListView>(form).Single().Items[0].Tag;
+					Assert.Same(listBox1, wrapper.Target);
+					var target = TypeDescriptor.GetProperties(wrapper)["Target"];
+					target.SetValue(wrapper, target.Converter.ConvertFrom(new EditorContextHelper(designer, target), null, "listBox2"));
+					ClickOk(form);
+					return form.DialogResult;
+				};
+				actions.EditBehaviors();
+				Assert.IsType<DragDropBehavior>(manager.GetBehaviors(listBox2).Single());
+				Assert.Empty(manager.GetBehaviors(listBox1));
+				Assert.True(listBox2.AllowDrop);
+				Assert.Single(host.Container.Components.OfType<DragDropEvents>());
+				ui.Drive = form => {
+					Find<ListView>(form).Single().Items[0].Selected = true;
+					Find<Button>(form).First(x => x.Text == "Remove").PerformClick();
+					ClickOk(form);
+					return form.DialogResult;
+				};
+				actions.EditBehaviors();
+				Assert.Empty(manager.GetAllBehaviors());
+				Assert.Empty(host.Container.Components.OfType<DragDropEvents>());
 			}
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using DevExpress.Utils.Design.Internal;
 using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design;

@@ -1,4 +1,5 @@
 using System;
+using DevExpress.Utils.Design.Internal;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

@@ -172,7 +172,7 @@ namespace DevExpress.Utils.Behavior.Design {
 			}
 			dt.RemoveUnusedComponentsDT();
 			if(componentChangeService != null)
-				componentChangeService.OnComponentChanged(componentChangeService, null, null, null);
+				componentChangeService.OnComponentChanged(manager, null, null, null);
 		}
 		public override bool ShouldSerializeValue(object component) { return false; }
 		public override System.Type ComponentType { get { return manager.GetType(); } }

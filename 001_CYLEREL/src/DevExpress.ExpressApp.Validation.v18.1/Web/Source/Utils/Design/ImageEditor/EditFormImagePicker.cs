@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors.Designer.Utils;
 using System.ComponentModel;
 

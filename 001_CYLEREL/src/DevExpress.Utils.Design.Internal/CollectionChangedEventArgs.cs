@@ -1,6 +1,6 @@
 using System;
 
-namespace DevExpress.Utils.Design {
+namespace DevExpress.Utils.Design.Internal {
 	public class CollectionChangedEventArgs : EventArgs {
 		public CollectionChangedEventArgs(object item) {
 			Item = item;

@@ -1,6 +1,6 @@
 using System;
 
-namespace DevExpress.Utils.Design {
+namespace DevExpress.Utils.Design.Internal {
 	public class SelectedItemChangedEventArgs : EventArgs {
 		public SelectedItemChangedEventArgs(object item) {
 			SelectedItem = item;

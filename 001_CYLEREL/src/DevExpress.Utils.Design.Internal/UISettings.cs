@@ -1,4 +1,4 @@
-namespace DevExpress.Utils.Design {
+namespace DevExpress.Utils.Design.Internal {
 	public class UISettings {
 		public IDXCollectionEditorPreviewControl PreviewControl { get; set; }
 	}

@@ -1,6 +1,6 @@
 using System;
 
-namespace DevExpress.Utils.Design {
+namespace DevExpress.Utils.Design.Internal {
 	public class CollectionChangingEventArgs : EventArgs {
 		public CollectionChangingEventArgs(object item) {
 			Item = item;

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace DevExpress.Utils.Design {
+namespace DevExpress.Utils.Design.Internal {
 	public interface IDXCollectionEditorPreviewControl {
 		Control Control { get; }
 		void OnCollectionChanged(CollectionChangedEventArgs args);

@@ -1,0 +1,7 @@
+namespace DevExpress.Utils.Design {
+	public enum DXImageGalleryResourceType {
+		Form,
+		Project,
+		DevExpress
+	}
+}

@@ -1,0 +1,5 @@
+namespace DevExpress.Utils.Design {
+	public class DXImagePickerFormOptions {
+		public bool AllowMultiSelect { get; set; }
+	}
+}

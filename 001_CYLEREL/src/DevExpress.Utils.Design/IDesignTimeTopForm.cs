@@ -1,0 +1,4 @@
+namespace DevExpress.Utils.Design {
+	public interface IDesignTimeTopForm {
+	}
+}
