@@ -17,6 +17,8 @@ using DevExpress.Utils.Behaviors;
 using DevExpress.Utils.DragDrop;
 using DevExpress.Utils.Design;
 using DevExpress.Utils.Svg;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.TableLayout;
 using Xunit;
 
 namespace Enterprise.Tests {
@@ -171,6 +173,51 @@ namespace Enterprise.Tests {
 				actions.EditBehaviors();
 				Assert.Empty(manager.GetAllBehaviors());
 				Assert.Empty(host.Container.Components.OfType<DragDropEvents>());
+			}
+		}
+	
+		[Fact]
+		public void TileItemTableRowsAndSpansAreEdited() {
+			var ui = new DrivingUIService();
+			using(var surface = Program.CreateSurface(NewProjectFolder(), ui)) {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				var tileControl = (TileControl)host.CreateComponent(typeof(TileControl), "tileControl1");
+				var item = (TileItem)host.CreateComponent(typeof(TileItem), "tileItem1");
+				tileControl.AddItem(item);
+				for(int i = 0; i < 3; i++)
+					item.OptionsTableLayout.Rows.Add(new TableRowDefinition());
+				item.OptionsTableLayout.Columns.Add(new TableColumnDefinition());
+				item.OptionsTableLayout.Columns.Add(new TableColumnDefinition());
+				var body = new TileItemElement { Text = "Body", RowIndex = 1, ColumnIndex = 1 };
+				item.Elements.Add(new TileItemElement { Text = "Title" });
+				item.Elements.Add(body);
+				item.OptionsTableLayout.Spans.Add(new TableSpan { RowIndex = 1, ColumnIndex = 0, RowSpan = 1, ColumnSpan = 2 });
+				ui.Drive = form => {
+					var grid = Find<DataGridView>(form).Single();
+					Action<string, int, int[]> click = (button, row, columns) => {
+						grid.ClearSelection();
+						foreach(int column in columns)
+							grid[column, row].Selected = true;
+						Find<Button>(form).First(x => x.Text == button).PerformClick();
+					};
+					click("Insert Row", 1, new[] { 0 });
+					Assert.Equal(2, body.RowIndex);
+					click("Remove Rows", 3, new[] { 0 });
+					click("Merge Cells", 1, new[] { 0, 1 });
+					click("Optimize Height", 0, new[] { 0 });
+					return DialogResult.OK;
+				};
+				((TileItemDesigner)host.GetDesigner(item)).EditTableLayout();
+				Assert.Equal(3, item.OptionsTableLayout.Rows.Count);
+				Assert.Equal(2, body.RowIndex);
+				Assert.Equal(new[] { "2 0 1 2", "1 0 1 2" }, item.OptionsTableLayout.Spans.Select(x => x.RowIndex + " " + x.ColumnIndex + " " + x.RowSpan + " " + x.ColumnSpan));
+				int height = item.ItemInfo.GetOptimizedTableSettings().ItemHeight;
+				for(int i = 0; i < 500 && item.OptionsTableLayout.Rows[1].Length.Value != 0; i++) {
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(5);
+				}
+				Assert.Equal(height, tileControl.Properties.ItemSize);
+				Assert.Equal(0, item.OptionsTableLayout.Rows[1].Length.Value);
 			}
 		}
 	}
