@@ -220,5 +220,47 @@ namespace Enterprise.Tests {
 				Assert.Equal(0, item.OptionsTableLayout.Rows[1].Length.Value);
 			}
 		}
+	
+		[Fact]
+		public void DpiAwareCollectionIsEditedAddMoveSet192DpiDelete() {
+			string dir = NewProjectFolder();
+			new Bitmap(16, 16).Save(Path.Combine(dir, "a.png"));
+			new Bitmap(16, 16).Save(Path.Combine(dir, "b.png"));
+			new Bitmap(32, 32).Save(Path.Combine(dir, "b32.png"));
+			var ui = new DrivingUIService();
+			using(var surface = Program.CreateSurface(dir, ui)) {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				var collection = (DPIAwareImageCollection)host.CreateComponent(typeof(DPIAwareImageCollection), "imageCollection1");
+				Func<string[]> names = () => collection.Images.Select(x => x.ImageInfo.Name).ToArray();
+				ui.Drive = dialog => {
+					var form = (DPIAwareImageCollectionEditorForm)dialog;
+					Func<string, Button> button = text => Find<Button>(form).First(x => x.Text == text);
+					var tree = Find<TreeView>(form).Single();
+					var grid = Find<DataGridView>(form).Single();
+					Func<string, TreeNode> node = text => tree.Nodes.Cast<TreeNode>().First(x => x.Text == text);
+					button("Load").PerformClick();
+					WhenFileDialogOpens(Path.Combine(dir, "a.png"), Path.Combine(dir, "b.png"), Path.Combine(dir, "b32.png"));
+					form.LoadMenu.Items.Single().PerformClick();
+					Assert.Equal(new[] { "a", "b", "b32" }, names());
+					Assert.Equal(2, grid.Rows.Count);
+					tree.SelectedNode = node("b");
+					button("Up").PerformClick();
+					Assert.Equal(new[] { "b", "a", "b32" }, names());
+					var drag = (EditFormTreeViewDragController)form.TreeViewDragController;
+					Rectangle from = node("b32").Bounds, to = grid.GetCellDisplayRectangle(grid.Columns.Cast<DataGridViewColumn>().Single(x => x.HeaderText.StartsWith("192 DPI")).Index, 0, false);
+					drag.BeginDrag(tree.PointToScreen(new Point(from.X + 2, from.Y + from.Height / 2)));
+					drag.DragTo(grid.PointToScreen(new Point(to.X + to.Width / 2, to.Y + to.Height / 2)));
+					drag.EndDrag(grid.PointToScreen(new Point(to.X + to.Width / 2, to.Y + to.Height / 2)));
+					Assert.Equal(new Size(32, 32), collection.Images[0].ImageList.Single(x => x.Dpi == 192).Image.Size);
+					Assert.Equal(true, grid[grid.Columns.Cast<DataGridViewColumn>().Single(x => x.HeaderText.StartsWith("192 DPI")).Index, 0].Value);
+					Assert.Equal(new[] { "192 DPI" }, node("b").Nodes.Cast<TreeNode>().Select(x => x.Text));
+					tree.SelectedNode = node("b32");
+					button("Delete").PerformClick();
+					Assert.Equal(new[] { "b", "a" }, names());
+					return DialogResult.OK;
+				};
+				((DPIAwareImageCollectionDesigner)host.GetDesigner(collection)).EditImages();
+			}
+		}
 	}
 }

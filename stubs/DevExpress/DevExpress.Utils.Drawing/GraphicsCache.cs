@@ -7,5 +7,17 @@ namespace DevExpress.Utils.Drawing {
 			Graphics = graphics;
 		}
 		public Graphics Graphics { get; private set; }
+		public Pen GetPen(Color color) {
+			return new Pen(color);
+		}
+		public Brush GetSolidBrush(Color color) {
+			return new SolidBrush(color);
+		}
+		public void DrawRectangle(Pen pen, Rectangle bounds) {
+			Graphics.DrawRectangle(pen, bounds);
+		}
+		public void FillRectangle(Brush brush, Rectangle bounds) {
+			Graphics.FillRectangle(brush, bounds);
+		}
 	}
 }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
-using DevExpress.Images;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Extensions;
@@ -22,7 +21,6 @@ using DevExpress.XtraTreeList;
 using System.ComponentModel;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.LookAndFeel;
-using DevExpress.XtraGrid.Design;
 using DevExpress.Data;
 
 namespace DevExpress.Utils.Design {

@@ -1,0 +1,8 @@
+namespace DevExpress.Utils.Design {
+	public enum EditFormDragKind {
+		None,
+		SetAwareImage,
+		UpdateAwareImage,
+		RemoveAwareImage
+	}
+}

@@ -1,0 +1,11 @@
+// Stands in for DevExpress.XtraBars.ItemClickEventArgs (DevExpress.XtraBars): the bar item that was clicked.
+using System;
+
+namespace DevExpress.XtraBars {
+	public class ItemClickEventArgs : EventArgs {
+		public ItemClickEventArgs(BarItem item) {
+			Item = item;
+		}
+		public BarItem Item { get; private set; }
+	}
+}
