@@ -18,7 +18,9 @@ namespace DesignTimeHost {
 			Application.EnableVisualStyles();
 			WindowsFormsSynchronizationContext.AutoInstall = false;
 			using(var surface = CreateSurface(args[0], new DesignerUIService())) {
-				if(Array.IndexOf(args, "--legacy") > 0) {
+				if(Array.IndexOf(args, "--components") > 0)
+					Application.Run(ComponentsWindow.Create(surface));
+				else if(Array.IndexOf(args, "--legacy") > 0) {
 					var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 					new LegacyProjectSettingsHelper(host.CreateComponent(typeof(Component))).Check(true);
 				} else {
