@@ -47,16 +47,21 @@ namespace Enterprise.Tests {
 		static void ClickOk(Form form) {
 			Find<Button>(form).First(x => x.Text == "OK").PerformClick();
 		}
-		static void WhenFileDialogOpens(params string[] fileNames) {
+		static void WhenFormOpens(string typeName, Action<Form> act) {
 			var timer = new Timer { Interval = 200 };
 			timer.Tick += (s, e) => {
-				var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "DialogForm");
+				var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == typeName);
 				if(dialog == null) return;
 				timer.Dispose();
-				Find<ComboBox>(dialog).First(x => x.DropDownStyle == ComboBoxStyle.DropDown).Text = string.Join(" ", fileNames.Select(x => "\"" + x + "\""));
-				Find<Button>(dialog).First(x => x.Text == "Open" || x.Text == "&Open").PerformClick();
+				act(dialog);
 			};
 			timer.Start();
+		}
+		static void WhenFileDialogOpens(params string[] fileNames) {
+			WhenFormOpens("DialogForm", dialog => {
+				Find<ComboBox>(dialog).First(x => x.DropDownStyle == ComboBoxStyle.DropDown).Text = string.Join(" ", fileNames.Select(x => "\"" + x + "\""));
+				Find<Button>(dialog).First(x => x.Text == "Open" || x.Text == "&Open").PerformClick();
+			});
 		}
 
 		[Fact]
@@ -71,8 +76,10 @@ namespace Enterprise.Tests {
 				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 				var collection = (SvgImageCollection)host.CreateComponent(typeof(SvgImageCollection), "svgImageCollection1");
 				var actions = (SvgImageCollectionDesignerActionList)((SvgImageCollectionDesigner)host.GetDesigner(collection)).ActionLists[0];
-				WhenFileDialogOpens(Path.Combine(dir, "add.svg"));
-				actions.LoadFromDisk();
+				for(int i = 0; i < 2; i++) {
+					WhenFileDialogOpens(Path.Combine(dir, "add.svg"));
+					actions.LoadFromDisk();
+				}
 				ui.Drive = form => {
 					var items = Find<ListBox>(form).Single();
 					Assert.Equal(new[] { "home" }, items.Items.Cast<string>());
@@ -81,6 +88,14 @@ namespace Enterprise.Tests {
 					return form.DialogResult;
 				};
 				actions.LoadFromProjectResources();
+				Assert.Equal(new[] { "add", "add1", "home" }, collection.ImageInfos.Select(x => x.Name));
+				ui.Drive = form => {
+					Find<ListView>(form).Single().Items[1].Selected = true;
+					Find<Button>(form).First(x => x.Text == "Remove").PerformClick();
+					ClickOk(form);
+					return form.DialogResult;
+				};
+				actions.Edit();
 				Assert.Equal(new[] { "add", "home" }, collection.ImageInfos.Select(x => x.Name));
 				Assert.Equal(16, collection.ImageInfos[1].Bitmap.SvgImage.Width);
 				var projectImage = (ProjectSvgImageInfo)collection.ImageInfos[1];
@@ -204,13 +219,15 @@ namespace Enterprise.Tests {
 					Assert.Equal(2, body.RowIndex);
 					click("Remove Rows", 3, new[] { 0 });
 					click("Merge Cells", 1, new[] { 0, 1 });
+					WhenFormOpens("MessageBoxForm", box => Find<Button>(box).First(x => x.Text.Replace("&", "") == "Yes").PerformClick());
+					click("Remove Rows", 2, new[] { 0 });
 					click("Optimize Height", 0, new[] { 0 });
 					return DialogResult.OK;
 				};
 				((TileItemDesigner)host.GetDesigner(item)).EditTableLayout();
-				Assert.Equal(3, item.OptionsTableLayout.Rows.Count);
-				Assert.Equal(2, body.RowIndex);
-				Assert.Equal(new[] { "2 0 1 2", "1 0 1 2" }, item.OptionsTableLayout.Spans.Select(x => x.RowIndex + " " + x.ColumnIndex + " " + x.RowSpan + " " + x.ColumnSpan));
+				Assert.Equal(2, item.OptionsTableLayout.Rows.Count);
+				Assert.Equal(new[] { "Title" }, item.Elements.Select(x => x.Text));
+				Assert.Equal(new[] { "1 0 1 2" }, item.OptionsTableLayout.Spans.Select(x => x.RowIndex + " " + x.ColumnIndex + " " + x.RowSpan + " " + x.ColumnSpan));
 				int height = item.ItemInfo.GetOptimizedTableSettings().ItemHeight;
 				for(int i = 0; i < 500 && item.OptionsTableLayout.Rows[1].Length.Value != 0; i++) {
 					Application.DoEvents();
@@ -260,6 +277,21 @@ namespace Enterprise.Tests {
 					return DialogResult.OK;
 				};
 				((DPIAwareImageCollectionDesigner)host.GetDesigner(collection)).EditImages();
+			}
+		}
+	
+		[Fact]
+		public void RemovingABehaviorTargetDropsItsBehaviorsAndEvents() {
+			var ui = new DrivingUIService { Drive = form => { Find<Button>(form).First(x => x.Text == "Add").PerformClick(); ClickOk(form); return form.DialogResult; } };
+			using(var surface = Program.CreateSurface(NewProjectFolder(), ui)) {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				var listBox = (ListBox)host.CreateComponent(typeof(ListBox), "listBox1");
+				var manager = (BehaviorManager)host.CreateComponent(typeof(BehaviorManager), "behaviorManager1");
+				((BehaviorManagerActionList)((BehaviorManagerDesigner)host.GetDesigner(manager)).ActionLists[0]).EditBehaviors();
+				Assert.Single(manager.GetBehaviors(listBox));
+				host.DestroyComponent(listBox);
+				Assert.Empty(manager.GetAllBehaviors());
+				Assert.Empty(host.Container.Components.OfType<DragDropEvents>());
 			}
 		}
 	}
