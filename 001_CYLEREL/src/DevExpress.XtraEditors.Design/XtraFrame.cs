@@ -1,13 +1,25 @@
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils.Design;
 
 namespace DevExpress.XtraEditors.Design {
 	public class XtraFrame : XtraUserControl {
 		const string GlobalStorePath = "Software\\Developer Express\\Designer\\XtraFrame";
+		static ImageList designerImages16;
 		string designerStorePath;
 		public XtraFrame() {
 			CustomMargin = new Padding(8);
+		}
+		public static ImageList DesignerImages16 {
+			get {
+				if(designerImages16 == null) {
+					designerImages16 = new ImageList { ImageSize = new Size(16, 16) };
+					for(int i = 0; i < 16; i++)
+						designerImages16.Images.Add(new Bitmap(16, 16));
+				}
+				return designerImages16;
+			}
 		}
 		public DesignerItem DesignerItem { get; private set; }
 		public object EditingObject { get; private set; }

@@ -10,6 +10,7 @@ using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Extensions;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Designer.Utils;
+using DevExpress.XtraEditors.Design;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
