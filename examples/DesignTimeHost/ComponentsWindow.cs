@@ -1,4 +1,4 @@
-// Does the part of Visual Studio's form designer that shows 001's components on the design surface with their smart-tag actions.
+// Does the part of Visual Studio's form designer that shows 001's components on the design surface with their smart-tag actions (invoked by name: Mono leaves DesignerActionMethodItem.Invoke unimplemented).
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
@@ -39,8 +39,9 @@ namespace DesignTimeHost {
 				foreach(DesignerActionList list in lists)
 					foreach(DesignerActionMethodItem item in list.GetSortedActionItems().OfType<DesignerActionMethodItem>()) {
 						var button = new Button { Text = item.DisplayName, Width = 210 };
-						DesignerActionMethodItem method = item;
-						button.Click += (s, e) => method.Invoke();
+						var method = list.GetType().GetMethod(item.MemberName);
+						var actionList = list;
+						button.Click += (s, e) => method.Invoke(actionList, null);
 						smartTags.Controls.Add(button);
 					}
 			}

@@ -70,7 +70,7 @@ namespace DevExpress.Utils.Design {
 		}
 		protected virtual void OnFirstLoad() { }
 		protected virtual bool AllowAddButtonSimpleStyle() {
-			return true;
+			return itemTypes.Length <= 1;
 		}
 		protected void InitMultiColumListViewImageList(ItemTypeInfo[] types) {
 			listView.SmallImageList.Images.Clear();
