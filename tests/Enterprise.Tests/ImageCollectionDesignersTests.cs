@@ -88,7 +88,17 @@ namespace Enterprise.Tests {
 					return form.DialogResult;
 				};
 				actions.LoadFromProjectResources();
-				Assert.Equal(new[] { "add", "add1", "home" }, collection.ImageInfos.Select(x => x.Name));
+				ui.Drive = form => {
+					var gallery = Find<ListView>(form).Single();
+					gallery.Items[2].Selected = gallery.Items[3].Selected = true;
+					ClickOk(form);
+					return form.DialogResult;
+				};
+				actions.LoadFromDXGallery();
+				Assert.Equal(new[] { "add", "add1", "home", "edit", "home" }, collection.ImageInfos.Select(x => x.Name));
+				Assert.Equal("image://images/actions/edit.svg", ((DXGallerySvgImageInfo)collection.ImageInfos[3]).Uri);
+				collection.ImageInfos.RemoveAt(4);
+				collection.ImageInfos.RemoveAt(3);
 				ui.Drive = form => {
 					Find<ListView>(form).Single().Items[1].Selected = true;
 					Find<Button>(form).First(x => x.Text == "Remove").PerformClick();

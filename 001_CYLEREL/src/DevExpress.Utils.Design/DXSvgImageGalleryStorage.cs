@@ -7,11 +7,16 @@ using DevExpress.Utils.Svg;
 namespace DevExpress.Utils.Design {
 	public class DXSvgImageGalleryStorage {
 		static readonly string[] GalleryUris = { "images/actions/add.svg", "images/actions/remove.svg", "images/actions/edit.svg", "images/navigation/home.svg" };
-		public static readonly DXSvgImageGalleryStorage Default = new DXSvgImageGalleryStorage();
+		public static readonly DXSvgImageGalleryStorage Default = CreateDefault();
 		readonly List<DXSvgImageGalleryItem> items = new List<DXSvgImageGalleryItem>();
 		public event EventHandler LoadStarted;
 		public event EventHandler LoadComplete;
 		public bool IsLoaded { get; private set; }
+		static DXSvgImageGalleryStorage CreateDefault() {
+			var storage = new DXSvgImageGalleryStorage();
+			storage.Load();
+			return storage;
+		}
 		public IList<DXSvgImageGalleryItem> Items { get { return items; } }
 		public void Load() {
 			if(IsLoaded)
