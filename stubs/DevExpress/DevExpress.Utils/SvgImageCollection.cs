@@ -1,7 +1,9 @@
 // Stands in for DevExpress.Utils.SvgImageCollection (DevExpress.Utils): a component holding named SVG images.
+using System;
 using System.ComponentModel;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing.Design;
+using System.Resources;
 using DevExpress.Utils.Svg;
 
 namespace DevExpress.Utils {
@@ -15,6 +17,9 @@ namespace DevExpress.Utils {
 		public int Count { get { return imageInfos.Count; } }
 		public void Add(string name, SvgImage image) {
 			imageInfos.Add(new SvgImageInfo(name, new SvgBitmap(image)));
+		}
+		public void Add(string name, string resourceName, Type resourceType) {
+			Add(name, (SvgImage)new ResourceManager(resourceType).GetObject(resourceName));
 		}
 		public void Clear() {
 			imageInfos.Clear();
