@@ -154,8 +154,10 @@ namespace Enterprise.Tests {
 					var tabs = Find<TabControl>(form).Single();
 					tabs.SelectedIndex = 2;
 					var gallery = Find<ListView>(form).Single();
-					while(gallery.Items.Count == 0 || gallery.Items[0].Tag == null)
+					for(int i = 0; i < 500 && (gallery.Items.Count == 0 || gallery.Items[0].Tag == null); i++) {
 						Application.DoEvents();
+						System.Threading.Thread.Sleep(10);
+					}
 					gallery.Items[0].Selected = true;
 					ClickOk(form);
 					return form.DialogResult;
