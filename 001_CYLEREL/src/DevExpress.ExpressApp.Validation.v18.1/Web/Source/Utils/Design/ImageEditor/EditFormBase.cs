@@ -5,12 +5,12 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
-using DevExpress.Images;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils.Extensions;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Designer.Utils;
+using DevExpress.XtraEditors.Design;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
@@ -22,7 +22,6 @@ using DevExpress.XtraTreeList;
 using System.ComponentModel;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.LookAndFeel;
-using DevExpress.XtraGrid.Design;
 using DevExpress.Data;
 
 namespace DevExpress.Utils.Design {
