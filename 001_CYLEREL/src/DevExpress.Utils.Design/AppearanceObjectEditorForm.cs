@@ -120,6 +120,10 @@ namespace DevExpress.Utils.Design {
 				ResultValue = viewModel.SelectedTemplateAppearance.AppearanceObject;
 			base.OnFormClosing(e);
 		}
+		protected override void OnFormClosed(FormClosedEventArgs e) {
+			NotifyHelper.CanExecuteChanged -= OnCanExecuteChanged;
+			base.OnFormClosed(e);
+		}
 		protected override void Dispose(bool disposing) {
 			if(disposing)
 				NotifyHelper.CanExecuteChanged -= OnCanExecuteChanged;
