@@ -136,6 +136,12 @@ namespace FastReport
         public bool IsAncestor { get; internal set; }
 
         /// <summary>
+        /// Gets or sets the object this one was made from (a prepared page's template page).
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Base OriginalComponent { get; set; }
+
+        /// <summary>
         /// Gets or sets the position of the object among its parent's children.
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

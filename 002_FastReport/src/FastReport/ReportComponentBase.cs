@@ -82,6 +82,16 @@ namespace FastReport
         public Hyperlink Hyperlink { get; set; } = new Hyperlink();
 
         /// <summary>
+        /// Gets or sets the name of the script method called before the object is printed.
+        /// </summary>
+        public string BeforePrintEvent { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets the name of the script method called after the object is printed.
+        /// </summary>
+        public string AfterPrintEvent { get; set; } = "";
+
+        /// <summary>
         /// Gets whether the object's fill is not transparent.
         /// </summary>
         [Browsable(false)]
