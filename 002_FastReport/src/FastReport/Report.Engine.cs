@@ -52,6 +52,12 @@ namespace FastReport
         }
 
         /// <summary>
+        /// Gets the pens and brushes the report's objects are drawn with.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public GraphicCache GraphicCache { get; } = new GraphicCache();
+
+        /// <summary>
         /// Gets or sets the permissions denied to the report script while it runs (null = none).
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

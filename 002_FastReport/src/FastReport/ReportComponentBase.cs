@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
+using FastReport.Utils;
 
 namespace FastReport
 {
@@ -107,6 +108,14 @@ namespace FastReport
         public bool HasBorder
         {
             get { return Border.Lines != BorderLines.None || Border.Shadow; }
+        }
+
+        /// <summary>
+        /// Draws the object at its place on the page.
+        /// </summary>
+        public virtual void Draw(FRPaintEventArgs e)
+        {
+            ObjectPainter.Draw(this, e);
         }
 
         /// <summary>

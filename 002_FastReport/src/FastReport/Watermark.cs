@@ -1,4 +1,7 @@
+using System;
 using System.ComponentModel;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 using System.Drawing;
 using FastReport.Utils;
 
@@ -60,6 +63,71 @@ namespace FastReport
         /// Gets or sets whether the picture is printed over the page contents.
         /// </summary>
         public bool ShowImageOnTop { get; set; }
+
+        /// <summary>
+        /// Draws the picture in the rectangle, sized as <see cref="ImageSize"/> says, with its transparency.
+        /// </summary>
+        public void DrawImage(FRPaintEventArgs e, RectangleF rect, Report report, bool isPrinting)
+        {
+            if (Image == null)
+                return;
+            float w = Image.Width * e.ScaleX;
+            float h = Image.Height * e.ScaleY;
+            RectangleF dest = rect;
+            if (ImageSize == WatermarkImageSize.Zoom)
+            {
+                float k = Math.Min(rect.Width / Image.Width, rect.Height / Image.Height);
+                dest = new RectangleF(rect.Left + (rect.Width - Image.Width * k) / 2, rect.Top + (rect.Height - Image.Height * k) / 2, Image.Width * k, Image.Height * k);
+            }
+            else if (ImageSize == WatermarkImageSize.Center)
+                dest = new RectangleF(rect.Left + (rect.Width - w) / 2, rect.Top + (rect.Height - h) / 2, w, h);
+            else if (ImageSize == WatermarkImageSize.Normal)
+                dest = new RectangleF(rect.Left, rect.Top, w, h);
+            using (ImageAttributes attributes = new ImageAttributes())
+            {
+                ColorMatrix matrix = new ColorMatrix();
+                matrix.Matrix33 = 1 - ImageTransparency;
+                attributes.SetColorMatrix(matrix);
+                if (ImageSize == WatermarkImageSize.Tile)
+                {
+                    for (float y = rect.Top; y < rect.Bottom; y += h)
+                        for (float x = rect.Left; x < rect.Right; x += w)
+                            e.Graphics.DrawImage(Image, new Rectangle((int)x, (int)y, (int)w, (int)h), 0, 0, Image.Width, Image.Height, GraphicsUnit.Pixel, attributes);
+                }
+                else
+                    e.Graphics.DrawImage(Image, new Rectangle((int)dest.X, (int)dest.Y, (int)dest.Width, (int)dest.Height), 0, 0, Image.Width, Image.Height, GraphicsUnit.Pixel, attributes);
+            }
+        }
+
+        /// <summary>
+        /// Draws the text in the middle of the rectangle, turned as <see cref="TextRotation"/> says.
+        /// </summary>
+        public void DrawText(FRPaintEventArgs e, RectangleF rect, Report report, bool isPrinting)
+        {
+            if (String.IsNullOrEmpty(Text))
+                return;
+            float angle = 0;
+            if (TextRotation == WatermarkTextRotation.Vertical)
+                angle = 270;
+            else if (TextRotation == WatermarkTextRotation.ForwardDiagonal)
+                angle = 360 - (float)(Math.Atan(rect.Height / rect.Width) * 180 / Math.PI);
+            else if (TextRotation == WatermarkTextRotation.BackwardDiagonal)
+                angle = (float)(Math.Atan(rect.Height / rect.Width) * 180 / Math.PI);
+            GraphicsState state = e.Graphics.Save();
+            e.Graphics.TranslateTransform(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
+            e.Graphics.RotateTransform(angle);
+            using (Font font = new Font(Font.FontFamily, Font.Size * e.ScaleY, Font.Style))
+            using (StringFormat format = new StringFormat())
+            {
+                SizeF size = e.Graphics.MeasureString(Text, font);
+                RectangleF textRect = new RectangleF(-size.Width / 2, -size.Height / 2, size.Width, size.Height);
+                format.Alignment = StringAlignment.Center;
+                format.LineAlignment = StringAlignment.Center;
+                using (Brush brush = TextFill.CreateBrush(textRect))
+                    e.Graphics.DrawString(Text, font, brush, textRect, format);
+            }
+            e.Graphics.Restore(state);
+        }
 
         /// <summary>
         /// Returns a copy of the watermark.

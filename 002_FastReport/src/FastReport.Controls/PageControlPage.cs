@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+
+namespace FastReport.Controls
+{
+    /// <summary>
+    /// A page of a <see cref="PageControl"/>; its Text is its name in the selector.
+    /// </summary>
+    public class PageControlPage : Panel
+    {
+        /// <summary>
+        /// Initializes the page.
+        /// </summary>
+        public PageControlPage()
+        {
+            Dock = DockStyle.Fill;
+        }
+    }
+}

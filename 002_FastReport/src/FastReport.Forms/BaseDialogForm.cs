@@ -1,0 +1,63 @@
+using System.Windows.Forms;
+using FastReport.Utils;
+
+namespace FastReport.Forms
+{
+    /// <summary>
+    /// The base of the program's dialogs: OK and Cancel buttons and the caption texts from the locale.
+    /// </summary>
+    public class BaseDialogForm : Form
+    {
+        /// <summary>The OK button.</summary>
+        protected Button btnOk;
+
+        /// <summary>The Cancel button.</summary>
+        protected Button btnCancel;
+
+        /// <summary>
+        /// Sets the captions from the locale.
+        /// </summary>
+        public virtual void Localize()
+        {
+            btnOk.Text = Res.Get("Buttons,OK");
+            btnCancel.Text = Res.Get("Buttons,Cancel");
+        }
+
+        /// <inheritdoc/>
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            Localize();
+        }
+
+        /// <summary>
+        /// Updates what depends on the screen's DPI.
+        /// </summary>
+        public virtual void UpdateDpiDependencies()
+        {
+        }
+
+        /// <summary>
+        /// Initializes the dialog.
+        /// </summary>
+        public BaseDialogForm()
+        {
+            btnOk = new Button();
+            btnOk.Size = new System.Drawing.Size(75, 23);
+            btnOk.DialogResult = DialogResult.OK;
+            btnCancel = new Button();
+            btnCancel.Size = new System.Drawing.Size(75, 23);
+            btnCancel.DialogResult = DialogResult.Cancel;
+            Controls.Add(btnOk);
+            Controls.Add(btnCancel);
+            AcceptButton = btnOk;
+            CancelButton = btnCancel;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Font = DrawUtils.DefaultFont;
+        }
+    }
+}

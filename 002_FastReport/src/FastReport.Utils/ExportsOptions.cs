@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using FastReport.Export;
+
+namespace FastReport.Utils
+{
+    /// <summary>
+    /// The exports the preview's Export menu lists: every export class of the program (a subclass of
+    /// <see cref="ExportBase"/>), each shown or hidden as the user chose; the choice is kept in the settings.
+    /// </summary>
+    public class ExportsOptions
+    {
+        private static ExportsOptions instance;
+
+        /// <summary>
+        /// An item of the Export menu: an export, or a group of them.
+        /// </summary>
+        public class ExportsTreeNode
+        {
+            /// <summary>Gets or sets the item's name: the export's class name, or the locale key of a group.</summary>
+            public string Name { get; set; }
+
+            /// <summary>Gets or sets the export class, null for a group.</summary>
+            public Type ExportType { get; set; }
+
+            /// <summary>Gets or sets the icon index, -1 for none.</summary>
+            public int ImageIndex { get; set; } = -1;
+
+            /// <summary>Gets or sets whether the item is listed.</summary>
+            public bool Enabled { get; set; } = true;
+
+            /// <summary>Gets the items of a group.</summary>
+            public List<ExportsTreeNode> Nodes { get; private set; } = new List<ExportsTreeNode>();
+
+            /// <summary>Returns the text of the menu item: the locale's name of the export, else the file filter's name.</summary>
+            public override string ToString()
+            {
+                string key = ExportType == null ? Name : "Export," + Name;
+                string text = Res.Get(key);
+                if (!text.EndsWith(" *"))
+                    return text;
+                if (ExportType != null)
+                {
+                    string filter = ((ExportBase)Activator.CreateInstance(ExportType)).FileFilter;
+                    if (filter.Contains("|"))
+                        return filter.Substring(0, filter.IndexOf('|'));
+                }
+                return Name;
+            }
+
+            /// <summary>Initializes an item.</summary>
+            public ExportsTreeNode(string name, Type exportType)
+            {
+                Name = name;
+                ExportType = exportType;
+            }
+        }
+
+        /// <summary>Gets the exports of the menu.</summary>
+        public List<ExportsTreeNode> ExportsMenu { get; private set; }
+
+        /// <summary>Gets the group of cloud storages.</summary>
+        public ExportsTreeNode CloudMenu { get; private set; }
+
+        /// <summary>Gets the group of messengers.</summary>
+        public ExportsTreeNode MessengerMenu { get; private set; }
+
+        /// <summary>
+        /// Returns the one instance, with the choices read from the settings.
+        /// </summary>
+        public static ExportsOptions GetInstance()
+        {
+            if (instance == null)
+                instance = new ExportsOptions();
+            return instance;
+        }
+
+        /// <summary>
+        /// Returns all export classes of the program, ordered by name, all listed.
+        /// </summary>
+        public List<ExportsTreeNode> DefaultExports()
+        {
+            List<ExportsTreeNode> result = new List<ExportsTreeNode>();
+            foreach (Type type in typeof(ExportBase).Assembly.GetTypes())
+            {
+                if (type.IsSubclassOf(typeof(ExportBase)) && !type.IsAbstract && type.IsPublic && type.GetConstructor(Type.EmptyTypes) != null)
+                    result.Add(new ExportsTreeNode(type.Name, type));
+            }
+            result.Sort((a, b) => String.Compare(a.Name, b.Name, StringComparison.Ordinal));
+            return result;
+        }
+
+        /// <summary>
+        /// Returns the empty group of cloud storages.
+        /// </summary>
+        public ExportsTreeNode DefaultCloud()
+        {
+            return new ExportsTreeNode("Messages,Cloud", null);
+        }
+
+        /// <summary>
+        /// Keeps the names of the hidden exports in the settings.
+        /// </summary>
+        public void SaveExportOptions()
+        {
+            XmlItem item = Config.Root.FindItem("Preview").FindItem("Exports");
+            List<string> hidden = new List<string>();
+            foreach (ExportsTreeNode node in ExportsMenu)
+            {
+                if (!node.Enabled)
+                    hidden.Add(node.Name);
+            }
+            item.SetProp("Hidden", String.Join(",", hidden.ToArray()));
+        }
+
+        private ExportsOptions()
+        {
+            ExportsMenu = DefaultExports();
+            CloudMenu = DefaultCloud();
+            MessengerMenu = new ExportsTreeNode("Messages,Messengers", null);
+            string hidden = "," + Config.Root.FindItem("Preview").FindItem("Exports").GetProp("Hidden") + ",";
+            foreach (ExportsTreeNode node in ExportsMenu)
+                node.Enabled = !hidden.Contains("," + node.Name + ",");
+        }
+    }
+}
