@@ -118,7 +118,7 @@ namespace FastReport.Design.ToolWindows
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnRefresh(object sender, EventArgs e)
     {
-      RefreshContent();
+      FillMessages();
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void MessagesView_DoubleClick(object sender, EventArgs e)
@@ -127,7 +127,7 @@ namespace FastReport.Design.ToolWindows
       if (obj.SubItems.Count > 1)
       {
         Designer.GetActiveReportTab().SwitchToCode();
-        Designer.ActiveReport.GetReportPageByAncestorReportObject().FocusInCodeEditorByPage((int)obj.SubItems[1].Tag, (int)obj.SubItems[2].Tag);
+        Designer.ActiveReport.GetCodeHelper().SetCaretPosition((int)obj.SubItems[1].Tag, (int)obj.SubItems[2].Tag);
       }
       else
       {

@@ -1,0 +1,11 @@
+using FastReport.DevComponents.DotNetBar;
+
+namespace FastReport.Controls
+{
+    /// <summary>
+    /// An item of a context menu or of a drop-down button.
+    /// </summary>
+    public class ContextMenuItem : ButtonItem, IToolbarItem
+    {
+    }
+}

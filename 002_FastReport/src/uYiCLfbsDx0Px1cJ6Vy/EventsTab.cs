@@ -1,0 +1,30 @@
+using System.ComponentModel;
+using System.Drawing;
+using FastReport.Utils;
+
+namespace uYiCLfbsDx0Px1cJ6Vy
+{
+    /// <summary>
+    /// The Properties window's tab of an object's events: the script handler names.
+    /// </summary>
+    internal class EventsTab : kTL4fCbVItkWhRU5ZER.PropertiesTab
+    {
+        /// <inheritdoc/>
+        public override string TabName
+        {
+            get { return Res.Get("Designer,ToolWindow,Properties,EventsTab"); }
+        }
+
+        /// <inheritdoc/>
+        public override Bitmap Bitmap
+        {
+            get { return Res.GetImage(79, 96); }
+        }
+
+        /// <inheritdoc/>
+        protected override bool IsTabProperty(PropertyDescriptor prop)
+        {
+            return prop.Name.EndsWith("Event") && prop.PropertyType == typeof(string);
+        }
+    }
+}
