@@ -40,6 +40,14 @@ namespace FastReport.SVG
         }
 
         /// <summary>
+        /// Returns the picture drawn at its own size, or null when there is none.
+        /// </summary>
+        public System.Drawing.Image GetImage()
+        {
+            return SvgDocument == null ? null : SvgDocument.Draw();
+        }
+
+        /// <summary>
         /// Initializes the object.
         /// </summary>
         public SVGObject()

@@ -149,9 +149,9 @@ namespace FastReport.Utils
         public static void DrawPage(ReportPage page, FRPaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            RectangleF paper = new RectangleF(0, 0, page.PaperWidth * Units.Millimeters * e.ScaleX, page.PaperHeight * Units.Millimeters * e.ScaleY);
-            using (Brush brush = page.Fill.CreateBrush(paper))
-                g.FillRectangle(brush, paper);
+            RectangleF paper = new RectangleF(0, 0, page.PaperWidth * Units.Millimeters, page.PaperHeight * Units.Millimeters);
+            using (Brush brush = page.Fill.CreateBrush(Scale(paper, e)))
+                g.FillRectangle(brush, Scale(paper, e));
             if (page.Watermark.Enabled && !page.Watermark.ShowImageOnTop)
                 page.Watermark.DrawImage(e, paper, page.Report, false);
             if (page.Watermark.Enabled && !page.Watermark.ShowTextOnTop)
@@ -165,7 +165,7 @@ namespace FastReport.Utils
                     c.Draw(e);
             }
             g.Restore(state);
-            DrawBorder(page.Border, paper, e);
+            DrawBorder(page.Border, Scale(paper, e), e);
             if (page.Watermark.Enabled && page.Watermark.ShowImageOnTop)
                 page.Watermark.DrawImage(e, paper, page.Report, false);
             if (page.Watermark.Enabled && page.Watermark.ShowTextOnTop)

@@ -24,5 +24,29 @@ namespace FastReport.Utils
                     return SystemColors.Control;
             }
         }
+
+        /// <summary>
+        /// Returns the DotNetBar style of the given UI style.
+        /// </summary>
+        public static FastReport.DevComponents.DotNetBar.eDotNetBarStyle GetDotNetBarStyle(UIStyle style)
+        {
+            return style == UIStyle.VisualStudio2012Light ? FastReport.DevComponents.DotNetBar.eDotNetBarStyle.Metro : FastReport.DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
+        }
+
+        /// <summary>
+        /// Returns the Office 2007 color scheme of the given UI style.
+        /// </summary>
+        public static FastReport.DevComponents.DotNetBar.Rendering.eOffice2007ColorScheme GetOffice2007ColorScheme(UIStyle style)
+        {
+            switch (style)
+            {
+                case UIStyle.Office2007Black:
+                    return FastReport.DevComponents.DotNetBar.Rendering.eOffice2007ColorScheme.Black;
+                case UIStyle.Office2007Silver:
+                    return FastReport.DevComponents.DotNetBar.Rendering.eOffice2007ColorScheme.Silver;
+                default:
+                    return FastReport.DevComponents.DotNetBar.Rendering.eOffice2007ColorScheme.Blue;
+            }
+        }
     }
 }

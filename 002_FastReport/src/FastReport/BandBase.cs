@@ -64,6 +64,14 @@ namespace FastReport
         /// </summary>
         public FloatCollection Guides { get; set; } = new FloatCollection();
 
+        /// <summary>
+        /// Returns the height of the caption the designer draws above each band.
+        /// </summary>
+        public static float GetHeaderHeight()
+        {
+            return 20;
+        }
+
         /// <inheritdoc/>
         public override void GetChildObjects(ObjectCollection list)
         {

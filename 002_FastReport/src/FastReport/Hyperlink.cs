@@ -27,5 +27,10 @@ namespace FastReport
         /// Gets or sets the separator of several values.
         /// </summary>
         public string ValuesSeparator { get; set; } = ";";
+
+        /// <summary>
+        /// Gets or sets the name of the report page a DetailPage hyperlink shows.
+        /// </summary>
+        public string DetailPageName { get; set; } = "";
     }
 }

@@ -146,6 +146,56 @@ namespace FastReport
         }
 
         /// <summary>
+        /// Gets the paper width in pixels.
+        /// </summary>
+        [Browsable(false)]
+        public float WidthInPixels
+        {
+            get { return (UnlimitedWidth ? UnlimitedWidthValue / Units.Millimeters : PaperWidth) * Units.Millimeters; }
+        }
+
+        /// <summary>
+        /// Gets the paper height in pixels.
+        /// </summary>
+        [Browsable(false)]
+        public float HeightInPixels
+        {
+            get { return PaperHeight * Units.Millimeters; }
+        }
+
+        /// <summary>
+        /// Gets or sets the width, in pixels, an unlimited-width page grew to when prepared.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public float UnlimitedWidthValue { get; set; }
+
+        /// <summary>
+        /// Gets whether the page is being prepared by the engine.
+        /// </summary>
+        [Browsable(false)]
+        public bool IsRunning { get; private set; }
+
+        /// <summary>
+        /// Sets whether the page is being prepared by the engine.
+        /// </summary>
+        public void SetRunning(bool value)
+        {
+            IsRunning = value;
+        }
+
+        /// <summary>
+        /// Gives the bands the width of the printable area.
+        /// </summary>
+        public void UpdateBandsWidth()
+        {
+            foreach (Base obj in AllObjects)
+            {
+                if (obj is BandBase)
+                    ((BandBase)obj).Width = Width;
+            }
+        }
+
+        /// <summary>
         /// Gets or sets the report title band.
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

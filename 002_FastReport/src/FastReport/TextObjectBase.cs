@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using FastReport.Format;
 
@@ -7,7 +10,7 @@ namespace FastReport
     /// <summary>
     /// The base of objects that print a text with expressions in brackets.
     /// </summary>
-    public class TextObjectBase : BreakableComponent
+    public class TextObjectBase : BreakableComponent, ISearchable
     {
         /// <summary>
         /// Gets or sets the text.
@@ -49,5 +52,21 @@ namespace FastReport
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public FormatBase Format { get; set; } = new GeneralFormat();
+
+        /// <inheritdoc/>
+        public CharacterRange[] SearchText(string text, bool matchCase, bool wholeWord)
+        {
+            List<CharacterRange> result = new List<CharacterRange>();
+            StringComparison comparison = matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+            int pos = 0;
+            while (text.Length > 0 && (pos = Text.IndexOf(text, pos, comparison)) >= 0)
+            {
+                int end = pos + text.Length;
+                if (!wholeWord || ((pos == 0 || !Char.IsLetterOrDigit(Text[pos - 1])) && (end == Text.Length || !Char.IsLetterOrDigit(Text[end]))))
+                    result.Add(new CharacterRange(pos, text.Length));
+                pos = end;
+            }
+            return result.Count > 0 ? result.ToArray() : null;
+        }
     }
 }

@@ -71,6 +71,7 @@ namespace FastReport
         {
             if (Image == null)
                 return;
+            rect = new RectangleF(rect.Left * e.ScaleX, rect.Top * e.ScaleY, rect.Width * e.ScaleX, rect.Height * e.ScaleY);
             float w = Image.Width * e.ScaleX;
             float h = Image.Height * e.ScaleY;
             RectangleF dest = rect;
@@ -106,6 +107,7 @@ namespace FastReport
         {
             if (String.IsNullOrEmpty(Text))
                 return;
+            rect = new RectangleF(rect.Left * e.ScaleX, rect.Top * e.ScaleY, rect.Width * e.ScaleX, rect.Height * e.ScaleY);
             float angle = 0;
             if (TextRotation == WatermarkTextRotation.Vertical)
                 angle = 270;

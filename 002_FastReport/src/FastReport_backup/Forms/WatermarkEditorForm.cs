@@ -240,29 +240,29 @@ namespace WatermarkDialogs
       MyRes res = new MyRes("Forms,WatermarkEditor");
       this.Text = res.Get("");
       enabledCheckBox.Text = res.Get("Enabled");
-      tabPage1.Text = res.Get("Image");
-      lblSizeMode.Text = res.Get("Image");
-      cbWMText.Items.AddRange(res.Get("ImageSizeModes").Split(','));
+      tabPage1.Text = res.Get("Text");
+      lblSizeMode.Text = res.Get("Text");
+      cbWMText.Items.AddRange(res.Get("Texts").Split(','));
       cbWMText.Items.Add("C#");
-      lblText.Text = res.Get("Text");
+      lblText.Text = res.Get("Rotation");
       cbrWMTextRotation.Items.AddRange(new string[]{
-				res.Get("Text45"),
-				res.Get("Text45Q"),
 				res.Get("HorizontalText"),
-				res.Get("VerticalText")
+				res.Get("VerticalText"),
+				res.Get("Text45"),
+				res.Get("Text45Q")
 			});
-      tsbSelectFont.Text = res.Get("Open");
-      tsbSelectBrush.Text = res.Get("Clear");
-      tabPage2.Text = res.Get("Text");
-      tsbOpenImage.Text = res.Get("Font");
-      tsbClearImage.Text = res.Get("Brush");
+      tsbSelectFont.Text = res.Get("Font");
+      tsbSelectBrush.Text = res.Get("Brush");
+      tabPage2.Text = res.Get("Image");
+      tsbOpenImage.Text = res.Get("Open");
+      tsbClearImage.Text = res.Get("Clear");
       lblImageSizeMode.Text = res.Get("Adjust");
       cbWMSizeMode.Items.AddRange(new string[]{
-        res.Get("Clip"),
+        res.Get("Normal"),
+        res.Get("Center"),
         res.Get("Stretch"),
         res.Get("Zoom"),
-        res.Get("Normal"),
-        res.Get("Center")
+        res.Get("Tile")
       });
       lblTransparency.Text = res.Get("Transparency");
       gbWMOptions.Text = res.Get("Position");
@@ -424,7 +424,7 @@ namespace WatermarkDialogs
       this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
       this.tabPage2.Size = new System.Drawing.Size(424, 274);
       this.tabPage2.TabIndex = 1;
-      this.tabPage2.Text = "Text";
+      this.tabPage2.Text = "Image";
       // 
       // picturesToolStrip
       // 
@@ -445,7 +445,7 @@ namespace WatermarkDialogs
       this.tsbOpenImage.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
       this.tsbOpenImage.Name = "tsbOpenImage";
       this.tsbOpenImage.Size = new System.Drawing.Size(37, 22);
-      this.tsbOpenImage.Text = "Font";
+      this.tsbOpenImage.Text = "Open";
       this.tsbOpenImage.Click += new System.EventHandler(this.tsbOpenImage_Click);
       // 
       // tsbClearImage
@@ -453,7 +453,7 @@ namespace WatermarkDialogs
       this.tsbClearImage.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
       this.tsbClearImage.Name = "tsbClearImage";
       this.tsbClearImage.Size = new System.Drawing.Size(38, 22);
-      this.tsbClearImage.Text = "Brush";
+      this.tsbClearImage.Text = "Clear";
       this.tsbClearImage.Click += new System.EventHandler(this.tsbClearImage_Click);
       // 
       // tbWMTransparency
@@ -509,7 +509,7 @@ namespace WatermarkDialogs
       this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
       this.tabPage1.Size = new System.Drawing.Size(424, 274);
       this.tabPage1.TabIndex = 0;
-      this.tabPage1.Text = "Image";
+      this.tabPage1.Text = "Text";
       // 
       // textToolStrip
       // 
@@ -530,7 +530,7 @@ namespace WatermarkDialogs
       this.tsbSelectFont.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
       this.tsbSelectFont.Name = "tsbSelectFont";
       this.tsbSelectFont.Size = new System.Drawing.Size(35, 22);
-      this.tsbSelectFont.Text = "Open";
+      this.tsbSelectFont.Text = "Font";
       this.tsbSelectFont.Click += new System.EventHandler(this.tsbSelectFont_Click);
       // 
       // tsbSelectBrush
@@ -538,7 +538,7 @@ namespace WatermarkDialogs
       this.tsbSelectBrush.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
       this.tsbSelectBrush.Name = "tsbSelectBrush";
       this.tsbSelectBrush.Size = new System.Drawing.Size(40, 22);
-      this.tsbSelectBrush.Text = "Clear";
+      this.tsbSelectBrush.Text = "Brush";
       this.tsbSelectBrush.Click += new System.EventHandler(this.tsbSelectBrush_Click);
       // 
       // cbrWMTextRotation
@@ -558,7 +558,7 @@ namespace WatermarkDialogs
       this.lblSizeMode.Name = "lblSizeMode";
       this.lblSizeMode.Size = new System.Drawing.Size(29, 13);
       this.lblSizeMode.TabIndex = 0;
-      this.lblSizeMode.Text = "Image";
+      this.lblSizeMode.Text = "Text";
       // 
       // lblText
       // 
@@ -567,7 +567,7 @@ namespace WatermarkDialogs
       this.lblText.Name = "lblText";
       this.lblText.Size = new System.Drawing.Size(48, 13);
       this.lblText.TabIndex = 4;
-      this.lblText.Text = "Text";
+      this.lblText.Text = "Rotation";
       // 
       // cbWMText
       // 

@@ -218,7 +218,7 @@ namespace PreviewUI
       using (SaveFileDialog dialog = new SaveFileDialog())
       {
         dialog.FileName = Path.GetFileNameWithoutExtension(Path.GetFileName(Report.FileName)) + ".fpx";
-        dialog.Filter = Res.Get("ReportExportFilters.FPXFilter");
+        dialog.Filter = Res.Get("ReportExportFilters,FPXFilter");
         dialog.DefaultExt = "fpx";
         if (!string.IsNullOrEmpty(GetInitialDirectory()))
           dialog.InitialDirectory = GetInitialDirectory();
@@ -243,7 +243,7 @@ namespace PreviewUI
     {
       using (OpenFileDialog dialog = new OpenFileDialog())
       {
-        dialog.Filter = Res.Get("ReportExportFilters.FPXFilter");
+        dialog.Filter = Res.Get("ReportExportFilters,FPXFilter");
         
         if (dialog.ShowDialog() == DialogResult.OK)
           LoadFromFile(dialog.FileName);
@@ -394,7 +394,7 @@ namespace PreviewUI
           if (item is BandBase)
           {
             BandBase bandBase = item as BandBase;
-            if (bandBase.HasBorder() || bandBase.HasFill())
+            if (bandBase.HasBorder || bandBase.HasFill)
             {
               TextObject textObject = new TextObject();
               textObject.Bounds = bandBase.Bounds;
@@ -428,7 +428,7 @@ namespace PreviewUI
         if (overlayReport.DesignPreviewPage())
         {
           page = (overlayReport.Pages[0] as ReportPage);
-          if (DesignerEnvironment.Settings.ShiftOverlay)
+          if (DesignerEnvironment.DesignerSettings.ShiftOverlay)
           {
             foreach (Base item2 in page.AllObjects)
             {
