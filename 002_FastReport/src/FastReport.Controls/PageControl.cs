@@ -37,6 +37,11 @@ namespace FastReport.Controls
             set { selector.SelectedIndex = value; }
         }
 
+        /// <summary>
+        /// Gets or sets the index of the page whose name is highlighted in the list (-1 = none).
+        /// </summary>
+        public int HighlightPageIndex { get; set; } = -1;
+
         /// <inheritdoc/>
         protected override void OnControlAdded(ControlEventArgs e)
         {

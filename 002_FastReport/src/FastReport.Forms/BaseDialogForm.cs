@@ -39,6 +39,14 @@ namespace FastReport.Forms
         }
 
         /// <summary>
+        /// Returns the program's picture with the given name.
+        /// </summary>
+        public System.Drawing.Bitmap GetImage(string name)
+        {
+            return Res.GetImage(name, 96);
+        }
+
+        /// <summary>
         /// Updates what depends on the screen's DPI.
         /// </summary>
         public virtual void UpdateDpiDependencies()

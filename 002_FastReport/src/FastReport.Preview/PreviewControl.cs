@@ -130,6 +130,23 @@ namespace FastReport.Preview
         }
 
         /// <summary>
+        /// Edits the watermark of the current page (or all pages) in the watermark editor.
+        /// </summary>
+        public void EditWatermark()
+        {
+            CurrentTab.EditWatermark();
+        }
+
+        /// <summary>
+        /// Edits the paper size and margins of the current page (or all pages).
+        /// </summary>
+        public void PageSetup()
+        {
+            CurrentTab.EditPageSettings();
+            UpdateStatus();
+        }
+
+        /// <summary>
         /// Runs an export on the current tab's report: its options form, then a save dialog.
         /// Returns the file written, or null when cancelled.
         /// </summary>
@@ -215,8 +232,8 @@ namespace FastReport.Preview
             AddButton("Prior", () => CurrentTab.GoToPreviousPage());
             AddButton("Next", () => CurrentTab.GoToNextPage());
             AddButton("Last", () => CurrentTab.GoToLastPage());
-            AddButton("PageSetup", () => CurrentTab.EditPageSettings());
-            AddButton("Watermark", () => CurrentTab.EditWatermark());
+            AddButton("PageSetup", PageSetup);
+            AddButton("Watermark", EditWatermark);
             AddButton("Edit", () => CurrentTab.DesignPage());
             AddButton("CopyPage", () => CurrentTab.CopyPage());
             AddButton("DeletePage", () => CurrentTab.DeletePage());

@@ -116,6 +116,22 @@ namespace FastReport.Utils
         }
 
         /// <summary>
+        /// Returns the value as text through a type converter of the given type.
+        /// </summary>
+        public static string ToString(object value, Type converterType)
+        {
+            return ((TypeConverter)Activator.CreateInstance(converterType)).ConvertToString(value);
+        }
+
+        /// <summary>
+        /// Returns the value a text stands for, through a type converter of the given type.
+        /// </summary>
+        public static object FromString(string value, Type converterType)
+        {
+            return ((TypeConverter)Activator.CreateInstance(converterType)).ConvertFromString(value);
+        }
+
+        /// <summary>
         /// Determines whether values of the type can be converted to strings and back.
         /// </summary>
         public static bool CanConvert(Type type)

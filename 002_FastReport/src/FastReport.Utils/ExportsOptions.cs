@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using FastReport.Export;
 
 namespace FastReport.Utils
 {
     /// <summary>
-    /// The exports the preview's Export menu lists: every export class of the program (a subclass of
-    /// <see cref="ExportBase"/>), each shown or hidden as the user chose; the choice is kept in the settings.
+    /// The exports the preview's Export menu lists: every export class (a public subclass of <see cref="ExportBase"/>)
+    /// of the program and of the assemblies that use it, each shown or hidden as the user chose; the choice is kept in the settings.
     /// </summary>
     public class ExportsOptions
     {
@@ -76,15 +77,20 @@ namespace FastReport.Utils
         }
 
         /// <summary>
-        /// Returns all export classes of the program, ordered by name, all listed.
+        /// Returns all export classes, ordered by name, all listed.
         /// </summary>
         public List<ExportsTreeNode> DefaultExports()
         {
             List<ExportsTreeNode> result = new List<ExportsTreeNode>();
-            foreach (Type type in typeof(ExportBase).Assembly.GetTypes())
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
-                if (type.IsSubclassOf(typeof(ExportBase)) && !type.IsAbstract && type.IsPublic && type.GetConstructor(Type.EmptyTypes) != null)
-                    result.Add(new ExportsTreeNode(type.Name, type));
+                if (assembly != typeof(ExportBase).Assembly && !Array.Exists(assembly.GetReferencedAssemblies(), a => a.Name == typeof(ExportBase).Assembly.GetName().Name))
+                    continue;
+                foreach (Type type in assembly.GetTypes())
+                {
+                    if (type.IsSubclassOf(typeof(ExportBase)) && !type.IsAbstract && type.IsVisible && type.GetConstructor(Type.EmptyTypes) != null)
+                        result.Add(new ExportsTreeNode(type.Name, type));
+                }
             }
             result.Sort((a, b) => String.Compare(a.Name, b.Name, StringComparison.Ordinal));
             return result;

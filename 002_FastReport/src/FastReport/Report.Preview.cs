@@ -14,6 +14,12 @@ namespace FastReport
         public EmailSettings EmailSettings { get; private set; } = new EmailSettings();
 
         /// <summary>
+        /// Gets the printer settings of the report.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public PrintSettings PrintSettings { get; private set; } = new PrintSettings();
+
+        /// <summary>
         /// Opens the designer on this report, which holds a prepared page to edit. Returns true when the page was changed.
         /// </summary>
         public bool DesignPreviewPage()

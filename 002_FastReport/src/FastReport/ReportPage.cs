@@ -67,6 +67,21 @@ namespace FastReport
         public System.Drawing.Printing.Duplex Duplex { get; set; } = System.Drawing.Printing.Duplex.Default;
 
         /// <summary>
+        /// Gets or sets the printer's paper source of the first page.
+        /// </summary>
+        public int FirstPageSource { get; set; } = 7;
+
+        /// <summary>
+        /// Gets or sets the printer's paper source of the pages between the first and the last.
+        /// </summary>
+        public int OtherPagesSource { get; set; } = 7;
+
+        /// <summary>
+        /// Gets or sets the printer's paper source of the last page.
+        /// </summary>
+        public int LastPageSource { get; set; } = 7;
+
+        /// <summary>
         /// Gets or sets whether the page grows in height with its contents.
         /// </summary>
         public bool UnlimitedHeight { get; set; }

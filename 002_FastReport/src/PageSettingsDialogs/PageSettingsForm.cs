@@ -96,10 +96,11 @@ namespace PageSettingsDialogs
             for (int i = 0; i < values.Length; i++)
             {
                 labels[i] = new Label() { Location = new Point(12, 15 + i * 28), Width = 100 };
-                values[i] = new NumericUpDown() { Location = new Point(120, 12 + i * 28), Width = 80, DecimalPlaces = 1, Maximum = 10000 };
+                values[i] = new NumericUpDown() { Name = "nud" + i, Location = new Point(120, 12 + i * 28), Width = 80, DecimalPlaces = 1, Maximum = 10000 };
                 Controls.Add(labels[i]);
                 Controls.Add(values[i]);
             }
+            cbLandscape.Name = "cbLandscape";
             cbLandscape.Location = new Point(12, 184);
             cbLandscape.AutoSize = true;
             cbLandscape.CheckedChanged += CbLandscape_CheckedChanged;

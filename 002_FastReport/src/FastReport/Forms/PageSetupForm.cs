@@ -335,7 +335,7 @@ namespace PageSetupDialogs
 
                 Page.Columns.Count = (int)nColumns.Value;
                 Page.Columns.Width = (float)Converter.FromString(tbColWidth.Text, typeof(UnitDisplayFormat));
-                string[] positions = tbColPositions.Text.Replace(";", "\n").Split(';');
+                string[] positions = tbColPositions.Text.Replace("\n", ";").Split(';');
                 Page.Columns.Positions.Clear();
                 
                 foreach (string s in positions)
