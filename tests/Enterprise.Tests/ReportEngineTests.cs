@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using FastReport;
 using FastReport.Data;
+using FastReport.Utils;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -120,12 +121,17 @@ namespace Enterprise.Tests
             {
                 Report report = SalesReport(csv, 0);
                 DataBand data = (DataBand)report.FindObject("Data1");
+                report.ScriptText = report.ScriptText.Replace("public class ReportScript\r\n  {\r\n",
+                    "public class ReportScript\r\n  {\r\n    private void Data1_BeforePrint(object sender, EventArgs e) { NameText.Text = \"#[Sales.Name]\"; }\r\n");
+                data.BeforePrintEvent = "Data1_BeforePrint";
                 data.Filter = "[Sales.Name] != \"Eve\" && [Sales.Name].Length == 3";
                 ((TextObject)report.FindObject("Head")).Text = "[ToWords(123.45, \"USD\")] / [ToRoman(1994)] / [2 + 3]";
                 report.Prepare();
                 List<string> texts = Texts(report.PreparedPages.GetPage(0));
                 Assert.Equal("one hundred twenty-three dollars and forty-five cents / MCMXCIV / 5", texts[0]);
-                Assert.DoesNotContain("2. Eve: 1", texts);
+                Assert.Contains("#Bob", texts);
+                Assert.DoesNotContain("#Eve", texts);
+                Assert.Contains(RegisteredObjects.Functions, m => m.Name == "ToWords");
                 Assert.Contains("Total 5", texts);
                 Assert.Equal(1m, report.Calc("[Sales.Amount] == \"7\" ? 1m : 7m"));
             }
