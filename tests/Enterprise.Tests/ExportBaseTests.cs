@@ -36,8 +36,7 @@ namespace Enterprise.Tests
                     export.Export(report, stream);
                     string[] calls = System.Text.Encoding.UTF8.GetString(stream.ToArray()).Trim().Split(',');
                     Assert.Equal(new[] { "Start", "Page 2", "PageHeader1" }, new[] { calls[0], calls[1], calls[2] });
-                    Assert.Equal("RegionFooter", calls[calls.Length - 2]);
-                    Assert.Equal("End", calls[calls.Length - 1]);
+                    Assert.Equal(new[] { "RegionFooter", "PageFooter1", "End" }, new[] { calls[calls.Length - 3], calls[calls.Length - 2], calls[calls.Length - 1] });
                 }
                 // the options are written like report objects: only those that differ from a new export's
                 using (FRWriter writer = new FRWriter())

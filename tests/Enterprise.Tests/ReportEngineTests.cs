@@ -34,6 +34,8 @@ namespace Enterprise.Tests
             report.Pages.Add(page);
             page.PageHeader = new PageHeaderBand() { Name = "PageHeader1", Height = 20 };
             page.PageHeader.Objects.Add(new TextObject() { Name = "Head", Width = 300, Height = 20, Text = "Sales, page [Page#] of [TotalPages#]" });
+            page.PageFooter = new PageFooterBand() { Name = "PageFooter1", Height = 20 };
+            page.PageFooter.Objects.Add(new TextObject() { Name = "Foot", Width = 300, Height = 20, Text = "[PageN]" });
             GroupHeaderBand region = new GroupHeaderBand() { Name = "GroupRegion", Height = 20, Condition = "[Sales.Region]" };
             region.Objects.Add(new TextObject() { Name = "RegionText", Width = 200, Height = 20, Text = "Region [Sales.Region]" });
             GroupHeaderBand city = new GroupHeaderBand() { Name = "GroupCity", Height = 20, Condition = "[Sales.City]" };
@@ -77,7 +79,7 @@ namespace Enterprise.Tests
                 Assert.Equal(new[] {
                     "Sales, page 1 of 1",
                     "Region East", "City Oslo", "1. Bob: 5", "2. Eve: 1", "Total 6",
-                    "Region West", "City Lyon", "1. Ann: 10", "2. Dan: 3", "City Nice", "1. Cid: 7", "Total 20" },
+                    "Region West", "City Lyon", "1. Ann: 10", "2. Dan: 3", "City Nice", "1. Cid: 7", "Total 20", "Page 1" },
                     Texts(report.PreparedPages.GetPage(0)).ToArray());
                 // bands are stacked one under the other
                 ReportPage page = report.PreparedPages.GetPage(0);
@@ -102,10 +104,12 @@ namespace Enterprise.Tests
                 List<string> second = Texts(report.PreparedPages.GetPage(1));
                 Assert.Equal("Sales, page 2 of 2", second[0]);
                 Assert.Contains("Total 60", second);
-                // nothing runs past the printable area of the first page
+                Assert.Equal("Page 2", second[second.Count - 1]);
+                // the page footer sits at the bottom of the printable area; the data bands stop above it
                 ReportPage first = report.PreparedPages.GetPage(0);
-                BandBase last = first.Bands[first.Bands.Count - 1];
-                Assert.True(last.Bottom <= first.Height);
+                BandBase footer = first.Bands[first.Bands.Count - 1];
+                Assert.Equal(first.Height - 20, footer.Top, 2);
+                Assert.True(first.Bands[first.Bands.Count - 2].Bottom <= footer.Top);
             }
             finally
             {
@@ -155,7 +159,7 @@ namespace Enterprise.Tests
                 loaded.LoadPrepared(fpx);
                 Assert.Equal(2, loaded.PreparedPages.Count);
                 Assert.Equal(Texts(report.PreparedPages.GetPage(1)), Texts(loaded.PreparedPages.GetPage(1)));
-                Assert.IsType<GroupFooterBand>(loaded.PreparedPages.GetPage(1).Bands[loaded.PreparedPages.GetPage(1).Bands.Count - 1]);
+                Assert.IsType<GroupFooterBand>(loaded.PreparedPages.GetPage(1).Bands[loaded.PreparedPages.GetPage(1).Bands.Count - 2]);
             }
             finally
             {

@@ -86,9 +86,19 @@ namespace FastReport.Utils
             {
                 if (assembly != typeof(ExportBase).Assembly && !Array.Exists(assembly.GetReferencedAssemblies(), a => a.Name == typeof(ExportBase).Assembly.GetName().Name))
                     continue;
-                foreach (Type type in assembly.GetTypes())
+                Type[] types;
+                try
                 {
-                    if (type.IsSubclassOf(typeof(ExportBase)) && !type.IsAbstract && type.IsVisible && type.GetConstructor(Type.EmptyTypes) != null)
+                    types = assembly.GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    // the types whose dependencies are missing are left out
+                    types = e.Types;
+                }
+                foreach (Type type in types)
+                {
+                    if (type != null && type.IsSubclassOf(typeof(ExportBase)) && !type.IsAbstract && type.IsVisible && type.GetConstructor(Type.EmptyTypes) != null)
                         result.Add(new ExportsTreeNode(type.Name, type));
                 }
             }
