@@ -937,6 +937,7 @@ namespace FastReport
             {
                 AddBand(PrepareBand(band));
                 ResetTotals(band);
+                OutputBand(band.Child);
             }
         }
 
