@@ -158,18 +158,19 @@ namespace Enterprise.Tests
                 page.ReportTitle.Child = new ChildBand() { Name = "TitleChild", Height = 20 };
                 page.ReportTitle.Child.Objects.Add(new TextObject() { Name = "ChildText", Width = 100, Height = 20, Text = "child" });
                 page.Overlay = new OverlayBand() { Name = "Overlay1", Height = 20 };
-                page.Overlay.Objects.Add(new TextObject() { Name = "OverlayText", Width = 100, Height = 20, Text = "overlay" });
+                page.Overlay.Objects.Add(new TextObject() { Name = "OverlayText", Width = 100, Height = 20, Text = "overlay [SubCount]" });
                 ReportPage sub = new ReportPage() { Name = "Page2" };
                 report.Pages.Add(sub);
                 DataBand subData = new DataBand() { Name = "SubData", Height = 20, DataSource = report.GetDataSource("Sales"), Filter = "[Sales.Region] == \"East\"" };
                 subData.Objects.Add(new TextObject() { Name = "SubText", Width = 100, Height = 20, Text = "[Sales.Name]" });
                 sub.Bands.Add(subData);
+                report.Dictionary.Totals.Add(new Total() { Name = "SubCount", TotalType = TotalType.Count, Evaluator = subData });
                 page.ReportSummary = new ReportSummaryBand() { Name = "Summary", Height = 20 };
                 page.ReportSummary.Objects.Add(new SubreportObject() { Name = "Subreport1", Left = 50, Width = 100, Height = 20, ReportPage = sub });
                 report.Prepare();
                 Assert.Equal(1, report.PreparedPages.Count);
                 ReportPage prepared = report.PreparedPages.GetPage(0);
-                Assert.Equal(new[] { "child", "Sales, page 1 of 1", "Bob", "Eve", "Page 1", "overlay" }, Texts(prepared).ToArray());
+                Assert.Equal(new[] { "child", "Sales, page 1 of 1", "Bob", "Eve", "Page 1", "overlay 2" }, Texts(prepared).ToArray());
                 BandBase bob = prepared.Bands[4];
                 Assert.Equal(new System.Drawing.PointF(50, 60), new System.Drawing.PointF(bob.Left, bob.Top));
             }

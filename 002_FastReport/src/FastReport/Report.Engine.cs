@@ -703,6 +703,8 @@ namespace FastReport
 
         private void RunPages()
         {
+            totalValues.Clear();
+            absRowNo = 0;
             foreach (PageBase page in Pages)
             {
                 ReportPage rp = page as ReportPage;
