@@ -138,6 +138,7 @@ namespace FastReport
         /// Gets or sets the watermark.
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [Editor(typeof(WatermarkEditors.WatermarkEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public Watermark Watermark { get; set; } = new Watermark();
 
         /// <summary>
