@@ -9,7 +9,7 @@ namespace FastReport
     /// The base of all report objects: a name, a parent, child objects and the report file serialization.
     /// </summary>
     [ToolboxItem(false)]
-    public abstract class Base : Component, IFRSerializable
+    public abstract partial class Base : Component, IFRSerializable, IParent
     {
         private string name = "";
         private Base parent;
@@ -134,6 +134,12 @@ namespace FastReport
         /// </summary>
         [Browsable(false)]
         public bool IsAncestor { get; internal set; }
+
+        /// <summary>
+        /// Gets or sets the object this one was made from (a prepared page's template page).
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Base OriginalComponent { get; set; }
 
         /// <summary>
         /// Gets or sets the position of the object among its parent's children.

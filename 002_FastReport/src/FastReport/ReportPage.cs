@@ -67,6 +67,21 @@ namespace FastReport
         public System.Drawing.Printing.Duplex Duplex { get; set; } = System.Drawing.Printing.Duplex.Default;
 
         /// <summary>
+        /// Gets or sets the printer's paper source of the first page.
+        /// </summary>
+        public int FirstPageSource { get; set; } = 7;
+
+        /// <summary>
+        /// Gets or sets the printer's paper source of the pages between the first and the last.
+        /// </summary>
+        public int OtherPagesSource { get; set; } = 7;
+
+        /// <summary>
+        /// Gets or sets the printer's paper source of the last page.
+        /// </summary>
+        public int LastPageSource { get; set; } = 7;
+
+        /// <summary>
         /// Gets or sets whether the page grows in height with its contents.
         /// </summary>
         public bool UnlimitedHeight { get; set; }
@@ -123,6 +138,7 @@ namespace FastReport
         /// Gets or sets the watermark.
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [Editor(typeof(WatermarkEditors.WatermarkEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public Watermark Watermark { get; set; } = new Watermark();
 
         /// <summary>
@@ -143,6 +159,56 @@ namespace FastReport
         {
             get { return (PaperHeight - TopMargin - BottomMargin) * Units.Millimeters; }
             set { }
+        }
+
+        /// <summary>
+        /// Gets the paper width in pixels.
+        /// </summary>
+        [Browsable(false)]
+        public float WidthInPixels
+        {
+            get { return (UnlimitedWidth ? UnlimitedWidthValue / Units.Millimeters : PaperWidth) * Units.Millimeters; }
+        }
+
+        /// <summary>
+        /// Gets the paper height in pixels.
+        /// </summary>
+        [Browsable(false)]
+        public float HeightInPixels
+        {
+            get { return PaperHeight * Units.Millimeters; }
+        }
+
+        /// <summary>
+        /// Gets or sets the width, in pixels, an unlimited-width page grew to when prepared.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public float UnlimitedWidthValue { get; set; }
+
+        /// <summary>
+        /// Gets whether the page is being prepared by the engine.
+        /// </summary>
+        [Browsable(false)]
+        public bool IsRunning { get; private set; }
+
+        /// <summary>
+        /// Sets whether the page is being prepared by the engine.
+        /// </summary>
+        public void SetRunning(bool value)
+        {
+            IsRunning = value;
+        }
+
+        /// <summary>
+        /// Gives the bands the width of the printable area.
+        /// </summary>
+        public void UpdateBandsWidth()
+        {
+            foreach (Base obj in AllObjects)
+            {
+                if (obj is BandBase)
+                    ((BandBase)obj).Width = Width;
+            }
         }
 
         /// <summary>
