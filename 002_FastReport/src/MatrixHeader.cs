@@ -70,13 +70,13 @@ namespace FastReport.AdvMatrix {
                 HeaderNode node = parentNode.GetOrAddChild(child);
                 cells.Add(node);
                 if ((matrix.DataSource != null)) {
-                    node.xgeLidc7qHe(matrix.DataSource.CurrentRowNo);
+                    node.SetLevel(matrix.DataSource.CurrentRowNo);
                 }
                 if ((node.Index == 0)) {
                     node.Index = NextIndex();
                 }
                 if ((child.GetRowSortSource() != null)) {
-                    child.GetRowSortSource().rklLboet5HZ(node.Index, 0, matrix.Report.Calc(child.GetRowSortSource().Expression));
+                    child.GetRowSortSource().AddValue(node.Index, 0, matrix.Report.Calc(child.GetRowSortSource().Expression));
                 }
                 FillCellList(child, node, cells);
             }
@@ -118,7 +118,7 @@ namespace FastReport.AdvMatrix {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void PrepareDescriptors(HeaderDescriptor parent) {
-            parent.PtPLOtar5kr();
+            parent.InitSortByTotalFunc();
             foreach (HeaderDescriptor child in parent.Items) {
                 PrepareDescriptors(child);
             }

@@ -47,8 +47,8 @@ namespace AdvMatrixFormulas
         {
             FindTextArgs args = new FindTextArgs();
             args.Text = new FastString(expression);
-            args.OpenBracket = "[";
-            args.CloseBracket = "]";
+            args.OpenBracket = "(";
+            args.CloseBracket = ")";
 
             while (args.StartIndex < args.Text.Length)
             {
@@ -92,7 +92,7 @@ namespace AdvMatrixFormulas
                 else
                 {
                     // process the other brackets recursively
-                    string s = "[" + ProcessExpression(args.FoundText, variables, specialFunctions) + "]";
+                    string s = "(" + ProcessExpression(args.FoundText, variables, specialFunctions) + ")";
                     args.Text.Remove(args.StartIndex, args.EndIndex - args.StartIndex);
                     args.Text.Insert(args.StartIndex, s);
                     args.StartIndex += s.Length;
@@ -129,7 +129,7 @@ namespace AdvMatrixFormulas
                 if (expr == null)
                     break;
 
-                expr = ProcessExpression(expr, cell.drfL7MmWeim(), cell.SpecialFunctions);
+                expr = ProcessExpression(expr, cell.GetAggregates(), cell.SpecialFunctions);
                 cell.GetExpressionTexts().Add(expr);
                 expr = designTimeValues[0] + expr + designTimeValues[1];
 

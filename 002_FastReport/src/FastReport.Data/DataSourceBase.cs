@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using FastReport.AdvMatrix;
+
 namespace FastReport.Data
 {
     /// <summary>
@@ -9,6 +13,75 @@ namespace FastReport.Data
         public override bool CanContain(Base child)
         {
             return child is Column && !(child is DataSourceBase);
+        }
+
+        private List<object> rows = new List<object>();
+
+        /// <summary>
+        /// Gets or sets the number of the current row.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public int CurrentRowNo { get; set; }
+
+        /// <summary>
+        /// Gets the current row, or null past the last one.
+        /// </summary>
+        [Browsable(false)]
+        public object CurrentRow
+        {
+            get { return CurrentRowNo >= 0 && CurrentRowNo < rows.Count ? rows[CurrentRowNo] : null; }
+        }
+
+        /// <summary>
+        /// Gets a value indicating that the current row is not past the last one.
+        /// </summary>
+        [Browsable(false)]
+        public bool HasMoreRows
+        {
+            get { return CurrentRowNo < rows.Count; }
+        }
+
+        /// <summary>
+        /// Reads the rows that pass the filter expression and goes to the first.
+        /// </summary>
+        public void Init(string filter)
+        {
+            rows.Clear();
+            LoadRows(rows);
+            if (!string.IsNullOrEmpty(filter))
+            {
+                List<object> passed = new List<object>();
+                for (CurrentRowNo = 0; CurrentRowNo < rows.Count; CurrentRowNo++)
+                {
+                    if ((bool)Report.Calc(filter))
+                        passed.Add(rows[CurrentRowNo]);
+                }
+                rows = passed;
+            }
+            CurrentRowNo = 0;
+        }
+
+        /// <summary>
+        /// Goes to the next row.
+        /// </summary>
+        public void Next()
+        {
+            CurrentRowNo++;
+        }
+
+        /// <summary>
+        /// Returns the value of the named column in the current row.
+        /// </summary>
+        public virtual object GetValue(string column)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Adds the data rows to the list.
+        /// </summary>
+        protected virtual void LoadRows(List<object> rows)
+        {
         }
 
         /// <summary>

@@ -51,6 +51,26 @@ namespace FastReport.Data
             }
         }
 
+        /// <inheritdoc/>
+        protected override void LoadRows(System.Collections.Generic.List<object> rows)
+        {
+            if (Table != null)
+            {
+                foreach (DataRow row in Table.Rows)
+                    rows.Add(row);
+            }
+        }
+
+        /// <inheritdoc/>
+        public override object GetValue(string column)
+        {
+            DataRow row = CurrentRow as DataRow;
+            Column c = Columns.FindByAlias(column) ?? Columns.FindByName(column);
+            if (row == null || c == null)
+                return null;
+            return row[c.Name];
+        }
+
         /// <summary>
         /// Initializes the data source.
         /// </summary>

@@ -1,5 +1,8 @@
 using System.ComponentModel;
 using System.Drawing;
+using FastReport.AdvMatrix;
+using FastReport.Code;
+using FastReport.Utils;
 
 namespace FastReport.Table
 {
@@ -136,6 +139,111 @@ namespace FastReport.Table
         public override void RemoveChild(Base child)
         {
             Objects.Remove(child);
+        }
+
+        private TableCellData cellData;
+        private object value;
+        private object[] savedState;
+
+        /// <summary>
+        /// Gets the data the matrix objects keep for this cell.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TableCellData CellData
+        {
+            get
+            {
+                if (cellData == null)
+                    cellData = new TableCellData(this);
+                return cellData;
+            }
+        }
+
+        /// <summary>
+        /// Gets the value of the cell.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public object Value
+        {
+            get { return value; }
+        }
+
+        /// <summary>
+        /// Sets the value of the cell.
+        /// </summary>
+        public void SetValue(object value)
+        {
+            this.value = value;
+        }
+
+        /// <summary>
+        /// Returns the value as the cell's format shows it.
+        /// </summary>
+        public string FormatValue(object value)
+        {
+            return Format.FormatValue(value);
+        }
+
+        /// <summary>
+        /// Saves the text, value and appearance, so that building a result cell can change them.
+        /// </summary>
+        public void SaveState()
+        {
+            savedState = new object[] { Text, AllowExpressions, value, Fill, Border, TextFill, Font };
+        }
+
+        /// <summary>
+        /// Restores what <see cref="SaveState"/> saved.
+        /// </summary>
+        public void RestoreState()
+        {
+            if (savedState == null)
+                return;
+            Text = (string)savedState[0];
+            AllowExpressions = (bool)savedState[1];
+            value = savedState[2];
+            Fill = (FillBase)savedState[3];
+            Border = (Border)savedState[4];
+            TextFill = (FillBase)savedState[5];
+            Font = (Font)savedState[6];
+            savedState = null;
+        }
+
+        /// <summary>
+        /// Applies the even style, if the cell has one.
+        /// </summary>
+        public void ApplyEvenStyle()
+        {
+            if (Report == null || string.IsNullOrEmpty(EvenStyle))
+                return;
+            int index = Report.Styles.IndexOf(EvenStyle);
+            if (index != -1)
+                ApplyStyle(Report.Styles[index]);
+        }
+
+        /// <summary>
+        /// Evaluates the [expressions] of the text, when the cell allows expressions.
+        /// </summary>
+        public void GetData()
+        {
+            if (!AllowExpressions || Report == null || string.IsNullOrEmpty(Text))
+                return;
+            string[] brackets = Brackets.Split(',');
+            FindTextArgs args = new FindTextArgs();
+            args.Text = new FastString(Text);
+            args.OpenBracket = brackets[0];
+            args.CloseBracket = brackets[1];
+            while (CodeUtils.GetExpression(args, true) != null)
+            {
+                object result = Report.Calc(args.FoundText);
+                string s = Format.FormatValue(result);
+                args.Text.Remove(args.StartIndex, args.EndIndex - args.StartIndex);
+                args.Text.Insert(args.StartIndex, s);
+                args.StartIndex += s.Length;
+                if (args.Text.Length == s.Length)
+                    value = result;
+            }
+            Text = args.Text.ToString();
         }
 
         /// <summary>

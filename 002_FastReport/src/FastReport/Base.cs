@@ -9,7 +9,7 @@ namespace FastReport
     /// The base of all report objects: a name, a parent, child objects and the report file serialization.
     /// </summary>
     [ToolboxItem(false)]
-    public abstract class Base : Component, IFRSerializable
+    public abstract partial class Base : Component, IFRSerializable
     {
         private string name = "";
         private Base parent;

@@ -65,6 +65,12 @@ namespace FastReport
         public string FileName { get; set; } = "";
 
         /// <summary>
+        /// Gets or sets a value indicating that the report is open in the designer.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool IsDesigning { get; set; }
+
+        /// <summary>
         /// Makes sure the program's classes and resources are ready.
         /// </summary>
         public static void EnsureInit()

@@ -84,7 +84,7 @@ namespace TopNMatrixHelpers
             //add top n values to all data rows
             foreach (HeaderNode row in matrix.Data.Rows.Data.GetCellNodes())
                 foreach (HeaderNode column2 in group)
-                    foreach (AggregateItem cell in matrix.Data.GetCells().GetAggregates())
+                    foreach (AggregateItem cell in matrix.Data.GetDataProcessor().GetExpressions())
                         cell.MergeCells(column2.Index, row.Index, total.Index, row.Index);
         }
 
@@ -94,7 +94,7 @@ namespace TopNMatrixHelpers
             //add top n values to all data columns
             foreach (HeaderNode column in matrix.Data.Columns.Data.GetCellNodes())
                 foreach (HeaderNode row2 in group)
-                    foreach (AggregateItem cell in matrix.Data.GetCells().GetAggregates())
+                    foreach (AggregateItem cell in matrix.Data.GetDataProcessor().GetExpressions())
                         cell.MergeCells(column.Index, row2.Index, column.Index, total.Index);
         }
 

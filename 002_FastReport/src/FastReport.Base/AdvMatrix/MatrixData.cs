@@ -86,7 +86,7 @@ namespace FastReport.AdvMatrix
 
         internal bool IsEmpty()
         {
-            return Columns.Data.GetLeafItems().Count == 0;
+            return Columns.Data.Children().Count == 0;
         }
 
         internal string[] GetHeaderNames()

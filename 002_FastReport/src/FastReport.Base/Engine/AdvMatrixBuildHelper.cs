@@ -76,7 +76,7 @@ namespace MatrixLayout
 
             cell.SaveState();
             if (addButtons)
-                cell.AddButtonsToCell();
+                cell.ApplyEvenStyle();
 
             object value = data.Value;
             if (value != null)
@@ -112,7 +112,7 @@ namespace MatrixLayout
                     if (c is MatrixCollapseButton)
                     {
                         MatrixCollapseButton collapseButton = c as MatrixCollapseButton;
-                        foreach (HeaderCellList e in collapseButton.GetExpandInfo(data))
+                        foreach (HeaderCellList e in collapseButton.GetTargetLevels(data))
                         {
                             collapseButton.Collapsed = !e.Visible;
                             break;
@@ -152,7 +152,7 @@ namespace MatrixLayout
         {
             c.SaveState();
             if (evenRow)
-                c.AddButtonsToCell();
+                c.ApplyEvenStyle();
 
             MatrixCells.MatrixCell cellInfo = TableCellMatrixExtensions.GetCellData(c);
             CellKind type = cellInfo.GetKind();
@@ -164,9 +164,9 @@ namespace MatrixLayout
                     c.Text = cellInfo.Text;
                     break;
 
-                case CellKind.Field:
-                    c.SetValue(cellInfo.GetFieldDescriptors()[0].GetData(
-                            matrixObject.Data.Context.ColumnNode.Index, matrixObject.Data.Context.RowNode.Index));
+                case CellKind.Aggregate:
+                    c.SetValue(cellInfo.GetAggregates()[0].GetValue(
+                            matrixObject.Data.Context.ColumnHeader.Index, matrixObject.Data.Context.RowHeader.Index));
                     c.Text = c.FormatValue(c.Value);
                     break;
 
@@ -379,9 +379,9 @@ namespace MatrixLayout
                     matrixObject.RowValues = r.Values;
                     TableCellData cellData = resultTable.GetCellData(matrixObject.ColumnIndex + cornerWidth, matrixObject.RowIndex + cornerHeight);
                     TableCell cellTemplate = matrixObject[c.Descriptor.GetTableColumn().Index, r.Descriptor.GetTableRow().Index];
-                    matrixObject.Data.Context.Cell = TableCellMatrixExtensions.GetCellData(cellTemplate);
-                    matrixObject.Data.Context.ColumnNode = c;
-                    matrixObject.Data.Context.RowNode = r;
+                    matrixObject.Data.Context.Data = TableCellMatrixExtensions.GetCellData(cellTemplate);
+                    matrixObject.Data.Context.ColumnHeader = c;
+                    matrixObject.Data.Context.RowHeader = r;
 
                     if (matrixObject.DataSource != null)
                         matrixObject.DataSource.CurrentRowNo = (matrixObject.DataRowPriority == HeaderPriority.Columns ? c.GetLevel() : r.GetLevel());

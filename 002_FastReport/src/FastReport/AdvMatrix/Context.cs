@@ -57,7 +57,7 @@ namespace FastReport.AdvMatrix
         {
             if (Data == null)
                 return null;
-            CurrentCell = Data.GetAggregates().Find(aggregateName, expression);
+            CurrentCell = Data.GetAggregates().FindAggregate(aggregateName, expression);
             if (CurrentCell == null)
                 return null;
             return GetCellValue(ColumnHeader.Index, RowHeader.Index);

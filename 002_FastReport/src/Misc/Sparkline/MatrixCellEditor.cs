@@ -22,7 +22,7 @@ namespace HeaderDescriptorTools
     public static bool HasOnlyBlankChild(this HeaderDescriptor descr)
     {
       descr = descr.GetRootHeader();
-      return descr.GetHeadersList().Count == 1 && !descr.Items[0].HasExpression() && string.IsNullOrEmpty(descr.Items[0].DisplayText);
+      return descr.AllItems().Count == 1 && !descr.Items[0].HasExpression() && string.IsNullOrEmpty(descr.Items[0].DisplayText);
     }
 
     public static string[] GetParentCollapseNames(this HeaderDescriptor descr)
@@ -66,7 +66,7 @@ namespace HeaderDescriptorTools
     public static string[] GetDataItemNames(this HeaderDescriptor descr)
     {
       List<string> list = new List<string>();
-      foreach (AggregateItem item in descr.Matrix.Data.GetAggregates().GetItems())
+      foreach (AggregateItem item in descr.Matrix.Data.GetDataProcessor().GetExpressions())
       {
         list.Add(item.ToString());
       }
@@ -76,7 +76,7 @@ namespace HeaderDescriptorTools
     public static string GenerateUniqueName(this HeaderDescriptor descr, string name)
     {
       Hashtable hash = new Hashtable();
-      foreach (HeaderDescriptor desc in descr.GetRootHeader().GetHeadersList())
+      foreach (HeaderDescriptor desc in descr.GetRootHeader().AllItems())
       {
         hash[desc.Name] = 1;
       }

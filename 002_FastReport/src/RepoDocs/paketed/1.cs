@@ -108,14 +108,14 @@ namespace MatrixTableCells
         internal static HeaderDescriptor GetHeaderDescriptor(this TableCell cell)
         {
             AdvMatrixObject matrix = cell.Table as AdvMatrixObject;
-            foreach (HeaderDescriptor descriptor in matrix.Data.Columns.Descriptor.hj9LOWmESSN())
+            foreach (HeaderDescriptor descriptor in matrix.Data.Columns.Descriptor.AllItems())
             {
                 if (descriptor.GetTableCell() == cell)
                 {
                     return descriptor;
                 }
             }
-            foreach (HeaderDescriptor descriptor2 in matrix.Data.Rows.Descriptor.hj9LOWmESSN())
+            foreach (HeaderDescriptor descriptor2 in matrix.Data.Rows.Descriptor.AllItems())
             {
                 if (descriptor2.GetTableCell() == cell)
                 {
@@ -132,7 +132,7 @@ namespace MatrixTableCells
             {
                 name = name.Substring(1, name.Length - 2);
             }
-            return ColumnLookup.lRbhGSfQxbE(report.Dictionary, name);
+            return ColumnLookup.FindColumn(report.Dictionary, name);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -161,10 +161,10 @@ namespace MatrixTableCells
             if (kind == CellKinds.CellKind.Data)
             {
                 MatrixCell data = GetCellData(cell);
-                if ((data != null) && (data.drfL7MmWeim().Count > 0))
+                if ((data != null) && (data.GetAggregates().Count > 0))
                 {
                     string str = cell.Text;
-                    foreach (AggregateItem item in data.drfL7MmWeim())
+                    foreach (AggregateItem item in data.GetAggregates())
                     {
                         Column column = FindColumn(cell.Report, item.Expression);
                         if (column != null)
@@ -293,9 +293,9 @@ namespace MatrixTableCells
             }
             else
             {
-                if (data.drfL7MmWeim().Count == 1)
+                if (data.GetAggregates().Count == 1)
                 {
-                    AggregateItem item = data.drfL7MmWeim()[0];
+                    AggregateItem item = data.GetAggregates()[0];
                     if (item.Expression == expression)
                     {
                         return;
@@ -314,9 +314,9 @@ namespace MatrixTableCells
         public static void RenameColumnReference(this TableCell cell, string aggregateName)
         {
             MatrixCell data = GetCellData(cell);
-            if (data.drfL7MmWeim().Count == 1)
+            if (data.GetAggregates().Count == 1)
             {
-                AggregateItem item = data.drfL7MmWeim()[0];
+                AggregateItem item = data.GetAggregates()[0];
                 string str = item.GetAggregateName() + StringTable.J1xn0ktl0sW(0x190e) + item.Expression + StringTable.J1xn0ktl0sW(0x1914);
                 string str2 = aggregateName + StringTable.J1xn0ktl0sW(0x190e) + item.Expression + StringTable.J1xn0ktl0sW(0x1914);
                 if (str != str2)
@@ -335,7 +335,7 @@ namespace MatrixTableCells
             MatrixCell data = GetCellData(cell);
             if (data.GetKind() == CellValueSources.CellKind.Aggregate)
             {
-                AggregateItem item = data.drfL7MmWeim()[0];
+                AggregateItem item = data.GetAggregates()[0];
                 if (prefix != StringTable.J1xn0ktl0sW(0x125A2))
                 {
                     cell.Text = (StringTable.J1xn0ktl0sW(0x1834) + prefix) + StringTable.J1xn0ktl0sW(0x190e) + item.GetAggregateName() + StringTable.J1xn0ktl0sW(0x190e) + item.Expression + StringTable.J1xn0ktl0sW(0x6E37E);
@@ -365,9 +365,9 @@ namespace MatrixTableCells
         {
             HeaderDescriptor descriptor = HeaderDescriptorExtensions.WrapChildren(source, new HeaderDescriptor());
             MatrixCell data = GetCellData(cell);
-            if (data.drfL7MmWeim().Count > 0)
+            if (data.GetAggregates().Count > 0)
             {
-                descriptor.DisplayText = GetDisplayText(cell.Report, data.drfL7MmWeim()[0].Expression);
+                descriptor.DisplayText = GetDisplayText(cell.Report, data.GetAggregates()[0].Expression);
             }
             return descriptor;
         }
@@ -398,7 +398,7 @@ namespace MatrixTableCells
             TableRow row = matrix.Rows[cell.Address.Y];
             foreach (HeaderDescriptor descriptor in matrix.Data.Rows.Descriptor.GetLeafItems())
             {
-                if (descriptor.ueuLOMTabkA() == row)
+                if (descriptor.GetTableRow() == row)
                 {
                     if (descriptor.HasExpression())
                     {
@@ -417,11 +417,11 @@ namespace MatrixTableCells
             matrix.BuildTemplate();
             foreach (HeaderDescriptor descriptor in matrix.Data.Rows.Descriptor.GetLeafItems())
             {
-                TableCell cell = matrix[header.GetTableColumn().Index, descriptor.ueuLOMTabkA().Index];
+                TableCell cell = matrix[header.GetTableColumn().Index, descriptor.GetTableRow().Index];
                 cell.Text = StringTable.J1xn0ktl0sW(0x6E368) + source.Text + StringTable.J1xn0ktl0sW(0x6E376);
                 cell.Format = source.Format;
             }
-            matrix.C7ILGTVLA27(true);
+            matrix.UpdateCells(true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -431,11 +431,11 @@ namespace MatrixTableCells
             matrix.BuildTemplate();
             foreach (HeaderDescriptor descriptor in matrix.Data.Columns.Descriptor.GetLeafItems())
             {
-                TableCell cell = matrix[descriptor.GetTableColumn().Index, header.ueuLOMTabkA().Index];
+                TableCell cell = matrix[descriptor.GetTableColumn().Index, header.GetTableRow().Index];
                 cell.Text = StringTable.J1xn0ktl0sW(0x6E368) + source.Text + StringTable.J1xn0ktl0sW(0x6E376);
                 cell.Format = source.Format;
             }
-            matrix.C7ILGTVLA27(true);
+            matrix.UpdateCells(true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -444,7 +444,7 @@ namespace MatrixTableCells
             HeaderDescriptor descriptor = FindColumnDescriptor(cell);
             if (descriptor != null)
             {
-                HeaderDescriptor descriptor2 = HeaderDescriptorExtensions.xOmLen74Prx(descriptor, new HeaderDescriptor());
+                HeaderDescriptor descriptor2 = HeaderDescriptorExtensions.InsertAfter(descriptor, new HeaderDescriptor());
                 ApplyToColumn(GetMatrix(cell), descriptor2, source);
             }
         }
@@ -477,7 +477,7 @@ namespace MatrixTableCells
             HeaderDescriptor descriptor = FindRowDescriptor(cell);
             if (descriptor != null)
             {
-                HeaderDescriptor descriptor2 = HeaderDescriptorExtensions.xOmLen74Prx(descriptor, new HeaderDescriptor());
+                HeaderDescriptor descriptor2 = HeaderDescriptorExtensions.InsertAfter(descriptor, new HeaderDescriptor());
                 ApplyToRow(GetMatrix(cell), descriptor2, source);
             }
         }

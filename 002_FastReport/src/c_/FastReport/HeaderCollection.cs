@@ -9,6 +9,7 @@ using System.Runtime.CompilerServices;
 using AdvMatrixHeaders;
 using AggregateModel;
 using MatrixCells;
+using MatrixInteractiveSort;
 
 namespace MatrixSorting
 {

@@ -26,7 +26,7 @@ namespace MatrixNavigation
                 {
                     foreach (HeaderCellList level in a.Parent.Children())
                     {
-                        if (level.Descriptor.IsGroup())
+                        if (level.Descriptor.HasExpression())
                             return level.GetSortedView(b).FirstOrDefault();
                     }
                 }
@@ -59,7 +59,7 @@ namespace MatrixNavigation
                 {
                     foreach (HeaderCellList level in a.Parent.Children())
                     {
-                        if (level.Descriptor.IsGroup())
+                        if (level.Descriptor.HasExpression())
                             return level.GetSortedView(b).LastOrDefault();
                     }
                 }
@@ -91,7 +91,7 @@ namespace MatrixNavigation
                 {
                     foreach (HeaderCellList level in a.Parent.Children())
                     {
-                        if (level.Descriptor.IsGroup())
+                        if (level.Descriptor.HasExpression())
                         {
                             List<HeaderNode> items = level.GetSortedView(b);
                             if (items.Count > 1)
@@ -142,7 +142,7 @@ namespace MatrixNavigation
                 {
                     foreach (HeaderCellList level in a.Parent.Children())
                     {
-                        if (level.Descriptor.IsGroup())
+                        if (level.Descriptor.HasExpression())
                         {
                             List<HeaderNode> items = level.GetSortedView(b);
                             if (items.Count > 1)
@@ -189,7 +189,7 @@ namespace MatrixNavigation
             {
                 foreach (HeaderCellList level in a.Parent.Children())
                 {
-                    if (level.Descriptor.IsGroup())
+                    if (level.Descriptor.HasExpression())
                     {
                         HeaderNode item = level[0].FindCellByValue(b);
                         if (item != null)
@@ -224,7 +224,7 @@ namespace MatrixNavigation
             {
                 foreach (HeaderCellList level in item.Children())
                 {
-                    if (level.Descriptor.IsGroup())
+                    if (level.Descriptor.HasExpression())
                         return level;
                 }
                 item = item.Parent;
@@ -258,7 +258,7 @@ namespace MatrixNavigation
             HeaderNode item = a.FindByIndex(b);
             if (item == null)
                 return;
-            MatrixCollapseButton btn = item.Descriptor.GetTemplateCell().GetCollapseButton();
+            MatrixCollapseButton btn = item.Descriptor.GetTableCell().GetCollapseButton();
             if (btn == null)
                 return;
             Action<HeaderNode, bool, bool> action = delegate(HeaderNode root, bool visible, bool skip)

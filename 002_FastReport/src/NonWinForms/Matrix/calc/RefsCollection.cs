@@ -187,11 +187,11 @@ namespace MatrixCells
       {
         if (GetAggregates().Count == 1 && GetExpressionTexts()[0] == GetAggregates()[0].Serialize())
         {
-          SetKind(CellValueSources.CellKind.Header);
+          SetKind(CellValueSources.CellKind.Aggregate);
         }
         else
         {
-          SetKind(CellValueSources.CellKind.Text);
+          SetKind(CellValueSources.CellKind.Expression);
           Text = GetExpressionTexts()[0];
         }
       }

@@ -43,7 +43,7 @@ namespace MatrixCalculation
       cache[code] = 1;
       foreach (AggregateItem entry in GetExpressions())
       {
-        entry.Add(col, row, calculator.Calculate(entry.Expression));
+        entry.AddValue(col, row, calculator.Calculate(entry.Expression));
       }
     }
 
@@ -53,7 +53,7 @@ namespace MatrixCalculation
               return null;
           foreach (MatrixCell coll in refsColl)
           {
-              AggregateItem f = coll.GetAggregates().Search(se.GetAggregateName(), se.Expression);
+              AggregateItem f = coll.GetAggregates().FindAggregate(se.GetAggregateName(), se.Expression);
               if (f != null)
                   return f;
           }
@@ -104,8 +104,8 @@ namespace MatrixCalculation
       ResetExpressions();
       foreach (MatrixCell entry in refsColl)
       {
-        entry.SetColumnIndex(matrix.Data.Columns.GetNextIndex());
-        entry.SetRowIndex(matrix.Data.Rows.GetNextIndex());
+        entry.SetColumnIndex(matrix.Data.Columns.NextIndex());
+        entry.SetRowIndex(matrix.Data.Rows.NextIndex());
       }
     }
 
@@ -116,10 +116,10 @@ namespace MatrixCalculation
       {
         foreach (HeaderNode rowItem in rowItems)
         {
-          if (!colItem.Descriptor.IsTotal() && !rowItem.Descriptor.IsTotal())
+          if (colItem.Descriptor.GetTableCell() != null && rowItem.Descriptor.GetTableCell() != null)
           {
             MatrixCell refs = MatrixTableCells.TableCellMatrixExtensions.GetCellData(
-              matrix[colItem.Descriptor.GetTemplateColumn().Index, rowItem.Descriptor.GetTemplateRow().Index]);
+              matrix[colItem.Descriptor.GetTableColumn().Index, rowItem.Descriptor.GetTableRow().Index]);
             CreateRef(colItem.Index, rowItem.Index);
             if (refs.UsesSpecialFunctionOne())
             {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using FastReport.Utils;
 using System.Drawing.Design;
-using FastReport.TypeConverters;
 using AggregateModel;
 using AdvMatrixFormulas;
 using Localization4;
@@ -382,7 +381,7 @@ namespace FastReport.AdvMatrix
             if (InteractiveSort)
             {
                 if (!String.IsNullOrEmpty(InteractiveSortBy))
-                    SetColumnSortSource(Matrix.Data.GetAggregates().Register(ae.TranslateExpression(InteractiveSortBy)));
+                    SetColumnSortSource(Matrix.Data.GetDataProcessor().GetExpressions().AddUnique(ae.TranslateExpression(InteractiveSortBy)));
             }
         }
 

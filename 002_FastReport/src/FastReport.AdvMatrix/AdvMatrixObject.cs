@@ -1,0 +1,240 @@
+using System;
+using System.ComponentModel;
+using AdvMatrixDescriptors;
+using AdvMatrixHeaders;
+using FastReport.Data;
+using FastReport.Table;
+using FastReport.Utils;
+using MatrixNavigation;
+
+namespace FastReport.AdvMatrix
+{
+    /// <summary>
+    /// A cross-tab: a table whose column and row headers are built from the values of header
+    /// expressions and whose cells show aggregates of the data rows. The template (this table)
+    /// is turned into <see cref="ResultTable"/> when the report is prepared.
+    /// </summary>
+    public class AdvMatrixObject : TableBase
+    {
+        /// <summary>
+        /// Occurs when the matrix has no data source and must be filled by <see cref="MatrixData.ProcessDataRow"/>.
+        /// </summary>
+        public event EventHandler ManualBuild;
+
+        /// <summary>
+        /// Gets the headers and cells of the matrix.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public MatrixData Data { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the data source.
+        /// </summary>
+        [Category("Data")]
+        public DataSourceBase DataSource { get; set; }
+
+        /// <summary>
+        /// Gets or sets the filter expression of the data rows.
+        /// </summary>
+        [Category("Data")]
+        public string Filter { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets a value indicating that an empty matrix is printed.
+        /// </summary>
+        [Category("Behavior")]
+        public bool PrintIfEmpty { get; set; } = true;
+
+        /// <summary>
+        /// Gets or sets which headers set the data row of a data cell's expressions.
+        /// </summary>
+        [Category("Behavior")]
+        public HeaderPriority DataRowPriority { get; set; } = HeaderPriority.Rows;
+
+        /// <summary>
+        /// Gets or sets which headers decide the even style of the data cells.
+        /// </summary>
+        [Category("Appearance")]
+        public HeaderPriority EvenStylePriority { get; set; } = HeaderPriority.Rows;
+
+        /// <summary>
+        /// Gets the table built from the template and the data.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public TableResult ResultTable { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the one-based position of the header being built among its siblings.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public int RowNo { get; set; }
+
+        /// <summary>
+        /// Gets or sets the number of values under the header being built.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public int ItemCount { get; set; }
+
+        /// <summary>
+        /// Gets or sets the zero-based column of the data cell being built.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public int ColumnIndex { get; set; }
+
+        /// <summary>
+        /// Gets or sets the zero-based row of the data cell being built.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public int RowIndex { get; set; }
+
+        /// <summary>
+        /// Gets or sets the column header values of the data cell being built.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public object[] ColumnValues { get; set; }
+
+        /// <summary>
+        /// Gets or sets the row header values of the data cell being built.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public object[] RowValues { get; set; }
+
+        /// <summary>
+        /// Raises the <see cref="ManualBuild"/> event.
+        /// </summary>
+        public void OnManualBuild(EventArgs e)
+        {
+            if (ManualBuild != null)
+                ManualBuild(this, e);
+        }
+
+        /// <summary>
+        /// Lays the template out after the header descriptors: the corner, a column per column
+        /// header leaf and a row per row header leaf, and ties each descriptor to its cell.
+        /// </summary>
+        public void BuildTemplate()
+        {
+            int cornerWidth = Data.Rows.Size;
+            int cornerHeight = Data.Columns.Size;
+            Data.Columns.Descriptor.Matrix = this;
+            Data.Rows.Descriptor.Matrix = this;
+            ColumnCount = cornerWidth + DescriptorTraversal.BuildIndex(Data.Columns.Descriptor, 0, 0, (d, c, r, b) => { }) + 1;
+            RowCount = cornerHeight + DescriptorTraversal.BuildDepth(Data.Rows.Descriptor, 0, 0, (d, c, r, b) => { }) + 1;
+
+            Action<HeaderDescriptor, int, int, bool> bind = (d, c, r, isColumn) =>
+            {
+                d.Matrix = this;
+                d.IsColumn = isColumn;
+                d.SetTableColumn(Columns[c]);
+                d.SetTableRow(Rows[r]);
+                TableCell cell = this[c, r];
+                d.SetTableCell(cell);
+                if (isColumn)
+                {
+                    cell.ColSpan = d.GetLeafSpan();
+                    cell.RowSpan = d.Items.Count == 0 || d.Stepped ? cornerHeight - r : 1;
+                }
+                else
+                {
+                    cell.RowSpan = d.GetLeafSpan();
+                    cell.ColSpan = d.Items.Count == 0 || d.Stepped ? cornerWidth - c : 1;
+                }
+            };
+            DescriptorTraversal.BuildIndex(Data.Columns.Descriptor, cornerWidth, 0, bind);
+            DescriptorTraversal.BuildDepth(Data.Rows.Descriptor, 0, cornerHeight, bind);
+        }
+
+        /// <summary>
+        /// Reads the data cells of the template again, after their texts changed.
+        /// </summary>
+        /// <param name="buildTemplate">Lay the template out first.</param>
+        public void UpdateCells(bool buildTemplate)
+        {
+            if (buildTemplate)
+                BuildTemplate();
+            Data.GetDataProcessor().BuildCells();
+        }
+
+        /// <summary>
+        /// Sorts the rows by the values of the column header with the given index (interactive sort).
+        /// </summary>
+        public void SortRowsByColumn(int index, SortOrder sort)
+        {
+            HeaderNode node = Data.Columns.Data.FindByIndex(index);
+            Data.InteractiveSort.Column.Index = index;
+            Data.InteractiveSort.Column.Sort = sort;
+            Data.InteractiveSort.Column.Descriptor = node == null ? null : node.Descriptor;
+            Data.InteractiveSort.Row.Sort = SortOrder.None;
+        }
+
+        /// <summary>
+        /// Sorts the columns by the values of the row header with the given index (interactive sort).
+        /// </summary>
+        public void SortColumnsByRow(int index, SortOrder sort)
+        {
+            HeaderNode node = Data.Rows.Data.FindByIndex(index);
+            Data.InteractiveSort.Row.Index = index;
+            Data.InteractiveSort.Row.Sort = sort;
+            Data.InteractiveSort.Row.Descriptor = node == null ? null : node.Descriptor;
+            Data.InteractiveSort.Column.Sort = SortOrder.None;
+        }
+
+        /// <summary>
+        /// Builds <see cref="ResultTable"/>: collects the data rows into the headers and aggregates
+        /// (once, until <see cref="MatrixData.Reset"/>), then lays the result out.
+        /// </summary>
+        public void GetData()
+        {
+            if (!Data.IsBuilt())
+            {
+                BuildTemplate();
+                Data.GetDataProcessor().BuildCells();
+                Data.GetHeaderNames();
+                Data.ResetLayout();
+                Data.ProcessDataSource();
+            }
+            ResultTable = new TableResult(this);
+            Data.BuildMatrix();
+        }
+
+        /// <inheritdoc/>
+        public override void Assign(Base source)
+        {
+            base.Assign(source);
+            AdvMatrixObject src = source as AdvMatrixObject;
+            if (src != null)
+            {
+                Data.Columns.CopyFrom(src.Data.Columns);
+                Data.Rows.CopyFrom(src.Data.Rows);
+            }
+        }
+
+        /// <inheritdoc/>
+        public override void Serialize(FRWriter writer)
+        {
+            base.Serialize(writer);
+            writer.Write(Data.Columns);
+            writer.Write(Data.Rows);
+        }
+
+        /// <inheritdoc/>
+        protected override void DeserializeSubItem(FRReader reader)
+        {
+            if (reader.ItemName == "Columns")
+                reader.Read(Data.Columns);
+            else if (reader.ItemName == "Rows")
+                reader.Read(Data.Rows);
+            else
+                base.DeserializeSubItem(reader);
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AdvMatrixObject"/> class.
+        /// </summary>
+        public AdvMatrixObject()
+        {
+            BaseName = "Matrix";
+            Data = new MatrixData(this);
+        }
+    }
+}

@@ -1,0 +1,118 @@
+using System.Data;
+using System.Linq;
+using AdvMatrixHeaders;
+using FastReport;
+using FastReport.AdvMatrix;
+using FastReport.Data;
+using FastReport.Table;
+using MatrixTableCells;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    public class AdvMatrixTests
+    {
+        // Sales: A 2020 10+5, A 2021 7, B 2020 1, B 2021 2, C 2021 30
+        private static AdvMatrixObject Build(System.Action<AdvMatrixObject> setup = null)
+        {
+            Report report = new Report();
+            DataTable table = new DataTable("Sales");
+            table.Columns.Add("Region", typeof(string));
+            table.Columns.Add("Year", typeof(int));
+            table.Columns.Add("Amount", typeof(int));
+            foreach (object[] row in new[] { new object[] { "A", 2020, 10 }, new object[] { "B", 2021, 2 }, new object[] { "A", 2021, 7 },
+                new object[] { "C", 2021, 30 }, new object[] { "A", 2020, 5 }, new object[] { "B", 2020, 1 } })
+                table.Rows.Add(row);
+            TableDataSource ds = new TableDataSource { Name = "Sales", Table = table };
+            ds.InitSchema();
+            report.Dictionary.DataSources.Add(ds);
+
+            AdvMatrixObject m = new AdvMatrixObject { Name = "Matrix1" };
+            m.SetReport(report);
+            m.DataSource = ds;
+            m.Data.Columns.Descriptor.Add(new HeaderDescriptor("[Sales.Year]"));
+            m.Data.Columns.Descriptor.Add(new HeaderDescriptor());
+            m.Data.Rows.Descriptor.Add(new HeaderDescriptor("[Sales.Region]"));
+            m.Data.Rows.Descriptor.Add(new HeaderDescriptor());
+            if (setup != null)
+                setup(m);
+            m.BuildTemplate();
+            m[2, 0].Text = "Total";
+            m[0, m.RowCount - 1].Text = "Total";
+            for (int c = 1; c < m.ColumnCount; c++)
+                for (int r = 1; r < m.RowCount; r++)
+                    m[c, r].Text = "[Sum([Sales.Amount])]";
+            m.GetData();
+            return m;
+        }
+
+        private static string[] Row(TableBase t, int r)
+        {
+            return Enumerable.Range(0, t.ColumnCount).Select(c => t[c, r].Text).ToArray();
+        }
+
+        [Fact]
+        public void PreparedMatrixHasHeadersCellsAndTotals()
+        {
+            TableResult t = Build().ResultTable;
+            Assert.Equal(new[] { "", "2020", "2021", "Total" }, Row(t, 0));
+            Assert.Equal(new[] { "A", "15", "7", "22" }, Row(t, 1));
+            Assert.Equal(new[] { "B", "1", "2", "3" }, Row(t, 2));
+            Assert.Equal(new[] { "C", "", "30", "30" }, Row(t, 3));
+            Assert.Equal(new[] { "Total", "16", "39", "55" }, Row(t, 4));
+        }
+
+        [Fact]
+        public void CountAggregateCountsRows()
+        {
+            AdvMatrixObject m = Build();
+            m[1, 1].Text = "[Count([Sales.Amount])]";
+            m.Data.Reset();
+            m.GetData();
+            Assert.Equal(new[] { "A", "2", "1", "22" }, Row(m.ResultTable, 1));
+        }
+
+        [Fact]
+        public void TopNShowsFirstRowsByTotalAndOthers()
+        {
+            TableResult t = Build(m =>
+            {
+                HeaderDescriptor region = m.Data.Rows.Descriptor.Items[0];
+                region.SortByTotal = "[Sum([Sales.Amount])]";
+                region.Sort = SortOrder.Descending;
+                region.TopN.Count = 1;
+            }).ResultTable;
+            Assert.Equal(5 - 1, t.RowCount);
+            Assert.Equal(new[] { "C", "", "30", "30" }, Row(t, 1));
+            Assert.Equal(new[] { "Others", "16", "9", "25" }, Row(t, 2));
+            Assert.Equal(new[] { "Total", "16", "39", "55" }, Row(t, 3));
+        }
+
+        [Fact]
+        public void InteractiveSortOrdersRowsByColumnValues()
+        {
+            AdvMatrixObject m = Build();
+            HeaderNode y2021 = m.Data.Columns.Data.First(n => Equals(n.Value, 2021));
+            m.SortRowsByColumn(y2021.Index, SortOrder.Descending);
+            m.GetData();
+            Assert.Equal(new[] { "C", "A", "B", "Total" }, Enumerable.Range(1, 4).Select(r => m.ResultTable[0, r].Text));
+        }
+
+        [Fact]
+        public void ContextFunctionsReadNeighbourAndTotalValues()
+        {
+            AdvMatrixObject m = Build();
+            Context context = m.Data.Context;
+            context.Data = m[1, 1].GetCellData();
+            context.CurrentCell = null;
+            context.ColumnHeader = m.Data.Columns.Data.First(n => Equals(n.Value, 2021));
+            context.RowHeader = m.Data.Rows.Data.First(n => Equals(n.Value, "A"));
+            Assert.Equal(15, context.GetPreviousColumn());
+            Assert.Null(context.GetNextColumn());
+            Assert.Equal(7.0 / 15, (double)context.GetPercentOfPreviousColumn(), 6);
+            Assert.Equal(15, context.GetRowMaxValue());
+            Assert.Equal(2, context.GetNextRow());
+            Assert.Equal(7, context.GetAggregate("Sum", "[Sales.Amount]"));
+        }
+    }
+}
