@@ -27,8 +27,11 @@ namespace Enterprise.Tests
             ds.InitSchema();
             report.Dictionary.DataSources.Add(ds);
 
+            ReportPage page = new ReportPage { Name = "Page1" };
+            report.Pages.Add(page);
+            page.ReportTitle = new ReportTitleBand { Name = "ReportTitle1", Height = 100 };
             AdvMatrixObject m = new AdvMatrixObject { Name = "Matrix1" };
-            m.SetReport(report);
+            page.ReportTitle.Objects.Add(m);
             m.DataSource = ds;
             m.Data.Columns.Descriptor.Add(new HeaderDescriptor("[Sales.Year]"));
             m.Data.Columns.Descriptor.Add(new HeaderDescriptor());
@@ -52,9 +55,17 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void PreparedMatrixHasHeadersCellsAndTotals()
+        public void PreparedMatrixHasHeadersCellsTotalsAndContextFunctions()
         {
-            TableResult t = Build().ResultTable;
+            AdvMatrixObject m = Build();
+            m[1, 1].Text = "[Matrix1.Data.Context.GetPercentOfPreviousColumn(Sum([Sales.Amount]))]";
+            Assert.True(m.Report.Prepare());
+            TableResult t = m.Report.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single();
+            Assert.Equal(7.0 / 15, double.Parse(t[2, 1].Text), 6);
+            Assert.Equal("", t[1, 1].Text);
+            m[1, 1].Text = "[Sum([Sales.Amount])]";
+            m.Report.Prepare();
+            t = m.Report.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single();
             Assert.Equal(new[] { "", "2020", "2021", "Total" }, Row(t, 0));
             Assert.Equal(new[] { "A", "15", "7", "22" }, Row(t, 1));
             Assert.Equal(new[] { "B", "1", "2", "3" }, Row(t, 2));

@@ -197,6 +197,18 @@ namespace FastReport.AdvMatrix
             Data.BuildMatrix();
         }
 
+        /// <summary>
+        /// Builds the matrix from fresh data and returns the result table, placed where the matrix is (what the report engine prints).
+        /// </summary>
+        public TableResult GetResult()
+        {
+            Data.Reset();
+            GetData();
+            ResultTable.Left = Left;
+            ResultTable.Top = Top;
+            return ResultTable;
+        }
+
         /// <inheritdoc/>
         public override void Assign(Base source)
         {

@@ -68,13 +68,6 @@ namespace FastReport.AdvMatrix
         }
 
         /// <summary>
-        /// Draws the button.
-        /// </summary>
-        public virtual void Draw(FRPaintEventArgs e)
-        {
-        }
-
-        /// <summary>
         /// Called when the button is clicked in the preview.
         /// </summary>
         public virtual void OnClick(EventArgs e)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using FastReport.AdvMatrix;
 
 namespace FastReport.Data
 {
@@ -16,12 +15,22 @@ namespace FastReport.Data
         }
 
         private List<object> rows = new List<object>();
+        private int currentRowNo;
 
         /// <summary>
-        /// Gets or sets the number of the current row.
+        /// Gets or sets the number of the current row; the report's expressions see that row.
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public int CurrentRowNo { get; set; }
+        public int CurrentRowNo
+        {
+            get { return currentRowNo; }
+            set
+            {
+                currentRowNo = value;
+                if (Report != null)
+                    Report.SetCurrentRow(this, CurrentRow as System.Data.DataRow);
+            }
+        }
 
         /// <summary>
         /// Gets the current row, or null past the last one.

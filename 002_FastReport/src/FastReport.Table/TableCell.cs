@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing;
-using FastReport.AdvMatrix;
 using FastReport.Code;
 using FastReport.Utils;
 

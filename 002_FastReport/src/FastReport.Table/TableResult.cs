@@ -45,6 +45,13 @@ namespace FastReport.Table
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="TableResult"/> class, read from prepared pages.
+        /// </summary>
+        public TableResult()
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="TableResult"/> class.
         /// </summary>
         public TableResult(TableBase source)

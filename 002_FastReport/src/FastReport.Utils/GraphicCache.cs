@@ -1,57 +1,58 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 
 namespace FastReport.Utils
 {
     /// <summary>
-    /// Keeps the pens and brushes used while drawing, and disposes them.
+    /// Pens and brushes made once and reused while drawing; freed with the cache.
     /// </summary>
     public class GraphicCache : IDisposable
     {
+        private Dictionary<Color, SolidBrush> brushes = new Dictionary<Color, SolidBrush>();
         private Dictionary<string, Pen> pens = new Dictionary<string, Pen>();
-        private Dictionary<Color, Brush> brushes = new Dictionary<Color, Brush>();
 
         /// <summary>
-        /// Gets a pen of the given color, width and dash style.
-        /// </summary>
-        public Pen GetPen(Color color, float width, DashStyle style)
-        {
-            string key = color.ToArgb() + "/" + width + "/" + style;
-            Pen pen;
-            if (!pens.TryGetValue(key, out pen))
-            {
-                pen = new Pen(color, width);
-                pen.DashStyle = style;
-                pens[key] = pen;
-            }
-            return pen;
-        }
-
-        /// <summary>
-        /// Gets a solid brush of the given color.
+        /// Returns a solid brush of the color.
         /// </summary>
         public Brush GetBrush(Color color)
         {
-            Brush brush;
-            if (!brushes.TryGetValue(color, out brush))
+            SolidBrush result;
+            if (!brushes.TryGetValue(color, out result))
             {
-                brush = new SolidBrush(color);
-                brushes[color] = brush;
+                result = new SolidBrush(color);
+                brushes[color] = result;
             }
-            return brush;
+            return result;
         }
 
-        /// <inheritdoc/>
+        /// <summary>
+        /// Returns a pen of the color, width and dash style.
+        /// </summary>
+        public Pen GetPen(Color color, float width, System.Drawing.Drawing2D.DashStyle style)
+        {
+            string key = color.ToArgb() + "/" + width + "/" + style;
+            Pen result;
+            if (!pens.TryGetValue(key, out result))
+            {
+                result = new Pen(color, width);
+                result.DashStyle = style;
+                pens[key] = result;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Frees the pens and brushes.
+        /// </summary>
         public void Dispose()
         {
-            foreach (Pen pen in pens.Values)
-                pen.Dispose();
-            foreach (Brush brush in brushes.Values)
-                brush.Dispose();
-            pens.Clear();
+            foreach (Brush b in brushes.Values)
+                b.Dispose();
+            foreach (Pen p in pens.Values)
+                p.Dispose();
             brushes.Clear();
+            pens.Clear();
         }
     }
 }

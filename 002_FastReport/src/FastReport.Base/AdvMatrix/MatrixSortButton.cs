@@ -80,7 +80,7 @@ namespace FastReport.AdvMatrix
         /// <inheritdoc/>
         public override void Draw(FRPaintEventArgs e)
         {
-            IGraphics g = e.Graphics;
+            IGraphics g = new GdiGraphics(e.Graphics);
             IGraphicsState state = g.Save();
             g.SmoothingMode = SmoothingMode.AntiAlias;
             PointF[] points = null;

@@ -380,6 +380,7 @@ namespace MatrixLayout
                     TableCellData cellData = resultTable.GetCellData(matrixObject.ColumnIndex + cornerWidth, matrixObject.RowIndex + cornerHeight);
                     TableCell cellTemplate = matrixObject[c.Descriptor.GetTableColumn().Index, r.Descriptor.GetTableRow().Index];
                     matrixObject.Data.Context.Data = TableCellMatrixExtensions.GetCellData(cellTemplate);
+                    matrixObject.Data.Context.CurrentCell = null;
                     matrixObject.Data.Context.ColumnHeader = c;
                     matrixObject.Data.Context.RowHeader = r;
 

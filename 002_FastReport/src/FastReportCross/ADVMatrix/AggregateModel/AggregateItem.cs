@@ -70,7 +70,7 @@ namespace AggregateModel
             object c = m_values.ReadValue(a, b);
             if (c != null && m_values.GetAggregateType() == typeof(UserAggregate))
                 // UserAggregate
-                c = m_matrix.Report.InvokeMethod(GetAggregateName(), new object[] { c });
+                c = m_matrix.Report.InvokeEvent(GetAggregateName(), new object[] { c });
             return c;
         }
 

@@ -1,14 +1,15 @@
 using System.Drawing;
+using FastReport.Utils;
 
-namespace FastReport.Utils
+namespace FastReport
 {
     /// <summary>
-    /// What a report object needs to draw itself: the surface, the scale and the pen/brush cache.
+    /// What drawing a report object needs: the surface, the scale and a cache of pens and brushes.
     /// </summary>
     public class FRPaintEventArgs
     {
-        /// <summary>Gets the drawing surface.</summary>
-        public IGraphics Graphics { get; private set; }
+        /// <summary>Gets the surface drawn on.</summary>
+        public Graphics Graphics { get; private set; }
 
         /// <summary>Gets the horizontal scale.</summary>
         public float ScaleX { get; private set; }
@@ -16,15 +17,15 @@ namespace FastReport.Utils
         /// <summary>Gets the vertical scale.</summary>
         public float ScaleY { get; private set; }
 
-        /// <summary>Gets the pen and brush cache.</summary>
+        /// <summary>Gets the cache of pens and brushes.</summary>
         public GraphicCache Cache { get; private set; }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="FRPaintEventArgs"/> class.
+        /// Initializes the arguments.
         /// </summary>
         public FRPaintEventArgs(Graphics g, float scaleX, float scaleY, GraphicCache cache)
         {
-            Graphics = new GdiGraphics(g);
+            Graphics = g;
             ScaleX = scaleX;
             ScaleY = scaleY;
             Cache = cache;
