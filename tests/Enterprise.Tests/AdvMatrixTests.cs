@@ -34,16 +34,14 @@ namespace Enterprise.Tests
             page.ReportTitle.Objects.Add(m);
             m.DataSource = ds;
             m.Data.Columns.Descriptor.Add(new HeaderDescriptor("[Sales.Year]"));
-            m.Data.Columns.Descriptor.Add(new HeaderDescriptor());
+            m.Data.Columns.Descriptor.Add(new HeaderDescriptor { DisplayText = "Total" });
             m.Data.Rows.Descriptor.Add(new HeaderDescriptor("[Sales.Region]"));
-            m.Data.Rows.Descriptor.Add(new HeaderDescriptor());
+            m.Data.Rows.Descriptor.Add(new HeaderDescriptor { DisplayText = "Total" });
             if (setup != null)
                 setup(m);
             m.BuildTemplate();
-            m[2, 0].Text = "Total";
-            m[0, m.RowCount - 1].Text = "Total";
-            for (int c = 1; c < m.ColumnCount; c++)
-                for (int r = 1; r < m.RowCount; r++)
+            for (int c = m.Data.Rows.Size; c < m.ColumnCount; c++)
+                for (int r = m.Data.Columns.Size; r < m.RowCount; r++)
                     m[c, r].Text = "[Sum([Sales.Amount])]";
             m.GetData();
             return m;
@@ -107,6 +105,23 @@ namespace Enterprise.Tests
             m.SortRowsByColumn(y2021.Index, SortOrder.Descending);
             m.GetData();
             Assert.Equal(new[] { "C", "A", "B", "Total" }, Enumerable.Range(1, 4).Select(r => m.ResultTable[0, r].Text));
+        }
+
+        [Fact]
+        public void CollapseButtonClickHidesNestedRows()
+        {
+            AdvMatrixObject m = Build(x => x.Data.Rows.Descriptor.Items[0].Add(new HeaderDescriptor("[Sales.Year]")));
+            Assert.Equal(7, m.ResultTable.RowCount);
+            m[0, 1].AddCollapseButton();
+            m.GetData();
+            MatrixCollapseButton button = m.ResultTable[0, 1].Objects.OfType<MatrixCollapseButton>().Single();
+            Assert.False(button.Collapsed);
+            button.OnClick(System.EventArgs.Empty);
+            TableResult t = m.ResultTable;
+            Assert.Equal(6, t.RowCount);
+            Assert.Equal(new[] { "A", "", "15", "7", "22" }, Row(t, 1));
+            Assert.True(t[0, 1].Objects.OfType<MatrixCollapseButton>().Single().Collapsed);
+            Assert.Equal(new[] { "B", "2020", "1", "", "1" }, Row(t, 2));
         }
 
         [Fact]

@@ -208,7 +208,7 @@ namespace AdvMatrixHeaders
 
         private void CollectLeaves(HeaderNode node, List<HeaderNode> list)
         {
-            if (node.Children().Count == 0 ||
+            if (node.CountChildren() == 0 ||
                 node.Descriptor != null && node.Descriptor.Stepped)
             {
                 list.Add(node);

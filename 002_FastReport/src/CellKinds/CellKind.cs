@@ -14,6 +14,8 @@ namespace CellKinds
         /// <summary>A row header.</summary>
         RowHeader,
         /// <summary>A data cell.</summary>
-        Data
+        Data,
+        /// <summary>A text cell (a drop target in the designer).</summary>
+        Text
     }
 }

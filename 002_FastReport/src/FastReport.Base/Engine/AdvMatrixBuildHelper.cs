@@ -25,7 +25,7 @@ namespace MatrixLayout
             foreach (HeaderNode data in root)
             {
                 action(data, fromIndex, depth, true);
-                if (data.Children().Count > 0)
+                if (data.CountChildren() > 0)
                 {
                     if (data.Descriptor.Stepped)
                         fromIndex = BuildIndexRec(data, fromIndex + 1, depth, action);
@@ -45,7 +45,7 @@ namespace MatrixLayout
             foreach (HeaderNode data in root)
             {
                 action(data, fromIndex, depth, false);
-                if (data.Children().Count > 0)
+                if (data.CountChildren() > 0)
                 {
                     if (data.Descriptor.Stepped)
                         depth = BuildDepthRec(data, fromIndex, depth + 1, action);
@@ -322,7 +322,7 @@ namespace MatrixLayout
                 if (isColumn)
                 {
                     cellData.ColSpan = data.GetSpanCount();
-                    if (data.Children().Count == 0 || (d.MergeSingleItem && data.GetLeaves().Count == 1) || d.Stepped)
+                    if (data.CountChildren() == 0 || (d.MergeSingleItem && data.GetLeaves().Count == 1) || d.Stepped)
                         cellData.RowSpan = cornerHeight - rowIndex;
                     else if (d.MergeSingleItem && data.CountChildren() == 1)
                         cellData.RowSpan = 2;
@@ -330,7 +330,7 @@ namespace MatrixLayout
                 else // by rows
                 {
                     cellData.RowSpan = data.GetSpanCount();
-                    if (data.Children().Count == 0 || (d.MergeSingleItem && data.GetLeaves().Count == 1) || d.Stepped)
+                    if (data.CountChildren() == 0 || (d.MergeSingleItem && data.GetLeaves().Count == 1) || d.Stepped)
                         cellData.ColSpan = cornerWidth - columnIndex;
                     else if (d.MergeSingleItem && data.CountChildren() == 1)
                         cellData.ColSpan = 2;
