@@ -62,8 +62,11 @@ namespace Enterprise.Tests
             Assert.Equal(7.0 / 15, double.Parse(t[2, 1].Text), 6);
             Assert.Equal("", t[1, 1].Text);
             m[1, 1].Text = "[Sum([Sales.Amount])]";
-            m.Report.Prepare();
-            t = m.Report.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single();
+            Report loaded = new Report();
+            loaded.LoadFromString(m.Report.SaveToString());
+            ((TableDataSource)loaded.GetDataSource("Sales")).Table = ((TableDataSource)m.DataSource).Table;
+            loaded.Prepare();
+            t = loaded.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single();
             Assert.Equal(new[] { "", "2020", "2021", "Total" }, Row(t, 0));
             Assert.Equal(new[] { "A", "15", "7", "22" }, Row(t, 1));
             Assert.Equal(new[] { "B", "1", "2", "3" }, Row(t, 2));

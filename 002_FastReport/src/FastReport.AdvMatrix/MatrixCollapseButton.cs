@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using AdvMatrixHeaders;
 using MatrixNavigation;
 using MatrixSorting;
@@ -57,6 +58,23 @@ namespace FastReport.AdvMatrix
                 Collapsed = src.Collapsed;
                 Exclusive = src.Exclusive;
             }
+        }
+
+        /// <inheritdoc/>
+        public override void Draw(FRPaintEventArgs e)
+        {
+            float size = (SymbolSize > 0 ? SymbolSize : (int)Math.Min(Width, Height) - 6) + 4;
+            RectangleF rect = new RectangleF((AbsLeft + Width / 2 - size / 2) * e.ScaleX, (AbsTop + Height / 2 - size / 2) * e.ScaleY,
+                size * e.ScaleX, size * e.ScaleY);
+            Pen pen = e.Cache.GetPen(Border.Color, Border.Width * e.ScaleX, System.Drawing.Drawing2D.DashStyle.Solid);
+            if (Fill is SolidFill)
+                e.Graphics.FillRectangle(e.Cache.GetBrush((Fill as SolidFill).Color), rect);
+            e.Graphics.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
+            float midX = rect.X + rect.Width / 2;
+            float midY = rect.Y + rect.Height / 2;
+            e.Graphics.DrawLine(pen, rect.X + 2 * e.ScaleX, midY, rect.Right - 2 * e.ScaleX, midY);
+            if (Collapsed)
+                e.Graphics.DrawLine(pen, midX, rect.Y + 2 * e.ScaleY, midX, rect.Bottom - 2 * e.ScaleY);
         }
 
         /// <inheritdoc/>
