@@ -101,12 +101,17 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void InteractiveSortOrdersRowsByColumnValues()
+        public void SortButtonClickOrdersRowsByColumnValues()
         {
             AdvMatrixObject m = Build();
-            HeaderNode y2021 = m.Data.Columns.Data.First(n => Equals(n.Value, 2021));
-            m.SortRowsByColumn(y2021.Index, SortOrder.Descending);
+            m[1, 0].AddSortButton();
             m.GetData();
+            MatrixSortButton button = m.ResultTable[2, 0].Objects.OfType<MatrixSortButton>().Single();
+            button.OnClick(System.EventArgs.Empty);
+            Assert.Equal(new[] { "B", "A", "C", "Total" }, Enumerable.Range(1, 4).Select(r => m.ResultTable[0, r].Text));
+            Assert.Equal(SortOrder.Ascending, m.ResultTable[2, 0].Objects.OfType<MatrixSortButton>().Single().Sort);
+            Assert.Equal(SortOrder.None, m.ResultTable[1, 0].Objects.OfType<MatrixSortButton>().Single().Sort);
+            m.ResultTable[2, 0].Objects.OfType<MatrixSortButton>().Single().OnClick(System.EventArgs.Empty);
             Assert.Equal(new[] { "C", "A", "B", "Total" }, Enumerable.Range(1, 4).Select(r => m.ResultTable[0, r].Text));
         }
 

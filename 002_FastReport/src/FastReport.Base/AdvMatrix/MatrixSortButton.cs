@@ -188,7 +188,7 @@ namespace FastReport.AdvMatrix
         public override void Serialize(FRWriter writer)
         {
             base.Serialize(writer);
-            MatrixSortButton c = writer.DiffObject as MatrixSortButton;
+            MatrixSortButton c = writer.DiffObject as MatrixSortButton ?? new MatrixSortButton();
             if (Sort != c.Sort)
                 writer.WriteValue("Sort", Sort);
             if (AllowInactiveSort != c.AllowInactiveSort)
