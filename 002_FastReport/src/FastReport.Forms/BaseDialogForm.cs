@@ -31,6 +31,22 @@ namespace FastReport.Forms
         }
 
         /// <summary>
+        /// Returns the program's icon with the given index.
+        /// </summary>
+        public System.Drawing.Bitmap GetImage(int index)
+        {
+            return Res.GetImage(index, 96);
+        }
+
+        /// <summary>
+        /// Returns the program's picture with the given name.
+        /// </summary>
+        public System.Drawing.Bitmap GetImage(string name)
+        {
+            return Res.GetImage(name, 96);
+        }
+
+        /// <summary>
         /// Updates what depends on the screen's DPI.
         /// </summary>
         public virtual void UpdateDpiDependencies()
