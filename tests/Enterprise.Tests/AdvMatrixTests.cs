@@ -100,19 +100,49 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "Total", "16", "39", "55" }, Row(t, 3));
         }
 
+        // clicks the sort button in the column header "2021" of the preview's first page
+        private static void ClickSortButton(FastReport.Forms.PreviewForm form)
+        {
+            PreviewPanels.PreviewPanel panel = FindControl<PreviewPanels.PreviewPanel>(form);
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var layout = (App.Layout.LayoutCollection)typeof(PreviewPanels.PreviewPanel).GetField("layout", flags).GetValue(panel);
+            System.Drawing.Rectangle bounds = layout.GetItemBounds(0);
+            ReportPage page = form.Preview.Report.PreparedPages.GetPage(0);
+            MatrixSortButton button = page.AllObjects.OfType<TableResult>().Single()[2, 0].Objects.OfType<MatrixSortButton>().Single();
+            System.Drawing.RectangleF r = button.AbsBounds;
+            int x = bounds.Left + (int)(r.Left + r.Width / 2 + page.LeftMargin * FastReport.Utils.Units.Millimeters);
+            int y = bounds.Top + (int)(r.Top + r.Height / 2 + page.TopMargin * FastReport.Utils.Units.Millimeters);
+            typeof(PreviewPanels.PreviewPanel).GetMethod("Canvas_MouseDown", flags).Invoke(panel,
+                new object[] { null, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        private static T FindControl<T>(System.Windows.Forms.Control parent) where T : System.Windows.Forms.Control
+        {
+            foreach (System.Windows.Forms.Control c in parent.Controls)
+            {
+                T found = c as T ?? FindControl<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
         [Fact]
-        public void SortButtonClickOrdersRowsByColumnValues()
+        public void SortButtonClickInPreviewOrdersRowsByColumnValues()
         {
             AdvMatrixObject m = Build();
             m[1, 0].AddSortButton();
-            m.GetData();
-            MatrixSortButton button = m.ResultTable[2, 0].Objects.OfType<MatrixSortButton>().Single();
-            button.OnClick(System.EventArgs.Empty);
-            Assert.Equal(new[] { "B", "A", "C", "Total" }, Enumerable.Range(1, 4).Select(r => m.ResultTable[0, r].Text));
-            Assert.Equal(SortOrder.Ascending, m.ResultTable[2, 0].Objects.OfType<MatrixSortButton>().Single().Sort);
-            Assert.Equal(SortOrder.None, m.ResultTable[1, 0].Objects.OfType<MatrixSortButton>().Single().Sort);
-            m.ResultTable[2, 0].Objects.OfType<MatrixSortButton>().Single().OnClick(System.EventArgs.Empty);
-            Assert.Equal(new[] { "C", "A", "B", "Total" }, Enumerable.Range(1, 4).Select(r => m.ResultTable[0, r].Text));
+            m.Report.Prepare();
+            using (var form = new FastReport.Forms.PreviewForm(m.Report))
+            {
+                form.Show();
+                System.Func<string[]> rows = () => Enumerable.Range(1, 4).Select(r => m.Report.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single()[0, r].Text).ToArray();
+                Assert.Equal(new[] { "A", "B", "C", "Total" }, rows());
+                ClickSortButton(form);
+                Assert.Equal(new[] { "B", "A", "C", "Total" }, rows());
+                ClickSortButton(form);
+                Assert.Equal(new[] { "C", "A", "B", "Total" }, rows());
+            }
         }
 
         [Fact]

@@ -197,7 +197,26 @@ namespace PreviewPanels
             if (index >= 0)
             {
                 currentPage = index + 1;
+                ClickButton(index, e.Location);
                 canvas.Invalidate();
+            }
+        }
+
+        // a matrix's sort or collapse button under the mouse is clicked: the matrix is built again on the prepared page
+        private void ClickButton(int index, Point location)
+        {
+            Rectangle bounds = layout.GetItemBounds(index);
+            ReportPage page = tab.GetPreparedPages().GetPage(index);
+            PointF point = new PointF((location.X - bounds.Left) / zoom - page.LeftMargin * Units.Millimeters,
+                (location.Y - bounds.Top) / zoom - page.TopMargin * Units.Millimeters);
+            foreach (Base obj in page.AllObjects)
+            {
+                FastReport.AdvMatrix.MatrixButton button = obj as FastReport.AdvMatrix.MatrixButton;
+                if (button != null && button.AbsBounds.Contains(point))
+                {
+                    button.OnClick(EventArgs.Empty);
+                    return;
+                }
             }
         }
 
