@@ -163,6 +163,24 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void HeaderEditsOfTheMenusRelayTheTemplate()
+        {
+            AdvMatrixObject m = Build();
+            HeaderDescriptor year = m.Data.Columns.Descriptor.Items[0];
+            HeaderDescriptor parent = HeaderDescriptorTools.HeaderDescriptorExtensions.WrapInNewParent(year, new HeaderDescriptor { DisplayText = "Years" });
+            HeaderDescriptorTools.HeaderDescriptorExtensions.InsertAfter(year, new HeaderDescriptor { DisplayText = "All years" });
+            m.BuildTemplate();
+            Assert.Equal(new[] { 4, 4 }, new[] { m.RowCount, m.ColumnCount });
+            Assert.Same(m[1, 0], parent.GetTableCell());
+            Assert.Equal(2, m[1, 0].ColSpan);
+            Assert.Same(m[2, 1], m.Data.Columns.Descriptor.Items[0].Items[1].GetTableCell());
+            HeaderDescriptorTools.HeaderDescriptorExtensions.PromoteChildren(parent);
+            m.BuildTemplate();
+            Assert.Equal(new[] { 3, 4 }, new[] { m.RowCount, m.ColumnCount });
+            Assert.Same(year, m.Data.Columns.Descriptor.Items[0]);
+        }
+
+        [Fact]
         public void ContextFunctionsReadNeighbourAndTotalValues()
         {
             AdvMatrixObject m = Build();

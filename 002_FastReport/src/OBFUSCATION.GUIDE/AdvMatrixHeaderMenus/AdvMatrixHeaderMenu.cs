@@ -107,8 +107,8 @@ namespace AdvMatrixHeaderMenus
             FastReport.Utils.MyRes b = new FastReport.Utils.MyRes(Localization4.StringTable.GetString(454798));
             HeaderMenuItem = CreateMenuItem(65, b.Get(Localization4.StringTable.GetString(454860)), (EventHandler)null);
             HeaderMenuItem.BeginGroup = true;
-            InsertBeforeNamedItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(454880)), OnInsertNamedAfterClick);
-            InsertAfterNamedItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(454908)), OnInsertNamedBeforeClick);
+            InsertBeforeNamedItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(454880)), OnInsertNamedBeforeClick);
+            InsertAfterNamedItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(454908)), OnInsertNamedAfterClick);
             FastReport.DevComponents.DotNetBar.SubItemsCollection subItemsCollection = HeaderMenuItem.DropDownItems;
             int num;
             FastReport.DevComponents.DotNetBar.BaseItem[] item = new FastReport.ContextMenuItem[2] { InsertBeforeNamedItem, InsertAfterNamedItem };

@@ -39,7 +39,7 @@ namespace AdvMatrixStyleMenus
             {
                 string text = matrix.StyleSheet[i].Name;
                 contextMenuItem = CreateMenuItem(FastReport.Utils.Res.Get(Localization4.StringTable.GetString(81470) + text), OnStyleClick);
-                contextMenuItem.Image = (Image)matrix.StyleSheet.GetStyleImage(i);
+                contextMenuItem.Image = (Image)matrix.StyleSheet.GetSwatchImage(i);
                 contextMenuItem.Tag = text;
                 contextMenuItem.Checked = matrix.Style == text;
                 contextMenuItem.CheckOnClick = true;
