@@ -714,6 +714,8 @@ namespace FastReport
 
         private void RunPages()
         {
+            totalValues.Clear();
+            absRowNo = 0;
             foreach (PageBase page in Pages)
             {
                 ReportPage rp = page as ReportPage;
@@ -948,6 +950,7 @@ namespace FastReport
             {
                 AddBand(PrepareBand(band));
                 ResetTotals(band);
+                OutputBand(band.Child);
             }
         }
 
