@@ -5,7 +5,7 @@ namespace FastReport.Data
     /// <summary>
     /// The columns of a data source or column.
     /// </summary>
-    public class ColumnCollection : FRCollectionBase
+    public partial class ColumnCollection : FRCollectionBase
     {
         /// <summary>
         /// Gets a column by index.

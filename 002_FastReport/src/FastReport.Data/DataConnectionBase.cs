@@ -7,7 +7,7 @@ namespace FastReport.Data
     /// <summary>
     /// The base of data connections: a connection string and the tables the connection gives.
     /// </summary>
-    public abstract class DataConnectionBase : DataComponentBase
+    public abstract partial class DataConnectionBase : DataComponentBase
     {
         private DataSet dataSet;
 

@@ -3,7 +3,7 @@ namespace FastReport.Data
     /// <summary>
     /// The base of data sources: a column whose nested columns are the data's columns.
     /// </summary>
-    public abstract class DataSourceBase : Column
+    public abstract partial class DataSourceBase : Column
     {
         /// <inheritdoc/>
         public override bool CanContain(Base child)

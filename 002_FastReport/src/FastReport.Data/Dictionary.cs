@@ -8,7 +8,7 @@ namespace FastReport.Data
     /// <summary>
     /// The data dictionary of a report: connections, data sources, relations, parameters, totals and system variables.
     /// </summary>
-    public class Dictionary : Base
+    public partial class Dictionary : Base
     {
         /// <summary>
         /// Gets the data connections.

@@ -6,7 +6,7 @@ namespace FastReport.Data
     /// <summary>
     /// A report parameter: a value given by the program or by an expression; parameters may nest.
     /// </summary>
-    public class Parameter : Base
+    public partial class Parameter : Base
     {
         /// <summary>
         /// Gets or sets the type of the value.

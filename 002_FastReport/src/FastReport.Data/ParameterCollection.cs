@@ -5,7 +5,7 @@ namespace FastReport.Data
     /// <summary>
     /// The parameters of a dictionary or parameter.
     /// </summary>
-    public class ParameterCollection : FRCollectionBase
+    public partial class ParameterCollection : FRCollectionBase
     {
         /// <summary>
         /// Gets a parameter by index.

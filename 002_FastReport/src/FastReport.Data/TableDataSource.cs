@@ -6,7 +6,7 @@ namespace FastReport.Data
     /// <summary>
     /// A data source that reads a <see cref="DataTable"/>.
     /// </summary>
-    public class TableDataSource : DataSourceBase
+    public partial class TableDataSource : DataSourceBase
     {
         /// <summary>
         /// Gets or sets the name of the table in the connection's data set.

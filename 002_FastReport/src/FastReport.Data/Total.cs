@@ -3,7 +3,7 @@ namespace FastReport.Data
     /// <summary>
     /// A total: an aggregate of an expression over the rows of a data band, printed on a band.
     /// </summary>
-    public class Total : Base
+    public partial class Total : Base
     {
         /// <summary>
         /// Gets or sets the kind of the total.

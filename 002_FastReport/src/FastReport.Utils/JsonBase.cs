@@ -71,6 +71,20 @@ namespace FastReport.Utils
             return this[key]?.ToString();
         }
 
+        /// <summary>
+        /// Writes the JSON text, each level indented by the given number of spaces.
+        /// </summary>
+        public void WriteTo(System.Text.StringBuilder sb, int indent)
+        {
+            using (System.IO.StringWriter sw = new System.IO.StringWriter(sb))
+            using (Newtonsoft.Json.JsonTextWriter writer = new Newtonsoft.Json.JsonTextWriter(sw))
+            {
+                writer.Formatting = Newtonsoft.Json.Formatting.Indented;
+                writer.Indentation = indent;
+                token.WriteTo(writer);
+            }
+        }
+
         private static object Wrap(JToken value)
         {
             if (value == null || value.Type == JTokenType.Null)

@@ -10,6 +10,8 @@ using System.Reflection;
 using CloudAuth;
 using DescriptionPanels;
 using TypeIcons;
+using JsonConnection = FastReport.Data.JsonConnection;
+using FastReport.Forms;
 
 namespace FastReport.Design.ToolWindows
 {
@@ -561,7 +563,7 @@ namespace FastReport.Design.ToolWindows
                 return "";
             if (obj.Parent is DataConnectionBase && obj.Parent.Parent == null)
             {
-                return obj.Parent.Alias;
+                return (obj.Parent as DataConnectionBase).Alias;
             }
             return getFullPath(obj.Parent) + "." + obj.Name;
         }
