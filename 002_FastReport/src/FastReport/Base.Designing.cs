@@ -5,7 +5,7 @@ namespace FastReport
     public abstract partial class Base
     {
         /// <summary>
-        /// Gets a value indicating that the object's report is being designed.
+        /// Gets a value indicating that the object's report is open in the designer.
         /// </summary>
         [Browsable(false)]
         public bool IsDesigning
@@ -13,7 +13,7 @@ namespace FastReport
             get
             {
                 Report report = Report;
-                return report != null && report.IsDesigning;
+                return report != null && report.Designer != null;
             }
         }
     }
