@@ -6,7 +6,7 @@ namespace FastReport.Data
     /// <summary>
     /// A data source that reads a <see cref="DataTable"/>.
     /// </summary>
-    public class TableDataSource : DataSourceBase
+    public partial class TableDataSource : DataSourceBase
     {
         /// <summary>
         /// Gets or sets the name of the table in the connection's data set.
@@ -49,6 +49,26 @@ namespace FastReport.Data
                 column.DataType = dc.DataType;
                 Columns.Add(column);
             }
+        }
+
+        /// <inheritdoc/>
+        protected override void LoadRows(System.Collections.Generic.List<object> rows)
+        {
+            if (Table != null)
+            {
+                foreach (DataRow row in Table.Rows)
+                    rows.Add(row);
+            }
+        }
+
+        /// <inheritdoc/>
+        public override object GetValue(string column)
+        {
+            DataRow row = CurrentRow as DataRow;
+            Column c = Columns.FindByAlias(column) ?? Columns.FindByName(column);
+            if (row == null || c == null)
+                return null;
+            return row[c.Name];
         }
 
         /// <summary>

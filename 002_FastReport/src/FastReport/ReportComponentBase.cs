@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
+using FastReport.Utils;
 
 namespace FastReport
 {
@@ -82,6 +83,16 @@ namespace FastReport
         public Hyperlink Hyperlink { get; set; } = new Hyperlink();
 
         /// <summary>
+        /// Gets or sets the name of the script method called before the object is printed.
+        /// </summary>
+        public string BeforePrintEvent { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets the name of the script method called after the object is printed.
+        /// </summary>
+        public string AfterPrintEvent { get; set; } = "";
+
+        /// <summary>
         /// Gets whether the object's fill is not transparent.
         /// </summary>
         [Browsable(false)]
@@ -97,6 +108,14 @@ namespace FastReport
         public bool HasBorder
         {
             get { return Border.Lines != BorderLines.None || Border.Shadow; }
+        }
+
+        /// <summary>
+        /// Draws the object at its place on the page.
+        /// </summary>
+        public virtual void Draw(FRPaintEventArgs e)
+        {
+            ObjectPainter.Draw(this, e);
         }
 
         /// <summary>
