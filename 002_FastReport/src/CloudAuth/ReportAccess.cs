@@ -39,5 +39,15 @@ namespace CloudAuth
                 FRMessageBox.Error(ex.Message);
             }
         }
+
+        /// <summary>
+        /// Publishes a report opened from the cloud back to it; the cloud template store isn't in this build
+        /// (FastReportGuard.cs is left out), so the user is told the report can't be saved there.
+        /// </summary>
+        public static bool PrepareReport(FastReport.Report r)
+        {
+            FRMessageBox.Error(Res.Get("Messages,SaveError"));
+            return false;
+        }
     }
 }

@@ -124,10 +124,10 @@ namespace FastReport.Design
         {
             cmdNew = new DesignerCommand(this, () => NewReport(), () => !Restrictions.DontCreateReport);
             cmdOpen = new OpenCommand(this);
-            cmdSave = new DesignerCommand(this, () => SaveReport(false), () => HasReport() && !Restrictions.DontSaveReport && Modified);
-            cmdSaveAs = new DesignerCommand(this, () => SaveReport(true), () => HasReport() && !Restrictions.DontSaveReport);
-            cmdSaveWithRandomData = new DesignerCommand(this, () => SaveReport(true), () => false);
-            cmdSaveAll = new DesignerCommand(this, () => SaveReport(false), () => HasReport() && !Restrictions.DontSaveReport && Modified);
+            cmdSave = new DesignerCommand(this, () => pagesPanel.SaveReport(false), () => HasReport() && !Restrictions.DontSaveReport && Modified);
+            cmdSaveAs = new DesignerCommand(this, () => pagesPanel.SaveReportAs(), () => HasReport() && !Restrictions.DontSaveReport);
+            cmdSaveWithRandomData = new DesignerCommand(this, () => pagesPanel.SaveReportAs(), () => false);
+            cmdSaveAll = new DesignerCommand(this, () => pagesPanel.SaveReport(false), () => HasReport() && !Restrictions.DontSaveReport && Modified);
             cmdClose = new DesignerCommand(this, () => FindForm()?.Close(), () => MdiMode);
             cmdOpenPage = new DesignerCommand(this, () => { }, () => false);
             cmdOpenViaCloud = new DesignerCommand(this, () => { }, () => false);

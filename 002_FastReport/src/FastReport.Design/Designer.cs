@@ -1,7 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using FastReport.DevComponents.DotNetBar;
 using FastReport.Utils;
+using ReportDesignerUI;
 
 namespace FastReport.Design
 {
@@ -13,8 +15,10 @@ namespace FastReport.Design
     {
         private Report report;
         private int lockCount;
-        private bool modified;
         private UIStyle uiStyle;
+        private ReportPagesPanel pagesPanel;
+        private DotNetBarManager barManager;
+        private Timer autoSaveTimer;
 
         #region Public Properties
 
@@ -74,10 +78,15 @@ namespace FastReport.Design
         [Browsable(false)]
         public bool Modified
         {
-            get { return modified; }
+            get { return pagesPanel != null && pagesPanel.Modified; }
             set
             {
-                modified = value;
+                if (pagesPanel == null)
+                    return;
+                if (value)
+                    pagesPanel.MarkModified();
+                else
+                    pagesPanel.ResetModifiedState();
                 UpdatePlugins(null);
             }
         }
@@ -155,6 +164,8 @@ namespace FastReport.Design
             if (IsLocked)
                 return;
             Plugins.SelectionChanged(initiator);
+            if (pagesPanel != null && pagesPanel.GetActiveDesigner() != null && pagesPanel.GetActiveDesigner() != initiator)
+                pagesPanel.GetActiveDesigner().SelectionChanged();
         }
 
         /// <summary>
@@ -176,10 +187,11 @@ namespace FastReport.Design
         /// <summary>
         /// Marks the report modified by an action on the named object.
         /// </summary>
-        public virtual void SetModified(object sender, string action, string objName)
+        public void SetModified(object sender, string action, string objName)
         {
-            modified = true;
-            OnModified(sender, action, objName);
+            if (pagesPanel == null)
+                return;
+            pagesPanel.ExecuteCommand(sender, action, objName);
             UpdatePlugins(sender as IDesignerPlugin);
         }
 
@@ -195,6 +207,180 @@ namespace FastReport.Design
                     plugin.UpdateContent();
         }
 
+        /// <summary>
+        /// Gets the zoom of the active page view multiplied by the screen's DPI factor.
+        /// </summary>
+        [Browsable(false)]
+        public float ZoomDpi
+        {
+            get
+            {
+                float zoom = pagesPanel != null && pagesPanel.GetActiveDesigner() != null ? pagesPanel.GetActiveDesigner().Zoom : 1;
+                return zoom * UIUtils.DpiMultiplier(this);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the object the next click on the page inserts (chosen on the objects toolbar), or null.
+        /// </summary>
+        [Browsable(false)]
+        public ObjectInfo InsertionObject { get; set; }
+
+        /// <summary>
+        /// Gets the selected objects as components to align and size.
+        /// </summary>
+        [Browsable(false)]
+        public SelectedComponents SelectedComponents { get; private set; }
+
+        /// <summary>
+        /// Gets the selected report components to change the border, fill and style of.
+        /// </summary>
+        [Browsable(false)]
+        public SelectedReportComponents SelectedReportComponents { get; private set; }
+
+        /// <summary>
+        /// Gets the selected text objects to change the font and alignment of.
+        /// </summary>
+        [Browsable(false)]
+        public SelectedTextObjects SelectedTextObjects { get; private set; }
+
+        /// <summary>
+        /// Gets the script editor.
+        /// </summary>
+        [Browsable(false)]
+        public AMD7ueNbuXatOMIfQSV.ReportPlugin Editor
+        {
+            get { return pagesPanel.Editor; }
+        }
+
+        /// <summary>
+        /// Gets the designer that holds the report (this one).
+        /// </summary>
+        public Designer GetMainDesigner()
+        {
+            return this;
+        }
+
+        /// <summary>
+        /// Gets the toolbars' manager.
+        /// </summary>
+        public DotNetBarManager GetBarManager()
+        {
+            return barManager;
+        }
+
+        internal ReportPagesPanel GetPagesPanel()
+        {
+            return pagesPanel;
+        }
+
+        internal ReportPagesPanel GetActiveReportTab()
+        {
+            return pagesPanel;
+        }
+
+        internal ReportPagesPanel MainForm
+        {
+            get { return pagesPanel; }
+        }
+
+        /// <summary>
+        /// Shows the mouse location, the selected object's size and a text in the status bar.
+        /// </summary>
+        public virtual void ShowStatus(string location, string size, string text, string distanceRight)
+        {
+        }
+
+        /// <summary>
+        /// Creates the plug-ins; a descendant adds its menus and toolbars.
+        /// </summary>
+        protected virtual void InitPlugins()
+        {
+            barManager = new DotNetBarManager();
+            Controls.Add(barManager.ToolbarTopDockSite);
+        }
+
+        /// <summary>
+        /// Updates the sizes that depend on the screen's DPI.
+        /// </summary>
+        public virtual void UpdateDpiDependencies(object sender)
+        {
+            Plugins.UpdateDpiDependencies(sender);
+            if (pagesPanel != null)
+                pagesPanel.UpdateDpiDependencies();
+        }
+
+        /// <summary>
+        /// Restores the designer's settings (the grid units) from the settings file.
+        /// </summary>
+        public void RestoreConfig()
+        {
+            string units = Config.Root.FindItem("Designer").FindItem("Report").GetProp("Units");
+            if (units != "")
+                DesignerEnvironment.DesignerSettings.GridOptions.SetUnits((PageUnits)Enum.Parse(typeof(PageUnits), units));
+            Plugins.RestoreState();
+        }
+
+        /// <summary>
+        /// Saves the designer's settings to the settings file.
+        /// </summary>
+        public void SaveConfig()
+        {
+            Config.Root.FindItem("Designer").FindItem("Report").SetProp("Units", DesignerEnvironment.DesignerSettings.GridOptions.GetUnits().ToString());
+            Plugins.SaveState();
+            Config.SaveSettings();
+        }
+
+        /// <summary>
+        /// Starts writing the report to the autosave file each minute.
+        /// </summary>
+        public void StartAutoSave()
+        {
+            autoSaveTimer = new Timer();
+            autoSaveTimer.Interval = 60000;
+            autoSaveTimer.Tick += (s, e) =>
+            {
+                if (Modified)
+                    pagesPanel.WriteAutoSave();
+            };
+            autoSaveTimer.Start();
+        }
+
+        /// <summary>
+        /// Stops the autosave and deletes the autosave files.
+        /// </summary>
+        public void StopAutoSave()
+        {
+            if (autoSaveTimer != null)
+                autoSaveTimer.Dispose();
+            autoSaveTimer = null;
+            if (System.IO.File.Exists(Config.AutoSaveFile))
+                System.IO.File.Delete(Config.AutoSaveFile);
+            if (System.IO.File.Exists(Config.AutoSaveFileName))
+                System.IO.File.Delete(Config.AutoSaveFileName);
+        }
+
+        private void OnReportChanged()
+        {
+            SelectedObjects.Clear();
+            if (pagesPanel != null)
+            {
+                Controls.Remove(pagesPanel);
+                pagesPanel.Dispose();
+                pagesPanel = null;
+            }
+            if (report == null)
+                return;
+            ReportPagesPanel panel = new ReportPagesPanel(this, report);
+            panel.Dock = DockStyle.Fill;
+            Controls.Add(panel);
+            panel.BringToFront();
+            pagesPanel = panel;
+            panel.OnActivated();
+            SelectionChanged(null);
+            UpdatePlugins(null);
+        }
+
         #endregion
 
         /// <summary>
@@ -207,7 +393,11 @@ namespace FastReport.Design
             Plugins = new PluginCollection(this);
             Restrictions = new DesignerRestrictions();
             AskSave = true;
+            SelectedComponents = new SelectedComponents(this);
+            SelectedReportComponents = new SelectedReportComponents(this);
+            SelectedTextObjects = new SelectedTextObjects(this);
             InitCommands();
+            InitPlugins();
         }
     }
 }

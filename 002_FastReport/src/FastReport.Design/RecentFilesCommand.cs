@@ -40,6 +40,15 @@ namespace FastReport.Design
         }
 
         /// <summary>
+        /// Puts the cloud report first in the recent files.
+        /// </summary>
+        public void SetCloudFile(Report report)
+        {
+            if (report.IsCloudReport())
+                Update("cloud:" + report.FileName);
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="RecentFilesCommand"/> class.
         /// </summary>
         public RecentFilesCommand(Designer designer) : base(designer, () => { }, null)

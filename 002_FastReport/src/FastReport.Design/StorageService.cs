@@ -7,7 +7,7 @@ namespace FastReport.Design
     /// <summary>
     /// Keeps a designer part's settings in the config file.
     /// </summary>
-    public class StorageService
+    public partial class StorageService
     {
         private string path;
         private Control control;

@@ -9,7 +9,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using FastReport.Design.PageDesigners.Page;
 using System.Drawing.Printing;
-using FastReport.Utils.Config;
+using static FastReport.Utils.Config;
 using FastReport.DevComponents.DotNetBar;
 
 namespace FastReport.Design.StandardDesigner
@@ -37,8 +37,8 @@ namespace FastReport.Design.StandardDesigner
                 {
                     if (it.Value.ImageIndex != -1)
                         bit.Image = GetImage(it.Value.ImageIndex);
-                    if (!String.IsNullOrEmpty(it.Value.GetImageName()))
-                        bit.Image = GetImage(it.Value.GetImageName());
+                    if (!String.IsNullOrEmpty(it.Value.GetTitle()))
+                        bit.Image = GetImage(it.Value.GetTitle());
                 }
             }
 
@@ -139,13 +139,13 @@ namespace FastReport.Design.StandardDesigner
 
         private void OnFontNameChanged(object sender, EventArgs e)
         {
-            (Designer.GetActiveReportTab().GetActivePageDesigner() as DesignerHosting.ActiveReportView).GetWorkspace().Focus();
+            (Designer.GetActiveReportTab().GetActiveDesigner() as DesignerHosting.ActiveReportView).GetWorkspace().Focus();
             Designer.SelectedTextObjects.SetFontName(reportProvider.FontName);
         }
 
 		private void OnFontSizeChanged(object sender, EventArgs e)
         {
-            (Designer.GetActiveReportTab().GetActivePageDesigner() as DesignerHosting.ActiveReportView).GetWorkspace().Focus();
+            (Designer.GetActiveReportTab().GetActiveDesigner() as DesignerHosting.ActiveReportView).GetWorkspace().Focus();
             Designer.SelectedTextObjects.SetFontSize(pageProvider.FontSize);
         }
 
@@ -204,7 +204,7 @@ namespace FastReport.Design.StandardDesigner
 
         private void OnTextColorClick(object sender, EventArgs e)
         {
-            Designer.SelectedTextObjects.SetTextColor(dialogHelperPage.GetSelectedColor());
+            Designer.SelectedTextObjects.SetTextColor(dialogHelperPage.Color);
         }
 
         private void OnTextAngleClick(object sender, EventArgs e)
@@ -256,12 +256,12 @@ namespace FastReport.Design.StandardDesigner
 
         private void OnLineColorClick(object sender, EventArgs e)
         {
-            Designer.SelectedReportComponents.SetLineColor(dialogHelperB.GetSelectedColor());
+            Designer.SelectedReportComponents.SetLineColor(dialogHelperB.Color);
         }
 
         private void OnFillColorClick(object sender, EventArgs e)
         {
-            Designer.SelectedReportComponents.SetColor(barStyleManager.GetSelectedColor());
+            Designer.SelectedReportComponents.SetColor(barStyleManager.Color);
         }
 
         private void OnFillEditorClick(object sender, EventArgs e)
@@ -306,7 +306,7 @@ namespace FastReport.Design.StandardDesigner
 
         private void OnStyleClick(object sender, EventArgs e)
         {
-            (Designer.GetActiveReportTab().GetActivePageDesigner() as DesignerHosting.ActiveReportView).GetWorkspace().Focus();
+            (Designer.GetActiveReportTab().GetActiveDesigner() as DesignerHosting.ActiveReportView).GetWorkspace().Focus();
             Designer.SelectedReportComponents.SetStyle(miscProvider.Style);
         }
 
@@ -459,11 +459,11 @@ namespace FastReport.Design.StandardDesigner
                 checkButtonA.Enabled = true;
                 checkButtonB.Enabled = true;
 
-                checkButtonA.Checked = DesignerEnvironment.Options.ShowGrid;
-                checkButtonB.Checked = DesignerEnvironment.Options.SnapToGrid;
+                checkButtonA.Checked = DesignerEnvironment.DesignerSettings.ShowGrid;
+                checkButtonB.Checked = DesignerEnvironment.DesignerSettings.SnapToGrid;
 
                 checkButtonC.Enabled = true;
-                bool snapToObjects = DesignerEnvironment.Options.SnapToObjects;
+                bool snapToObjects = DesignerEnvironment.DesignerSettings.SnapToObjects;
                 checkButtonC.Checked = snapToObjects;
                 checkButtonD.Enabled = !snapToObjects;
                 checkButtonE.Enabled = !snapToObjects;
@@ -481,10 +481,10 @@ namespace FastReport.Design.StandardDesigner
             extraButtonAG.Checked = designerControl.GetDictionaryWindow().Visible;
             extraButtonAH.Checked = designerControl.ReportTreeWindow.Visible;
             extraButtonAI.Checked = designerControl.MessagesWindow.Visible;
-            extraButtonAL.Checked = DesignerEnvironment.Options.GridOptions.GetUnits() == PageUnits.Millimeters;
-            centimetersItem.Checked = DesignerEnvironment.Options.GridOptions.GetUnits() == PageUnits.Centimeters;
-            inchesItem.Checked = DesignerEnvironment.Options.GridOptions.GetUnits() == PageUnits.Inches;
-            hundredthsOfInchItem.Checked = DesignerEnvironment.Options.GridOptions.GetUnits() == PageUnits.HundrethsOfInch;
+            extraButtonAL.Checked = DesignerEnvironment.DesignerSettings.GridOptions.GetUnits() == PageUnits.Millimeters;
+            centimetersItem.Checked = DesignerEnvironment.DesignerSettings.GridOptions.GetUnits() == PageUnits.Centimeters;
+            inchesItem.Checked = DesignerEnvironment.DesignerSettings.GridOptions.GetUnits() == PageUnits.Inches;
+            hundredthsOfInchItem.Checked = DesignerEnvironment.DesignerSettings.GridOptions.GetUnits() == PageUnits.HundrethsOfInch;
         }
 	}
 }

@@ -12,7 +12,7 @@ namespace FastReport.Utils
     /// <summary>
     /// Converts values to and from the invariant strings that the report file uses.
     /// </summary>
-    public static class Converter
+    public static partial class Converter
     {
         /// <summary>
         /// Converts a value to its invariant string.

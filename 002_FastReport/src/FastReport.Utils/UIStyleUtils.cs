@@ -26,6 +26,14 @@ namespace FastReport.Utils
         }
 
         /// <summary>
+        /// Returns the tab strip style of the given UI style.
+        /// </summary>
+        public static FastReport.DevComponents.DotNetBar.eTabStripStyle GetTabStripStyle1(UIStyle style)
+        {
+            return style == UIStyle.VisualStudio2012Light ? FastReport.DevComponents.DotNetBar.eTabStripStyle.Metro : FastReport.DevComponents.DotNetBar.eTabStripStyle.Office2007;
+        }
+
+        /// <summary>
         /// Returns the DotNetBar style of the given UI style.
         /// </summary>
         public static FastReport.DevComponents.DotNetBar.eDotNetBarStyle GetDotNetBarStyle(UIStyle style)

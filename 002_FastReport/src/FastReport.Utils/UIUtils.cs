@@ -6,7 +6,7 @@ namespace FastReport.Utils
     /// <summary>
     /// User interface helpers: screen resolution, icons, right-to-left layout and owner-drawn items.
     /// </summary>
-    public static class UIUtils
+    public static partial class UIUtils
     {
         /// <summary>
         /// Returns the resolution of the screen the control is on.

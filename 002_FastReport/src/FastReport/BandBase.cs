@@ -6,7 +6,7 @@ namespace FastReport
     /// <summary>
     /// The base of bands: a horizontal stripe of a page holding report objects.
     /// </summary>
-    public abstract class BandBase : BreakableComponent
+    public abstract partial class BandBase : BreakableComponent
     {
         private ChildBand child;
 

@@ -19,5 +19,12 @@ namespace FastReport
         public BandCollection(Base owner) : base(owner)
         {
         }
+
+        /// <summary>
+        /// Initializes a list without an owner.
+        /// </summary>
+        public BandCollection() : base(null)
+        {
+        }
     }
 }

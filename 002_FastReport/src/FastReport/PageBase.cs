@@ -3,7 +3,7 @@ namespace FastReport
     /// <summary>
     /// The base of report and dialog pages.
     /// </summary>
-    public abstract class PageBase : ComponentBase
+    public abstract partial class PageBase : ComponentBase
     {
         /// <summary>
         /// Gives a page just added by the designer its default settings.

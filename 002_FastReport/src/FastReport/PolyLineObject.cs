@@ -10,7 +10,7 @@ namespace FastReport
     /// <summary>
     /// A line through a list of points, relative to the object's top left corner.
     /// </summary>
-    public class PolyLineObject : ReportComponentBase
+    public partial class PolyLineObject : ReportComponentBase
     {
         /// <summary>
         /// The ways the designer edits the points.

@@ -1,16 +1,48 @@
 using System.ComponentModel;
-using System.Windows.Forms;
 using FastReport.Design;
+using FastReport.Design.StandardDesigner;
+using qwsyZyUrAuRM6cAi2Ih;
 
 namespace FastReport
 {
     public partial class Report
     {
+        private ExportResult cloudSource;
+
         /// <summary>
         /// Gets the designer that edits this report, or null.
         /// </summary>
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Designer Designer { get; set; }
+
+        /// <summary>
+        /// Sets the cloud template the report was opened from; null for a report of a local file.
+        /// </summary>
+        public void SetCloudSource(ExportResult source)
+        {
+            cloudSource = source;
+        }
+
+        /// <summary>
+        /// Gets a value indicating that the report was opened from the cloud.
+        /// </summary>
+        public bool IsCloudReport()
+        {
+            return cloudSource != null;
+        }
+
+        /// <summary>
+        /// Opens the report in the designer window and returns when the window is closed.
+        /// </summary>
+        public bool Design()
+        {
+            using (DesignerForm form = new DesignerForm(true))
+            {
+                form.Designer.Report = this;
+                form.ShowDialog();
+            }
+            return true;
+        }
     }
 }

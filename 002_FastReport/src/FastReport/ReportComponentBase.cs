@@ -7,7 +7,7 @@ namespace FastReport
     /// <summary>
     /// The base of the objects printed on report pages: border, fill, style, growing and hyperlink.
     /// </summary>
-    public class ReportComponentBase : ComponentBase
+    public partial class ReportComponentBase : ComponentBase
     {
         /// <summary>
         /// Gets or sets the border.

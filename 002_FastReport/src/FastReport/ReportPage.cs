@@ -6,7 +6,7 @@ namespace FastReport
     /// <summary>
     /// A page of a report: paper size and margins, columns, watermark and the bands.
     /// </summary>
-    public class ReportPage : PageBase
+    public partial class ReportPage : PageBase
     {
         private ReportTitleBand reportTitle;
         private PageHeaderBand pageHeader;

@@ -11,7 +11,7 @@ namespace OfcPGoNlXL6hllJvW9Q
         /// <summary>
         /// Gets the designer.
         /// </summary>
-        public Designer Designer { get; private set; }
+        public Designer Designer { get; protected set; }
 
         /// <inheritdoc/>
         public virtual string PluginName
@@ -82,6 +82,13 @@ namespace OfcPGoNlXL6hllJvW9Q
 
         /// <summary>
         /// Initializes a new instance of the <see cref="DesignerControlBase"/> class.
+        /// </summary>
+        public DesignerControlBase()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DesignerControlBase"/> class for the designer.
         /// </summary>
         public DesignerControlBase(Designer designer)
         {

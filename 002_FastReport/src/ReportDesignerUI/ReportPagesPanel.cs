@@ -142,13 +142,13 @@ namespace ReportDesignerUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool HasUndo()
         {
-            return CurrentPage() == null ? curPageDesigner.CanUndo() : undoRedo.doELRYDxIp9() > 1;
+            return CurrentPage() == null ? curPageDesigner.CanUndo() : undoRedo.UndoCount() > 1;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool HasRedo()
         {
-            return CurrentPage() == null ? curPageDesigner.CanRedo() : undoRedo.HmkLRJeBhmX() > 0;
+            return CurrentPage() == null ? curPageDesigner.CanRedo() : undoRedo.RedoCount() > 0;
         }
 
         /// <summary>
@@ -190,8 +190,8 @@ namespace ReportDesignerUI
             PageDesignerControl pageDesigner = Activator.CreateInstance(designerType, new object[] { designer }) as PageDesignerControl;
             pageDesigner.Page = page;
             pageDesigner.Dock = DockStyle.Fill;
-            V6jLjMJws29().Controls.Add(pageDesigner);
-            Plugins.LGKLjOXqw2l(pageDesigner);
+            GetContainer().Controls.Add(pageDesigner);
+            Plugins.Add(pageDesigner);
             pageDesigner.RestoreState();
             pageDesigner.UpdateUIStyle();
             pageDesigner.UpdateDpiDependencies();
@@ -411,7 +411,7 @@ namespace ReportDesignerUI
         {
             // if the script was modified, we have to cancel the paste operation,
             // because the page is deserialized from cliboard using the script
-            if (GetActiveDesigner().SCIn6EFt7tZ() && name == "Script")
+            if (GetActiveDesigner().IsInsertingObject() && name == "Script")
             {
                 GetActiveDesigner().CancelPaste();
                 designer.SelectedObjects.Clear();
@@ -424,8 +424,8 @@ namespace ReportDesignerUI
             Report.ScriptText = Script;            // update report's script
             if (name != "<NoUndo>")
             {
-                GetCommandHistory().w38LRD5BsF8(name, data);
-                GetCommandHistory().rRyLRkcT1X4();           // updates undo/redo buttons state
+                GetCommandHistory().AddUndo(name, data);
+                GetCommandHistory().UpdateButtons();           // updates undo/redo buttons state
             }
             
             bool resetZoom = name == "Page.Size";
@@ -439,9 +439,9 @@ namespace ReportDesignerUI
         internal void ResetModifiedState()
         {
             Modified = false;
-            GetCommandHistory().CT9LRZ32SkN();              // reset history undo/redo
-            GetCommandHistory().rRyLRkcT1X4();              // updates undo/redo buttons state
-            GetCommandHistory().w38LRD5BsF8("Modified", null);   // save initial modified state
+            GetCommandHistory().Clear();              // reset history undo/redo
+            GetCommandHistory().UpdateButtons();              // updates undo/redo buttons state
+            GetCommandHistory().AddUndo("Modified", null);   // save initial modified state
             Editor.ResetModified();
             GetDialogEditor().ResetModified();
             UpdateTitle();              // update caption
@@ -500,7 +500,7 @@ namespace ReportDesignerUI
             RebuildTabs(1);     // first page
             UpdateTitle();              // update caption
             ResetModifiedState();              // reset the Modified flag
-            Plugins.rKmLjya0a8p();
+            Plugins.UpdateContent();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -542,7 +542,7 @@ namespace ReportDesignerUI
                 FastReport.DevComponents.DotNetBar.TabItem item = new FastReport.DevComponents.DotNetBar.TabItem();
                 item.Tag = page;
                 item.Text = page.PageName;
-                ObjectInfo info = FastReport.Utils.RegisteredObjects.m2snWPH9ur5(page);
+                ObjectInfo info = FastReport.Utils.RegisteredObjects.FindObjectInfo(page);
                 item.Image = UIUtils.GetImage(designer, info.ImageIndex);
                 tabs.Tabs.Add(item);
             }
@@ -566,7 +566,7 @@ namespace ReportDesignerUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void Localize()
         {
-            Plugins.FafLjjOpHX1();
+            Plugins.Localize();
             RebuildTabs(GetPageIndex());
         }
 
@@ -574,7 +574,7 @@ namespace ReportDesignerUI
         public override void UpdateDpiDependencies()
         {
             base.UpdateDpiDependencies();
-            Plugins.ebNLjfGVK6p(this);
+            Plugins.UpdateDpiDependencies(this);
             RebuildTabs(GetPageIndex());
             tabs.Height = UIUtils.LogicalToDevice(Designer, 25);
         }
@@ -591,7 +591,7 @@ namespace ReportDesignerUI
             else
                 tabs.ColorScheme = new TabColorScheme(tabs.Style);
 
-            Plugins.SQ5Ljrgc1Zr();
+            Plugins.UpdateUIStyle();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -644,10 +644,10 @@ namespace ReportDesignerUI
             try
             {
                 Report.FileName = "";
-                Report.i0hPgpwGw7(null);
+                Report.SetCloudSource(null);
                 report.Clear();
                 report.Dictionary.ReRegisterData();
-                Config.DesignerSettings.zQVLfEKdNpA(this, new FastReport.Design.ReportLoadedEventArgs(Report));
+                Config.DesignerSettings.OnReportLoaded(this, new FastReport.Design.ReportLoadedEventArgs(Report));
             }
             finally
             {
@@ -685,16 +685,16 @@ namespace ReportDesignerUI
                     designer.Lock();
 
                     FastReport.Design.OpenSaveReportEventArgs saveArgs =
-                    new FastReport.Design.OpenSaveReportEventArgs(this.Report, action.DA2hbnLVSrP().FileName, null, false);
+                    new FastReport.Design.OpenSaveReportEventArgs(this.Report, action.GetSource().FileName, null, false);
 
-                    Config.DesignerSettings.xfiLf4vrnep(designer, saveArgs, action.xWehbhDq77X());
+                    Config.DesignerSettings.OnCustomOpenReport(designer, saveArgs, action.GetStream());
 
-                    this.Report.FileName = action.DA2hbnLVSrP().FileName;
-                    this.Report.i0hPgpwGw7(action.DA2hbnLVSrP());
+                    this.Report.FileName = action.GetSource().FileName;
+                    this.Report.SetCloudSource(action.GetSource());
 
-                    Config.DesignerSettings.zQVLfEKdNpA(this, new FastReport.Design.ReportLoadedEventArgs(Report));
+                    Config.DesignerSettings.OnReportLoaded(this, new FastReport.Design.ReportLoadedEventArgs(Report));
 
-                    designer.cmdRecentFiles.tApLS3W3xvF(this.Report);
+                    designer.cmdRecentFiles.SetCloudFile(this.Report);
 
                     return true;
                 }
@@ -723,7 +723,7 @@ namespace ReportDesignerUI
 
             if (String.IsNullOrEmpty(s))
             {
-                Config.DesignerSettings.Nu1LfAIBsao(designer, openSaveDialogArgs);
+                Config.DesignerSettings.OnCustomOpenDialog(designer, openSaveDialogArgs);
                 if (openSaveDialogArgs.Cancel)
                     return false;
 
@@ -742,16 +742,16 @@ namespace ReportDesignerUI
                     FastReport.Design.OpenSaveReportEventArgs args =
                       new FastReport.Design.OpenSaveReportEventArgs(report, s, openSaveDialogArgs.Data, false);
 
-                    Config.DesignerSettings.appLfp3uuJm(designer, args, null);
+                    Config.DesignerSettings.OnCustomOpenReport(designer, args, null);
 
                     report.FileName = s;
-                    report.i0hPgpwGw7(null);
+                    report.SetCloudSource(null);
                     if (Path.GetExtension(s).ToLower() == ".frx")
-                        designer.cmdRecentFiles.aukLSOIYXlI(s);
+                        designer.cmdRecentFiles.Update(s);
                     else
                         report.FileName = Path.ChangeExtension(s, ".frx");
                     
-                    Config.DesignerSettings.zQVLfEKdNpA(this, new FastReport.Design.ReportLoadedEventArgs(report));
+                    Config.DesignerSettings.OnReportLoaded(this, new FastReport.Design.ReportLoadedEventArgs(report));
                     result = true;
                 }
                 catch (Exception e)
@@ -794,12 +794,12 @@ namespace ReportDesignerUI
 
                     FastReport.Design.OpenSaveReportEventArgs args = new FastReport.Design.OpenSaveReportEventArgs(report, autosaveFile, openSaveDialogArgs.Data, false);
 
-                    Config.DesignerSettings.appLfp3uuJm(designer, args, null);
+                    Config.DesignerSettings.OnCustomOpenReport(designer, args, null);
 
                     report.FileName = autosavePath;
-                    report.i0hPgpwGw7(null);
+                    report.SetCloudSource(null);
 
-                    Config.DesignerSettings.zQVLfEKdNpA(this, new FastReport.Design.ReportLoadedEventArgs(report));
+                    Config.DesignerSettings.OnReportLoaded(this, new FastReport.Design.ReportLoadedEventArgs(report));
 
                     result = true;
                 }
@@ -832,7 +832,7 @@ namespace ReportDesignerUI
                 File.Delete(Config.AutoSaveFile);
 
             if (GetActiveDesigner() is DialogEditor)
-                (GetActiveDesigner() as DialogEditor).kIkncYKYKw7();
+                (GetActiveDesigner() as DialogEditor).CommitChanges();
 
             Report.ScriptText = Script; // update report's script
 
@@ -848,42 +848,42 @@ namespace ReportDesignerUI
                     else
                         fileName = Path.GetFileName(fileName);
                     openSaveDialogArgs.FileName = fileName;
-                    Config.DesignerSettings.ELkLfJ3Njpt(designer, openSaveDialogArgs);
+                    Config.DesignerSettings.OnCustomSaveDialog(designer, openSaveDialogArgs);
                     if (openSaveDialogArgs.Cancel)
                         return false;
                     fileName = openSaveDialogArgs.FileName;
                 }
 
-                FastReport.Design.OpenSaveReportEventArgs args = new FastReport.Design.OpenSaveReportEventArgs(report, fileName, openSaveDialogArgs.Data, openSaveDialogArgs.tcYLSyCj97r());
+                FastReport.Design.OpenSaveReportEventArgs args = new FastReport.Design.OpenSaveReportEventArgs(report, fileName, openSaveDialogArgs.Data, openSaveDialogArgs.IsPlugin());
 
                 // Save
                 try
                 {
-                    if (report.jYIPdCQbyA())
+                    if (report.IsCloudReport())
                     {
                         if (!ReportAccess.PrepareReport(report))
                             return false;
                     }
                     else
-                        Config.DesignerSettings.Yj0Lf13EKsS(designer, args);
+                        Config.DesignerSettings.OnCustomSaveReport(designer, args);
 
-                    if (openSaveDialogArgs.tcYLSyCj97r())
+                    if (openSaveDialogArgs.IsPlugin())
                         fileName = Report.FileName;
 
                     Report.FileName = fileName;
 
                     if (saveAs) // We reset Project file name only in case of SaveAs operation
-                        report.i0hPgpwGw7(null);
+                        report.SetCloudSource(null);
 
                     if (GetActiveDesigner() is ReportPlugin) // If ScriptEditor is selected, save its text
-                        (GetActiveDesigner() as ReportPlugin).AjwncqQcRkW();
+                        (GetActiveDesigner() as ReportPlugin).CommitChanges();
 
                     Modified = false;
                     Designer.UpdatePlugins(null);
-                    if (!openSaveDialogArgs.tcYLSyCj97r())
+                    if (!openSaveDialogArgs.IsPlugin())
                     {
-                        designer.cmdRecentFiles.tApLS3W3xvF(report);
-                        designer.cmdRecentFiles.aukLSOIYXlI(fileName);
+                        designer.cmdRecentFiles.SetCloudFile(report);
+                        designer.cmdRecentFiles.Update(fileName);
                     }
                     break;
                 }
@@ -909,7 +909,7 @@ namespace ReportDesignerUI
                 File.Delete(Config.AutoSaveFile);
 
             if (GetActiveDesigner() is DialogEditor)
-                (GetActiveDesigner() as DialogEditor).kIkncYKYKw7();
+                (GetActiveDesigner() as DialogEditor).CommitChanges();
 
             Report.ScriptText = Script; // update report's script
 
@@ -923,27 +923,27 @@ namespace ReportDesignerUI
                 else
                     fileName = Path.GetFileName (fileName);
                 openSaveDialogArgs.FileName = fileName;
-                Config.DesignerSettings.ELkLfJ3Njpt(designer, openSaveDialogArgs);
+                Config.DesignerSettings.OnCustomSaveDialog(designer, openSaveDialogArgs);
                 if (openSaveDialogArgs.Cancel)
                     return false;
                 fileName = openSaveDialogArgs.FileName;
 
                 FastReport.Design.OpenSaveReportEventArgs args =
-                    new FastReport.Design.OpenSaveReportEventArgs(report, fileName, openSaveDialogArgs.Data, openSaveDialogArgs.tcYLSyCj97r());
+                    new FastReport.Design.OpenSaveReportEventArgs(report, fileName, openSaveDialogArgs.Data, openSaveDialogArgs.IsPlugin());
 
                 try
                 {
-                    Config.DesignerSettings.FNrLfN0aWAE(designer, args);
+                    Config.DesignerSettings.OnCustomSaveReport(designer, args);
 
-                    if (openSaveDialogArgs.tcYLSyCj97r())
+                    if (openSaveDialogArgs.IsPlugin())
                         fileName = Report.FileName;
 
                     Report.FileName = fileName;
-                    report.i0hPgpwGw7(null);
+                    report.SetCloudSource(null);
                     Modified = false;
                     Designer.UpdatePlugins(null);
-                    if (!openSaveDialogArgs.tcYLSyCj97r())
-                        designer.cmdRecentFiles.aukLSOIYXlI(fileName);
+                    if (!openSaveDialogArgs.IsPlugin())
+                        designer.cmdRecentFiles.Update(fileName);
                     break;
                 }
                 catch
@@ -993,7 +993,7 @@ namespace ReportDesignerUI
 
             designer.MessagesWindow.ClearMessages();
 
-            GetCommandHistory().w38LRD5BsF8("Designer,Undo,ReportPrepared", "Designer,Undo,ReportPreparedD");
+            GetCommandHistory().AddUndo("Designer,Undo,ReportPrepared", "Designer,Undo,ReportPreparedD");
             designer.Lock();
             designer.PropertiesWindow.SaveState();
             bool origShowProgress = Config.ReportSettings.ShowProgress;
@@ -1005,7 +1005,7 @@ namespace ReportDesignerUI
                 done = report.Prepare();
                 if (done)
                 {
-                    Config.DesignerSettings.lnGLf5xOsoX(Report, EventArgs.Empty);
+                    Config.DesignerSettings.OnCustomPreviewReport(Report, EventArgs.Empty);
                 }
             }
             catch (Exception e)
@@ -1028,8 +1028,8 @@ namespace ReportDesignerUI
                     previewPicture = Report.ReportInfo.Picture;
                     Report.ReportInfo.Picture = null;
                 }
-                GetCommandHistory().en8LRuDmDjW(1);
-                GetCommandHistory().rRyLRkcT1X4();           // updates undo/redo buttons state
+                GetCommandHistory().Undo(1);
+                GetCommandHistory().UpdateButtons();           // updates undo/redo buttons state
                 if (Report.ReportInfo.SavePreviewPicture)
                     Report.ReportInfo.Picture = previewPicture;
                 designer.Objects.Clear();
@@ -1053,7 +1053,7 @@ namespace ReportDesignerUI
 
             designer.Lock();
             Report.ScriptText = Script;                 // save script, which may be changed
-            GetCommandHistory().en8LRuDmDjW(count);
+            GetCommandHistory().Undo(count);
             Script = Report.ScriptText;                 // restore script
             RebuildTabs(oldPageType);
             designer.Unlock();
@@ -1071,7 +1071,7 @@ namespace ReportDesignerUI
             int oldPageType = GetPageIndex();
             designer.Lock();
 
-            GetCommandHistory().CHGLRFDOgAo(count);
+            GetCommandHistory().Redo(count);
             Script = Report.ScriptText;             // restore script
             RebuildTabs(oldPageType);
 
@@ -1187,10 +1187,10 @@ namespace ReportDesignerUI
             tabs.MouseUp += new MouseEventHandler(tabs_MouseUp);
             tabs.SelectedTabChanged += new TabStrip.SelectedTabChangedEventHandler(tabs_SelectedTabChanged);
             tabs.DoubleClick += new EventHandler(tabs_DoubleClick);
-            V6jLjMJws29().Controls.Add(tabs);
+            GetContainer().Controls.Add(tabs);
 
             InitializeReport();
-            V6jLjMJws29().Focus();
+            GetContainer().Focus();
         }
     }
 }

@@ -41,7 +41,7 @@ namespace FastReport.Design.StandardDesigner
             AddItemWithClick(pageSetupButton, imageName + StringTable.J1xn0ktl0sW(146960), (EventHandler) Designer.cmdSelectLanguage.Invoke);
             pageSetupButton.Image = dummyImage;
 
-            AddTextItem(toolsButtonThree, StringTable.J1xn0ktl0sW(459200), imageName + StringTable.J1xn0ktl0sW(459234), (EventHandler) Designer.RISLm0PU3I3);
+            AddTextItem(toolsButtonThree, StringTable.J1xn0ktl0sW(459200), imageName + StringTable.J1xn0ktl0sW(459234), (EventHandler) Designer.Exit);
 
             AddTextItem(toolsButtonOne, StringTable.J1xn0ktl0sW(459246),
                 StringTable.J1xn0ktl0sW(459286), (EventHandler) Designer.cmdOptions.Invoke);
@@ -87,11 +87,11 @@ namespace FastReport.Design.StandardDesigner
             // text formatting
             textKey = StringTable.J1xn0ktl0sW(459932);
             AddItem(reportProvider, textKey + StringTable.J1xn0ktl0sW(21056));
-            reportProvider.xBQnkuOKpkn(new EventHandler(OnFontNameChanged));
+            reportProvider.AddFontNameChangedHandler(new EventHandler(OnFontNameChanged));
             AddItem(pageProvider, textKey + StringTable.J1xn0ktl0sW(50994));
-            pageProvider.vAynkqrNwcn(new EventHandler(OnFontSizeChanged));
+            pageProvider.AddFontSizeChangedHandler(new EventHandler(OnFontSizeChanged));
             RegisterImageItem(dialogHelperPage, 23, textKey + StringTable.J1xn0ktl0sW(74456), OnTextColorClick);
-            dialogHelperPage.gKenZSdbbPT(designerControl.UIStyle);
+            dialogHelperPage.ApplyStyle(designerControl.UIStyle);
 
             RegisterImageItem(pageButtonA, 20, textKey + StringTable.J1xn0ktl0sW(106076), OnBoldClick);
             RegisterImageItem(pageButtonB, 21, textKey + StringTable.J1xn0ktl0sW(106060), OnItalicClick);
@@ -114,20 +114,20 @@ namespace FastReport.Design.StandardDesigner
             RegisterImageItem(dialogButtonA, 36, textKey + StringTable.J1xn0ktl0sW(127684), OnBorderAllClick);
             RegisterImageItem(dialogButtonB, 37, textKey + StringTable.J1xn0ktl0sW(75170), OnBorderNoneClick);
             RegisterImageItem(barStyleManager, 38, textKey + StringTable.J1xn0ktl0sW(84846), OnFillColorClick);
-            barStyleManager.x4QnZzRf5Zs(Color.Transparent);
+            barStyleManager.SetIconColor(Color.Transparent);
             RegisterImageItem(dialogButtonH, 141, textKey + StringTable.J1xn0ktl0sW(460032), OnFillEditorClick);
             RegisterImageItem(dialogHelperB, 39, textKey + StringTable.J1xn0ktl0sW(54592), OnLineColorClick);
-            dialogHelperB.x4QnZzRf5Zs(Color.Black);
+            dialogHelperB.SetIconColor(Color.Black);
 
             AddItemWithId(toolSource, 71, textKey + StringTable.J1xn0ktl0sW(21818));
-            toolSource.TcWnDMBGTOk(new EventHandler(OnLineWidthClick));
+            toolSource.AddLineWidthChangedHandler(new EventHandler(OnLineWidthClick));
             AddItemWithId(toolProvider, 85, textKey + StringTable.J1xn0ktl0sW(23766));
-            toolProvider.QOenDv5j7Bw(new EventHandler(OnLineStyleClick));
+            toolProvider.AddLineStyleChangedHandler(new EventHandler(OnLineStyleClick));
             RegisterImageItem(dialogButtonG, 40, textKey + StringTable.J1xn0ktl0sW(460054), OnBorderEditorClick);
 
             AddTextItem(viewButtonB, StringTable.J1xn0ktl0sW(460068), StringTable.J1xn0ktl0sW(460112), OnHighlightEditorClick);
             AddTextItem(viewButtonA, StringTable.J1xn0ktl0sW(460178), StringTable.J1xn0ktl0sW(51464), OnFormatsClick);
-            miscProvider.UGQnuAEZZJk(new EventHandler(OnStyleClick));
+            miscProvider.AddStyleSelectedHandler(new EventHandler(OnStyleClick));
             RegisterImageItem(miscButton, 87, StringTable.J1xn0ktl0sW(460216), (EventHandler) Designer.cmdReportStyles.Invoke);
 
             textKey = StringTable.J1xn0ktl0sW(459758);

@@ -44,7 +44,7 @@ public partial class DesignerForm
 	{
 		string text = Localization4.StringTable.GetString(462362);
 		AddTextItem(checkButtonA, Localization4.StringTable.GetString(462404), text + Localization4.StringTable.GetString(63256), this.OnShowGridChanged);
-		AddTextItem(checkButtonB, Localization4.StringTable.GetString(462456), text + Localization4.StringTable.GetString(20642), this.OnShowRulersChanged);
+		AddTextItem(checkButtonB, Localization4.StringTable.GetString(462456), text + Localization4.StringTable.GetString(20642), this.OnSnapToGridChanged);
 		AddItemWithClick(checkButtonC, text + Localization4.StringTable.GetString(462502), this.OnSnapToObjectsChanged);
 		AddItemWithClick(checkButtonD, text + Localization4.StringTable.GetString(462526), this.OnUndoClick);
 		AddItemWithClick(checkButtonE, text + Localization4.StringTable.GetString(462556), this.OnRedoClick);
@@ -93,7 +93,7 @@ public partial class DesignerForm
 		exitButton.Enabled = Designer.cmdPrinterSetup.Enabled;
 		extraButtonAS.Enabled = Designer.cmdPreview.Enabled;
 		extraButtonAT.Enabled = Designer.cmdPreviewCloud.Enabled;
-		welcomeItem.Enabled = Designer.cmdWelcome.Enabled;
+		extraButtonAV.Enabled = Designer.cmdWelcome.Enabled;
 		extraButtonAW.Enabled = Designer.cmdHelpContents.Enabled;
 	}
 
@@ -188,7 +188,7 @@ public partial class DesignerForm
 		}
 		viewButtonB.Enabled = Designer.SelectedTextObjects.Enabled;
 		viewButtonA.Enabled = Designer.SelectedTextObjects.Enabled;
-		findButton.Enabled = Designer.cmdFind.Enabled;
+		imageButtonA.Enabled = Designer.cmdFind.Enabled;
 		dataButtonA.Enabled = Designer.cmdReplace.Enabled;
 		imageButtonB.Enabled = Designer.cmdSelectAll.Enabled;
 		enabled = Designer.SelectedReportComponents.Enabled;

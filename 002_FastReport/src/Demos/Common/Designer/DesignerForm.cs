@@ -154,31 +154,31 @@ namespace FastReport.Design.StandardDesigner
 
         private void OnShowGridChanged(object sender, EventArgs e)
         {
-            DesignerEnvironment.Options.ShowGrid = checkButtonA.Checked;
+            DesignerEnvironment.DesignerSettings.ShowGrid = checkButtonA.Checked;
             SelectedReportInfo().Refresh();
         }
 
         private void OnSnapToGridChanged(object sender, EventArgs e)
         {
-            DesignerEnvironment.Options.SnapToGrid = checkButtonB.Checked;
+            DesignerEnvironment.DesignerSettings.SnapToGrid = checkButtonB.Checked;
             SelectedReportInfo().Refresh();
         }
 
         private void OnSnapToObjectsChanged(object sender, EventArgs e)
         {
-            DesignerEnvironment.Options.SnapToObjects = p0onttWFHDd.Checked;
+            DesignerEnvironment.DesignerSettings.SnapToObjects = checkButtonC.Checked;
             SelectedReportInfo().Refresh();
             UpdateAllItemStates();
         }
 
         private void OnUndoClick(object sender, EventArgs e)
         {
-            SelectedReportInfo().Undo();
+            SelectedReportInfo().DeleteHGuides();
         }
 
         private void OnRedoClick(object sender, EventArgs e)
         {
-            SelectedReportInfo().Redo();
+            SelectedReportInfo().DeleteVGuides();
         }
 
         private void OnMessagesWindowToggle(object sender, EventArgs e)
@@ -218,19 +218,19 @@ namespace FastReport.Design.StandardDesigner
         {
             if (sender == extraButtonAL)
             {
-                DesignerEnvironment.Options.GridOptions.SetUnits(PageUnits.Millimeters);
+                DesignerEnvironment.DesignerSettings.GridOptions.SetUnits(PageUnits.Millimeters);
             }
             else if (sender == centimetersItem)
             {
-                DesignerEnvironment.Options.GridOptions.SetUnits(PageUnits.Centimeters);
+                DesignerEnvironment.DesignerSettings.GridOptions.SetUnits(PageUnits.Centimeters);
             }
-            else if (sender == RVIntierKON)
+            else if (sender == inchesItem)
             {
-                DesignerEnvironment.Options.GridOptions.SetUnits(PageUnits.Inches);
+                DesignerEnvironment.DesignerSettings.GridOptions.SetUnits(PageUnits.Inches);
             }
             else
             {
-                DesignerEnvironment.Options.GridOptions.SetUnits(PageUnits.HundrethsOfInch);
+                DesignerEnvironment.DesignerSettings.GridOptions.SetUnits(PageUnits.HundrethsOfInch);
             }
             UpdateContent();
         }
@@ -312,7 +312,7 @@ namespace FastReport.Design.StandardDesigner
             editTab.Text = res.Get(Localization4.StringTable.Get(98844));
             pageLabel.Text = res.Get(Localization4.StringTable.Get(462876));
 
-            F1invY0HslB.Text = res.Get(Localization4.StringTable.Get(46974));
+            reportBar.Text = res.Get(Localization4.StringTable.Get(46974));
             ribbonBarExtra.Text = res.Get(Localization4.StringTable.Get(51164));
             ribbonBarCheck.Text = res.Get(Localization4.StringTable.Get(98844));
             clipboardBar.Text = res.Get(Localization4.StringTable.Get(462892));

@@ -35,12 +35,12 @@ namespace FastReport.Design.StandardDesigner
 
         private void UpdateDictionaryItemChecked(object sender, System.EventArgs e)
         {
-            cadntpBYrF1.Checked = designerControl.GetDictionaryWindow().Visible;
+            extraButtonAG.Checked = designerControl.GetDictionaryWindow().Visible;
         }
 
         private void UpdateReportTreeItemChecked(object sender, System.EventArgs e)
         {
-            obDnt1fPETY.Checked = designerControl.ReportTreeWindow.Visible;
+            extraButtonAH.Checked = designerControl.ReportTreeWindow.Visible;
         }
 
         private void UpdateMessagesItemChecked(object sender, System.EventArgs e)

@@ -27,8 +27,8 @@ namespace ReportDesigner.Rulers
             Pen blackPen = SystemPens.WindowText;
             int halfStep = 5;
             int fullStep = 10;
-            float unitSize = DesignerEnvironment.Workspace.GridOptions.GetGridUnits() == PageUnits.Millimeters ||
-              DesignerEnvironment.Workspace.GridOptions.GetGridUnits() == PageUnits.Centimeters ?
+            float unitSize = DesignerEnvironment.DesignerSettings.GridOptions.GetUnits() == PageUnits.Millimeters ||
+              DesignerEnvironment.DesignerSettings.GridOptions.GetUnits() == PageUnits.Centimeters ?
               Units.Millimeters : Units.TenthsOfInch;
             unitSize *= Designer.ZoomDpi;
             string text = ((int)Math.Round(height / unitSize) / 10).ToString();
@@ -78,9 +78,9 @@ namespace ReportDesigner.Rulers
 
                 if (labelStep != 0 && index % labelStep == 0)
                 {
-                    if (DesignerEnvironment.Workspace.GridOptions.GetGridUnits() == PageUnits.Millimeters)
+                    if (DesignerEnvironment.DesignerSettings.GridOptions.GetUnits() == PageUnits.Millimeters)
                         text = index.ToString();
-                    else if (DesignerEnvironment.Workspace.GridOptions.GetGridUnits() == PageUnits.HundrethsOfInch)
+                    else if (DesignerEnvironment.DesignerSettings.GridOptions.GetUnits() == PageUnits.HundrethsOfInch)
                         text = (index * 10).ToString();
                     else
                         text = (index / 10).ToString();
@@ -117,12 +117,12 @@ namespace ReportDesigner.Rulers
             if (band == activeBand && guidesCollection.Count > activeGuideIndex && activeGuideIndex != -1)
             {
                 CoordinateHint.Show(Converter.ToString((GetWorkspace().Page.TopMargin * Units.Millimeters +
-                  (band.Top + guidesCollection[activeGuideIndex])) / DesignerEnvironment.Workspace.GridOptions.SnapSize * 10 / 4, typeof(DesignerUnits.UnitDisplayFormat)) +
+                  (band.Top + guidesCollection[activeGuideIndex])) / DesignerEnvironment.DesignerSettings.GridOptions.SnapSize * 10 / 4, typeof(UnitDisplayFormat)) +
                   Localization4.StringTable.GetString(477594) +
                   Converter.ToString((GetWorkspace().Page.PaperHeight * Units.Millimeters -
                   GetWorkspace().Page.TopMargin * Units.Millimeters -
                   (band.Top + guidesCollection[activeGuideIndex])) /
-                  DesignerEnvironment.Workspace.GridOptions.SnapSize * 10 / 4, typeof(DesignerUnits.UnitDisplayFormat)),
+                  DesignerEnvironment.DesignerSettings.GridOptions.SnapSize * 10 / 4, typeof(UnitDisplayFormat)),
                   this, 32, (int)Math.Round(Offset + (band.Top + guidesCollection[activeGuideIndex]) *
                   Designer.ZoomDpi + 10));
             }
@@ -163,7 +163,7 @@ namespace ReportDesigner.Rulers
             {
                 if (y >= c.Top)
                 {
-                    if (y <= c.Bottom + (DesignerEnvironment.Workspace.ClassicView ? BandBase.GetHeaderHeight() : 4))
+                    if (y <= c.Bottom + (DesignerEnvironment.DesignerSettings.ClassicView ? BandBase.GetHeaderHeight() : 4))
                         return c;
                 }
             }
@@ -210,7 +210,7 @@ namespace ReportDesigner.Rulers
             Graphics g = e.Graphics;
             Hashtable bordHaspTable = new Hashtable();
 
-            if (DesignerEnvironment.Workspace.HighlightSelection)
+            if (DesignerEnvironment.DesignerSettings.HighlightSelection)
             {
                 foreach (Base c in Designer.SelectedObjects)
                 {
@@ -235,7 +235,7 @@ namespace ReportDesigner.Rulers
                 DrawRuler(g, band.Top * zoom, band.Height * zoom);
                 DrawGuides(g, band);
 
-                if (DesignerEnvironment.Workspace.ClassicView)
+                if (DesignerEnvironment.DesignerSettings.ClassicView)
                 {
                     RectangleF rect = new RectangleF(this.LogicalToDevice(5), Offset + (band.Top - (BandBase.GetHeaderHeight() - 1)) * zoom,
                       Width - this.LogicalToDevice(10), (BandBase.GetHeaderHeight() - 1) * zoom);
@@ -271,8 +271,8 @@ namespace ReportDesigner.Rulers
             mouseMoved = false;
             if (activeBand != null && activeGuideIndex != -1)
                 GetWorkspace().Guides.StartMove(activeBand, activeGuideIndex);
-            savedSnapToObjects = DesignerEnvironment.Workspace.SnapToObjects;
-            DesignerEnvironment.Workspace.SnapToObjects = false;
+            savedSnapToObjects = DesignerEnvironment.DesignerSettings.SnapToObjects;
+            DesignerEnvironment.DesignerSettings.SnapToObjects = false;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -294,7 +294,7 @@ namespace ReportDesigner.Rulers
                 activeBand = FindBandAt(y);
                 if (activeBand != null)
                 {
-                    if (y > activeBand.Bottom - 1 && y < activeBand.Bottom + (DesignerEnvironment.Workspace.ClassicView ? BandBase.GetHeaderHeight() : 4))
+                    if (y > activeBand.Bottom - 1 && y < activeBand.Bottom + (DesignerEnvironment.DesignerSettings.ClassicView ? BandBase.GetHeaderHeight() : 4))
                     {
                         resizingBand = true;
                         Cursor = Cursors.HSplit;
@@ -354,7 +354,7 @@ namespace ReportDesigner.Rulers
 
             int margin = this.LogicalToDevice(5);
             int clickZoneRight = this.LogicalToDevice(20);
-            DesignerEnvironment.Workspace.SnapToObjects = savedSnapToObjects;
+            DesignerEnvironment.DesignerSettings.SnapToObjects = savedSnapToObjects;
             mouseDown = false;
             if (mouseMoved)
             {
@@ -374,8 +374,8 @@ namespace ReportDesigner.Rulers
                     if (band != null)
                     {
                         guideY -= band.Top;
-                        if (DesignerEnvironment.Workspace.SnapToGrid)
-                            guideY = (int)(guideY / DesignerEnvironment.Workspace.GridOptions.SnapSize) * DesignerEnvironment.Workspace.GridOptions.SnapSize;
+                        if (DesignerEnvironment.DesignerSettings.SnapToGrid)
+                            guideY = (int)(guideY / DesignerEnvironment.DesignerSettings.GridOptions.SnapSize) * DesignerEnvironment.DesignerSettings.GridOptions.SnapSize;
                         if (band.Guides == null)
                             band.Guides = new FloatCollection();
                         band.Guides.Add(guideY);

@@ -1,6 +1,7 @@
+using FastReport.Controls;
 using FastReport.DevComponents.DotNetBar;
 
-namespace FastReport.Controls
+namespace FastReport
 {
     /// <summary>
     /// An item of a context menu or of a drop-down button.

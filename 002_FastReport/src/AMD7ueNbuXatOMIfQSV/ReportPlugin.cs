@@ -1,0 +1,110 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using FastReport.Design;
+using Y124uxo4l0uMHyHRH6N;
+
+namespace AMD7ueNbuXatOMIfQSV
+{
+    /// <summary>
+    /// The script page of the designer: a text editor of the report's script.
+    /// </summary>
+    public class ReportPlugin : PageDesignerControl
+    {
+        private bool modified;
+        private bool updating;
+
+        /// <summary>
+        /// Gets the text editor.
+        /// </summary>
+        public TextBox Edit { get; private set; }
+
+        /// <inheritdoc/>
+        public override string PluginName
+        {
+            get { return "Code"; }
+        }
+
+        /// <summary>
+        /// Gets or sets the script text.
+        /// </summary>
+        public string Script
+        {
+            get { return Edit.Text; }
+            set
+            {
+                updating = true;
+                Edit.Text = value;
+                updating = false;
+            }
+        }
+
+        /// <summary>
+        /// Forgets that the script was edited.
+        /// </summary>
+        public void ResetModified()
+        {
+            modified = false;
+        }
+
+        /// <summary>
+        /// Passes the edited script to the report.
+        /// </summary>
+        public void CommitChanges()
+        {
+            if (Designer.ActiveReport != null)
+                Designer.ActiveReport.ScriptText = Script;
+            if (modified)
+            {
+                modified = false;
+                Designer.SetModified(this, "Script");
+            }
+        }
+
+        /// <inheritdoc/>
+        public override void PageDeactivated()
+        {
+            CommitChanges();
+        }
+
+        /// <inheritdoc/>
+        public override bool CanUndo()
+        {
+            return Edit.CanUndo;
+        }
+
+        /// <inheritdoc/>
+        public override bool CanRedo()
+        {
+            return false;
+        }
+
+        /// <inheritdoc/>
+        public override void Undo()
+        {
+            Edit.Undo();
+        }
+
+        private void Edit_TextChanged(object sender, EventArgs e)
+        {
+            if (!updating)
+                modified = true;
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ReportPlugin"/> class.
+        /// </summary>
+        public ReportPlugin(Designer designer) : base(designer)
+        {
+            Edit = new TextBox();
+            Edit.Multiline = true;
+            Edit.ScrollBars = ScrollBars.Both;
+            Edit.WordWrap = false;
+            Edit.AcceptsTab = true;
+            Edit.Font = new Font(FontFamily.GenericMonospace, 10);
+            Edit.Dock = DockStyle.Fill;
+            Edit.TextChanged += Edit_TextChanged;
+            Controls.Add(Edit);
+        }
+    }
+}

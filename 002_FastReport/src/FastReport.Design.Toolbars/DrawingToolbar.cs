@@ -1,0 +1,40 @@
+using FastReport.DevComponents.DotNetBar;
+using FastReport.Utils;
+
+namespace FastReport.Design.Toolbars
+{
+    /// <summary>
+    /// The objects toolbar: a button for each registered report object; the next click on the page inserts it.
+    /// </summary>
+    public class DrawingToolbar : DesignerToolbarBase
+    {
+        /// <inheritdoc/>
+        public override void UpdateContent()
+        {
+            base.UpdateContent();
+            foreach (BaseItem item in Items)
+            {
+                (item as ButtonItem).Enabled = Designer.ActivePage is ReportPage;
+                (item as ButtonItem).Checked = Designer.InsertionObject == item.Tag;
+            }
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DrawingToolbar"/> class.
+        /// </summary>
+        public DrawingToolbar(Designer designer) : base(designer)
+        {
+            Name = "DrawingToolbar";
+            Text = Res.Get("Designer,Toolbar,Objects");
+            foreach (ObjectInfo info in RegisteredObjects.Objects)
+            {
+                if (!typeof(ReportComponentBase).IsAssignableFrom(info.Object))
+                    continue;
+                ObjectInfo current = info;
+                ButtonItem button = AddButton(info.ImageIndex, "Objects," + info.Object.Name, (s, e) => designer.InsertionObject = current);
+                button.Tag = info;
+            }
+            Localize();
+        }
+    }
+}

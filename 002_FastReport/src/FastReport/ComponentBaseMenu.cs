@@ -1,0 +1,103 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using FastReport.Design;
+using FastReport.DevComponents.DotNetBar;
+using FastReport.Utils;
+
+namespace FastReport
+{
+    /// <summary>
+    /// The context menu of a component: name, edit, clipboard, delete and order items.
+    /// </summary>
+    public class ComponentBaseMenu : ContextMenuBase
+    {
+        private readonly ButtonItem root = new ButtonItem();
+
+        /// <summary>The item showing the object's name.</summary>
+        public ContextMenuItem miName;
+        /// <summary>Edit.</summary>
+        public ContextMenuItem miEdit;
+        /// <summary>Cut.</summary>
+        public ContextMenuItem miCut;
+        /// <summary>Copy.</summary>
+        public ContextMenuItem miCopy;
+        /// <summary>Paste.</summary>
+        public ContextMenuItem miPaste;
+        /// <summary>Delete.</summary>
+        public ContextMenuItem miDelete;
+        /// <summary>Bring to front.</summary>
+        public ContextMenuItem miBringToFront;
+        /// <summary>Send to back.</summary>
+        public ContextMenuItem miSendToBack;
+
+        /// <summary>
+        /// Gets the menu's items.
+        /// </summary>
+        public new SubItemsCollection Items
+        {
+            get { return root.SubItems; }
+        }
+
+        /// <summary>
+        /// Shows the visible items at the location of the control.
+        /// </summary>
+        public new void Show(Control control, Point location)
+        {
+            Clear();
+            foreach (BaseItem item in Items)
+                if (item.Visible && item is ContextMenuItem)
+                    AddItem(item as ContextMenuItem);
+            base.Show(control, location);
+        }
+
+        /// <summary>
+        /// Creates an item with an image, a text and a click handler.
+        /// </summary>
+        public ContextMenuItem CreateMenuItem(int imageIndex, string text, EventHandler click)
+        {
+            ContextMenuItem item = CreateMenuItem(text, click);
+            item.Image = UIUtils.GetImage(Designer, imageIndex);
+            return item;
+        }
+
+        /// <summary>
+        /// Creates an item with a text and a click handler.
+        /// </summary>
+        public ContextMenuItem CreateMenuItem(string text, EventHandler click)
+        {
+            ContextMenuItem item = CreateMenuItem(text);
+            if (click != null)
+                item.Click += click;
+            return item;
+        }
+
+        /// <summary>
+        /// Creates an item with a text.
+        /// </summary>
+        public ContextMenuItem CreateMenuItem(string text)
+        {
+            ContextMenuItem item = new ContextMenuItem();
+            item.Text = text;
+            return item;
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ComponentBaseMenu"/> class.
+        /// </summary>
+        public ComponentBaseMenu(Designer designer) : base(designer)
+        {
+            Base obj = designer.SelectedObjects.Count > 0 ? designer.SelectedObjects[0] : null;
+            miName = CreateMenuItem(obj != null ? obj.Name : "");
+            miName.Enabled = false;
+            miEdit = CreateMenuItem(68, Res.Get("ComponentMenu,Component,Edit"), (s, e) => { if (obj is ComponentBase && ObjectEditors.Invoke(obj as ComponentBase)) designer.SetModified(null, "Change"); });
+            miCut = CreateMenuItem(5, Res.Get("Designer,Menu,Edit,Cut"), designer.cmdCut.Invoke);
+            miCopy = CreateMenuItem(6, Res.Get("Designer,Menu,Edit,Copy"), designer.cmdCopy.Invoke);
+            miPaste = CreateMenuItem(7, Res.Get("Designer,Menu,Edit,Paste"), designer.cmdPaste.Invoke);
+            miDelete = CreateMenuItem(51, Res.Get("Designer,Menu,Edit,Delete"), designer.cmdDelete.Invoke);
+            miBringToFront = CreateMenuItem(14, Res.Get("Designer,Menu,Edit,BringToFront"), designer.cmdBringToFront.Invoke);
+            miSendToBack = CreateMenuItem(15, Res.Get("Designer,Menu,Edit,SendToBack"), designer.cmdSendToBack.Invoke);
+            Items.AddRange(new BaseItem[] { miName, miEdit, miCut, miCopy, miPaste, miDelete, miBringToFront, miSendToBack });
+        }
+    }
+}

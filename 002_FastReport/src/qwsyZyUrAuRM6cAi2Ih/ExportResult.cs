@@ -1,0 +1,54 @@
+using System.IO;
+
+namespace qwsyZyUrAuRM6cAi2Ih
+{
+    /// <summary>
+    /// A report template fetched from the cloud: its stream, name, id and address.
+    /// </summary>
+    public class ExportResult
+    {
+        private readonly Stream stream;
+
+        /// <summary>
+        /// Gets the template's file name.
+        /// </summary>
+        public string FileName { get; private set; }
+
+        /// <summary>
+        /// Gets the template's id.
+        /// </summary>
+        public string Id { get; private set; }
+
+        /// <summary>
+        /// Gets the template's address.
+        /// </summary>
+        public string Url { get; private set; }
+
+        /// <summary>
+        /// Gets the source the report was fetched from.
+        /// </summary>
+        public ExportResult GetSource()
+        {
+            return this;
+        }
+
+        /// <summary>
+        /// Gets the template's content.
+        /// </summary>
+        public Stream GetStream()
+        {
+            return stream;
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ExportResult"/> class.
+        /// </summary>
+        public ExportResult(Stream stream, string fileName, string id, object tag, string url)
+        {
+            this.stream = stream;
+            FileName = fileName;
+            Id = id;
+            Url = url;
+        }
+    }
+}
