@@ -45,6 +45,7 @@ namespace Enterprise.Tests
         public void PropertiesWindow_EditsTheSelectedObject()
         {
             Designer designer = CreateDesigner(out Report report, out TextObject text);
+            designer.SelectedObjects.Clear();
             designer.SelectedObjects.Add(text);
             designer.SelectionChanged(null);
             PropertyGrid grid = designer.PropertiesWindow.Controls.OfType<PropertyGrid>().First(g => g.Visible);

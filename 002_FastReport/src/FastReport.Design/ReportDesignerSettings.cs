@@ -134,6 +134,8 @@ namespace FastReport.Design
         {
             if (CustomPreviewReport != null)
                 CustomPreviewReport(sender, e);
+            else
+                (sender as Report).ShowPrepared();
         }
     }
 }

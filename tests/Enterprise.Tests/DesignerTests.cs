@@ -1,0 +1,190 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DesignerHosting;
+using FastReport;
+using FastReport.Design;
+using FastReport.Design.StandardDesigner;
+using FastReport.DevComponents.DotNetBar;
+using FastReport.Utils;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    public class DesignerTests : IDisposable
+    {
+        private readonly string folder;
+        private readonly DesignerForm form;
+        private readonly Report report;
+
+        public DesignerTests()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "DesignerTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Config.Folder = folder;
+            report = new Report();
+            form = new DesignerForm();
+            form.Designer.Report = report;
+            form.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            form.Designer.Modified = false;
+            form.Close();
+            form.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        private Designer Designer => form.Designer;
+
+        private T Item<T>(string field) => (T)typeof(DesignerForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        private static Control Find(Control parent, string typeName)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c.GetType().Name == typeName)
+                    return c;
+                Control found = Find(c, typeName);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private DesignerPage View => (DesignerPage)Find(form, "DesignerPage");
+
+        private DataBand Data => report.AllObjects.OfType<DataBand>().First();
+
+        private static void Mouse(Control c, string handler, int x, int y)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        // a mouse drag on the page view from one page point to another
+        private void Drag(float x1, float y1, float x2, float y2)
+        {
+            DesignerPage view = View;
+            Mouse(view, "OnMouseDown", view.Offset.X + (int)x1, view.Offset.Y + (int)y1);
+            Mouse(view, "OnMouseMove", view.Offset.X + (int)x2, view.Offset.Y + (int)y2);
+            Mouse(view, "OnMouseUp", view.Offset.X + (int)x2, view.Offset.Y + (int)y2);
+        }
+
+        private T Insert<T>(float x, float y) where T : ReportComponentBase
+        {
+            ButtonItem button = Item<RibbonBar>("insertBar").Items.OfType<ButtonItem>().First(b => b.Name == "Insert" + typeof(T).Name);
+            button.PerformClick();
+            Drag(x, Data.Top + y, x, Data.Top + y);
+            return (T)Designer.SelectedObjects[0];
+        }
+
+        [Fact]
+        public void InsertFromTheRibbon_ThenUndoAndRedo()
+        {
+            Insert<TextObject>(10, 5);
+            Insert<PictureObject>(200, 5);
+            LineObject line = Insert<LineObject>(400, 5);
+            Assert.Equal(new[] { "TextObject", "PictureObject", "LineObject" }, Data.Objects.Cast<Base>().Select(o => o.ClassName));
+            Assert.Equal(Data, line.Parent);
+            Assert.Equal(0, line.Height);
+
+            Item<ButtonItem>("insertButtonA").PerformClick();
+            Assert.Equal(2, Data.Objects.Count);
+            Item<ButtonItem>("insertButtonB").PerformClick();
+            Assert.Equal(3, Data.Objects.Count);
+            Assert.False(Designer.cmdRedo.Enabled);
+        }
+
+        [Fact]
+        public void SelectMoveResizeAlignDelete_ByMouseAndRibbon()
+        {
+            TextObject text1 = Insert<TextObject>(10, 5);
+            TextObject text2 = Insert<TextObject>(150, 10);
+            float snap = DesignerEnvironment.DesignerSettings.GridOptions.SnapSize;
+
+            // click selects, drag moves by whole grid steps
+            float left = text1.Left;
+            Drag(text1.Left + 5, Data.Top + text1.Top + 5, text1.Left + 5 + snap * 2, Data.Top + text1.Top + 5);
+            Assert.Same(text1, Designer.SelectedObjects.Single());
+            Assert.Equal(left + snap * 2, text1.Left, 2);
+
+            // the bottom right handle resizes
+            float width = text1.Width;
+            Drag(text1.Right, Data.Top + text1.Bottom, text1.Right + snap * 3, Data.Top + text1.Bottom);
+            Assert.Equal(width + snap * 3, text1.Width, 2);
+
+            // a rubber band on the empty band selects both; the ribbon aligns their tops and deletes them
+            Drag(1, Data.Top + 1, text2.Right + 5, Data.Top + text2.Bottom + 2);
+            Assert.Equal(2, Designer.SelectedObjects.Count);
+            Item<ButtonItem>("extraButtonG").PerformClick();
+            Assert.Equal(text1.Top, text2.Top);
+            Designer.cmdDelete.Invoke();
+            Assert.Empty(Data.Objects);
+            Assert.IsType<ReportPage>(Designer.SelectedObjects.Single());
+        }
+
+        [Fact]
+        public void SaveButton_WritesTheReport_ThatLoadsBack()
+        {
+            string file = Path.Combine(folder, "saved.frx");
+            report.FileName = file;
+            Insert<TextObject>(10, 5).Text = "Hello";
+            Assert.True(Designer.Modified);
+            form.Items["btnFileSave"].PerformClick();
+            Assert.False(Designer.Modified);
+            Assert.False(Designer.cmdSave.Enabled);
+
+            Report loaded = new Report();
+            loaded.Load(file);
+            Assert.Equal("Hello", loaded.AllObjects.OfType<TextObject>().Single().Text);
+            Assert.Equal(4, loaded.AllObjects.OfType<BandBase>().Count());
+        }
+
+        [Fact]
+        public void ViewButtons_SnapToGridAndGuides()
+        {
+            bool snap = DesignerEnvironment.DesignerSettings.SnapToGrid;
+            Item<ButtonItem>("checkButtonB").PerformClick();
+            Assert.Equal(!snap, DesignerEnvironment.DesignerSettings.SnapToGrid);
+            Item<ButtonItem>("checkButtonB").PerformClick();
+
+            // a click on the vertical ruler adds a guide to the band; the View button deletes it
+            Control ruler = Find(form, "VerticalGuideRuler");
+            int y = View.Offset.Y + (int)(Data.Top + 10);
+            Mouse(ruler, "OnMouseDown", 10, y);
+            Mouse(ruler, "OnMouseUp", 10, y);
+            Assert.Single(Data.Guides);
+            Item<ButtonItem>("checkButtonD").PerformClick();
+            Assert.Empty(Data.Guides);
+        }
+
+        [Fact]
+        public void PreviewButton_PreparesTheReport()
+        {
+            Insert<TextObject>(10, 5).Text = "Row";
+            int pages = -1;
+            EventHandler handler = (s, e) => pages = ((Report)s).PreparedPages.Count;
+            Config.DesignerSettings.CustomPreviewReport += handler;
+            try
+            {
+                Item<ButtonItem>("previewButton").PerformClick();
+                for (int i = 0; i < 100 && pages < 0; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+            }
+            finally
+            {
+                Config.DesignerSettings.CustomPreviewReport -= handler;
+            }
+            Assert.Equal(1, pages);
+            Assert.Single(report.AllObjects.OfType<TextObject>());
+        }
+    }
+}
