@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -92,7 +93,7 @@ namespace Enterprise.Tests
             return folder;
         }
 
-        internal static Report ImportMrt()
+        private static string WriteMrt()
         {
             string folder = TempFolder();
             string csv = Path.Combine(folder, "People.csv");
@@ -106,9 +107,48 @@ namespace Enterprise.Tests
             }
             string mrt = Path.Combine(folder, "people.mrt");
             File.WriteAllText(mrt, Mrt.Replace("{CSV}", csv).Replace("{PNG}", png));
+            return mrt;
+        }
+
+        private static Report ImportMrt()
+        {
             Report report = new Report();
-            new StimulSoftImport().LoadReport(report, mrt);
+            new StimulSoftImport().LoadReport(report, WriteMrt());
             return report;
+        }
+
+        // answers the file dialog (file type containing typePart, then the file name) and message boxes (Yes)
+        private static System.Windows.Forms.Timer AnswerDialogs(string file, string typePart)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    List<Control> controls = All(form).ToList();
+                    ComboBox types = controls.OfType<ComboBox>().FirstOrDefault(c => c.Items.Cast<object>().Any(i => i.ToString().Contains(typePart)));
+                    if (types != null)
+                    {
+                        types.SelectedIndex = types.Items.Cast<object>().ToList().FindIndex(i => i.ToString().Contains(typePart));
+                        controls.OfType<ComboBox>().First(c => c != types && c.GetType() == typeof(ComboBox)).Text = file;
+                        controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+                    }
+                    foreach (Button button in controls.OfType<Button>().Where(b => b.Text.Replace("&", "") == "Yes"))
+                        button.PerformClick();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in All(c))
+                    yield return child;
+            }
         }
 
         [Fact]
@@ -210,17 +250,8 @@ namespace Enterprise.Tests
             report.ReportInfo.Description = "Say \"hi\" & go";
             ((TextObject)report.FindObject("Text1")).Text = "a < b & c";
             string file = Path.Combine(TempFolder(), "people.xml");
-            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
-            answer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                    foreach (Button button in form.Controls.OfType<Button>())
-                        if (button.Text.Replace("&", "") == "Yes")
-                            button.PerformClick();
-            };
-            answer.Start();
-            new ReportExport.ReportDumpPlugin().SaveReport(report, file);
-            answer.Dispose();
+            using (AnswerDialogs(file, "*.xml"))
+                new ReportExport.ReportDumpPlugin().SaveReport(report, file);
 
             XElement root = XDocument.Load(file).Root;
             Assert.Equal("ManagedTable", root.Name.LocalName);
@@ -238,6 +269,37 @@ namespace Enterprise.Tests
             float[] widths = table.Element("Columns").Elements("Column").Select(c => float.Parse(c.Element("Width").Value.Replace("mm", ""), CultureInfo.InvariantCulture)).ToArray();
             Assert.Equal(30, widths[0], 2);
             Assert.Equal(50, widths[1], 2);
+        }
+
+        [Fact]
+        public void DesignerOpensMrtAndSavesAsFr3AndDump()
+        {
+            string mrt = WriteMrt();
+            string folder = Path.GetDirectoryName(mrt);
+            FastReport.Utils.Config.Folder = folder;
+            using (FastReport.Design.StandardDesigner.DesignerForm form = new FastReport.Design.StandardDesigner.DesignerForm())
+            {
+                form.Designer.Report = new Report();
+                form.Show();
+                Application.DoEvents();
+                using (AnswerDialogs(mrt, "*.mrt"))
+                    form.Designer.cmdOpen.Invoke();
+                Report report = form.Designer.Report;
+                Assert.Equal("People & places", ((TextObject)report.FindObject("Text1")).Text);
+                Assert.Equal(Path.Combine(folder, "people.frx"), report.FileName);
+
+                string fr3 = Path.Combine(folder, "people.fr3");
+                using (AnswerDialogs(fr3, "*.fr3"))
+                    form.Designer.cmdSaveAs.Invoke();
+                string dump = Path.Combine(folder, "people.xml");
+                using (AnswerDialogs(dump, "*.xml"))
+                    form.Designer.cmdSaveAs.Invoke();
+                Assert.Equal(Path.Combine(folder, "people.frx"), report.FileName);
+                Assert.Equal("TfrReport", XDocument.Load(fr3).Root.Name.LocalName);
+                Assert.Equal("ManagedTable", XDocument.Load(dump).Root.Name.LocalName);
+                form.Designer.Modified = false;
+                form.Close();
+            }
         }
     }
 }

@@ -298,6 +298,8 @@ namespace FastReport.Design
         {
             barManager = new DotNetBarManager();
             Controls.Add(barManager.ToolbarTopDockSite);
+            Plugins.AddRange(new IDesignerPlugin[] { new ImportPlugins.StimulSoft.StimulSoftImportPlugin(this),
+                new ExportPlugins.FR3.FR3ExportPlugin(this), new ReportExport.ReportDumpPlugin(this) });
         }
 
         /// <summary>

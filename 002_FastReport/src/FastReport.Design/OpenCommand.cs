@@ -18,12 +18,7 @@ namespace FastReport.Design
 
         private static void Open(Designer designer)
         {
-            using (OpenFileDialog dialog = new OpenFileDialog())
-            {
-                dialog.Filter = Res.Get("FileFilters,Report");
-                if (dialog.ShowDialog() == DialogResult.OK)
-                    designer.LoadReport(dialog.FileName, false);
-            }
+            designer.LoadReport("", false);
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace FastReport.Design
         /// </summary>
         public bool IsPlugin()
         {
-            return false;
+            return Data is ExportPlugin;
         }
 
         /// <summary>

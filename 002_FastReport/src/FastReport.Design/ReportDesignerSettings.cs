@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -77,9 +79,12 @@ namespace FastReport.Design
             }
             using (OpenFileDialog dialog = new OpenFileDialog())
             {
-                dialog.Filter = Res.Get("FileFilters,Report");
+                List<ImportPlugin> plugins = e.Designer.Plugins.OfType<ImportPlugin>().ToList();
+                dialog.Filter = Res.Get("FileFilters,Report") + String.Concat(plugins.Select(p => "|" + p.Filter));
                 e.Cancel = dialog.ShowDialog() != DialogResult.OK;
                 e.FileName = dialog.FileName;
+                if (dialog.FilterIndex > 1)
+                    e.Data = plugins[dialog.FilterIndex - 2];
             }
         }
 
@@ -95,11 +100,14 @@ namespace FastReport.Design
             }
             using (SaveFileDialog dialog = new SaveFileDialog())
             {
-                dialog.Filter = Res.Get("FileFilters,Report");
+                List<ExportPlugin> plugins = e.Designer.Plugins.OfType<ExportPlugin>().ToList();
+                dialog.Filter = Res.Get("FileFilters,Report") + String.Concat(plugins.Select(p => "|" + p.Filter));
                 dialog.DefaultExt = "frx";
                 dialog.FileName = e.FileName;
                 e.Cancel = dialog.ShowDialog() != DialogResult.OK;
                 e.FileName = dialog.FileName;
+                if (dialog.FilterIndex > 1)
+                    e.Data = plugins[dialog.FilterIndex - 2];
             }
         }
 
@@ -110,6 +118,8 @@ namespace FastReport.Design
         {
             if (CustomOpenReport != null)
                 CustomOpenReport(sender, e);
+            else if (e.Data is ImportPlugin)
+                (e.Data as ImportPlugin).LoadReport(e.Report, e.FileName);
             else if (stream != null)
                 e.Report.Load(stream);
             else
@@ -123,6 +133,8 @@ namespace FastReport.Design
         {
             if (CustomSaveReport != null)
                 CustomSaveReport(sender, e);
+            else if (e.Data is ExportPlugin)
+                (e.Data as ExportPlugin).SaveReport(e.Report, e.FileName);
             else
                 e.Report.Save(e.FileName);
         }
