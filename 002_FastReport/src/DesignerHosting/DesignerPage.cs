@@ -26,6 +26,7 @@ namespace DesignerHosting
         private bool moved;
         private RectangleF rubberBand;
         private Point lastScroll;
+        private readonly GraphicCache cache = new GraphicCache();
 
         /// <summary>
         /// Gets or sets a value indicating whether the page view shows the selected object's name and bounds.
@@ -475,6 +476,9 @@ namespace DesignerHosting
             foreach (BandBase band in bands)
                 foreach (ReportComponentBase c in band.Objects)
                     DrawObject(g, c);
+            using (Pen pen = new Pen(Color.CornflowerBlue, 1 / zoom))
+                foreach (float guide in Page.Guides)
+                    g.DrawLine(pen, guide, 0, guide, bottom);
             DrawSelection(g);
             if (!rubberBand.IsEmpty)
                 using (Pen pen = new Pen(Color.Blue, 1 / zoom))
@@ -513,58 +517,15 @@ namespace DesignerHosting
         private void DrawObject(Graphics g, ReportComponentBase c)
         {
             RectangleF r = GetBounds(c);
-            if (c is LineObject)
-            {
-                using (Pen pen = new Pen(c.Border.Color, Math.Max(c.Border.Width, 1 / Designer.ZoomDpi)))
-                    g.DrawLine(pen, r.Left, r.Top, r.Right, r.Bottom);
-                return;
-            }
-            if (c.HasFill)
-                using (Brush brush = c.Fill.CreateBrush(r))
-                    g.FillRectangle(brush, r);
-            if (c is ShapeObject)
-            {
-                using (Pen pen = new Pen(c.Border.Color, c.Border.Width))
-                {
-                    if ((c as ShapeObject).Shape == ShapeKind.Ellipse)
-                        g.DrawEllipse(pen, r);
-                    else
-                        g.DrawRectangle(pen, r.X, r.Y, r.Width, r.Height);
-                }
-                return;
-            }
-            if (c is PictureObject && (c as PictureObject).Image != null)
-                g.DrawImage((c as PictureObject).Image, r);
-            else if (c is TextObject)
-            {
-                TextObject text = c as TextObject;
-                StringFormat format = new StringFormat();
-                format.Alignment = text.HorzAlign == HorzAlign.Center ? StringAlignment.Center : text.HorzAlign == HorzAlign.Right ? StringAlignment.Far : StringAlignment.Near;
-                format.LineAlignment = text.VertAlign == VertAlign.Center ? StringAlignment.Center : text.VertAlign == VertAlign.Bottom ? StringAlignment.Far : StringAlignment.Near;
-                if (!text.WordWrap)
-                    format.FormatFlags |= StringFormatFlags.NoWrap;
-                using (Brush brush = text.TextFill.CreateBrush(r))
-                    g.DrawString(text.Text, text.Font, brush, r, format);
-            }
-            else
-                g.DrawString(c.Name, DrawUtils.DefaultFont, Brushes.Gray, r);
-            if (c.Border.Lines == BorderLines.None)
-            {
-                using (Pen pen = new Pen(Color.Gainsboro, 1 / Designer.ZoomDpi))
+            float zoom = Designer.ZoomDpi;
+            GraphicsState state = g.Save();
+            g.ResetTransform();
+            g.TranslateTransform(Offset.X + (r.X - c.AbsLeft) * zoom, Offset.Y + (r.Y - c.AbsTop) * zoom);
+            c.Draw(new FRPaintEventArgs(g, zoom, zoom, cache));
+            g.Restore(state);
+            if (!c.HasBorder && !(c is LineObject) && !(c is ShapeObject))
+                using (Pen pen = new Pen(Color.Gainsboro, 1 / zoom))
                     g.DrawRectangle(pen, r.X, r.Y, r.Width, r.Height);
-                return;
-            }
-            using (Pen pen = new Pen(c.Border.Color, c.Border.Width))
-            {
-                if ((c.Border.Lines & BorderLines.Left) != 0)
-                    g.DrawLine(pen, r.Left, r.Top, r.Left, r.Bottom);
-                if ((c.Border.Lines & BorderLines.Top) != 0)
-                    g.DrawLine(pen, r.Left, r.Top, r.Right, r.Top);
-                if ((c.Border.Lines & BorderLines.Right) != 0)
-                    g.DrawLine(pen, r.Right, r.Top, r.Right, r.Bottom);
-                if ((c.Border.Lines & BorderLines.Bottom) != 0)
-                    g.DrawLine(pen, r.Left, r.Bottom, r.Right, r.Bottom);
-            }
         }
 
         private void DrawSelection(Graphics g)

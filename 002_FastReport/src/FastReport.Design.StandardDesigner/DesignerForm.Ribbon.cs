@@ -159,6 +159,12 @@ namespace FastReport.Design.StandardDesigner
             foreach (ButtonItem b in new ButtonItem[] { checkButtonA, checkButtonB, checkButtonC, pageButtonA, pageButtonB, pageButtonC, insertButtonF })
                 b.AutoCheckOnClick = b == checkButtonA || b == checkButtonB || b == checkButtonC;
 
+            // the icons are blank placeholders: the ribbon's buttons show their captions too
+            foreach (RibbonPanel panel in new RibbonPanel[] { ribbonPanelMain, ribbonPanelSecondary, ribbonPanelTools, ribbonPanelExtra })
+                foreach (Control bar in panel.Controls)
+                    foreach (BaseItem item in (bar as RibbonBar).Items)
+                        if (item is ButtonItem)
+                            (item as ButtonItem).ButtonStyle = eButtonStyle.ImageAndText;
             ribbonBarFile.Text = Res.Get("Designer,Menu,Data");
             ribbonBarMisc.Text = Res.Get("Designer,Menu,Report,Pages");
             Controls.Add(ribbonControl);

@@ -53,6 +53,22 @@ namespace RulerControls
             }
         }
 
+        /// <inheritdoc/>
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            ReportPage page = GetPageDesigner().Page as ReportPage;
+            if (page == null || GetWorkspace().IsLocked() || e.Button != MouseButtons.Left)
+                return;
+            float x = (e.X - Offset) / Designer.ZoomDpi;
+            if (x < 0 || x > page.Width)
+                return;
+            if (DesignerEnvironment.DesignerSettings.SnapToGrid)
+                x = (int)(x / DesignerEnvironment.DesignerSettings.GridOptions.SnapSize) * DesignerEnvironment.DesignerSettings.GridOptions.SnapSize;
+            page.Guides.Add(x);
+            Designer.SetModified(null, "Change");
+        }
+
         /// <summary>
         /// Initializes a new instance of the <see cref="HorizontalRuler"/> class.
         /// </summary>
