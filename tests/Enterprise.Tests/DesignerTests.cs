@@ -164,6 +164,19 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ScriptTab_EditsTheReportScript()
+        {
+            TabStrip tabs = (TabStrip)Find(form, "TabStrip");
+            tabs.SelectedTabIndex = 0;
+            Assert.Null(Designer.ActivePage);
+            Designer.Editor.Edit.Text += "// edited";
+            tabs.SelectedTabIndex = 1;
+            Assert.EndsWith("// edited", report.ScriptText);
+            Assert.True(Designer.Modified);
+            Assert.Same(report.Pages[0], Designer.ActivePage);
+        }
+
+        [Fact]
         public void PreviewButton_PreparesTheReport()
         {
             Insert<TextObject>(10, 5).Text = "Row";

@@ -105,6 +105,9 @@ namespace AMD7ueNbuXatOMIfQSV
             Edit.Dock = DockStyle.Fill;
             Edit.TextChanged += Edit_TextChanged;
             Controls.Add(Edit);
+            FastReport.Design.PageDesigners.Page.RulerWithGuides ruler = new FastReport.Design.PageDesigners.Page.RulerWithGuides();
+            ruler.Dock = DockStyle.Top;
+            Controls.Add(ruler);
         }
     }
 }
