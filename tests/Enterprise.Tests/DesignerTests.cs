@@ -161,6 +161,35 @@ namespace Enterprise.Tests
             Assert.Single(Data.Guides);
             Item<ButtonItem>("checkButtonD").PerformClick();
             Assert.Empty(Data.Guides);
+
+            // dragging the band's bottom edge on the ruler makes the band higher
+            float height = Data.Height;
+            int bottom = View.Offset.Y + (int)Data.Bottom + 2;
+            typeof(Control).GetMethod("OnMouseMove", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(ruler, new object[] { new MouseEventArgs(MouseButtons.None, 0, 10, bottom, 0) });
+            Mouse(ruler, "OnMouseDown", 10, bottom);
+            Mouse(ruler, "OnMouseMove", 10, bottom + 40);
+            Mouse(ruler, "OnMouseUp", 10, bottom + 40);
+            Assert.True(Data.Height > height + 30);
+        }
+
+        [Fact]
+        public void BandCheckBoxesAndDoubleClick_ChangeTheReport()
+        {
+            ReportPage page = (ReportPage)report.Pages[0];
+            Item<CheckBoxItem>("checkBoxB").PerformClick();
+            Assert.NotNull(page.ReportSummary);
+            Item<CheckBoxItem>("checkBoxC").PerformClick();
+            Assert.Null(page.PageHeader);
+
+            // a double-click opens the editor registered for the object's type
+            TextObject text = Insert<TextObject>(10, 5);
+            ObjectEditors.Register(typeof(TextObject), obj => { ((TextObject)obj).Text = "Edited"; return true; });
+            Designer.Modified = false;
+            typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(View, new object[] { new MouseEventArgs(MouseButtons.Left, 2, View.Offset.X + (int)text.Left + 5, View.Offset.Y + (int)(Data.Top + text.Top) + 5, 0) });
+            Assert.Equal("Edited", text.Text);
+            Assert.True(Designer.Modified);
         }
 
         [Fact]
