@@ -17,7 +17,7 @@ namespace AMD7ueNbuXatOMIfQSV
         /// <summary>
         /// Gets the text editor.
         /// </summary>
-        public TextBox Edit { get; private set; }
+        public FastReport.Editor.SyntaxEdit Edit { get; private set; }
 
         /// <inheritdoc/>
         public override string PluginName
@@ -96,7 +96,7 @@ namespace AMD7ueNbuXatOMIfQSV
         /// </summary>
         public ReportPlugin(Designer designer) : base(designer)
         {
-            Edit = new TextBox();
+            Edit = new FastReport.Editor.SyntaxEdit();
             Edit.Multiline = true;
             Edit.ScrollBars = ScrollBars.Both;
             Edit.WordWrap = false;

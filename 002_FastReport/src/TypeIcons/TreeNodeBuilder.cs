@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using FastReport;
 using FastReport.Data;
+using FastReport.Utils;
 
 namespace TypeIcons
 {
@@ -117,7 +118,7 @@ namespace TypeIcons
         /// </summary>
         public static void AddDataNodes(Report report, TreeNodeCollection nodes)
         {
-            foreach (MethodInfo method in typeof(StdFunctions).GetMethods(BindingFlags.Public | BindingFlags.Static))
+            foreach (MethodInfo method in RegisteredObjects.Functions)
                 AddNode(nodes, method.Name, method, 52);
         }
 

@@ -19,6 +19,7 @@ using Localization4;
 using FastReport.Editor;
 using FastReport.Editor.Syntax;
 using FastReport.Editor.Syntax.Parsers;
+using AMD7ueNbuXatOMIfQSV;
 
 namespace Reporting.Editor.Completion
 {

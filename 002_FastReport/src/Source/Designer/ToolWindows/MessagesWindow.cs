@@ -126,7 +126,7 @@ namespace FastReport.Design.ToolWindows
       ListViewItem obj = (messagesView as ListView).SelectedItems[0];
       if (obj.SubItems.Count > 1)
       {
-        Designer.GetActiveReportTab().SwitchToCode();
+        Designer.GetActiveReportTab().SelectFirstTab();
         Designer.ActiveReport.GetCodeHelper().SetCaretPosition((int)obj.SubItems[1].Tag, (int)obj.SubItems[2].Tag);
       }
       else
@@ -134,7 +134,7 @@ namespace FastReport.Design.ToolWindows
         Base c = Designer.ActiveReport.FindObject((string)obj.Tag);
         if (c != null)
         {
-          Designer.GetActiveReportTab().SwitchToPage(c.Page);
+          Designer.GetActiveReportTab().ActivatePage(c.Page);
           Designer.SelectedObjects.Clear();
           Designer.SelectedObjects.Add(c);
           Designer.SelectionChanged(null);

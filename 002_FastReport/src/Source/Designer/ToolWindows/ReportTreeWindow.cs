@@ -47,14 +47,14 @@ namespace FastReport.Design.ToolWindows
             {
                 Base obj = Designer.SelectedObjects[0];
                 if (!(obj is Report))
-                    Designer.GetActiveReportTab().ActivatePage(obj.Page as PageBase);
+                    Designer.MainForm.ActivatePage(obj.Page as PageBase);
             }
             Designer.SelectionChanged(this);
         }
 
         private void AddTreeNode(Base obj, TreeNodeCollection nodes)
         {
-            string name = (obj is Report) ? Res.Get("Designer,ReportTree,ReportName") + " " + Designer.GetActiveReportTab().ReportName : obj.Name;
+            string name = (obj is Report) ? Res.Get("Designer,ReportTree,ReportName") + " " + Designer.MainForm?.ReportName : obj.Name;
             TreeNode treeNode = nodes.Add(name);
             treeNode.Tag = obj;
             dictionary[obj] = treeNode;
