@@ -1,4 +1,5 @@
-// Stand-in for the FastReport Cloud server (accounts, workspaces, report and template files, data sources) and its OAuth sign-in.
+// Stand-in for the FastReport Cloud server (accounts, workspaces, report and template files, data sources) and its OAuth sign-in,
+// and for the Dropbox, Google Drive and FastCloud storages (their OAuth code/token exchange and uploads).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,6 +30,8 @@ namespace Stubs.CloudServer
         private readonly Dictionary<string, JObject> dataSources = new Dictionary<string, JObject>();
         private readonly Dictionary<string, string> codes = new Dictionary<string, string>();
         private readonly HashSet<string> tokens = new HashSet<string>();
+        private readonly HashSet<string> storageCodes = new HashSet<string>();
+        private readonly Dictionary<string, byte[]> storedFiles = new Dictionary<string, byte[]>();
         private readonly JArray workspaces = new JArray();
         private HttpListener listener;
         private Thread thread;
@@ -109,7 +112,11 @@ namespace Stubs.CloudServer
             string path = request.Url.AbsolutePath.Trim('/');
             string[] parts = path.Split('/');
             string method = request.HttpMethod;
-            string body = new StreamReader(request.InputStream, Encoding.UTF8).ReadToEnd();
+            MemoryStream input = new MemoryStream();
+            request.InputStream.CopyTo(input);
+            string body = Encoding.UTF8.GetString(input.ToArray());
+            if (HandleStorage(path, request, response, input.ToArray(), body))
+                return;
             if (path.StartsWith("api/Authorization/"))
             {
                 HandleSignIn(parts[2], request, response, body);
@@ -177,6 +184,76 @@ namespace Stubs.CloudServer
             }
             else
                 Write(response, 200, "text/html", Encoding.UTF8.GetBytes("<html><body>You may close this page.</body></html>"));
+        }
+
+        /// <summary>Returns the file uploaded to the storage ("Dropbox", "GoogleDrive" or "FastCloud") under the name, or null.</summary>
+        public byte[] GetStoredFile(string storage, string name)
+        {
+            byte[] content;
+            lock (entries)
+                return storedFiles.TryGetValue(storage + "/" + name, out content) ? content : null;
+        }
+
+        private bool HandleStorage(string path, HttpListenerRequest request, HttpListenerResponse response, byte[] raw, string body)
+        {
+            if (path == "o/oauth2/auth" || path == "oauth2/authorize")
+            {
+                // Google's and Dropbox's sign-in page: the stand-in signs in at once and shows the code to copy
+                string code = NewId();
+                storageCodes.Add(code);
+                Write(response, 200, "text/html", Encoding.UTF8.GetBytes("<html><head><title>Success code=" + code + "</title></head><body>" + code + "</body></html>"));
+            }
+            else if (path == "o/oauth2/token" || path == "oauth2/token" || path == "api/v1/token")
+            {
+                // Google sends JSON, Dropbox and FastCloud (e-mail and password; the password is the API key) a form
+                string code = path == "o/oauth2/token" ? (string)JObject.Parse(body)["code"] : HttpUtility.ParseQueryString(body)["code"];
+                bool granted = path == "api/v1/token" ? HttpUtility.ParseQueryString(body)["password"] == ApiKey : storageCodes.Remove(code ?? "");
+                if (!granted)
+                {
+                    Write(response, 400, "application/json", Encoding.UTF8.GetBytes("{\"error\":\"invalid_grant\"}"));
+                    return true;
+                }
+                string token = NewId();
+                tokens.Add(token);
+                Json(response, new JObject { ["access_token"] = token, ["token_type"] = "bearer" });
+            }
+            else if (path == "upload/drive/v2/files" || path == "2/files/upload" || path == "api/v1/files")
+            {
+                // the bearer token (Dropbox, FastCloud) or access_token (Google); the API key stands for a token made in Dropbox's app console
+                string auth = request.Headers["Authorization"] ?? "";
+                string token = path == "upload/drive/v2/files" ? request.QueryString["access_token"] : auth.StartsWith("Bearer ") ? auth.Substring(7) : "";
+                if (!tokens.Contains(token ?? "") && token != ApiKey)
+                {
+                    Write(response, 401, "text/plain", Encoding.UTF8.GetBytes("Unauthorized"));
+                    return true;
+                }
+                string name;
+                if (path == "2/files/upload")
+                {
+                    name = ((string)JObject.Parse(request.Headers["Dropbox-API-Arg"])["path"]).TrimStart('/');
+                    storedFiles["Dropbox/" + name] = raw;
+                }
+                else if (path == "api/v1/files")
+                {
+                    name = request.QueryString["name"];
+                    storedFiles["FastCloud/" + name] = raw;
+                }
+                else
+                {
+                    // multipart/related: the JSON metadata with the title, then the file
+                    Encoding latin1 = Encoding.GetEncoding(28591);
+                    string boundary = "--" + request.ContentType.Split(new[] { "boundary=" }, StringSplitOptions.None)[1].Trim('"');
+                    string[] parts = latin1.GetString(raw).Split(new[] { boundary }, StringSplitOptions.None);
+                    string meta = parts[1].Substring(parts[1].IndexOf("\r\n\r\n") + 4);
+                    name = (string)JObject.Parse(meta)["title"];
+                    string file = parts[2].Substring(parts[2].IndexOf("\r\n\r\n") + 4);
+                    storedFiles["GoogleDrive/" + name] = latin1.GetBytes(file.Substring(0, file.Length - 2));
+                }
+                Json(response, new JObject { ["id"] = NewId(), ["name"] = name });
+            }
+            else
+                return false;
+            return true;
         }
 
         private void HandleFiles(string[] parts, string method, HttpListenerRequest request, HttpListenerResponse response, string body)

@@ -82,6 +82,7 @@ namespace FastReport.Cloud.StorageClient.Ftp
                 }
                 var resp = request.GetResponse();
                 var respStream = resp.GetResponseStream();
+                resp.Close();
             }
             catch (WebException we)
             {

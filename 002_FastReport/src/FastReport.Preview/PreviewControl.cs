@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using FastReport.Cloud.StorageClient.Dropbox;
+using FastReport.Cloud.StorageClient.FastCloud;
+using FastReport.Cloud.StorageClient.GoogleDrive;
+using FastReport.Cloud.StorageClient.SkyDrive;
 using FastReport.Export;
 using FastReport.Utils;
 using PreviewUI;
@@ -23,6 +27,11 @@ namespace FastReport.Preview
         /// Gets the Export menu: an item for each export that <see cref="ExportsOptions"/> lists.
         /// </summary>
         public ToolStripDropDownButton ExportMenu { get; private set; } = new ToolStripDropDownButton();
+
+        /// <summary>
+        /// Gets the Send to cloud menu: Dropbox, Google Drive and FastCloud, each opening its form for the current report.
+        /// </summary>
+        public ToolStripDropDownButton CloudMenu { get; private set; } = new ToolStripDropDownButton();
 
         /// <summary>
         /// Gets or sets the style of the tabs.
@@ -196,6 +205,18 @@ namespace FastReport.Preview
             }
         }
 
+        private void AddCloudItem(string text, Func<Form> createForm)
+        {
+            CloudMenu.DropDownItems.Add(text, null, (s, e) =>
+            {
+                if (CurrentTab != null)
+                {
+                    using (Form form = createForm())
+                        form.ShowDialog();
+                }
+            });
+        }
+
         private void AddButton(string key, Action action)
         {
             ToolStripButton button = new ToolStripButton(Res.Get("Preview," + key));
@@ -223,6 +244,11 @@ namespace FastReport.Preview
             ExportMenu.DropDownOpening += (s, e) => FillExportMenu();
             toolbar.Items.Add(ExportMenu);
             AddButton("Email", () => CurrentTab.SendByEmail());
+            CloudMenu.Text = Res.Get("Preview,Cloud");
+            AddCloudItem("Dropbox", () => new DropboxStorageClientForm("", Report));
+            AddCloudItem("Google Drive", () => new GoogleDriveStorageClientForm(new ClientInfo("", "", ""), Report));
+            AddCloudItem("FastCloud", () => new FastCloudStorageClientSimpleForm(Report));
+            toolbar.Items.Add(CloudMenu);
             toolbar.Items.Add(tbFind);
             AddButton("Find", () => { if (!FindNext(tbFind.Text, false, false)) Find(tbFind.Text, false, false); });
             AddButton("ZoomIn", () => CurrentTab.ZoomIn());

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace FastReport.Utils
 {
@@ -16,6 +17,28 @@ namespace FastReport.Utils
         /// Gets the index of the object's icon.
         /// </summary>
         public int ImageIndex { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the locale key of the object's name.
+        /// </summary>
+        public string Text { get; set; }
+
+        /// <summary>
+        /// Gets the registrations grouped under this one.
+        /// </summary>
+        public List<ObjectInfo> Items { get; } = new List<ObjectInfo>();
+
+        /// <summary>
+        /// Adds the registrations under this one, and theirs, to the list.
+        /// </summary>
+        public void EnumItems(List<ObjectInfo> list)
+        {
+            foreach (ObjectInfo item in Items)
+            {
+                list.Add(item);
+                item.EnumItems(list);
+            }
+        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ObjectInfo"/> class.

@@ -129,7 +129,7 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
 			try
 			{
 				ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-				var webRequest = WebRequest.Create(string.Format(StringTable.GetString(255788), accessToken));
+				var webRequest = WebRequest.Create(RequestUtils.GetUrl(string.Format(StringTable.GetString(255788), accessToken)));
 				webRequest.Method = StringTable.GetString(255440);
 				RequestUtils.SetProxySettings(webRequest, ProxySettings);
 				webRequest.ContentType = StringTable.GetString(255964);
@@ -178,7 +178,7 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetAuthorizationUrl()
 		{
-			return string.Format(StringTable.GetString(256352), StringTable.GetString(256558), StringTable.GetString(255734), clientInfo.Id);
+			return RequestUtils.GetUrl(string.Format(StringTable.GetString(256352), StringTable.GetString(256558), StringTable.GetString(255734), clientInfo.Id));
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
         public string GetAccessToken()
 		{
 			ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-			var webRequest = WebRequest.Create(StringTable.GetString(256890));
+			var webRequest = WebRequest.Create(RequestUtils.GetUrl(StringTable.GetString(256890)));
 			webRequest.Method = StringTable.GetString(255440);
 			RequestUtils.SetProxySettings(webRequest, ProxySettings);
 			webRequest.ContentType = StringTable.GetString(255452);

@@ -47,6 +47,15 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void WebBrowserForm_Shown(object sender, EventArgs e)
 		{
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				// Mono's WebBrowser can't show the page: the form reads the page itself and takes the code from it
+				var text = new System.Net.WebClient().DownloadString(url);
+				if (text.Contains(StringTable.GetString(253848)))
+					authCode = Regex.Split(Regex.Split(text, StringTable.GetString(253848))[1], StringTable.GetString(47928))[0];
+				Close();
+				return;
+			}
 			webBrowser.Navigate(url);
         }
 

@@ -12,7 +12,7 @@ namespace FastReport.Cloud.StorageClient.FastCloud
     /// <summary>
     /// Represents a simple form for uploading report to cloud storage. Designed to use while user does not has access token.
     /// </summary>
-    public class FastCloudStorageClientSimpleForm : FastReport.Forms.BaseDialogForm
+    public class FastCloudStorageClientSimpleForm : global::FastReport.Forms.BaseDialogForm
     {
         #region private members
 
@@ -154,7 +154,7 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             base.Localize();
             MyRes res = new MyRes("Cloud,ImportExport,FastCloud,SimpleForm");
             this.Text = res.Get("");
-            proxyGroupBox.Text = res.Get("ProxyFieldSetTitle");
+            groupBox1.Text = res.Get("ProxyFieldSetTitle");
             lUserName.Text = res.Get("FastCloudEmail");
             lPassword.Text = res.Get("FastCloudPassword");
         }
@@ -223,13 +223,13 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             lProxyHost.Name = "lPassword";
             lProxyHost.Size = new System.Drawing.Size(43, 13);
             lProxyHost.TabIndex = 1;
-            lProxyHost.Text = "Email:";
+            lProxyHost.Text = "Host:";
             lUser.AutoSize = true;
             lUser.Location = new System.Drawing.Point(22, 60);
             lUser.Name = "lUserName";
             lUser.Size = new System.Drawing.Size(59, 13);
             lUser.TabIndex = 2;
-            lUser.Text = "Password:";
+            lUser.Text = "Username:";
             lProxyPort.AutoSize = true;
             lProxyPort.Location = new System.Drawing.Point(389, 25);
             lProxyPort.Name = "lDomain";
@@ -241,7 +241,7 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             lProxyPassword.Name = "lUser";
             lProxyPassword.Size = new System.Drawing.Size(57, 13);
             lProxyPassword.TabIndex = 4;
-            lProxyPassword.Text = "Username:";
+            lProxyPassword.Text = "Password:";
             groupBox1.Controls.Add(tbPoxyPort);
             groupBox1.Controls.Add(tbProxyPassword);
             groupBox1.Controls.Add(tbProxyUser);
@@ -255,9 +255,9 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             groupBox1.Size = new System.Drawing.Size(470, 120);
             groupBox1.TabIndex = 5;
             groupBox1.TabStop = false;
-            groupBox1.Text = "Cloud server";
+            groupBox1.Text = "Proxy";
             tbPoxyPort.Location = new System.Drawing.Point(406, 22);
-            tbPoxyPort.Name = "tbPassword";
+            tbPoxyPort.Name = "tbPoxyPort";
             tbPoxyPort.Size = new System.Drawing.Size(50, 20);
             tbPoxyPort.TabIndex = 8;
             tbProxyPassword.Location = new System.Drawing.Point(103, 83);
@@ -266,11 +266,11 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             tbProxyPassword.TabIndex = 7;
             tbProxyPassword.UseSystemPasswordChar = true;
             tbProxyUser.Location = new System.Drawing.Point(103, 57);
-            tbProxyUser.Name = "tbName";
+            tbProxyUser.Name = "tbProxyUser";
             tbProxyUser.Size = new System.Drawing.Size(280, 20);
             tbProxyUser.TabIndex = 6;
             tbProxyHost.Location = new System.Drawing.Point(103, 22);
-            tbProxyHost.Name = "tbPoxyPort";
+            tbProxyHost.Name = "tbProxyHost";
             tbProxyHost.Size = new System.Drawing.Size(280, 20);
             tbProxyHost.TabIndex = 5;
             proxyGroupBox.Controls.Add(lPassword);
@@ -282,7 +282,7 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             proxyGroupBox.Size = new System.Drawing.Size(470, 84);
             proxyGroupBox.TabIndex = 6;
             proxyGroupBox.TabStop = false;
-            proxyGroupBox.Text = "Proxy";
+            proxyGroupBox.Text = "Cloud server";
             lPassword.AutoSize = true;
             lPassword.Location = new System.Drawing.Point(22, 51);
             lPassword.Name = "lProxyPort";
@@ -296,12 +296,12 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             lUserName.TabIndex = 2;
             lUserName.Text = "Host:";
             tbPassword.Location = new System.Drawing.Point(103, 48);
-            tbPassword.Name = "tbProxyUser";
+            tbPassword.Name = "tbPassword";
             tbPassword.Size = new System.Drawing.Size(280, 20);
             tbPassword.TabIndex = 1;
             tbPassword.UseSystemPasswordChar = true;
             tbName.Location = new System.Drawing.Point(103, 22);
-            tbName.Name = "tbProxyHost";
+            tbName.Name = "tbName";
             tbName.Size = new System.Drawing.Size(280, 20);
             tbName.TabIndex = 0;
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
