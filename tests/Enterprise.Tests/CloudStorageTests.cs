@@ -1,15 +1,13 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using FastReport;
-using FastReport.Cloud.StorageClient.Dropbox;
-using FastReport.Cloud.StorageClient.FastCloud;
 using FastReport.Cloud.StorageClient.Ftp;
-using FastReport.Cloud.StorageClient.GoogleDrive;
-using FastReport.Cloud.StorageClient.SkyDrive;
+using FastReport.Preview;
 using FastReport.Utils;
 using Stubs.CloudServer;
 using Xunit;
@@ -51,19 +49,37 @@ namespace Enterprise.Tests
             server.Stop();
         }
 
-        // shows the form, fills it and clicks OK, as the preview's Send to cloud menu opens it
-        private static void Send(Form form, Action<Form> fill)
+        // clicks the item of the preview's Send to cloud menu; fills the form it opens and clicks OK
+        private void SendFromPreview(string item, Action<Form> fill)
         {
-            using (form)
+            using (Form host = new Form())
             {
-                form.Show();
-                fill(form);
-                ((Button)form.AcceptButton).PerformClick();
+                PreviewControl preview = new PreviewControl { Dock = DockStyle.Fill };
+                host.Controls.Add(preview);
+                host.Show();
+                preview.AddPreviewTab(report, "Report");
+                Timer timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (dialog == null)
+                        return;
+                    timer.Dispose();
+                    fill(dialog);
+                    ((Button)dialog.AcceptButton).PerformClick();
+                };
+                timer.Start();
+                preview.CloudMenu.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == item).PerformClick();
             }
         }
 
+        private static void Fill(Form form, string name, string text)
+        {
+            form.Controls.Find(name, true)[0].Text = text;
+        }
+
         [Fact]
-        public void Ftp_UploadLandsOnServer_RefusedLoginGivesMessage()
+        public void Ftp_UploadFromThePreviewLandsOnServer_RefusedLoginGivesMessage()
         {
             string folder = Path.Combine(Path.GetTempPath(), "fr-ftp-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -84,7 +100,12 @@ namespace Enterprise.Tests
                         System.Threading.Thread.Sleep(100);
                     }
                 }
-                new FtpStorageClient("127.0.0.1:" + port, "user", "secret").SaveReport(report, null);
+                SendFromPreview("FTP", f =>
+                {
+                    Fill(f, "tbFtpServer", "127.0.0.1:" + port);
+                    Fill(f, "tbFtpUsername", "user");
+                    Fill(f, "tbFtpPassword", "secret");
+                });
                 Assert.Equal(prepared, File.ReadAllBytes(Path.Combine(folder, "Report.fpx")));
                 CloudStorageException error = Assert.Throws<CloudStorageException>(() => new FtpStorageClient("127.0.0.1:" + port, "user", "wrong").SaveReport(report, null));
                 Assert.Equal(Res.Get("Export,Cloud,FtpUploadError,ProtocolError"), error.Message);
@@ -96,25 +117,25 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void DropboxGoogleDriveAndFastCloudForms_UploadTheReport()
+        public void DropboxGoogleDriveAndFastCloud_UploadFromThePreview()
         {
             // the Dropbox token made in its app console: the stand-in takes its API key for one
             Config.Root.FindItem("ExportSettings").FindItem("Dropbox").SetProp("AccessToken", "test-key");
-            Send(new DropboxStorageClientForm("", report), f => { });
+            SendFromPreview("Dropbox", f => { });
             Assert.Equal(prepared, server.GetStoredFile("Dropbox", "Report.fpx"));
 
             // no Google token yet: the browser form signs in and the code is exchanged for a token
             XmlItem google = Config.Root.FindItem("ExportSettings").FindItem("GoogleDrive");
             google.SetProp("ClientId", "app");
             google.SetProp("ClientSecret", "secret");
-            Send(new GoogleDriveStorageClientForm(new ClientInfo("", "", ""), report), f => { });
+            SendFromPreview("Google Drive", f => { });
             Assert.Equal(prepared, server.GetStoredFile("GoogleDrive", "Report.fpx"));
             Assert.NotEqual("", google.GetProp("AccessToken"));
 
-            Send(new FastCloudStorageClientSimpleForm(report), f =>
+            SendFromPreview("FastCloud", f =>
             {
-                f.Controls.Find("tbName", true)[0].Text = "user@example.com";
-                f.Controls.Find("tbPassword", true)[0].Text = "test-key";
+                Fill(f, "tbName", "user@example.com");
+                Fill(f, "tbPassword", "test-key");
             });
             Assert.Equal(prepared, server.GetStoredFile("FastCloud", "Report.fpx"));
             Assert.Equal("user@example.com", Config.Root.FindItem("Cloud").FindItem("FastCloudImportExport").GetProp("FastCloudEmail"));

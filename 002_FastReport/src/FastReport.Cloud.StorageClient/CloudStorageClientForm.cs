@@ -168,6 +168,8 @@ namespace FastReport.Cloud.StorageClient
             Place(pgProxy, lbPassword, 22, 86, 100);
             Place(pgProxy, tbPassword, 126, 83, 200);
             tbPassword.UseSystemPasswordChar = true;
+            // the derived form's OK sends the report and then closes the form itself
+            btnOk.DialogResult = DialogResult.None;
             btnOk.Location = new Point(368, 138);
             btnCancel.Location = new Point(449, 138);
             FormClosing += (s, e) => e.Cancel = DialogResult == DialogResult.OK && !Done();

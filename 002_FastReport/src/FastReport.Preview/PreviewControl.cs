@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using FastReport.Cloud.StorageClient.Dropbox;
 using FastReport.Cloud.StorageClient.FastCloud;
+using FastReport.Cloud.StorageClient.Ftp;
 using FastReport.Cloud.StorageClient.GoogleDrive;
 using FastReport.Cloud.StorageClient.SkyDrive;
 using FastReport.Export;
@@ -29,7 +30,7 @@ namespace FastReport.Preview
         public ToolStripDropDownButton ExportMenu { get; private set; } = new ToolStripDropDownButton();
 
         /// <summary>
-        /// Gets the Send to cloud menu: Dropbox, Google Drive and FastCloud, each opening its form for the current report.
+        /// Gets the Send to cloud menu: FTP, Dropbox, Google Drive and FastCloud, each opening its form for the current report.
         /// </summary>
         public ToolStripDropDownButton CloudMenu { get; private set; } = new ToolStripDropDownButton();
 
@@ -245,6 +246,7 @@ namespace FastReport.Preview
             toolbar.Items.Add(ExportMenu);
             AddButton("Email", () => CurrentTab.SendByEmail());
             CloudMenu.Text = Res.Get("Preview,Cloud");
+            AddCloudItem("FTP", () => new FtpStorageClientForm(Report));
             AddCloudItem("Dropbox", () => new DropboxStorageClientForm("", Report));
             AddCloudItem("Google Drive", () => new GoogleDriveStorageClientForm(new ClientInfo("", "", ""), Report));
             AddCloudItem("FastCloud", () => new FastCloudStorageClientSimpleForm(Report));
