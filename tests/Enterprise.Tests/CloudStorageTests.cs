@@ -4,8 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Windows.Forms;
 using FastReport;
+using FastReport.Export;
 using FastReport.Cloud.StorageClient.Ftp;
 using FastReport.Preview;
 using FastReport.Utils;
@@ -19,6 +21,21 @@ namespace Enterprise.Tests
         private readonly CloudServer server = new CloudServer("test-key");
         private readonly Report report;
         private readonly byte[] prepared;
+
+        // a format the test reads back: the names of the bands
+        private class BandNamesExport : ExportBase
+        {
+            protected override string GetFileFilter()
+            {
+                return "Text file (*.txt)|*.txt";
+            }
+
+            protected override void ExportBand(BandBase band)
+            {
+                byte[] line = Encoding.UTF8.GetBytes(band.Name + "\n");
+                Stream.Write(line, 0, line.Length);
+            }
+        }
 
         private static int FreePort()
         {
@@ -107,6 +124,13 @@ namespace Enterprise.Tests
                     Fill(f, "tbFtpPassword", "secret");
                 });
                 Assert.Equal(prepared, File.ReadAllBytes(Path.Combine(folder, "Report.fpx")));
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    new BandNamesExport().Export(report, ms);
+                    new FtpStorageClient("127.0.0.1:" + port, "user", "secret").SaveReport(report, new BandNamesExport());
+                    Assert.Contains("Data", File.ReadAllText(Path.Combine(folder, "Report.txt")));
+                    Assert.Equal(ms.ToArray(), File.ReadAllBytes(Path.Combine(folder, "Report.txt")));
+                }
                 CloudStorageException error = Assert.Throws<CloudStorageException>(() => new FtpStorageClient("127.0.0.1:" + port, "user", "wrong").SaveReport(report, null));
                 Assert.Equal(Res.Get("Export,Cloud,FtpUploadError,ProtocolError"), error.Message);
             }
