@@ -289,7 +289,7 @@ namespace FastReport.Forms
             cbDefaultZoom.Items[0] = res.Get("DefaultZoomFitWidth");
             cbDefaultZoom.Items[1] = res.Get("DefaultZoomFitHeight");
             cbDefaultZoom.Items[2] = res.Get("DefaultZoomFitBest");
-            cbDefaultZoom.Items[3] = res.Get("100%");
+            cbDefaultZoom.Items[3] = "100%"; // "100%" cannot be an XML element name of the locale
 
             res = new MyRes("Export,Shapes");
             pageShapes.Text = res.Get("");
