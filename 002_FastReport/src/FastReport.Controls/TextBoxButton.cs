@@ -36,6 +36,15 @@ namespace FastReport.Controls
         }
 
         /// <summary>
+        /// Gets or sets the text of the button.
+        /// </summary>
+        public string ButtonText
+        {
+            get { return button.Text; }
+            set { button.Text = value; }
+        }
+
+        /// <summary>
         /// Clears the text.
         /// </summary>
         public override void ResetText()
