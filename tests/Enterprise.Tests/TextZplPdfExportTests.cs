@@ -1,11 +1,16 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
+using System.Security.Cryptography.Pkcs;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using FastReport;
+using FastReport.Export.Pdf;
 using FastReport.Export.Text;
 using FastReport.Export.Zpl;
 using FastReport.Forms;
@@ -15,12 +20,12 @@ namespace Enterprise.Tests
 {
     public class TextZplPdfExportTests
     {
-        private static string Run(Func<Report, string> job, Action<Report> setup = null)
+        private static string Run(Func<Report, string> job, Action<Report> setup = null, int extraRows = 0)
         {
             string csv = ReportEngineTests.TempFile(".csv");
             try
             {
-                Report report = ReportEngineTests.SalesReport(csv, 0);
+                Report report = ReportEngineTests.SalesReport(csv, extraRows);
                 if (setup != null)
                     setup(report);
                 report.Prepare();
@@ -108,6 +113,118 @@ namespace Enterprise.Tests
             Assert.Contains("^PW5040", zpl);
             Assert.Matches(@"\^FO240,240\^A0N,\d+,\d+\^FB\d+,\d+,0,L\^FH\^FDSales, page 1 of 1\^FS", zpl);
             Assert.Equal(14, Regex.Matches(zpl, @"\^FO\d+,\d+\^A0N.*?\^FD[^\^]+\^FS").Count);
+        }
+
+        private static string Pdf(PDFExport export, int extraRows = 0)
+        {
+            return Run(report => Export(export, report, Encoding.GetEncoding(28591)), null, extraRows);
+        }
+
+        // the inflated content streams of the file
+        private static string Contents(string pdf)
+        {
+            StringBuilder result = new StringBuilder();
+            foreach (Match m in Regex.Matches(pdf, @"<<  /Filter /FlateDecode /Length (\d+) >>\nstream\n"))
+            {
+                byte[] data = Encoding.GetEncoding(28591).GetBytes(pdf.Substring(m.Index + m.Length + 2, int.Parse(m.Groups[1].Value) - 6));
+                using (DeflateStream inflate = new DeflateStream(new MemoryStream(data), CompressionMode.Decompress))
+                using (StreamReader reader = new StreamReader(inflate, Encoding.GetEncoding(28591)))
+                    result.Append(reader.ReadToEnd());
+            }
+            return result.ToString();
+        }
+
+        [Fact]
+        public void PdfExport_WritesAPagePerPreparedPageWithTextsAndInfo()
+        {
+            PDFExport export = new PDFExport();
+            using (PDFExportForm form = new PDFExportForm())
+            {
+                form.Init(export);
+                Field<TextBox>(form, "edTitle").Text = "Sales";
+                Field<TextBox>(form, "edAuthor").Text = "Ann (West)";
+                Field<CheckBox>(form, "cbEmbeddingFonts").Checked = false;
+                form.Show();
+                form.DialogResult = DialogResult.OK;
+                form.Close();
+            }
+            string pdf = Pdf(export, 60);
+            Assert.StartsWith("%PDF-1.7\n", pdf);
+            Assert.Equal(2, Regex.Matches(pdf, @"/Type /Page ").Count);
+            string contents = Contents(pdf);
+            Assert.Contains("(Sales, page 1 of 2) Tj", contents);
+            Assert.Contains("(Sales, page 2 of 2) Tj", contents);
+            Assert.Contains("(1. Ann: 10) Tj", contents);
+            Assert.Matches(@"/Title \(Sales\) /Author \(Ann \\\(West\\\)\)", pdf);
+            Assert.DoesNotContain("/Encrypt", pdf);
+            Assert.EndsWith("%%EOF\n", pdf);
+        }
+
+        [Fact]
+        public void PdfExport_EncryptsWithPasswordsButNotForPdfA()
+        {
+            string pdf = Pdf(new PDFExport() { EmbeddingFonts = false, Title = "Sales", UserPassword = "user", AllowCopy = false });
+            Assert.Matches(@"/Encrypt \d+ 0 R", pdf);
+            Assert.Contains("/Filter /Standard /V 2 /R 3 /Length 128", pdf);
+            // permissions: all but copying (bit 5)
+            Assert.Contains("/P -532 ", pdf);
+            Assert.DoesNotContain("Sales", pdf);
+            pdf = Pdf(new PDFExport() { PdfCompliance = PDFExport.PdfStandard.PdfA_1b, UserPassword = "user" });
+            Assert.StartsWith("%PDF-1.4", pdf);
+            Assert.DoesNotContain("/Encrypt", pdf);
+            Assert.Contains("<pdfaid:part>1</pdfaid:part><pdfaid:conformance>B</pdfaid:conformance>", pdf);
+            Assert.Contains("/FontFile2", pdf);
+        }
+
+        [Fact]
+        public void PdfExport_SignsWithACertificate()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "PdfSign_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // a self-signed certificate in a PKCS#12 file that Mono reads (3DES, SHA-1 MAC)
+                string pfx = Path.Combine(dir, "cert.pfx");
+                foreach (string args in new[] {
+                    "req -x509 -newkey rsa:2048 -nodes -days 2 -subj /CN=Signer -keyout key.pem -out cert.pem",
+                    "pkcs12 -export -inkey key.pem -in cert.pem -out cert.pfx -passout pass:secret -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1" })
+                {
+                    using (Process openssl = Process.Start(new ProcessStartInfo("openssl", args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true }))
+                    {
+                        openssl.StandardError.ReadToEnd();
+                        openssl.WaitForExit();
+                    }
+                }
+                string pdf = Pdf(new PDFExport()
+                {
+                    EmbeddingFonts = false,
+                    IsDigitalSignEnable = true,
+                    DigitalSignCertificatePath = pfx,
+                    DigitalSignCertificatePassword = "secret",
+                    DigitalSignReason = "Approved"
+                });
+                Assert.Matches(@"/Annots \[\d+ 0 R\]", pdf);
+                Assert.Matches(@"/FT /Sig .* /T \(Signature1\)", pdf);
+                Assert.Contains("/SubFilter /adbe.pkcs7.detached", pdf);
+                Assert.Contains("/Reason (Approved)", pdf);
+                Match m = Regex.Match(pdf, @"/ByteRange \[0 +(\d+) +(\d+) +(\d+)\] /Contents <([0-9A-F]+)>");
+                int[] range = { int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value), int.Parse(m.Groups[3].Value) };
+                Assert.Equal(pdf.Length, range[1] + range[2]);
+                byte[] bytes = Encoding.GetEncoding(28591).GetBytes(pdf.Substring(0, range[0]) + pdf.Substring(range[1]));
+                // the DER sequence (30 82 length) at the start of the zero-padded hex
+                string hex = m.Groups[4].Value;
+                byte[] signature = new byte[4 + Convert.ToInt32(hex.Substring(4, 4), 16)];
+                for (int i = 0; i < signature.Length; i++)
+                    signature[i] = Convert.ToByte(hex.Substring(2 * i, 2), 16);
+                SignedCms cms = new SignedCms(new ContentInfo(bytes), true);
+                cms.Decode(signature);
+                cms.CheckSignature(true);
+                Assert.Equal("CN=Signer", cms.SignerInfos[0].Certificate.Subject);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
         }
     }
 }
