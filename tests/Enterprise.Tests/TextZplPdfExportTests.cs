@@ -84,11 +84,12 @@ namespace Enterprise.Tests
                 using (TextExportForm form = new TextExportForm())
                 {
                     form.Init(export);
-                    return Field<TextBox>(form, "pb").Text + "|" + Field<Label>(form, "lbWarnings").Visible;
+                    return Field<TextBox>(form, "pb").Text + "|" + Field<ToolStripStatusLabel>(form, "lblWidth").Text;
                 }
             });
             Assert.Contains("Region West", preview);
-            Assert.EndsWith("|False", preview);
+            // the optimal scale fits the longest text (18 characters and its frame in 300 px) into 190 mm of page width
+            Assert.EndsWith("|48", preview);
         }
 
         [Fact]
