@@ -100,12 +100,12 @@ namespace Biff8Drawing
             while (propertyBytes > 0U)
             {
               VtFOBOP6TjMYFSOWKkE.OptionProperty property = new VtFOBOP6TjMYFSOWKkE.OptionProperty();
-              uint readBytes = property.f8oLWkcJJ7X(stream);
+              uint readBytes = property.ReadFrom(stream);
               this.options.Add((object) property);
               propertyBytes -= readBytes;
             }
             foreach (VtFOBOP6TjMYFSOWKkE.OptionProperty option in this.options)
-              option.ftvLWDef1f3(stream);
+              option.ReadComplexData(stream);
             break;
           case 61726:
             this.splitMenuColor1 = stream.ReadUInt32();
@@ -167,9 +167,9 @@ namespace Biff8Drawing
       long optionsPosition = buffer.Position;
       buffer.WriteUInt32(0U);
       foreach (VtFOBOP6TjMYFSOWKkE.OptionProperty option in this.options)
-        option.aBlLWuhIF9m(buffer);
+        option.WriteHeader(buffer);
       foreach (VtFOBOP6TjMYFSOWKkE.OptionProperty option in this.options)
-        option.R67LWFHcDjA(buffer);
+        option.WriteComplexData(buffer);
       long optionsEnd = buffer.Position;
       buffer.Position = optionsPosition;
       long optionsLength = optionsEnd - optionsPosition - 4L;

@@ -34,7 +34,7 @@ namespace HyperlinkRecords
         (byte) 11
       };
       stream.WriteBytes(buffer);
-      uint urlLength = (uint) (this.url.Length * 4);
+      uint urlLength = (uint) ((this.url.Length + 1) * 2);
       stream.WriteUInt32(urlLength);
       for (int index = 0; index < this.url.Length; ++index)
         stream.WriteUInt16(this.url[index]);

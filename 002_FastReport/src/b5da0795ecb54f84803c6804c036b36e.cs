@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using FastReport.Utils;
 using FastReport.Export.BIFF8;
-using tN7KvWgkTdZAWFhUB5j;
+using ExportStyles;
 
 namespace FontRecords
 {
@@ -60,8 +60,8 @@ namespace FontRecords
     {
       Font font = source.Font;
       this.FontName = font.Name;
-      this.Height = (ushort) (12.0 * Math.Round((double) (font.Height * DrawUtils.ScreenDpiFX)));
-      this.Weight = (ushort) ((font.Bold ? 70 : 12) * font.SizeInPoints);
+      this.Height = (ushort) Math.Round(font.SizeInPoints * 20.0);
+      this.Weight = (ushort) (font.Bold ? 700 : 400);
       this.CharSet = (byte) 0;
       this.ColorIndex = colorIndex;
       this.Underline = (byte) (font.Underline ? 1 : 0);

@@ -195,8 +195,6 @@ namespace CompoundDocument
       this.miniStream.SetLength(0L);
       this.directoryStartSector = this.AllocateFatSector();
       this.miniFatStartSector = this.AllocateFatSector();
-      this.difatStartSector = this.AllocateFatSector();
-      this.difatSectorCount = 1U;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -338,7 +336,7 @@ namespace CompoundDocument
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void GrowFat()
     {
-      int entriesPerSector = this.MiniSectorSize() / 4;
+      int entriesPerSector = this.SectorSize() / 4;
       ArrayList entries = new ArrayList();
       for (int index = 0; index < entriesPerSector; ++index)
         entries.Add((object) -1);

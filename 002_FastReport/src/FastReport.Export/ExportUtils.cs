@@ -143,5 +143,28 @@ namespace FastReport.Export
         {
             return path.Replace('\\', '/').TrimStart('/');
         }
+
+        /// <summary>
+        /// Returns the spreadsheet number format ("#,##0.00", "0.00%", "$#,##0.00", a date's pattern) of a value format;
+        /// "General" for the others. Currencies may be written as accounting formats.
+        /// </summary>
+        public static string ConvertFormat(FastReport.Format.FormatBase format, bool currencyToAccounting, bool quoteSymbol)
+        {
+            FastReport.Format.NumberFormat number = format as FastReport.Format.NumberFormat;
+            if (number != null)
+            {
+                string digits = "#,##0" + (number.DecimalDigits > 0 ? "." + new string('0', number.DecimalDigits) : "");
+                if (format is FastReport.Format.PercentFormat)
+                    return digits.Substring(2) + "%";
+                FastReport.Format.CurrencyFormat currency = format as FastReport.Format.CurrencyFormat;
+                if (currency == null)
+                    return digits;
+                string symbol = quoteSymbol ? "\"" + currency.CurrencySymbol + "\"" : currency.CurrencySymbol;
+                return currencyToAccounting ? "_-" + symbol + "* " + digits + "_-" : symbol + digits;
+            }
+            if (format is FastReport.Format.CustomFormat)
+                return ((FastReport.Format.CustomFormat)format).Format;
+            return "General";
+        }
     }
 }

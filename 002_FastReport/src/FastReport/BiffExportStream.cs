@@ -3,21 +3,11 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using Biff8Blanks;
-using Biff8Blips;
 using Biff8CellFormats;
-using Biff8CellRanges;
-using Biff8Columns;
 using Biff8Drawing;
-using Biff8DrawingRecords;
-using Biff8Labels;
-using Biff8MulBlanks;
-using Biff8Numbers;
 using Biff8Records;
-using Biff8RkValues;
-using Biff8RowLists;
-using Biff8Rows;
 using Biff8SharedStrings;
-using Biff8Streams;
+using SW6B27PRdRfiPcu9apN;
 using Biff8Styles;
 using CompoundDocument;
 using ExportComponents;
@@ -298,7 +288,7 @@ namespace Export.Excel.Biff8
 
                     case 133:
                         SheetBlock newSheet = new SheetBlock();
-                        newSheet.ReadBoundSheet(this);
+                        newSheet.Read0x85(this);
                         m_Sheets.Add(newSheet);
                         break;
 
@@ -389,7 +379,7 @@ namespace Export.Excel.Biff8
                     case 125:
                         ColInfoRecord col = new ColInfoRecord();
                         col.Read(this);
-                        sheet.Columns.Add(col);
+                        sheet.ColumnInfos.Add(col);
                         break;
 
                     case 512:
@@ -504,7 +494,7 @@ namespace Export.Excel.Biff8
             FontRecords.FontRecord font;
             for (int k = 0; k < 21; k++)
             {
-                font = new FontRecords.FontRecord(Localization4.StringTable.GetString(30310), (ushort)220, (ushort)12);
+                font = new FontRecords.FontRecord(Localization4.StringTable.GetString(30310), (ushort)220, (ushort)400);
                 m_Fonts.Add(font);
             }
 
@@ -536,7 +526,7 @@ namespace Export.Excel.Biff8
             for (ushort i = 0; i < page.Width - 1; i++)
             {
                 ushort w = (ushort)(34f * (page.GetColumnX(i + 1) - page.GetColumnX(i)));
-                sheet.Columns.Add(new ColInfoRecord(i, w, defaultStyle));
+                sheet.ColumnInfos.Add(new ColInfoRecord(i, w, defaultStyle));
             }
 
             for (ushort j = 0; j < page.Height - 1; j++)
@@ -600,6 +590,7 @@ namespace Export.Excel.Biff8
                                 if (component.URL != null && component.URL.Length != 0)
                                 {
                                     HyperlinkRecords.HyperlinkRecord link = new HyperlinkRecords.HyperlinkRecord(component.URL);
+                                    link.FirstRow = link.LastRow = j; link.FirstColumn = link.LastColumn = i;
                                     sheet.Hyperlinks.Add(link);
                                 }
                             }
@@ -612,12 +603,12 @@ namespace Export.Excel.Biff8
                             if (!component.IsValueCell() && component.Width > 0f && component.GetSpanCounter() == 0)
                             {
                                 if (m_BlipStore == null) m_BlipStore = new Biff8RecordList();
-                                BlipStoreEntry blip;
+                                gI4gkTPLSM248ywJtgF.BlipStoreEntry blip;
                                 int blip_index;
 
                                 if (!m_ImageIndexer.ContainsKey(component.GetImageHash()))
                                 {
-                                    blip = new BlipStoreEntry();
+                                    blip = new gI4gkTPLSM248ywJtgF.BlipStoreEntry();
                                     blip_index = m_BlipStore.Count;
 
                                     blip.InitializeFromPicture(component, blip_index);
@@ -627,7 +618,7 @@ namespace Export.Excel.Biff8
                                 else
                                 {
                                     blip_index = (int)m_ImageIndexer[component.GetImageHash()];
-                                    blip = m_BlipStore[blip_index] as BlipStoreEntry;
+                                    blip = m_BlipStore[blip_index] as gI4gkTPLSM248ywJtgF.BlipStoreEntry;
 
                                     blip.IncrementReferenceCount();
                                 }
@@ -685,7 +676,7 @@ namespace Export.Excel.Biff8
 
             WritePalette();
 
-            foreach (SheetBlock sb in m_Sheets) sb.WriteBoundSheet(this);
+            foreach (SheetBlock sb in m_Sheets) sb.Write0x85(this);
 
             if (m_BlipStore != null) m_BlipStore.WriteRecords(this);
 
@@ -694,12 +685,12 @@ namespace Export.Excel.Biff8
 
             foreach (SheetBlock sb in m_Sheets)
             {
-                sheet.LeftMargin = page.GetLeftMargin(0) / 25.4f;
-                sheet.RightMargin = page.GetRightMargin(0) / 25.4f;
-                sheet.TopMargin = page.GetTopMargin(0) / 25.4f;
-                sheet.BottomMargin = page.GetBottomMargin(0) / 25.4f;
+                sb.LeftMargin = page.GetLeftMargin(0) / 25.4f;
+                sb.RightMargin = page.GetRightMargin(0) / 25.4f;
+                sb.TopMargin = page.GetTopMargin(0) / 25.4f;
+                sb.BottomMargin = page.GetBottomMargin(0) / 25.4f;
 
-                sb.WriteSheetData(this, option, page);
+                sb.Write(this, option, page);
             }
 
             int indexeOfDemInteger = -1;

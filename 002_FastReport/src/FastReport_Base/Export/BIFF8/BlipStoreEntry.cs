@@ -1,3 +1,7 @@
+using ExportComponents;
+
+namespace gI4gkTPLSM248ywJtgF;
+
 class BlipStoreEntry
 {
     private byte blipTypeWin32;
@@ -110,7 +114,7 @@ class BlipStoreEntry
 
       tag = 255;
       
-      size = (uint)(25 + report.GetPictureStream().Length);
+      size = (uint)(25 + report.PictureStream.Length);
 
       referenceCount = 1;
       delayOffset = 0;
@@ -118,9 +122,9 @@ class BlipStoreEntry
       nameLength = 0;
 
       // compute UID
-      pictureData = new byte[report.GetPictureStream().Length];
-      report.GetPictureStream().Position = 0;
-      report.GetPictureStream().Read(pictureData, 0, (int)report.GetPictureStream().Length);
+      pictureData = new byte[report.PictureStream.Length];
+      report.PictureStream.Position = 0;
+      report.PictureStream.Read(pictureData, 0, (int)report.PictureStream.Length);
       int len = pictureData.Length / 2;
       for (int i = 0; i < 16; i++)
         uid[i] = pictureData[i + len];

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Text;
+using ExportComponents;
+using VtFOBOP6TjMYFSOWKkE;
 
 class DrawingWriter
 {

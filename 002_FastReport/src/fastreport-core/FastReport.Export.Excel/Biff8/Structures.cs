@@ -6,6 +6,7 @@ using FastReport.Utils;
 using FastReport.Export.BIFF8;
 using Export.Excel.Biff8;
 using System.Collections.Generic;
+using ExportPages;
 
 namespace SheetExport
 {
@@ -49,6 +50,8 @@ namespace SheetExport
     internal double TopMargin;
     internal double BottomMargin;
     internal long BoundSheetPosition;
+    internal ushort HorizontalCenter;
+    internal ushort VerticalCenter;
 
     internal ArrayList ColumnInfos;
     internal ArrayList MergedCells;
@@ -167,7 +170,7 @@ namespace SheetExport
     {
       List<int> splitRows = new List<int>();
       for (int i = 0; i <= page.Height - 1; i++)
-        if (page.GetRowPosition(i) >= page.GetPageBreakPosition(splitRows.Count))
+        if (page.GetRowY(i) >= page.GetPageBreakPosition(splitRows.Count))
           splitRows.Add(i);
       if (splitRows.Count == 0)
         return;

@@ -2,10 +2,9 @@ using System.Drawing;
 using FastReport;
 using FastReport.Utils;
 using FastReport.Format;
-using FastReport.TypeConverters;
 using FastReport.Export.BIFF8;
 using Export.Excel.Biff8;
-using tN7KvWgkTdZAWFhUB5j;
+using ExportStyles;
 
 namespace Biff8CellFormats
 {
@@ -79,10 +78,10 @@ namespace Biff8CellFormats
         this.FontIndex = xfIndex;
 
         this.FormatIndex = 0;
-        switch(style.Format.Name)
+        switch(style.Format.GetType().Name)
         {
             case "GeneralFormat":
-                this.FormatIndex = 7;
+                this.FormatIndex = 0;
                 break;
 
             case "NumberFormat":

@@ -1,8 +1,7 @@
 using FastReport.Utils;
 using FastReport.Format;
 using FastReport.Export.BIFF8;
-using FastReport.TypeConverters;
-using tN7KvWgkTdZAWFhUB5j;
+using ExportStyles;
 
 namespace Biff8Styles
 {

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Xml.Linq;
+using Biff8SharedStrings;
+using CompoundDocument;
+using FastReport;
+using FastReport.Export;
+using FastReport.Export.BIFF8;
+using SheetRecords;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    public class SpreadsheetExportsTests
+    {
+        private static readonly string[] Texts = { "Name", "Amount", "Apples", "Pears" };
+
+        // a table of texts and numbers (Name/Amount, Apples 12.5, Pears 7) and a picture, prepared by the engine
+        private static Report TableReport()
+        {
+            Report report = new Report();
+            ReportPage page = new ReportPage() { Name = "Page1" };
+            report.Pages.Add(page);
+            page.ReportTitle = new ReportTitleBand() { Name = "Title", Height = 100 };
+            string[] cells = { "Name", "Amount", "Apples", "12.5", "Pears", "7" };
+            for (int i = 0; i < cells.Length; i++)
+                page.ReportTitle.Objects.Add(new TextObject() { Name = "T" + i, Left = i % 2 * 100, Top = i / 2 * 20, Width = 100, Height = 20, Text = cells[i] });
+            Bitmap bitmap = new Bitmap(20, 20);
+            using (Graphics g = Graphics.FromImage(bitmap))
+                g.Clear(Color.Red);
+            page.ReportTitle.Objects.Add(new PictureObject() { Name = "Picture1", Left = 250, Width = 40, Height = 40, Image = bitmap });
+            report.Prepare();
+            return report;
+        }
+
+        private static byte[] Export(ExportBase export)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                export.Export(TableReport(), stream);
+                return stream.ToArray();
+            }
+        }
+
+        [Fact]
+        public void Excel97_WorkbookStreamOfCompoundFileHoldsSheetAndSharedStrings()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "SpreadsheetExportsTests_" + System.Guid.NewGuid().ToString("N") + ".xls");
+            File.WriteAllBytes(path, Export(new Excel97Export()));
+            try
+            {
+                CompoundFile file;
+                using (FileStream fs = File.OpenRead(path))
+                    file = new CompoundFile(fs);
+                file.Load();
+                file.SeekToSector(file.directoryStartSector);
+                DirectoryEntry root = new DirectoryEntry();
+                root.ReadFrom(file);
+                DirectoryEntry book = new DirectoryEntry();
+                book.ReadFrom(file);
+                Assert.Equal(DirectoryEntry.ObjectKind.Root, root.ObjectType);
+                Assert.Equal("Workbook", book.Name);
+
+                StreamHelper s = new Export.Excel.Biff8.BiffExportStream(file, book);
+                List<ushort> types = new List<ushort>();
+                SharedStringTable sst = new SharedStringTable();
+                while (s.Position < s.Length && (types.Count == 0 || types.Last() != 10))
+                {
+                    ushort type = s.ReadUInt16();
+                    ushort size = s.ReadUInt16();
+                    types.Add(type);
+                    if (type == 0xFC)
+                        sst.ReadStringChunk(s, size);
+                    else
+                        s.Position += size;
+                }
+                Assert.Equal(0x809, types[0]);
+                Assert.Contains((ushort)0x85, types);
+                Assert.Equal(10, types.Last());
+                System.Collections.ArrayList strings = (System.Collections.ArrayList)typeof(SharedStringTable).GetField("strings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(sst);
+                Assert.Equal(Texts, strings.Cast<string>().Where(t => t != "").ToArray());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
