@@ -9,6 +9,7 @@ using CompoundDocument;
 using FastReport;
 using FastReport.Export;
 using FastReport.Export.BIFF8;
+using FastReport.Export.Odf;
 using SheetRecords;
 using Xunit;
 
@@ -86,6 +87,41 @@ namespace Enterprise.Tests
             finally
             {
                 File.Delete(path);
+            }
+        }
+
+        private static XDocument Part(ZipArchive zip, string name)
+        {
+            using (Stream stream = zip.GetEntry(name).Open())
+                return XDocument.Load(stream);
+        }
+
+        [Theory]
+        [InlineData(OpenOfficeFormat.Spreadsheet, "spreadsheet", "table-cell")]
+        [InlineData(OpenOfficeFormat.Writer, "text", "text")]
+        public void OpenDocument_MimetypeStoredFirstAndContentHoldsTexts(OpenOfficeFormat format, string kind, string holder)
+        {
+            ODFExport export = format == OpenOfficeFormat.Spreadsheet ? (ODFExport)new ODSExport() : new ODTExport();
+            byte[] data = Export(export);
+            // the first local header: stored (method 0), named "mimetype", followed by the plain type
+            Assert.Equal(0, data[8] | data[9] << 8);
+            Assert.Equal("mimetype" + "application/vnd.oasis.opendocument." + kind, System.Text.Encoding.ASCII.GetString(data, 30, 8 + 35 + kind.Length));
+            using (ZipArchive zip = new ZipArchive(new MemoryStream(data)))
+            {
+                XNamespace table = "urn:oasis:names:tc:opendocument:xmlns:table:1.0";
+                XNamespace text = "urn:oasis:names:tc:opendocument:xmlns:text:1.0";
+                XNamespace office = "urn:oasis:names:tc:opendocument:xmlns:office:1.0";
+                XDocument content = Part(zip, "content.xml");
+                XElement body = content.Descendants(office + "body").Single().Elements().Single();
+                Assert.Equal(kind, body.Name.LocalName);
+                List<string> texts = body.Descendants(text + "p").Where(p => p.Parent.Name.LocalName == holder).Select(p => p.Value).Where(t => t != "").ToList();
+                Assert.Equal(new[] { "Name", "Amount", "Apples", "12.5", "Pears", "7" }, texts);
+                if (format == OpenOfficeFormat.Spreadsheet)
+                    Assert.Equal("12.5", content.Descendants(table + "table-cell").Single(c => c.Value == "12.5").Attribute(office + "value").Value);
+                Assert.Single(zip.Entries, e => e.FullName.StartsWith("Pictures/"));
+                Part(zip, "META-INF/manifest.xml");
+                Part(zip, "styles.xml");
+                Part(zip, "meta.xml");
             }
         }
     }

@@ -44,6 +44,15 @@ namespace FastReport.Forms
         protected CheckBox cbExportAllTabs;
 
         /// <summary>
+        /// Gets or sets whether "open after export" is shown.
+        /// </summary>
+        public bool OpenAfterVisible
+        {
+            get { return cbOpenAfter.Visible; }
+            set { cbOpenAfter.Visible = value; }
+        }
+
+        /// <summary>
         /// Gets the export whose options the form edits.
         /// </summary>
         public ExportBase Export { get; private set; }
@@ -95,6 +104,15 @@ namespace FastReport.Forms
             panPages.Text = res.Get("PageRange");
             cbOpenAfter.Text = Res.Get("Export,Misc,OpenAfterExport");
             cbExportAllTabs.Text = Res.Get("Export,Misc,ExportAllTabs");
+        }
+
+        /// <summary>
+        /// Shows the form for the export; returns false when the user cancels.
+        /// </summary>
+        public bool ShowDialog(ExportBase export)
+        {
+            Init(export);
+            return ShowDialog() == DialogResult.OK;
         }
 
         private void TbNumbers_TextChanged(object sender, EventArgs e)
