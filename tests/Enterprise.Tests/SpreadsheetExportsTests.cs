@@ -10,6 +10,7 @@ using FastReport;
 using FastReport.Export;
 using FastReport.Export.BIFF8;
 using FastReport.Export.Odf;
+using FastReport.Export.OoXML;
 using SheetRecords;
 using Xunit;
 
@@ -122,6 +123,31 @@ namespace Enterprise.Tests
                 Part(zip, "META-INF/manifest.xml");
                 Part(zip, "styles.xml");
                 Part(zip, "meta.xml");
+            }
+        }
+
+        [Fact]
+        public void Excel2007_SheetHoldsNumbersSharedStringsPictureAndFreezePane()
+        {
+            using (ZipArchive zip = new ZipArchive(new MemoryStream(Export(new Excel2007Export() { PinX = 1 }))))
+            {
+                XNamespace main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+                Assert.Equal("Page1", Part(zip, "xl/workbook.xml").Descendants(main + "sheet").Single().Attribute("name").Value);
+                Assert.NotNull(Part(zip, "[Content_Types].xml").Root);
+                XDocument sheet = Part(zip, "xl/worksheets/sheet1.xml");
+                List<string> strings = Part(zip, "xl/sharedStrings.xml").Descendants(main + "t").Select(t => t.Value).ToList();
+                Dictionary<string, XElement> cells = sheet.Descendants(main + "c").Where(c => c.Element(main + "v") != null).ToDictionary(c => c.Attribute("r").Value);
+                Assert.Equal("Apples", strings[int.Parse(cells["A2"].Element(main + "v").Value)]);
+                Assert.Equal("s", cells["A2"].Attribute("t").Value);
+                Assert.Null(cells["B2"].Attribute("t"));
+                Assert.Equal("12.5", cells["B2"].Element(main + "v").Value);
+                Assert.Equal(Texts, strings);
+                XElement pane = sheet.Descendants(main + "pane").Single();
+                Assert.Equal("1", pane.Attribute("ySplit").Value);
+                Assert.Equal("frozen", pane.Attribute("state").Value);
+                Assert.NotNull(zip.GetEntry("xl/media/image1.png"));
+                Assert.NotNull(Part(zip, "xl/drawings/drawing1.xml").Root);
+                Assert.NotNull(Part(zip, "xl/styles.xml").Root);
             }
         }
     }

@@ -8,6 +8,11 @@ namespace FastReport.Controls
     public class PageControlPage : Panel
     {
         /// <summary>
+        /// Gets or sets the page's picture in the selector.
+        /// </summary>
+        public System.Drawing.Image Image { get; set; }
+
+        /// <summary>
         /// Initializes the page.
         /// </summary>
         public PageControlPage()
