@@ -150,5 +150,36 @@ namespace Enterprise.Tests
                 Assert.NotNull(Part(zip, "xl/styles.xml").Root);
             }
         }
+
+        private static object Field(object form, string name)
+        {
+            return form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void Excel2007Form_SetsFreezePaneAndPrintFitAndExportsAreInPreviewMenu()
+        {
+            Excel2007Export export = new Excel2007Export();
+            using (FastReport.Forms.Excel2007ExportForm form = new FastReport.Forms.Excel2007ExportForm())
+            {
+                form.Init(export);
+                form.Show();
+                ((System.Windows.Forms.RadioButton)Field(form, "rbFreezeTop")).Checked = true;
+                ((System.Windows.Forms.ComboBox)Field(form, "cbPrintFit")).SelectedIndex = 2;
+                form.DialogResult = System.Windows.Forms.DialogResult.OK;
+                form.Close();
+            }
+            Assert.Equal(1, export.PinX);
+            Assert.Equal(0, export.PinY);
+            Assert.Equal(Excel2007Export.PrintFitMode.FitAllColumsOnOnePage, export.PrintFit);
+            using (FastReport.Preview.PreviewControl preview = new FastReport.Preview.PreviewControl())
+            {
+                string[] items = preview.ExportMenu.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>().Select(i => i.Text).ToArray();
+                Assert.Contains("OpenOffice Calc (ODS)...", items);
+                Assert.Contains("OpenOffice Writer (ODT)...", items);
+                Assert.Contains("Microsoft Excel 97 (XLS)...", items);
+                Assert.Contains("Microsoft Excel 2007 (XLSX)...", items);
+            }
+        }
     }
 }

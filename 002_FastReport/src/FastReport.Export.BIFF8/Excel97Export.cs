@@ -26,7 +26,7 @@ namespace FastReport.Export.BIFF8
         /// <inheritdoc/>
         protected override string GetFileFilter()
         {
-            return Res.Get("FileFilters,XlsFile");
+            return Res.Get("ImportExport,Export,Excel,Xls");
         }
 
         /// <inheritdoc/>

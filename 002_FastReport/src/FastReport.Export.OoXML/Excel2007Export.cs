@@ -105,7 +105,7 @@ namespace FastReport.Export.OoXML
         /// <inheritdoc/>
         protected override string GetFileFilter()
         {
-            return Res.Get("FileFilters,XlsxFile");
+            return Res.Get("ImportExport,Export,Excel,Xlsx");
         }
 
         /// <inheritdoc/>

@@ -21,13 +21,20 @@ namespace FastReport.Forms
         {
             btnOk.Text = Res.Get("Buttons,OK");
             btnCancel.Text = Res.Get("Buttons,Cancel");
+            Localized = true;
         }
+
+        /// <summary>
+        /// Gets whether the captions were set (a form lists some choices when localized, before its values are shown).
+        /// </summary>
+        protected bool Localized { get; private set; }
 
         /// <inheritdoc/>
         protected override void OnLoad(System.EventArgs e)
         {
             base.OnLoad(e);
-            Localize();
+            if (!Localized)
+                Localize();
         }
 
         /// <summary>

@@ -62,6 +62,8 @@ namespace FastReport.Forms
         /// </summary>
         public virtual void Init(ExportBase export)
         {
+            if (!Localized)
+                Localize();
             Export = export;
             rbAll.Checked = export.PageRange == PageRange.All;
             rbCurrent.Checked = export.PageRange == PageRange.Current;
