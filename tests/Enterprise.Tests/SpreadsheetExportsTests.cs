@@ -69,7 +69,8 @@ namespace Enterprise.Tests
                 StreamHelper s = new Export.Excel.Biff8.BiffExportStream(file, book);
                 List<ushort> types = new List<ushort>();
                 SharedStringTable sst = new SharedStringTable();
-                while (s.Position < s.Length && (types.Count == 0 || types.Last() != 10))
+                // records up to the zeros that pad the stream to a full sector run
+                while (s.Position < s.Length && (types.Count == 0 || types.Last() != 0))
                 {
                     ushort type = s.ReadUInt16();
                     ushort size = s.ReadUInt16();
@@ -79,9 +80,14 @@ namespace Enterprise.Tests
                     else
                         s.Position += size;
                 }
+                // globals (BOF, BOUNDSHEET, drawing group, SST, EOF), then the sheet with its numbers, labels and picture
                 Assert.Equal(0x809, types[0]);
-                Assert.Contains((ushort)0x85, types);
-                Assert.Equal(10, types.Last());
+                Assert.True(types.IndexOf(0x85) < types.IndexOf(0xEB) && types.IndexOf(0xEB) < types.IndexOf(0xFC) && types.IndexOf(0xFC) < types.IndexOf(10));
+                Assert.Equal(0x809, types[types.IndexOf(10) + 1]);
+                Assert.Equal(2, types.Count(t => t == 0x203));
+                Assert.Equal(Texts.Length + 1, types.Count(t => t == 0xFD)); // the picture's cell holds an empty label
+                Assert.Contains((ushort)0xEC, types);
+                Assert.Equal(2, types.Count(t => t == 10));
                 System.Collections.ArrayList strings = (System.Collections.ArrayList)typeof(SharedStringTable).GetField("strings", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(sst);
                 Assert.Equal(Texts, strings.Cast<string>().Where(t => t != "").ToArray());
             }
@@ -180,6 +186,24 @@ namespace Enterprise.Tests
                 Assert.Contains("Microsoft Excel 97 (XLS)...", items);
                 Assert.Contains("Microsoft Excel 2007 (XLSX)...", items);
             }
+        }
+
+        [Fact]
+        public void Biff8_FontHeightInTwipsBoldWeightAndHyperlinkMonikerLength()
+        {
+            TextObject text = new TextObject() { Font = new Font("Arial", 12, FontStyle.Bold) };
+            FontRecords.FontRecord font = new FontRecords.FontRecord(new ExportStyles.FontSource(text), 8);
+            Assert.Equal(240, font.Height);
+            Assert.Equal(700, font.Weight);
+
+            // HLINK: the URL moniker's length counts the UTF-16 bytes of the URL and its terminating zero
+            StreamHelper s = new StreamHelper();
+            new HyperlinkRecords.HyperlinkRecord("http://a.b").WriteHyperlink(s);
+            s.Position = 2;
+            Assert.Equal(s.Length - 4, s.ReadUInt16());
+            s.Position = 4 + 8 + 16 + 8 + 16;
+            Assert.Equal(("http://a.b".Length + 1) * 2, (int)s.ReadUInt32());
+            Assert.Equal(s.Length, s.Position + ("http://a.b".Length + 1) * 2);
         }
     }
 }
