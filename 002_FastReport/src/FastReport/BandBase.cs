@@ -6,7 +6,7 @@ namespace FastReport
     /// <summary>
     /// The base of bands: a horizontal stripe of a page holding report objects.
     /// </summary>
-    public abstract class BandBase : BreakableComponent
+    public abstract partial class BandBase : BreakableComponent
     {
         private ChildBand child;
 
@@ -78,6 +78,20 @@ namespace FastReport
             foreach (Base obj in Objects)
                 list.Add(obj);
             list.Add(child);
+        }
+
+        /// <summary>
+        /// Returns the band's height grown (if it can grow) to hold its visible objects.
+        /// </summary>
+        public float CalcHeight()
+        {
+            float height = Height;
+            foreach (ReportComponentBase obj in Objects)
+            {
+                if (CanGrow && obj.Visible && obj.Bottom > height)
+                    height = obj.Bottom;
+            }
+            return height;
         }
 
         /// <inheritdoc/>
