@@ -97,6 +97,15 @@ namespace FastReport.Forms
             cbExportAllTabs.Text = Res.Get("Export,Misc,ExportAllTabs");
         }
 
+        /// <summary>
+        /// Shows the form for the export; returns false when the user cancels.
+        /// </summary>
+        public bool ShowDialog(ExportBase export)
+        {
+            Init(export);
+            return ShowDialog() == DialogResult.OK;
+        }
+
         private void TbNumbers_TextChanged(object sender, EventArgs e)
         {
             rbNumbers.Checked = true;

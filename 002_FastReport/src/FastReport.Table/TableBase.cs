@@ -5,7 +5,7 @@ namespace FastReport.Table
     /// <summary>
     /// The base of tables: columns, rows and cells.
     /// </summary>
-    public class TableBase : BreakableComponent
+    public partial class TableBase : BreakableComponent
     {
         /// <summary>
         /// Gets the columns.

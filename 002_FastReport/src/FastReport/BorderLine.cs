@@ -5,7 +5,7 @@ namespace FastReport
     /// <summary>
     /// One side of a <see cref="Border"/>: its color, style and width.
     /// </summary>
-    public class BorderLine
+    public partial class BorderLine
     {
         /// <summary>
         /// Gets or sets the line color.

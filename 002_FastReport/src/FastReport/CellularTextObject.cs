@@ -3,7 +3,7 @@ namespace FastReport
     /// <summary>
     /// Shows its text one character a cell, in a grid of cells.
     /// </summary>
-    public class CellularTextObject : TextObject
+    public partial class CellularTextObject : TextObject
     {
         /// <summary>
         /// Gets or sets the width of a cell, in pixels; 0 makes it fit the font.

@@ -7,7 +7,7 @@ namespace FastReport
     /// <summary>
     /// An object that prints text.
     /// </summary>
-    public class TextObject : TextObjectBase
+    public partial class TextObject : TextObjectBase
     {
         /// <summary>
         /// Gets or sets the font.

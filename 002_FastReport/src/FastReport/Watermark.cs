@@ -11,7 +11,7 @@ namespace FastReport
     /// A text and a picture printed behind or over the contents of each page.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public class Watermark
+    public partial class Watermark
     {
         /// <summary>
         /// Gets or sets whether the watermark is printed.

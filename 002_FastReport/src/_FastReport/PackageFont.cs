@@ -24,20 +24,14 @@ namespace FontEmbedding
 
         #region Properties
 
-        public override string RelationshipType
+        public override string RelationType()
         {
-            get
-            {
-                return "http://schemas.microsoft.com/xps/2005/06/required-resource";
-            }
+            return "http://schemas.microsoft.com/xps/2005/06/required-resource";
         }
 
-        public override string DefaultExtension
+        public override string ContentType()
         {
-            get
-            {
-                return null;
-            }
+            return null;
         }
 
         public override String FileName
@@ -102,7 +96,7 @@ namespace FontEmbedding
                 MemoryStream stream = new MemoryStream();
                 stream.Write(ttfFile, 0, ttfFile.Length);
                 stream.Position = 0;
-                package.Package.AddStream(ExportUtils.GetAbsolutePath(this.FileName), stream);
+                package.GetZipArchive().AddStream(ExportUtils.NormalizeZipPath(this.FileName), stream);
             }
             return ttfFile;
 
@@ -192,10 +186,9 @@ namespace FontEmbedding
         {
             int char_i;
             StringBuilder arrayGlyphs = new StringBuilder(unicodeString.Length * 4);
-            arrayGlyphs.Append("&#x");
             for (char_i = 0; char_i < unicodeString.Length; char_i++)
             {
-                arrayGlyphs.Append(((int)unicodeString[char_i])).Append(';');
+                arrayGlyphs.Append("&#x").Append(((int)unicodeString[char_i]).ToString("X")).Append(';');
             }
             arrayGlyphs.Remove(arrayGlyphs.Length - 1, 1);
             arrayGlyphs.Append(";");

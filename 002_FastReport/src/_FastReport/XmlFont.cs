@@ -14,27 +14,21 @@ namespace XpsExport
 
         #region Properties
 
-        public override string RelationshipType
+        public override string RelationType()
         {
-            get
-            {
-                return null;
-            }
+            return null;
         }
 
-        public override string DefaultExtension
+        public override string ContentType()
         {
-            get
-            {
-                return null;
-            }
+            return null;
         }
 
         public override String FileName
         {
             get
             {
-                return "/fontlist.xml";
+                return "/Documents/1/FixedDocument.fdoc";
             }
         }
 
@@ -48,15 +42,15 @@ namespace XpsExport
         internal void WriteManifest(XPSExport package)
         {
             MemoryStream stream = new MemoryStream();
-            ExportUtils.PrintElement(stream, "<?xml version=\"1.0\" encoding=\"utf-8\"?>");
-            ExportUtils.PrintElement(stream, "<FontList xmlns=\"http://schemas.microsoft.com/xps/2005/06/fontlist\">");
+            ExportUtils.WriteLine(stream, "<?xml version=\"1.0\" encoding=\"utf-8\"?>");
+            ExportUtils.WriteLine(stream, "<FixedDocument xmlns=\"http://schemas.microsoft.com/xps/2005/06\">");
             foreach (XpsPageExporter p in properties)
             {
-                ExportUtils.PrintElement(stream, "  <Font xml:lang=\"und\" Id=\"" + EscapeXml(p.FileName) + "\"/>");
+                ExportUtils.WriteLine(stream, "  <PageContent Source=\"" + EscapeXml(p.FileName) + "\"/>");
             }
-            ExportUtils.PrintElement(stream, "</FontList>");
+            ExportUtils.WriteLine(stream, "</FixedDocument>");
             stream.Position = 0;
-            package.Package.AddStream(ExportUtils.GetAbsolutePath(this.FileName), stream);
+            package.GetZipArchive().AddStream(ExportUtils.NormalizeZipPath(this.FileName), stream);
         }
 
 

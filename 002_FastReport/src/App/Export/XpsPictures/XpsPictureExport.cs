@@ -3,17 +3,18 @@ using System;
  using System.Drawing.Imaging;
  using System.Drawing.Drawing2D;
 using FastReport;
+using FastReport.Utils;
 
 namespace App.Export.XpsPictures
 {
     internal class XpsPictureExport : OoXmlPackage.ExportBase2
     {
-        public override string GetRelationType() 
+        public override string RelationType() 
         {
             return "Image";
         }
 
-        public override string GetStyleSheet() 
+        public override string ContentType() 
         {
             return null;
         }
@@ -29,7 +30,7 @@ namespace App.Export.XpsPictures
         internal string RenderImageToStream(FastReport.Export.OoXML.XPSExport export, FastReport.ReportComponentBase obj, bool opaque)
         {
             export.picturesCount++;
-            fileName = "Pictures\\" + obj.Name + "_" + export.picturesCount.ToString() + ".png";
+            fileName = "/Pictures/" + obj.Name + "_" + export.picturesCount.ToString() + ".png";
             using (Image image = new Bitmap((int)Math.Round(obj.Width), (int)Math.Round(obj.Height)))
             {
                 using (Graphics g = Graphics.FromImage(image))
@@ -39,12 +40,12 @@ namespace App.Export.XpsPictures
                         g.TranslateTransform(-obj.AbsLeft, -obj.AbsTop);
                         if (opaque)
                             g.Clear(Color.Transparent);
-                        obj.Draw(new FastReport.Utils.FRPaintEventArgs(g, 1.0f, 1.0f, cache));
+                        obj.Draw(new FastReport.FRPaintEventArgs(g, 1.0f, 1.0f, cache));
                         System.IO.MemoryStream imageStream = new System.IO.MemoryStream();
                         (image as Bitmap).SetResolution(96, 96);
                         image.Save(imageStream, ImageFormat.Png);
                         imageStream.Position = 0;
-                        export.GetZip().AddStream(FastReport.Export.ExportUtils.GetPackagePath(fileName), imageStream);
+                        export.GetZipArchive().AddStream(FastReport.Export.ExportUtils.NormalizeZipPath(fileName), imageStream);
                     }
                 }
             }

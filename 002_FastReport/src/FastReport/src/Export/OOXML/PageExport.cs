@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using FastReport.Export.Html;
 using System.Globalization;
 using System.Drawing;
 using System.Text;
@@ -18,7 +17,6 @@ using FastReport;
 using FastReport.Export;
 using FontEmbedding;
 using App.Export.XpsPictures;
-using ZipCodeObject = FastReport.ZipCodeObject;
 
 namespace XpsExport2
 {
@@ -44,7 +42,7 @@ namespace XpsExport2
             return null;
         }
 
-        public override string ExportDescription()
+        public override string RelationType()
         {
             return null;
         }
@@ -135,14 +133,17 @@ namespace XpsExport2
                     centerX.ToString(nfi) + "," + centerY.ToString(nfi));
             }
 
-            unicode = font.EncodeCharCodes(glyphIndexes);
+            unicode = " UnicodeString=\"" + font.EncodeCharCodes(text) + "\"";
 
             if (xPSExport.humanReadable)
-                humanReadable = " xml:space=\"preserve\"" + Quoted(StringForXML(text));
+                {
+                humanReadable = " xml:space=\"preserve\" UnicodeString=" + Quoted(StringForXML(text));
+                unicode = "";
+            }
 
             if (obj.TextFill is SolidFill)
             {
-                ExportUtils.WriteLn(stream, "\t<Glyphs Fill=" + ConvertColor(c) + direction +
+                ExportUtils.WriteLine(stream, "\t<Glyphs Fill=" + ConvertColor(c) + direction +
                     " FontUri=" + Quoted(font.FileName) +
                     " FontRenderingEmSize=" + QuotedFloat(font.fontSize * 1.32805f) +
                     " BidiLevel=" + Quoted("0") +
@@ -155,7 +156,7 @@ namespace XpsExport2
                 LinearGradientFill gradient = obj.TextFill as LinearGradientFill;
                 float startY = y + font.fontSize * 1.32805f;
                 float abOpacity = 0;
-                ExportUtils.WriteLn(stream, "\t<Glyphs Fill=\"#00000001\"" + direction +
+                ExportUtils.WriteLine(stream, "\t<Glyphs Fill=\"#00000001\"" + direction +
                     " FontUri=" + Quoted(font.FileName) +
                     " FontRenderingEmSize=" + QuotedFloat(font.fontSize * 1.32805f) +
                     " BidiLevel=" + Quoted("0") +
@@ -170,7 +171,7 @@ namespace XpsExport2
                     "<GradientStop Offset=\"1\" Color=" + ConvertColorRGB(gradient.StartColor) + "/>" +
                     "</LinearGradientBrush>" +
                     "</Glyphs.OpacityMask>");
-                ExportUtils.WriteLn(stream, "</Glyphs>");
+                ExportUtils.WriteLine(stream, "</Glyphs>");
             }
                 
             if ((font.fontStyle & FontStyle.Underline) == FontStyle.Underline)
@@ -345,7 +346,7 @@ namespace XpsExport2
             pageY = page.TopMargin * 3.776f;
 
             documentStream = new MemoryStream();
-            ExportUtils.WriteLn(documentStream, "<FixedPage Width=" + QuotedFloat(ExportUtils.GetPageWidth(page) * 3.776f)
+            ExportUtils.WriteLine(documentStream, "<FixedPage Width=" + QuotedFloat(ExportUtils.GetPageWidth(page) * 3.776f)
                 + " Height=" + QuotedFloat(ExportUtils.GetPageHeight(page) * 3.776f) + " xmlns=\"http://schemas.microsoft.com/xps/2005/06\" xml:lang=\"und\">");
 
             if (page.Watermark.Enabled && !page.Watermark.ShowImageOnTop)
@@ -404,10 +405,10 @@ namespace XpsExport2
             if (page.Watermark.Enabled && page.Watermark.ShowTextOnTop)
                 CreateTextWatermark(documentStream, page);
 
-            ExportUtils.WriteLn(documentStream, "</FixedPage>");
+            ExportUtils.WriteLine(documentStream, "</FixedPage>");
 
             documentStream.Position = 0;
-            rw.GetZipArchive().AddStream(ExportUtils.GetZipPathName(FileName), documentStream);
+            rw.GetZipArchive().AddStream(ExportUtils.NormalizeZipPath(FileName), documentStream);
             CreateRelationForPage(xPSExport);
         }
 
@@ -476,14 +477,14 @@ namespace XpsExport2
                 }
             }
 
-            ExportUtils.WriteLn(stream, "\" Stroke=" + ConvertColor(obj.CheckColor) +
+            ExportUtils.WriteLine(stream, "\" Stroke=" + ConvertColor(obj.CheckColor) +
                                     " StrokeThickness=" + QuotedFloat(obj.Border.Width * 1.5f) + ">");
 
             if (obj.Checked && obj.CheckedSymbol == CheckedSymbol.Fill)
             {
-                ExportUtils.WriteLn(stream, "<Path.Fill><SolidColorBrush Color=" + ConvertColorRGB(obj.CheckColor) + "/></Path.Fill>");
+                ExportUtils.WriteLine(stream, "<Path.Fill><SolidColorBrush Color=" + ConvertColorRGB(obj.CheckColor) + "/></Path.Fill>");
             }
-            ExportUtils.WriteLn(stream, "</Path>");
+            ExportUtils.WriteLine(stream, "</Path>");
         }
 
         private void WritePicture(Stream stream, object rid, ReportComponentBase obj, string clipName)
@@ -503,14 +504,14 @@ namespace XpsExport2
                     " L" + right.ToString(nfi) + "," + top.ToString(nfi) + " " +
                     right.ToString(nfi) + "," + bottom.ToString(nfi) + " " +
                     left.ToString(nfi) + "," + bottom.ToString(nfi) + " Z\"");
-                ExportUtils.WriteLn(stream, ">");
+                ExportUtils.WriteLine(stream, ">");
 
                 ExportUtils.Write(stream, "<Path.Fill>");
                 ExportUtils.Write(stream, "<ImageBrush ImageSource=" + Quoted(resourceFileName));
                 ExportUtils.Write(stream, " Viewbox=\"0,0," + obj.Width.ToString(nfi) + "," + obj.Height.ToString(nfi) + "\"");
                 ExportUtils.Write(stream, " Viewport=\"" + left.ToString(nfi) + "," + top.ToString(nfi) + "," + obj.Width.ToString(nfi) + "," + obj.Height.ToString(nfi) +
                     "\" ViewboxUnits=\"Absolute\" ViewportUnits=\"Absolute\" TileMode=\"None\"/>");
-                ExportUtils.WriteLn(stream, "</Path.Fill></Path>");
+                ExportUtils.WriteLine(stream, "</Path.Fill></Path>");
 
                 DrawBorder(stream, obj);
                 if (IsResourceAdded(id, gen))
@@ -579,9 +580,9 @@ namespace XpsExport2
                     throw new Exception("Unknown SHAPE");
             }
 
-            ExportUtils.WriteLn(stream, "Z\" Stroke=" + ConvertColor(obj.Border.Color) +
+            ExportUtils.WriteLine(stream, "Z\" Stroke=" + ConvertColor(obj.Border.Color) +
                     " StrokeThickness=" + QuotedFloat(obj.Border.Width) + ">");
-            ExportUtils.WriteLn(stream, "</Path>");
+            ExportUtils.WriteLine(stream, "</Path>");
         }
 
         private void WriteLine(Stream stream, LineObject obj)
@@ -594,16 +595,16 @@ namespace XpsExport2
             ExportUtils.Write(stream, "<Path Data=\"");
             ExportUtils.Write(stream, "M" + left.ToString(nfi) + "," + top.ToString(nfi) +
                 " L" + right.ToString(nfi) + "," + bottom.ToString(nfi));
-            ExportUtils.WriteLn(stream, "\" Stroke=" + ConvertColor(obj.Border.Color) +
+            ExportUtils.WriteLine(stream, "\" Stroke=" + ConvertColor(obj.Border.Color) +
                     " StrokeThickness=" + QuotedFloat(obj.Border.Width) + ">");
-            ExportUtils.WriteLn(stream, "</Path>");
+            ExportUtils.WriteLine(stream, "</Path>");
         }
 
             private void WriteBand(Stream stream, BandBase obj)
         {
-            if (obj.HasBorder())
+            if (obj.HasBorder)
                 DrawBorder(stream, obj);
-            if (obj.HasFill())
+            if (obj.HasFill)
                 DrawFigureWithBorder(stream, obj);
         }
 
@@ -623,7 +624,7 @@ namespace XpsExport2
             Font f = new Font(obj.Font.FontFamily, obj.Font.Size * scale, obj.Font.Style);
             try
             {
-                EmbeddedFont baseFont = xPSExport.GetPictures().AddFont(xPSExport, obj.Font, out isRtl);
+                EmbeddedFont baseFont = xPSExport.GetPictures().GetOrAddFontEntry(xPSExport, obj.Font, out isRtl);
 
                 if (IsResourceAdded(id, baseFont))
                     id++;
@@ -658,7 +659,7 @@ namespace XpsExport2
                                         Font baseF = run.GetFont();
                                         using (Font bF = new Font(baseF.FontFamily, baseF.Size / scale, baseF.Style))
                                         {
-                                            EmbeddedFont baseFontTm = xPSExport.GetPictures().AddFont(xPSExport, bF, out isRtl);
+                                            EmbeddedFont baseFontTm = xPSExport.GetPictures().GetOrAddFontEntry(xPSExport, bF, out isRtl);
 
                                             if (IsResourceAdded(id, baseFontTm))
                                                 id++;
