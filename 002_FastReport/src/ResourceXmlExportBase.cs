@@ -11,7 +11,7 @@ internal abstract class ResourceXmlExportBase : OoXmlPackage.ExportBase2
         {
             global::FastReport.Utils.XmlDocument xml = new global::FastReport.Utils.XmlDocument();
             xml.Load(stream);
-            global::FastReport.Utils.XmlItem item = xml.Root.FindItem("w:styles").FindItem("w:docDefaults").FindItem("w:rPrDefault").FindItem("w:rPr");
+            global::FastReport.Utils.XmlItem item = xml.Root.FindItem("w:docDefaults").FindItem("w:rPrDefault").FindItem("w:rPr").FindItem("w:lang");
             if ((ooXMLExport as global::FastReport.Export.OoXML.Word2007Export).Locale == null || !(ooXMLExport as global::FastReport.Export.OoXML.Word2007Export).ExportLocale)
                 item.SetProp("w:val", global::FastReport.Utils.Res.LocaleName);
             else
@@ -21,7 +21,7 @@ internal abstract class ResourceXmlExportBase : OoXmlPackage.ExportBase2
             MemoryStream ms = new MemoryStream();
             xml.Save(ms);
             ms.Position = 0;
-            ooXMLExport.Zip().AddStream(global::FastReport.Export.ExportUtils.NormalizeZipPath(FileName), ms);
+            ooXMLExport.GetZipArchive().AddStream(global::FastReport.Export.ExportUtils.NormalizeZipPath(FileName), ms);
         }
     }
 

@@ -1,13 +1,13 @@
 internal class WordSettingsExport : ResourceXmlExportBase
 {
-    public override string RelationsFileName()
+    public override string RelationType()
     {
-        return "/word/_rels/styles.xml.rels";
+        return "http://schemas.openxmlformats.org/officeDocument/2006/relationships/styles";
     }
 
     public override string ContentType()
     {
-        return "/word/styles.xml";
+        return "application/vnd.openxmlformats-officedocument.wordprocessingml.styles+xml";
     }
 
 

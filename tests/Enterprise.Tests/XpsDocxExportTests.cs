@@ -76,5 +76,47 @@ namespace Enterprise.Tests
                 File.Delete(csv);
             }
         }
+    
+        private static List<XDocument> DocxParts(Word2007Export export, Report report)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                export.Export(report, stream);
+                using (ZipArchive zip = new ZipArchive(new MemoryStream(stream.ToArray())))
+                    return new[] { "[Content_Types].xml", "word/document.xml", "word/styles.xml" }.Select(n => Part(zip, n)).ToList();
+            }
+        }
+
+        [Fact]
+        public void Docx_PartsParseTextsInRunsTableAsTable()
+        {
+            string csv = ReportEngineTests.TempFile(".csv");
+            try
+            {
+                Report report = PreparedReport(csv);
+                XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+                List<XDocument> table = DocxParts(new Word2007Export(), report);
+                Assert.Contains(table[0].Root.Elements(), e => (string)e.Attribute("PartName") == "/word/document.xml");
+                Assert.Equal("styles", table[2].Root.Name.LocalName);
+                XElement body = table[1].Root.Element(w + "body");
+                Assert.Equal(report.PreparedPages.Count, body.Elements(w + "tbl").Count());
+                string texts = string.Join(" ", body.Descendants(w + "t").Select(t => t.Value));
+                Assert.Contains("Sales, page 1 of 2", texts);
+                Assert.Contains("Cell B2", texts);
+                Assert.NotEmpty(body.Descendants(w + "drawing"));
+                Assert.Contains(body.Descendants(w + "tc"), c => c.Descendants(w + "t").Any(t => t.Value.Contains("Cell A1")));
+
+                // the frames layout: the texts (and the rich text's) in runs of text boxes, no table for the pages
+                XElement layers = DocxParts(new Word2007Export() { MatrixBased = false }, report)[1].Root.Element(w + "body");
+                Assert.Empty(layers.Elements(w + "tbl"));
+                texts = string.Join(" ", layers.Descendants(w + "t").Select(t => t.Value));
+                Assert.Contains("Sales, page 2 of 2", texts);
+                Assert.Contains("bold", texts);
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
     }
 }

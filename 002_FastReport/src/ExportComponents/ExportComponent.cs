@@ -13,7 +13,7 @@ namespace ExportComponents
     /// A report object placed in the export matrix: its text and value, its look, its place on the whole
     /// sheet and, for objects that aren't texts, its picture.
     /// </summary>
-    public class ExportComponent
+    public partial class ExportComponent
     {
         private int styleIndex;
         private int spanCounter;
@@ -23,7 +23,7 @@ namespace ExportComponents
         public string Name { get; private set; }
 
         /// <summary>Gets the text.</summary>
-        public string Text { get; private set; } = "";
+        public string Text { get; internal set; } = "";
 
         /// <summary>Gets the value: a number or date when the text is one, else null.</summary>
         public object Value { get; private set; }
@@ -147,6 +147,7 @@ namespace ExportComponents
         public ExportComponent(ReportComponentBase obj, float left, float top)
         {
             Name = obj.Name;
+            source = obj;
             Left = left;
             Top = top;
             Width = obj.Width;
@@ -167,7 +168,9 @@ namespace ExportComponents
                 else if (Text.Length > 5 && DateTime.TryParse(Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
                     Value = date;
             }
-            else if (!(obj is TextObjectBase) && obj.Width >= 1 && obj.Height >= 1)
+            else if (obj is RichObject && ((RichObject)obj).ConvertRichText)
+                Text = ((RichObject)obj).Text;
+            else if ((!(obj is TextObjectBase) || obj is RichObject) && obj.Width >= 1 && obj.Height >= 1)
             {
                 using (Bitmap bmp = new Bitmap((int)Math.Ceiling(obj.Width), (int)Math.Ceiling(obj.Height)))
                 {

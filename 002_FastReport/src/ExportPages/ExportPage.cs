@@ -10,7 +10,7 @@ namespace ExportPages
     /// The grid an export matrix lays report objects on: column and row positions (in pixels), the cells
     /// each object spans, the looks of the cells and where the prepared pages break.
     /// </summary>
-    public class ExportPage
+    public partial class ExportPage
     {
         internal List<float> xs = new List<float>();
         internal List<float> ys = new List<float>();

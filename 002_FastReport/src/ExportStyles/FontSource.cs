@@ -12,7 +12,7 @@ namespace ExportStyles
     public class FontSource
     {
         /// <summary>Gets or sets the font.</summary>
-        public Font Font { get; set; }
+        public Font Font { get; set; } = FastReport.Utils.DrawUtils.DefaultReportFont;
 
         /// <summary>Gets or sets the text fill.</summary>
         public FillBase TextFill { get; set; } = new SolidFill(Color.Black);

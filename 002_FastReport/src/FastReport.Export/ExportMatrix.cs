@@ -103,6 +103,7 @@ namespace FastReport.Export
                 int colSpan = Math.Max(1, FindEdge(page.xs, c.Left + c.Width) - x);
                 int rowSpan = Math.Max(1, FindEdge(page.ys, c.Top + c.Height) - y);
                 page.bounds.Add(new int[] { x, y, colSpan, rowSpan });
+                c.x = x;
                 for (int i = x; i < x + colSpan; i++)
                     for (int j = y; j < y + rowSpan; j++)
                         page.cells[i, j] = n;

@@ -7,7 +7,7 @@ namespace FastReport.Utils
     /// <summary>
     /// Pens and brushes made once and reused while drawing; freed with the cache.
     /// </summary>
-    public class GraphicCache : IDisposable
+    public partial class GraphicCache : IDisposable
     {
         private Dictionary<Color, SolidBrush> brushes = new Dictionary<Color, SolidBrush>();
         private Dictionary<string, Pen> pens = new Dictionary<string, Pen>();

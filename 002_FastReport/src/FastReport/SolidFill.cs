@@ -5,7 +5,7 @@ namespace FastReport
     /// <summary>
     /// A fill of one color.
     /// </summary>
-    public class SolidFill : FillBase
+    public partial class SolidFill : FillBase
     {
         /// <summary>
         /// Gets or sets the fill color.

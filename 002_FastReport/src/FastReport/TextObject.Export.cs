@@ -17,6 +17,20 @@ namespace FastReport
         public InlineImageCache InlineImageCache { get; set; }
 
         /// <summary>
+        /// Gets the paragraph settings: first line indent and line spacing.
+        /// </summary>
+        public ParagraphFormat ParagraphFormat { get; set; } = new ParagraphFormat();
+
+        /// <summary>
+        /// Returns the text's HTML reader for the rectangle, with sizes scaled.
+        /// </summary>
+        public HtmlTextRenderer GetHtmlTextRenderer(IGraphics g, float scale, float fontScale, RectangleF rect, StringFormat format)
+        {
+            return new HtmlTextRenderer(Text, g, Font.FontFamily, Font.Size * fontScale, Font.Style, TextColor, TextColor, rect, false, format,
+                HorzAlign, VertAlign, ParagraphFormat.MultipleScale(scale), ForceJustify, scale, fontScale, InlineImageCache, false, false);
+        }
+
+        /// <summary>
         /// Returns the string format the text is drawn with: alignment, wrapping, clipping and the given flags.
         /// </summary>
         public StringFormat GetStringFormat(GraphicCache cache, StringFormatFlags flags)

@@ -36,19 +36,27 @@ namespace OoXmlPackage
         public abstract string ContentType();
 
         /// <summary>
-        /// Returns the text in double quotes, escaped for XML.
+        /// Returns the text as an attribute value: escaped for XML, in double quotes, and a space after.
         /// </summary>
         public static string Quoted(string value)
         {
-            return "\"" + EscapeXml(value) + "\"";
+            return "\"" + EscapeXml(value) + "\" ";
         }
 
         /// <summary>
-        /// Returns the number in double quotes.
+        /// Returns the number as an attribute value: in double quotes and a space after.
         /// </summary>
         public static string Quoted(long value)
         {
-            return "\"" + value.ToString(CultureInfo.InvariantCulture) + "\"";
+            return "\"" + value.ToString(CultureInfo.InvariantCulture) + "\" ";
+        }
+
+        /// <summary>
+        /// Returns the number rounded to a whole one as an attribute value: in double quotes and a space after.
+        /// </summary>
+        public static string QuotedRound(float value)
+        {
+            return Quoted((long)Math.Round(value));
         }
 
         /// <summary>
@@ -107,9 +115,9 @@ namespace OoXmlPackage
             foreach (ExportBase2 part in relations)
             {
                 bool external = part is XmlString;
-                string target = external ? part.FileName : "/" + ExportUtils.NormalizeZipPath(part.FileName);
+                string target = external ? "\"" + part.FileName + "\"" : Quoted("/" + ExportUtils.NormalizeZipPath(part.FileName));
                 ExportUtils.WriteLine(stream, "<Relationship Id=" + Quoted(part.rId) + " Type=" + Quoted(part.RelationType()) +
-                    " Target=" + Quoted(target) + (external ? " TargetMode=\"External\"" : "") + "/>");
+                    " Target=" + target + (external ? " TargetMode=\"External\"" : "") + "/>");
             }
             ExportUtils.WriteLine(stream, "</Relationships>");
             stream.Position = 0;

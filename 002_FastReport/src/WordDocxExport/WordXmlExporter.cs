@@ -15,10 +15,10 @@ using FastReport.MSChart;
 using FastReport.Code;
 using Localization4;
 using OoXmlPackage;
-using aphEN2gKDsHeIg50iK4;
-using GWl3kRgR3IWBLqk1LTU;
-using x5WquUg6RZ4XFMV1cld;
-using fOxnsfgJ0B5uccibNEp;
+using ExportPages;
+using ExportComponents;
+using ExportStyles;
+using FastReport.Gauge;
 
 namespace WordDocxExport
 {
@@ -31,13 +31,13 @@ namespace WordDocxExport
         internal PageSetup currentPageSetup;
 
         /// <inheritdoc/>
-        public override string epenp8Hhtca()
+        public override string RelationType()
         {
             return StringTable.J1xn0ktl0sW(359928);
         }
 
         /// <inheritdoc/>
-        public override string RelationType()
+        public override string ContentType()
         {
             return StringTable.J1xn0ktl0sW(360096);
         }
@@ -50,8 +50,8 @@ namespace WordDocxExport
 
         private string getHexColor(Color color)
         {
-            return StringTable.J1xn0ktl0sW(328484) + ExportUtils.iVgLn1ErJkx(color.R) +
-                ExportUtils.iVgLn1ErJkx(color.G) + ExportUtils.iVgLn1ErJkx(color.B) + StringTable.J1xn0ktl0sW(6402);
+            return StringTable.J1xn0ktl0sW(328484) + ExportUtils.HexEncode(color.R) +
+                ExportUtils.HexEncode(color.G) + ExportUtils.HexEncode(color.B) + StringTable.J1xn0ktl0sW(6402);
         }
 
         private string HtmlStringReplace(string text)
@@ -84,46 +84,46 @@ namespace WordDocxExport
 
         private void writeDrawing(Stream stream, ExportPage page)
         {
-            ExportComponent firstCell = page.gAPhHK1LhMR(0);
+            ExportComponent firstCell = page.GetComponent(0);
             float leftMargin = 0;
             if (firstCell != null)
             {
                 leftMargin = firstCell.Left - firstCell.x * 2;
                 for (int i = 0; i <= firstCell.x - 1; i++)
-                    leftMargin -= page.K2JhH73IOtp(i + 1) - page.K2JhH73IOtp(i);
+                    leftMargin -= page.GetColumnX(i + 1) - page.GetColumnX(i);
             }
             leftMargin *= 15;
             if (leftMargin < 0)
                 leftMargin = 0;
 
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(329402));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(329424));
-            ExportUtils.WPqLne0KZ6D(stream, string.Format(StringTable.J1xn0ktl0sW(360298), (int)leftMargin));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(329492));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(329402));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(329424));
+            ExportUtils.WriteLine(stream, string.Format(StringTable.J1xn0ktl0sW(360298), (int)leftMargin));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(329492));
 
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(329676));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(329708));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(329828));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(329950));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(330076));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(330200));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(330328));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(330456));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(330490));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(329676));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(329708));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(329828));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(329950));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(330076));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(330200));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(330328));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(330456));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(330490));
         }
 
         private void writeDrawingObject(ExportComponent obj, StringBuilder builder, bool paragraphMode)
         {
             hyperlinkRelIndex++;
             ImagePart part = new ImagePart(StringTable.J1xn0ktl0sW(347386) + hyperlinkRelIndex.ToString() + StringTable.J1xn0ktl0sW(70724));
-            FXFLguingkj(hyperlinkRelIndex + 20, part);
+            AddRelation(hyperlinkRelIndex + 20, part);
 
-            part.RxILPkX94oY(Path.Combine(Path.GetDirectoryName(part.FileName), obj.iIPLv4lsrd9() + Path.GetExtension(part.FileName)).Replace(StringTable.J1xn0ktl0sW(45036), StringTable.J1xn0ktl0sW(7108)));
+            part.SetFileName(Path.Combine(Path.GetDirectoryName(part.FileName), obj.GetImageHash() + Path.GetExtension(part.FileName)).Replace(StringTable.J1xn0ktl0sW(45036), StringTable.J1xn0ktl0sW(7108)));
 
-            if (!export.UjHLgV6X7cQ().FileExists(part.FileName))
+            if (!export.GetZipArchive().FileExists(part.FileName))
             {
-                obj.EaPLtgQNJtt().Position = 0;
-                export.UjHLgV6X7cQ().AddStream(part.FileName, obj.EaPLtgQNJtt());
+                obj.PictureStream.Position = 0;
+                export.GetZipArchive().AddStream(part.FileName, obj.PictureStream);
             }
 
             long width = (long)(obj.Width * 360000f / 37.8f), height = (long)(obj.Height * 360000f / 37.8f);
@@ -133,7 +133,7 @@ namespace WordDocxExport
             {
                 hyperlinkRelIndex++;
                 int rid = 20 + hyperlinkRelIndex;
-                FXFLguingkj(rid, new XmlString(Converter.ToXml(obj.URL)));
+                AddRelation(rid, new XmlString(Converter.ToXml(obj.URL)));
                 builder.Append(string.Format(StringTable.J1xn0ktl0sW(360370), rid));
             }
             if (obj.Hyperlink != null && obj.Hyperlink.Value != null && obj.Hyperlink.Value.Length > 0)
@@ -152,8 +152,8 @@ namespace WordDocxExport
             builder.Append(StringTable.J1xn0ktl0sW(360584));
             builder.Append(StringTable.J1xn0ktl0sW(360644));
             builder.Append(StringTable.J1xn0ktl0sW(360670));
-            builder.Append(StringTable.J1xn0ktl0sW(360776)).Append(ByDLgo7A8Wp(width)).Append(StringTable.J1xn0ktl0sW(360808)).Append(ByDLgo7A8Wp(height)).Append(StringTable.J1xn0ktl0sW(324088));
-            builder.Append(StringTable.J1xn0ktl0sW(360820)).Append(ByDLgo7A8Wp(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(360850)).Append(ByDLgo7A8Wp(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(360866));
+            builder.Append(StringTable.J1xn0ktl0sW(360776)).Append(Quoted(width)).Append(StringTable.J1xn0ktl0sW(360808)).Append(Quoted(height)).Append(StringTable.J1xn0ktl0sW(324088));
+            builder.Append(StringTable.J1xn0ktl0sW(360820)).Append(Quoted(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(360850)).Append(Quoted(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(360866));
             builder.Append(StringTable.J1xn0ktl0sW(360920));
             builder.Append(StringTable.J1xn0ktl0sW(360968));
             builder.Append(StringTable.J1xn0ktl0sW(361184));
@@ -161,12 +161,12 @@ namespace WordDocxExport
             builder.Append(StringTable.J1xn0ktl0sW(361388));
             builder.Append(StringTable.J1xn0ktl0sW(361548));
             builder.Append(StringTable.J1xn0ktl0sW(361708));
-            builder.Append(StringTable.J1xn0ktl0sW(361738)).Append(ByDLgo7A8Wp(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(360850)).Append(ByDLgo7A8Wp(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(324088));
+            builder.Append(StringTable.J1xn0ktl0sW(361738)).Append(Quoted(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(360850)).Append(Quoted(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(324088));
             builder.Append(StringTable.J1xn0ktl0sW(361770));
             builder.Append(StringTable.J1xn0ktl0sW(361806));
-            builder.Append(StringTable.J1xn0ktl0sW(361838)).Append(wJ5LggbfEmx(part.rId)).Append(StringTable.J1xn0ktl0sW(361902));
+            builder.Append(StringTable.J1xn0ktl0sW(361838)).Append(Quoted(part.rId)).Append(StringTable.J1xn0ktl0sW(361902));
             builder.Append(StringTable.J1xn0ktl0sW(362016));
-            builder.Append(StringTable.J1xn0ktl0sW(362040)).Append(ByDLgo7A8Wp(width)).Append(StringTable.J1xn0ktl0sW(360808)).Append(ByDLgo7A8Wp(height)).Append(StringTable.J1xn0ktl0sW(362122));
+            builder.Append(StringTable.J1xn0ktl0sW(362040)).Append(Quoted(width)).Append(StringTable.J1xn0ktl0sW(360808)).Append(Quoted(height)).Append(StringTable.J1xn0ktl0sW(362122));
             builder.Append(StringTable.J1xn0ktl0sW(362150));
             builder.Append(StringTable.J1xn0ktl0sW(362250));
             builder.Append(StringTable.J1xn0ktl0sW(362276));
@@ -199,19 +199,19 @@ namespace WordDocxExport
                     RectangleF textRect = new RectangleF(obj.Left, obj.Top, obj.Width, obj.Height);
 
                     StringAlignment horzAlign = StringAlignment.Near;
-                    if (obj.Style.Vy1LLMVmi0v() == HorzAlign.Center)
+                    if (obj.Style.GetHorzAlign() == HorzAlign.Center)
                         horzAlign = StringAlignment.Center;
-                    else if (obj.Style.Vy1LLMVmi0v() == HorzAlign.Right)
+                    else if (obj.Style.GetHorzAlign() == HorzAlign.Right)
                         horzAlign = StringAlignment.Far;
 
                     StringAlignment vertAlign = StringAlignment.Near;
-                    if (obj.Style.MxlLL8SEJ2R() == VertAlign.Center)
+                    if (obj.Style.GetVertAlign() == VertAlign.Center)
                         vertAlign = StringAlignment.Center;
-                    else if (obj.Style.MxlLL8SEJ2R() == VertAlign.Bottom)
+                    else if (obj.Style.GetVertAlign() == VertAlign.Bottom)
                         vertAlign = StringAlignment.Far;
 
                     StringFormatFlags flags = 0;
-                    if (obj.Style.e7mLLtjjrMS())
+                    if (obj.Style.RightToLeft)
                         flags |= StringFormatFlags.DirectionRightToLeft;
                     StringFormat format = cache.GetStringFormat(horzAlign, vertAlign, StringTrimming.Word, flags, obj.Style.FirstTabOffset, obj.TabWidth);
                     if (obj.TabPositions != null)
@@ -229,17 +229,17 @@ namespace WordDocxExport
                         }
 
                         using (HtmlTextRenderer renderer = new HtmlTextRenderer(obj.Text, graphics,
-                            obj.Style.Font.FontFamily, obj.Style.Font.Size, obj.Style.Font.Style, initialColor, obj.Style.TextColor, textRect, obj.Style.Underlines, format, obj.Style.Vy1LLMVmi0v(), obj.Style.MxlLL8SEJ2R(),
-                            obj.Ib8LtBH0Z8R().gS09t9rrGN(DrawUtils.ScreenDpiFX), obj.Style.ForceJustify, DrawUtils.ScreenDpiFX, DrawUtils.ScreenDpiFX, obj.FeJLte8X6eP() == null ? new InlineImageCache() : obj.FeJLte8X6eP(), false, false))
+                            obj.Style.Font.FontFamily, obj.Style.Font.Size, obj.Style.Font.Style, initialColor, obj.Style.TextColor, textRect, obj.Style.Underlines, format, obj.Style.GetHorzAlign(), obj.Style.GetVertAlign(),
+                            obj.ParagraphFormat.MultipleScale(DrawUtils.ScreenDpiFX), obj.Style.ForceJustify, DrawUtils.ScreenDpiFX, DrawUtils.ScreenDpiFX, obj.InlineImageCache == null ? new InlineImageCache() : obj.InlineImageCache, false, false))
                         {
                             builder.Append(writeHtmlParagraphs(renderer, obj.Hyperlink, obj.Bookmark, !paragraphMode).ToString());
                         }
                         return;
                     }
 
-                    AdvancedTextRenderer advTextRenderer = new AdvancedTextRenderer(obj.Text, graphics, font, brush, null, textRect, format, obj.Style.Vy1LLMVmi0v(), obj.Style.MxlLL8SEJ2R(),
-                        obj.Style.Font.Height, obj.Style.Angle, obj.Style.FontWidthRatio, obj.Style.Vy1LLMVmi0v() == HorzAlign.Justify, true, obj.xraLvKfhv4w(), true, DrawUtils.ScreenDpiFX, DrawUtils.ScreenDpiFX,
-                        obj.FeJLte8X6eP(), false);
+                    AdvancedTextRenderer advTextRenderer = new AdvancedTextRenderer(obj.Text, graphics, font, brush, null, textRect, format, obj.Style.GetHorzAlign(), obj.Style.GetVertAlign(),
+                        obj.Style.Font.Height, obj.Style.Angle, obj.Style.FontWidthRatio, obj.Style.GetHorzAlign() == HorzAlign.Justify, true, obj.HasHtmlTags, true, DrawUtils.ScreenDpiFX, DrawUtils.ScreenDpiFX,
+                        obj.InlineImageCache, false);
 
                     float tabs = obj.Style.FirstTabOffset * 16;
 
@@ -247,31 +247,31 @@ namespace WordDocxExport
                     {
                         AdvancedTextRenderer.Paragraph para = advTextRenderer.Paragraphs[j];
                         string textAlign = "";
-                        switch (obj.Style.Vy1LLMVmi0v())
+                        switch (obj.Style.GetHorzAlign())
                         {
                             case HorzAlign.Left: textAlign = StringTable.J1xn0ktl0sW(38966); break;
                             case HorzAlign.Right: textAlign = StringTable.J1xn0ktl0sW(39058); break;
                             case HorzAlign.Center: textAlign = StringTable.J1xn0ktl0sW(328902); break;
                             case HorzAlign.Justify: textAlign = StringTable.J1xn0ktl0sW(328918); break;
                         }
-                        bookmark.Append(StringTable.J1xn0ktl0sW(362510)).Append(wJ5LggbfEmx(textAlign)).Append(StringTable.J1xn0ktl0sW(324088));
-                        bookmark.Append(StringTable.J1xn0ktl0sW(362562)).Append(ByDLgo7A8Wp(obj.Style.Padding.Left * 1440 / DrawUtils.ScreenDpi));
-                        bookmark.Append(StringTable.J1xn0ktl0sW(329306)).Append(ByDLgo7A8Wp(obj.Style.Padding.Right * 1440 / DrawUtils.ScreenDpi));
+                        bookmark.Append(StringTable.J1xn0ktl0sW(362510)).Append(Quoted(textAlign)).Append(StringTable.J1xn0ktl0sW(324088));
+                        bookmark.Append(StringTable.J1xn0ktl0sW(362562)).Append(Quoted(obj.Style.Padding.Left * 1440 / DrawUtils.ScreenDpi));
+                        bookmark.Append(StringTable.J1xn0ktl0sW(329306)).Append(Quoted(obj.Style.Padding.Right * 1440 / DrawUtils.ScreenDpi));
                         if (para.Text.StartsWith(StringTable.J1xn0ktl0sW(11636)) && tabs != 0)
                         {
-                            bookmark.Append(StringTable.J1xn0ktl0sW(362594)).Append(ktSLg2DEboe(tabs));
+                            bookmark.Append(StringTable.J1xn0ktl0sW(362594)).Append(QuotedRound(tabs));
                         }
                         bookmark.Append(StringTable.J1xn0ktl0sW(47962));
                         long lineHeight = 238;
-                        bookmark.Append(StringTable.J1xn0ktl0sW(362624)).Append(j == 0 ? ByDLgo7A8Wp(obj.Style.Padding.Top * 1440 / DrawUtils.ScreenDpi) : ByDLgo7A8Wp(0L));
-                        bookmark.Append(StringTable.J1xn0ktl0sW(329062)).Append(j == advTextRenderer.Paragraphs.Count - 1 ? ByDLgo7A8Wp(obj.Style.Padding.Bottom * 1440 / DrawUtils.ScreenDpi) : ByDLgo7A8Wp(0L)).Append(StringTable.J1xn0ktl0sW(329084)).Append(ByDLgo7A8Wp(lineHeight)).Append(StringTable.J1xn0ktl0sW(362668));
-                        bookmark.Append(StringTable.J1xn0ktl0sW(362808)).Append(ByDLgo7A8Wp(fs)).Append(StringTable.J1xn0ktl0sW(362850)).Append(ByDLgo7A8Wp(fs)).Append(StringTable.J1xn0ktl0sW(362888));
+                        bookmark.Append(StringTable.J1xn0ktl0sW(362624)).Append(j == 0 ? Quoted(obj.Style.Padding.Top * 1440 / DrawUtils.ScreenDpi) : Quoted(0L));
+                        bookmark.Append(StringTable.J1xn0ktl0sW(329062)).Append(j == advTextRenderer.Paragraphs.Count - 1 ? Quoted(obj.Style.Padding.Bottom * 1440 / DrawUtils.ScreenDpi) : Quoted(0L)).Append(StringTable.J1xn0ktl0sW(329084)).Append(Quoted(lineHeight)).Append(StringTable.J1xn0ktl0sW(362668));
+                        bookmark.Append(StringTable.J1xn0ktl0sW(362808)).Append(Quoted(fs)).Append(StringTable.J1xn0ktl0sW(362850)).Append(Quoted(fs)).Append(StringTable.J1xn0ktl0sW(362888));
 
                         if (obj.URL != null && obj.URL.Length > 0)
                         {
                             hyperlinkRelIndex++;
                             int rid = 20 + hyperlinkRelIndex;
-                            FXFLguingkj(rid, new XmlString(Converter.ToXml(obj.URL)));
+                            AddRelation(rid, new XmlString(Converter.ToXml(obj.URL)));
                             bookmark.Append(string.Format(StringTable.J1xn0ktl0sW(360370), rid));
                         }
                         if (obj.Hyperlink != null && obj.Hyperlink.Value != null && obj.Hyperlink.Value.Length > 0)
@@ -294,14 +294,14 @@ namespace WordDocxExport
                                     {
                                         using (Font rf = run.GetFont())
                                         {
-                                            writeText(rf, run.Style.Color, run.Text, true, obj.Style.e7mLLtjjrMS(), run.Style.BaseLine, obj.Style.LineHeight, false, testTable);
+                                            writeText(rf, run.Style.Color, run.Text, true, obj.Style.RightToLeft, run.Style.BaseLine, obj.Style.LineHeight, false, testTable);
                                         }
                                     }
                         else
                             for (int i = 0; i < para.Lines.Count; i++)
                             {
                                 AdvancedTextRenderer.Line line = para.Lines[i];
-                                writeText(font, obj.Style.TextColor, line.Text, false, obj.Style.e7mLLtjjrMS(), AdvancedTextRenderer.BaseLine.Normal, obj.Style.LineHeight,
+                                writeText(font, obj.Style.TextColor, line.Text, false, obj.Style.RightToLeft, AdvancedTextRenderer.BaseLine.Normal, obj.Style.LineHeight,
                                     i < para.Lines.Count - 1 && para.Lines.Count > 1, testTable);
                             }
 
@@ -353,13 +353,13 @@ namespace WordDocxExport
 
             foreach (HtmlTextRenderer.Paragraph para in renderer.Paragraphs)
             {
-                stream.Append(StringTable.J1xn0ktl0sW(362510)).Append(wJ5LggbfEmx(textAlign)).Append(StringTable.J1xn0ktl0sW(324088));
+                stream.Append(StringTable.J1xn0ktl0sW(362510)).Append(Quoted(textAlign)).Append(StringTable.J1xn0ktl0sW(324088));
 
                 string ind = "";
                 if ((export as Word2007Export).ParagraphBased)
-                    ind = ind + StringTable.J1xn0ktl0sW(362930) + ktSLg2DEboe(4f + renderer.DisplayRect.Left * 15) + StringTable.J1xn0ktl0sW(5690);
+                    ind = ind + StringTable.J1xn0ktl0sW(362930) + QuotedRound(4f + renderer.DisplayRect.Left * 15) + StringTable.J1xn0ktl0sW(5690);
                 if ((export as Word2007Export).ParagraphBased)
-                    ind = ind + StringTable.J1xn0ktl0sW(362948) + ktSLg2DEboe(4f + renderer.ParagraphFormat.FirstLineIndent * 15) + StringTable.J1xn0ktl0sW(5690);
+                    ind = ind + StringTable.J1xn0ktl0sW(362948) + QuotedRound(4f + renderer.ParagraphFormat.FirstLineIndent * 15) + StringTable.J1xn0ktl0sW(5690);
 
                 if (ind != "")
                     stream.Append(StringTable.J1xn0ktl0sW(362976) + ind + StringTable.J1xn0ktl0sW(47962));
@@ -384,22 +384,22 @@ namespace WordDocxExport
                 switch (renderer.ParagraphFormat.LineSpacingType)
                 {
                     case LineSpacingType.Single:
-                        stream.Append(ByDLgo7A8Wp(238L));
+                        stream.Append(Quoted(238L));
                         stream.Append(StringTable.J1xn0ktl0sW(329104));
                         break;
 
                     case LineSpacingType.Multiple:
-                        stream.Append(ByDLgo7A8Wp((int)(238f * renderer.ParagraphFormat.LineSpacingMultiple)));
+                        stream.Append(Quoted((int)(238f * renderer.ParagraphFormat.LineSpacingMultiple)));
                         stream.Append(StringTable.J1xn0ktl0sW(329104));
                         break;
 
                     case LineSpacingType.AtLeast:
-                        stream.Append(ByDLgo7A8Wp((int)(20f * renderer.ParagraphFormat.LineSpacing * 0.75f)));
+                        stream.Append(Quoted((int)(20f * renderer.ParagraphFormat.LineSpacing * 0.75f)));
                         stream.Append(StringTable.J1xn0ktl0sW(363196));
                         break;
 
                     case LineSpacingType.Exactly:
-                        stream.Append(ByDLgo7A8Wp((int)(20f * renderer.ParagraphFormat.LineSpacing * 0.75f)));
+                        stream.Append(Quoted((int)(20f * renderer.ParagraphFormat.LineSpacing * 0.75f)));
                         stream.Append(StringTable.J1xn0ktl0sW(329144));
                         break;
                 }
@@ -446,7 +446,7 @@ namespace WordDocxExport
                                 bool isBold = (runText.Style.FontStyle & FontStyle.Bold) == FontStyle.Bold;
 
                                 stream.Append(StringTable.J1xn0ktl0sW(328502));
-                                stream.Append(StringTable.J1xn0ktl0sW(328530) + wJ5LggbfEmx(runText.Style.Font.Name) + StringTable.J1xn0ktl0sW(328570) + wJ5LggbfEmx(runText.Style.Font.Name) + StringTable.J1xn0ktl0sW(328592) + wJ5LggbfEmx(runText.Style.Font.Name) + StringTable.J1xn0ktl0sW(327842));
+                                stream.Append(StringTable.J1xn0ktl0sW(328530) + Quoted(runText.Style.Font.Name) + StringTable.J1xn0ktl0sW(328570) + Quoted(runText.Style.Font.Name) + StringTable.J1xn0ktl0sW(328592) + Quoted(runText.Style.Font.Name) + StringTable.J1xn0ktl0sW(327842));
                                 switch (runText.Style.BaseLine)
                                 {
                                     case HtmlTextRenderer.BaseLine.Subscript:
@@ -468,11 +468,11 @@ namespace WordDocxExport
                                 }
                                 if (isUnderline == true)
                                 {
-                                    stream.Append(StringTable.J1xn0ktl0sW(328644) + wJ5LggbfEmx(StringTable.J1xn0ktl0sW(328670)) + StringTable.J1xn0ktl0sW(47962));
+                                    stream.Append(StringTable.J1xn0ktl0sW(328644) + Quoted(StringTable.J1xn0ktl0sW(328670)) + StringTable.J1xn0ktl0sW(47962));
                                 }
                                 stream.Append(StringTable.J1xn0ktl0sW(328686) + getHexColor(run.Style.Color) + StringTable.J1xn0ktl0sW(324088));
-                                stream.Append(StringTable.J1xn0ktl0sW(328720) + ByDLgo7A8Wp(rs) + StringTable.J1xn0ktl0sW(324088));
-                                stream.Append(StringTable.J1xn0ktl0sW(328748) + ByDLgo7A8Wp(rs) + StringTable.J1xn0ktl0sW(324088));
+                                stream.Append(StringTable.J1xn0ktl0sW(328720) + Quoted(rs) + StringTable.J1xn0ktl0sW(324088));
+                                stream.Append(StringTable.J1xn0ktl0sW(328748) + Quoted(rs) + StringTable.J1xn0ktl0sW(324088));
 
                                 if (renderer.RightToLeft)
                                 {
@@ -514,35 +514,35 @@ namespace WordDocxExport
         {
             hyperlinkRelIndex++;
             ImagePart part = new ImagePart(StringTable.J1xn0ktl0sW(347386) + hyperlinkRelIndex.ToString() + StringTable.J1xn0ktl0sW(70724));
-            FXFLguingkj(hyperlinkRelIndex + 20, part);
+            AddRelation(hyperlinkRelIndex + 20, part);
 
             float ox, oy;
             using (Bitmap bitmap = image.GetBitmap(out ox, out oy))
             {
-                string imgName = part.h5ALPDNC2Pn(bitmap);
-                part.RxILPkX94oY(Path.Combine(Path.GetDirectoryName(part.FileName), imgName + Path.GetExtension(part.FileName)).Replace(StringTable.J1xn0ktl0sW(45036), StringTable.J1xn0ktl0sW(7108)));
+                string imgName = part.GetImageName(bitmap);
+                part.SetFileName(Path.Combine(Path.GetDirectoryName(part.FileName), imgName + Path.GetExtension(part.FileName)).Replace(StringTable.J1xn0ktl0sW(45036), StringTable.J1xn0ktl0sW(7108)));
 
-                if (!export.UjHLgV6X7cQ().FileExists(part.FileName))
+                if (!export.GetZipArchive().FileExists(part.FileName))
                 {
                     MemoryStream imgStream = new MemoryStream();
                     bitmap.Save(imgStream, ImageFormat.Png);
                     imgStream.Position = 0;
-                    export.UjHLgV6X7cQ().AddStream(part.FileName, imgStream);
+                    export.GetZipArchive().AddStream(part.FileName, imgStream);
                 }
             }
             long width = (long)(ox * 360000f / 37.8f), height = (long)(oy * 360000f / 37.8f);
 
             builder.Append(StringTable.J1xn0ktl0sW(363534));
-            builder.Append(StringTable.J1xn0ktl0sW(360776)).Append(ByDLgo7A8Wp(width)).Append(StringTable.J1xn0ktl0sW(360808)).Append(ByDLgo7A8Wp(height)).Append(StringTable.J1xn0ktl0sW(324088));
-            builder.Append(StringTable.J1xn0ktl0sW(360820)).Append(ByDLgo7A8Wp(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(360850)).Append(ByDLgo7A8Wp(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(363662));
+            builder.Append(StringTable.J1xn0ktl0sW(360776)).Append(Quoted(width)).Append(StringTable.J1xn0ktl0sW(360808)).Append(Quoted(height)).Append(StringTable.J1xn0ktl0sW(324088));
+            builder.Append(StringTable.J1xn0ktl0sW(360820)).Append(Quoted(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(360850)).Append(Quoted(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(363662));
 
             builder.Append(StringTable.J1xn0ktl0sW(363736));
-            builder.Append(StringTable.J1xn0ktl0sW(361738)).Append(ByDLgo7A8Wp(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(360850)).Append(ByDLgo7A8Wp(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(363662));
+            builder.Append(StringTable.J1xn0ktl0sW(361738)).Append(Quoted(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(360850)).Append(Quoted(hyperlinkRelIndex)).Append(StringTable.J1xn0ktl0sW(363662));
 
             builder.Append(StringTable.J1xn0ktl0sW(364530));
-            builder.Append(StringTable.J1xn0ktl0sW(364760)).Append(wJ5LggbfEmx(part.rId)).Append(StringTable.J1xn0ktl0sW(47970));
+            builder.Append(StringTable.J1xn0ktl0sW(364760)).Append(Quoted(part.rId)).Append(StringTable.J1xn0ktl0sW(47970));
             builder.Append(StringTable.J1xn0ktl0sW(364796));
-            builder.Append(StringTable.J1xn0ktl0sW(365402)).Append(ByDLgo7A8Wp(width)).Append(StringTable.J1xn0ktl0sW(360808)).Append(ByDLgo7A8Wp(height)).Append(StringTable.J1xn0ktl0sW(324088));
+            builder.Append(StringTable.J1xn0ktl0sW(365402)).Append(Quoted(width)).Append(StringTable.J1xn0ktl0sW(360808)).Append(Quoted(height)).Append(StringTable.J1xn0ktl0sW(324088));
             builder.Append(StringTable.J1xn0ktl0sW(365426));
         }
 
@@ -556,17 +556,17 @@ namespace WordDocxExport
             switch (line.Style)
             {
                 case LineStyle.Solid:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(328670));
+                    return Quoted(StringTable.J1xn0ktl0sW(328670));
                 case LineStyle.Double:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(212346));
+                    return Quoted(StringTable.J1xn0ktl0sW(212346));
                 case LineStyle.Dot:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(366158));
+                    return Quoted(StringTable.J1xn0ktl0sW(366158));
                 case LineStyle.Dash:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(366174));
+                    return Quoted(StringTable.J1xn0ktl0sW(366174));
                 case LineStyle.DashDot:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(366186));
+                    return Quoted(StringTable.J1xn0ktl0sW(366186));
                 case LineStyle.DashDotDot:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(366204));
+                    return Quoted(StringTable.J1xn0ktl0sW(366204));
             }
 
             return "";
@@ -577,11 +577,11 @@ namespace WordDocxExport
             switch (align)
             {
                 case VertAlign.Top:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(366228));
+                    return Quoted(StringTable.J1xn0ktl0sW(366228));
                 case VertAlign.Center:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(328902));
+                    return Quoted(StringTable.J1xn0ktl0sW(328902));
                 case VertAlign.Bottom:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(366238));
+                    return Quoted(StringTable.J1xn0ktl0sW(366238));
                 default:
                     return "";
             }
@@ -592,11 +592,11 @@ namespace WordDocxExport
             switch (obj.Style.Angle)
             {
                 case 90:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(366254));
+                    return Quoted(StringTable.J1xn0ktl0sW(366254));
                 case 270:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(366268));
+                    return Quoted(StringTable.J1xn0ktl0sW(366268));
                 default:
-                    return wJ5LggbfEmx(StringTable.J1xn0ktl0sW(366280));
+                    return Quoted(StringTable.J1xn0ktl0sW(366280));
             }
         }
 
@@ -604,11 +604,11 @@ namespace WordDocxExport
         {
             builder.Append(StringTable.J1xn0ktl0sW(330746));
             if (cell != null)
-                builder.Append(StringTable.J1xn0ktl0sW(330778)).Append(ktSLg2DEboe((cell.Width + 1) * 15)).Append(StringTable.J1xn0ktl0sW(366292));
+                builder.Append(StringTable.J1xn0ktl0sW(330778)).Append(QuotedRound((cell.Width + 1) * 15)).Append(StringTable.J1xn0ktl0sW(366292));
             else
-                builder.Append(StringTable.J1xn0ktl0sW(330778)).Append(ByDLgo7A8Wp(cellWidth + 1)).Append(StringTable.J1xn0ktl0sW(366292));
+                builder.Append(StringTable.J1xn0ktl0sW(330778)).Append(Quoted(cellWidth + 1)).Append(StringTable.J1xn0ktl0sW(366292));
             if (colSpan > 1)
-                builder.Append(StringTable.J1xn0ktl0sW(366328)).Append(ByDLgo7A8Wp(colSpan)).Append(StringTable.J1xn0ktl0sW(324088));
+                builder.Append(StringTable.J1xn0ktl0sW(366328)).Append(Quoted(colSpan)).Append(StringTable.J1xn0ktl0sW(324088));
 
             if (cell != null)
             {
@@ -618,19 +618,19 @@ namespace WordDocxExport
                 builder.Append(StringTable.J1xn0ktl0sW(366368));
                 if ((border.Lines & BorderLines.Top) != 0)
                 {
-                    builder.Append(StringTable.J1xn0ktl0sW(366398)).Append(getBorderStyle(border.TopLine)).Append(StringTable.J1xn0ktl0sW(366428)).Append(ktSLg2DEboe(8 * border.TopLine.Width)).Append(StringTable.J1xn0ktl0sW(366442)).Append(getHexColor(border.TopLine.Color)).Append(StringTable.J1xn0ktl0sW(324088));
+                    builder.Append(StringTable.J1xn0ktl0sW(366398)).Append(getBorderStyle(border.TopLine)).Append(StringTable.J1xn0ktl0sW(366428)).Append(QuotedRound(8 * border.TopLine.Width)).Append(StringTable.J1xn0ktl0sW(366442)).Append(getHexColor(border.TopLine.Color)).Append(StringTable.J1xn0ktl0sW(324088));
                 }
                 if ((border.Lines & BorderLines.Left) != 0)
                 {
-                    builder.Append(StringTable.J1xn0ktl0sW(366488)).Append(getBorderStyle(border.LeftLine)).Append(StringTable.J1xn0ktl0sW(366428)).Append(ktSLg2DEboe(8 * border.LeftLine.Width)).Append(StringTable.J1xn0ktl0sW(366442)).Append(getHexColor(border.LeftLine.Color)).Append(StringTable.J1xn0ktl0sW(324088));
+                    builder.Append(StringTable.J1xn0ktl0sW(366488)).Append(getBorderStyle(border.LeftLine)).Append(StringTable.J1xn0ktl0sW(366428)).Append(QuotedRound(8 * border.LeftLine.Width)).Append(StringTable.J1xn0ktl0sW(366442)).Append(getHexColor(border.LeftLine.Color)).Append(StringTable.J1xn0ktl0sW(324088));
                 }
                 if ((border.Lines & BorderLines.Bottom) != 0)
                 {
-                    builder.Append(StringTable.J1xn0ktl0sW(366520)).Append(getBorderStyle(border.BottomLine)).Append(StringTable.J1xn0ktl0sW(366428)).Append(ktSLg2DEboe(8 * border.BottomLine.Width)).Append(StringTable.J1xn0ktl0sW(366442)).Append(getHexColor(border.BottomLine.Color)).Append(StringTable.J1xn0ktl0sW(324088));
+                    builder.Append(StringTable.J1xn0ktl0sW(366520)).Append(getBorderStyle(border.BottomLine)).Append(StringTable.J1xn0ktl0sW(366428)).Append(QuotedRound(8 * border.BottomLine.Width)).Append(StringTable.J1xn0ktl0sW(366442)).Append(getHexColor(border.BottomLine.Color)).Append(StringTable.J1xn0ktl0sW(324088));
                 }
                 if ((border.Lines & BorderLines.Right) != 0)
                 {
-                    builder.Append(StringTable.J1xn0ktl0sW(366556)).Append(getBorderStyle(border.RightLine)).Append(StringTable.J1xn0ktl0sW(366428)).Append(ktSLg2DEboe(8 * border.RightLine.Width)).Append(StringTable.J1xn0ktl0sW(366442)).Append(getHexColor(border.RightLine.Color)).Append(StringTable.J1xn0ktl0sW(324088));
+                    builder.Append(StringTable.J1xn0ktl0sW(366556)).Append(getBorderStyle(border.RightLine)).Append(StringTable.J1xn0ktl0sW(366428)).Append(QuotedRound(8 * border.RightLine.Width)).Append(StringTable.J1xn0ktl0sW(366442)).Append(getHexColor(border.RightLine.Color)).Append(StringTable.J1xn0ktl0sW(324088));
                 }
 
                 builder.Append(StringTable.J1xn0ktl0sW(366590));
@@ -638,11 +638,11 @@ namespace WordDocxExport
                 // shd
                 if (rowSpan > 1)
                 {
-                    if (cell.vnmLtxN3Y3h() == 0)
+                    if (cell.GetSpanCounter() == 0)
                         builder.Append(StringTable.J1xn0ktl0sW(366622));
                     else
                         builder.Append(StringTable.J1xn0ktl0sW(366682));
-                    cell.sPxLtVaIOR4(cell.vnmLtxN3Y3h() + 1);
+                    cell.SetSpanCounter(cell.GetSpanCounter() + 1);
                 }
 
                 string textcolor = getHexColor(cell.Style.TextColor);
@@ -664,7 +664,7 @@ namespace WordDocxExport
                     if (s != Color.Transparent)
                         builder.Append(StringTable.J1xn0ktl0sW(366710)).Append(textcolor).Append(StringTable.J1xn0ktl0sW(366772)).Append(getHexColor(s)).Append(StringTable.J1xn0ktl0sW(324088));
                 }
-                builder.Append(StringTable.J1xn0ktl0sW(366792)).Append(getVertAlign(cell.Style.MxlLL8SEJ2R())).Append(StringTable.J1xn0ktl0sW(324088));
+                builder.Append(StringTable.J1xn0ktl0sW(366792)).Append(getVertAlign(cell.Style.GetVertAlign())).Append(StringTable.J1xn0ktl0sW(324088));
 
                 if (cell.Style.Angle != 0)
                 {
@@ -673,21 +673,21 @@ namespace WordDocxExport
 
                 builder.Append(StringTable.J1xn0ktl0sW(366878));
                 // tcMar
-                builder.Append(StringTable.J1xn0ktl0sW(366900)).Append(ByDLgo7A8Wp(4 + cell.Style.Padding.Left * 15)).Append(StringTable.J1xn0ktl0sW(330804));
-                builder.Append(StringTable.J1xn0ktl0sW(366928)).Append(ByDLgo7A8Wp(4 + cell.Style.Padding.Right * 15)).Append(StringTable.J1xn0ktl0sW(330804)).Append(StringTable.J1xn0ktl0sW(366958));
+                builder.Append(StringTable.J1xn0ktl0sW(366900)).Append(Quoted(4 + cell.Style.Padding.Left * 15)).Append(StringTable.J1xn0ktl0sW(330804));
+                builder.Append(StringTable.J1xn0ktl0sW(366928)).Append(Quoted(4 + cell.Style.Padding.Right * 15)).Append(StringTable.J1xn0ktl0sW(330804)).Append(StringTable.J1xn0ktl0sW(366958));
             }
             builder.Append(StringTable.J1xn0ktl0sW(366982));
 
-            if (cell != null && cell.vnmLtxN3Y3h() < 2)
+            if (cell != null && cell.GetSpanCounter() < 2)
             {
-                if (cell.spCLvHFl4qN())
+                if (cell.IsValueCell())
                 {
                     bool hasHTML = false;
-                    if (cell.d7aLvGQIXQ3() != null)
+                    if (cell.Text != null)
                     {
-                        if (cell.d7aLvGQIXQ3().IndexOf(StringTable.J1xn0ktl0sW(147584)) != -1)
+                        if (cell.Text.IndexOf(StringTable.J1xn0ktl0sW(147584)) != -1)
                         {
-                            cell.Text = cell.d7aLvGQIXQ3();
+                            cell.Text = cell.Text;
                             hasHTML = true;
                         }
                     }
@@ -708,7 +708,7 @@ namespace WordDocxExport
             {
                 if (rowSpan > 1)
                 {
-                    cell.sPxLtVaIOR4(cell.vnmLtxN3Y3h() + 1);
+                    cell.SetSpanCounter(cell.GetSpanCounter() + 1);
                 }
 
                 string textcolor = getHexColor(cell.Style.TextColor);
@@ -729,13 +729,13 @@ namespace WordDocxExport
                 }
                 builder.Append(StringTable.J1xn0ktl0sW(367022));
                 // tcMar
-                builder.Append(StringTable.J1xn0ktl0sW(366900)).Append(ByDLgo7A8Wp(4 + cell.Style.Padding.Left * 15)).Append(StringTable.J1xn0ktl0sW(330804));
-                builder.Append(StringTable.J1xn0ktl0sW(366928)).Append(ByDLgo7A8Wp(4 + cell.Style.Padding.Right * 15)).Append(StringTable.J1xn0ktl0sW(330804));
+                builder.Append(StringTable.J1xn0ktl0sW(366900)).Append(Quoted(4 + cell.Style.Padding.Left * 15)).Append(StringTable.J1xn0ktl0sW(330804));
+                builder.Append(StringTable.J1xn0ktl0sW(366928)).Append(Quoted(4 + cell.Style.Padding.Right * 15)).Append(StringTable.J1xn0ktl0sW(330804));
 
                 builder.Append(StringTable.J1xn0ktl0sW(367042));
-                if (cell.vnmLtxN3Y3h() < 2)
+                if (cell.GetSpanCounter() < 2)
                 {
-                    if (cell.spCLvHFl4qN())
+                    if (cell.IsValueCell())
                         writeCellContent(cell, builder);
                     else
                         writeDrawingObject(cell, builder, true);
@@ -761,16 +761,16 @@ namespace WordDocxExport
 
         private void writeCellContent(ExportComponent obj, StringBuilder builder)
         {
-            if(obj.d7aLvGQIXQ3() != null)
+            if(obj.Text != null)
             {
                 bool hasContainer = false;
-                if (obj.d7aLvGQIXQ3().IndexOf( StringTable.J1xn0ktl0sW(147584) ) != -1 || obj.d7aLvGQIXQ3().IndexOf(StringTable.J1xn0ktl0sW(367064)) != -1)
+                if (obj.Text.IndexOf( StringTable.J1xn0ktl0sW(147584) ) != -1 || obj.Text.IndexOf(StringTable.J1xn0ktl0sW(367064)) != -1)
                 {
-                    obj.Text = obj.d7aLvGQIXQ3();
+                    obj.Text = obj.Text;
                     hasContainer = true;
                 }
 
-                if (!obj.I7XLtvCwTPr())
+                if (!obj.IsRichText)
                     writeTextObjectParagraphs(obj, builder, true, hasContainer);
                 else
                     writeRichText(obj, builder);
@@ -778,7 +778,7 @@ namespace WordDocxExport
             }
             else
             {
-                if (!obj.I7XLtvCwTPr())
+                if (!obj.IsRichText)
                     writeTextObjectParagraphs(obj, builder, true, false);
                 else
                     writeRichText(obj, builder);
@@ -796,16 +796,16 @@ namespace WordDocxExport
 
                 int rowHeight;
 
-                if (page.KEIhz5DADrJ() == StringTable.J1xn0ktl0sW(226488))
+                if (page.RowHeightRule == StringTable.J1xn0ktl0sW(226488))
                 {
-                    rowHeight = (int)Math.Round((page.CaxhHig5Kf6(row + 1) - page.CaxhHig5Kf6(row)) * 14f);
+                    rowHeight = (int)Math.Round((page.GetRowY(row + 1) - page.GetRowY(row)) * 14f);
                 }
                 else
                 {
-                    rowHeight = (int)Math.Round((page.CaxhHig5Kf6(row + 1) - page.CaxhHig5Kf6(row)) * 14.96f);
+                    rowHeight = (int)Math.Round((page.GetRowY(row + 1) - page.GetRowY(row)) * 14.96f);
                 }
 
-                builder.Append(StringTable.J1xn0ktl0sW(330654)).Append(page.KEIhz5DADrJ()).Append(StringTable.J1xn0ktl0sW(330700)).Append(ByDLgo7A8Wp(rowHeight)).Append(StringTable.J1xn0ktl0sW(330720));
+                builder.Append(StringTable.J1xn0ktl0sW(330654)).Append(page.RowHeightRule).Append(StringTable.J1xn0ktl0sW(330700)).Append(Quoted(rowHeight)).Append(StringTable.J1xn0ktl0sW(330720));
 
             }
 
@@ -815,16 +815,16 @@ namespace WordDocxExport
                 if (cellCount == 63 && !paragraphMode)
                     break;
 
-                int cellWidth = (int)Math.Round((page.K2JhH73IOtp(index + 1) - page.K2JhH73IOtp(index)) * 15, 0);
-                int cellIndex = page.tJyhH5Wyj01(index, row);
+                int cellWidth = (int)Math.Round((page.GetColumnX(index + 1) - page.GetColumnX(index)) * 15, 0);
+                int cellIndex = page.GetCellIndex(index, row);
                 if (cellIndex != -1)
                 {
                     int x;
                     int y;
                     int colSpan;
                     int rowSpan;
-                    page.yvmh0wKGLFl(cellIndex, out x, out y, out colSpan, out rowSpan);
-                    ExportComponent cell = page.gAPhHK1LhMR(cellIndex);
+                    page.GetCellBounds(cellIndex, out x, out y, out colSpan, out rowSpan);
+                    ExportComponent cell = page.GetComponent(cellIndex);
                     if (paragraphMode)
                     {
                         writeParagraphCell(cell, cellWidth, colSpan, rowSpan, builder);
@@ -835,7 +835,7 @@ namespace WordDocxExport
                         cellCount++;
                     }
 
-                    int spanWidth = (int)Math.Round((page.K2JhH73IOtp(index + colSpan) - page.K2JhH73IOtp(index)) * 15, 0);
+                    int spanWidth = (int)Math.Round((page.GetColumnX(index + colSpan) - page.GetColumnX(index)) * 15, 0);
                     cellList.Add(spanWidth);
                     index += colSpan;
                 }
@@ -873,19 +873,19 @@ namespace WordDocxExport
                 }
                 builder.Append(StringTable.J1xn0ktl0sW(367450));
             }
-            ExportUtils.cH0LnmVMiKC(stream, builder);
+            ExportUtils.Write(stream, builder.ToString());
         }
 
         private void writeTableGrid(ExportPage page, Stream stream)
         {
 
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(330514));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(330514));
             for (int i = 1; i < page.Width && i < 64; i++)
             {
-                float size = (float)Math.Round((page.K2JhH73IOtp(i) - page.K2JhH73IOtp(i - 1)) * 15);
-                ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(330540) + wJ5LggbfEmx(ExportUtils.FloatToString(size, 2)) + StringTable.J1xn0ktl0sW(324088));
+                float size = (float)Math.Round((page.GetColumnX(i) - page.GetColumnX(i - 1)) * 15);
+                ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(330540) + Quoted(ExportUtils.FloatToString(size, 2)) + StringTable.J1xn0ktl0sW(324088));
             }
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(330574));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(330574));
         }
 
         internal void AppendLine2(string line)
@@ -896,7 +896,7 @@ namespace WordDocxExport
         {
             if (!paragraphBased)
             {
-                ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(329384));
+                ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(329384));
                 writeDrawing(stream, page);
                 writeTableGrid(page, stream);
             }
@@ -906,18 +906,18 @@ namespace WordDocxExport
             }
             if (!paragraphBased)
             {
-                ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(330602));
+                ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(330602));
             }
 
             if (!suppressSection)
             {
-                PageSetup pageSetup = new PageSetup(page.cv2h0xApANF(0),
-                    (long)(page.qD5h08AjZPy(0) * 567f + 4) / 10, (long)(page.nhah0QecYNW(0) * 567f + 4) / 10,
-                    (long)(page.DWHh0c3y5LD(0) * 530f + 4) / 10, (long)(page.flWh0aVkmZC(0) * 530f + 4) / 10,
-                    (long)(page.Vbvh0MpjKh0(0) * 567f + 4) / 10, (long)(page.XDVh0lqOkQ0(0) * 567f + 4) / 10,
+                PageSetup pageSetup = new PageSetup(page.Landscape,
+                    (long)(page.GetPageWidth(0) * 567f + 4) / 10, (long)(page.GetPageHeight(0) * 567f + 4) / 10,
+                    (long)(page.GetTopMargin(0) * 530f + 4) / 10, (long)(page.GetBottomMargin(0) * 530f + 4) / 10,
+                    (long)(page.GetLeftMargin(0) * 567f + 4) / 10, (long)(page.GetRightMargin(0) * 567f + 4) / 10,
                     paragraphBased, suppressSection);
                 if (!isLastPage && !paragraphBased) {
-                    ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(367504));
+                    ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(367504));
                 }
                 if (!string.IsNullOrEmpty(BuildSectionProperties(pageSetup)))
                 {
@@ -925,16 +925,16 @@ namespace WordDocxExport
                     {
                         if (!disableSectionBreak)
                         {
-                            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(367732));
-                            ExportUtils.WPqLne0KZ6D(stream, BuildSectionProperties(pageSetup));
-                            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(367450));
+                            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(367732));
+                            ExportUtils.WriteLine(stream, BuildSectionProperties(pageSetup));
+                            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(367450));
                         }
                     }
                     else
                     {
-                        ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(367780));
-                        ExportUtils.WPqLne0KZ6D(stream, BuildSectionProperties(pageSetup));
-                        ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(367804));
+                        ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(367780));
+                        ExportUtils.WriteLine(stream, BuildSectionProperties(pageSetup));
+                        ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(367804));
                     }
                 }
             }
@@ -942,36 +942,36 @@ namespace WordDocxExport
         internal void ExportPages(Word2007Export wordExport, List<ExportPage> pages)
         {
             System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(323004));
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(367830));
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(369010));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(323004));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(367830));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(369010));
             int pageNumber = 0;
             foreach (ExportPage page in pages)
             {
                 pageNumber++;
                 hyperlinkRelIndex++;
-                ExportUtils.WPqLne0KZ6D(memoryStream, string.Format(StringTable.J1xn0ktl0sW(360482), hyperlinkRelIndex, pageNumber));
-                ExportUtils.WPqLne0KZ6D(memoryStream, string.Format(StringTable.J1xn0ktl0sW(362420), hyperlinkRelIndex));
-                WritePageSection(page, pageNumber == pages.Count || (pageNumber + 1 == pages.Count && pages[pageNumber].WWah0zJhtTO() == 0), memoryStream, wordExport.ParagraphBased, false, wordExport.DisableSectionBreak);
+                ExportUtils.WriteLine(memoryStream, string.Format(StringTable.J1xn0ktl0sW(360482), hyperlinkRelIndex, pageNumber));
+                ExportUtils.WriteLine(memoryStream, string.Format(StringTable.J1xn0ktl0sW(362420), hyperlinkRelIndex));
+                WritePageSection(page, pageNumber == pages.Count || (pageNumber + 1 == pages.Count && pages[pageNumber].GetComponentCount() == 0), memoryStream, wordExport.ParagraphBased, false, wordExport.DisableSectionBreak);
             }
             if (!wordExport.ParagraphBased)
             {
-                ExportUtils.KPsLnGnm1PP(memoryStream, StringTable.J1xn0ktl0sW(328888));
-                ExportUtils.KPsLnGnm1PP(memoryStream, StringTable.J1xn0ktl0sW(360570));
-                ExportUtils.KPsLnGnm1PP(memoryStream, StringTable.J1xn0ktl0sW(369030));
-                ExportUtils.KPsLnGnm1PP(memoryStream, StringTable.J1xn0ktl0sW(369048));
-                ExportUtils.KPsLnGnm1PP(memoryStream, StringTable.J1xn0ktl0sW(369108));
-                ExportUtils.KPsLnGnm1PP(memoryStream, StringTable.J1xn0ktl0sW(369150));
-                ExportUtils.KPsLnGnm1PP(memoryStream, StringTable.J1xn0ktl0sW(328780));
-                ExportUtils.KPsLnGnm1PP(memoryStream, StringTable.J1xn0ktl0sW(369196));
-                ExportUtils.KPsLnGnm1PP(memoryStream, StringTable.J1xn0ktl0sW(328872));
-                ExportUtils.KPsLnGnm1PP(memoryStream, StringTable.J1xn0ktl0sW(329368));
+                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(328888));
+                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(360570));
+                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(369030));
+                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(369048));
+                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(369108));
+                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(369150));
+                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(328780));
+                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(369196));
+                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(328872));
+                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(329368));
             }
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(369224));
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(369246));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(369224));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(369246));
             memoryStream.Position =  0;
-            wordExport.UjHLgV6X7cQ().AddStream(ExportUtils.ajuLTnTckpr(FileName), memoryStream);
-            J1ZLgDagcrr(wordExport);
+            wordExport.GetZipArchive().AddStream(ExportUtils.NormalizeZipPath(FileName), memoryStream);
+            CreateRelationForPage(wordExport);
         }
         internal string BuildSectionProperties(PageSetup pageSetup)
         {
@@ -992,15 +992,15 @@ namespace WordDocxExport
                 }
                 if (!pageSetup.IsLandscape)
                 {
-                    builder.AppendLine(StringTable.J1xn0ktl0sW(369480) + ByDLgo7A8Wp(pageSetup.PageWidth) + StringTable.J1xn0ktl0sW(369508) + ByDLgo7A8Wp(pageSetup.PageHeight) + StringTable.J1xn0ktl0sW(47962));
-                    builder.AppendLine(StringTable.J1xn0ktl0sW(369522) + ByDLgo7A8Wp(pageSetup.TopMargin) + StringTable.J1xn0ktl0sW(329306) + ByDLgo7A8Wp(pageSetup.RightMargin) + StringTable.J1xn0ktl0sW(369556) + ByDLgo7A8Wp(pageSetup.BottomMargin) + StringTable.J1xn0ktl0sW(329328) + ByDLgo7A8Wp(pageSetup.LeftMargin) + StringTable.J1xn0ktl0sW(369580) + ByDLgo7A8Wp(pageSetup.TopMargin) + StringTable.J1xn0ktl0sW(369604) +
-                        ByDLgo7A8Wp(pageSetup.BottomMargin) + StringTable.J1xn0ktl0sW(369628) + ByDLgo7A8Wp(0L) + StringTable.J1xn0ktl0sW(47962));
+                    builder.AppendLine(StringTable.J1xn0ktl0sW(369480) + Quoted(pageSetup.PageWidth) + StringTable.J1xn0ktl0sW(369508) + Quoted(pageSetup.PageHeight) + StringTable.J1xn0ktl0sW(47962));
+                    builder.AppendLine(StringTable.J1xn0ktl0sW(369522) + Quoted(pageSetup.TopMargin) + StringTable.J1xn0ktl0sW(329306) + Quoted(pageSetup.RightMargin) + StringTable.J1xn0ktl0sW(369556) + Quoted(pageSetup.BottomMargin) + StringTable.J1xn0ktl0sW(329328) + Quoted(pageSetup.LeftMargin) + StringTable.J1xn0ktl0sW(369580) + Quoted(pageSetup.TopMargin) + StringTable.J1xn0ktl0sW(369604) +
+                        Quoted(pageSetup.BottomMargin) + StringTable.J1xn0ktl0sW(369628) + Quoted(0L) + StringTable.J1xn0ktl0sW(47962));
                 }
                 else
                 {
-                    builder.AppendLine(StringTable.J1xn0ktl0sW(369480) + ByDLgo7A8Wp(pageSetup.PageWidth) + StringTable.J1xn0ktl0sW(369508) + ByDLgo7A8Wp(pageSetup.PageHeight) + StringTable.J1xn0ktl0sW(369652) + wJ5LggbfEmx(StringTable.J1xn0ktl0sW(369674)) + StringTable.J1xn0ktl0sW(47962));
-                    builder.AppendLine(StringTable.J1xn0ktl0sW(369522) + ByDLgo7A8Wp(pageSetup.TopMargin) + StringTable.J1xn0ktl0sW(329306) + ByDLgo7A8Wp(pageSetup.RightMargin) + StringTable.J1xn0ktl0sW(369556) + ByDLgo7A8Wp(pageSetup.BottomMargin) + StringTable.J1xn0ktl0sW(329328) + ByDLgo7A8Wp(pageSetup.LeftMargin) + StringTable.J1xn0ktl0sW(369580) +
-                        ByDLgo7A8Wp(304L) + StringTable.J1xn0ktl0sW(369604) + ByDLgo7A8Wp(304L) + StringTable.J1xn0ktl0sW(369628) + ByDLgo7A8Wp(0L) + StringTable.J1xn0ktl0sW(47962));
+                    builder.AppendLine(StringTable.J1xn0ktl0sW(369480) + Quoted(pageSetup.PageWidth) + StringTable.J1xn0ktl0sW(369508) + Quoted(pageSetup.PageHeight) + StringTable.J1xn0ktl0sW(369652) + Quoted(StringTable.J1xn0ktl0sW(369674)) + StringTable.J1xn0ktl0sW(47962));
+                    builder.AppendLine(StringTable.J1xn0ktl0sW(369522) + Quoted(pageSetup.TopMargin) + StringTable.J1xn0ktl0sW(329306) + Quoted(pageSetup.RightMargin) + StringTable.J1xn0ktl0sW(369556) + Quoted(pageSetup.BottomMargin) + StringTable.J1xn0ktl0sW(329328) + Quoted(pageSetup.LeftMargin) + StringTable.J1xn0ktl0sW(369580) +
+                        Quoted(304L) + StringTable.J1xn0ktl0sW(369604) + Quoted(304L) + StringTable.J1xn0ktl0sW(369628) + Quoted(0L) + StringTable.J1xn0ktl0sW(47962));
                 }
             }
             return builder.ToString();
@@ -1020,15 +1020,15 @@ namespace WordDocxExport
             }
             if (!wordExport.Landscape)
             {
-                builder.AppendLine(StringTable.J1xn0ktl0sW(369480) + ByDLgo7A8Wp(width) + StringTable.J1xn0ktl0sW(369508) + ByDLgo7A8Wp(height) + StringTable.J1xn0ktl0sW(47962));
-                builder.AppendLine(StringTable.J1xn0ktl0sW(369522) + ByDLgo7A8Wp(topMargin) + StringTable.J1xn0ktl0sW(329306) + ByDLgo7A8Wp(rightMargin) + StringTable.J1xn0ktl0sW(369556) + ByDLgo7A8Wp(bottomMargin) + StringTable.J1xn0ktl0sW(329328) + ByDLgo7A8Wp(leftMargin) + StringTable.J1xn0ktl0sW(369580) + ByDLgo7A8Wp(topMargin) + StringTable.J1xn0ktl0sW(369604) +
-                    ByDLgo7A8Wp(bottomMargin) + StringTable.J1xn0ktl0sW(369628) + ByDLgo7A8Wp(0L) + StringTable.J1xn0ktl0sW(47962));
+                builder.AppendLine(StringTable.J1xn0ktl0sW(369480) + Quoted(width) + StringTable.J1xn0ktl0sW(369508) + Quoted(height) + StringTable.J1xn0ktl0sW(47962));
+                builder.AppendLine(StringTable.J1xn0ktl0sW(369522) + Quoted(topMargin) + StringTable.J1xn0ktl0sW(329306) + Quoted(rightMargin) + StringTable.J1xn0ktl0sW(369556) + Quoted(bottomMargin) + StringTable.J1xn0ktl0sW(329328) + Quoted(leftMargin) + StringTable.J1xn0ktl0sW(369580) + Quoted(topMargin) + StringTable.J1xn0ktl0sW(369604) +
+                    Quoted(bottomMargin) + StringTable.J1xn0ktl0sW(369628) + Quoted(0L) + StringTable.J1xn0ktl0sW(47962));
             }
             else
             {
-                builder.AppendLine(StringTable.J1xn0ktl0sW(369480) + ByDLgo7A8Wp(width) + StringTable.J1xn0ktl0sW(369508) + ByDLgo7A8Wp(height) + StringTable.J1xn0ktl0sW(369652) + wJ5LggbfEmx(StringTable.J1xn0ktl0sW(369674)) + StringTable.J1xn0ktl0sW(47962));
-                builder.AppendLine(StringTable.J1xn0ktl0sW(369522) + ByDLgo7A8Wp(topMargin) + StringTable.J1xn0ktl0sW(329306) + ByDLgo7A8Wp(rightMargin) + StringTable.J1xn0ktl0sW(369556) + ByDLgo7A8Wp(bottomMargin) + StringTable.J1xn0ktl0sW(329328) + ByDLgo7A8Wp(leftMargin) + StringTable.J1xn0ktl0sW(369580) +
-                    ByDLgo7A8Wp(304L) + StringTable.J1xn0ktl0sW(369604) + ByDLgo7A8Wp(304L) + StringTable.J1xn0ktl0sW(369628) + ByDLgo7A8Wp(0L) + StringTable.J1xn0ktl0sW(47962));
+                builder.AppendLine(StringTable.J1xn0ktl0sW(369480) + Quoted(width) + StringTable.J1xn0ktl0sW(369508) + Quoted(height) + StringTable.J1xn0ktl0sW(369652) + Quoted(StringTable.J1xn0ktl0sW(369674)) + StringTable.J1xn0ktl0sW(47962));
+                builder.AppendLine(StringTable.J1xn0ktl0sW(369522) + Quoted(topMargin) + StringTable.J1xn0ktl0sW(329306) + Quoted(rightMargin) + StringTable.J1xn0ktl0sW(369556) + Quoted(bottomMargin) + StringTable.J1xn0ktl0sW(329328) + Quoted(leftMargin) + StringTable.J1xn0ktl0sW(369580) +
+                    Quoted(304L) + StringTable.J1xn0ktl0sW(369604) + Quoted(304L) + StringTable.J1xn0ktl0sW(369628) + Quoted(0L) + StringTable.J1xn0ktl0sW(47962));
             }
             return builder.ToString();
         }
@@ -1059,7 +1059,7 @@ namespace WordDocxExport
                     }
                     if (!noPageBreak)
                     {
-                        this.AppendLine2(StringTable.J1xn0ktl0sW(369798) + wJ5LggbfEmx(StringTable.J1xn0ktl0sW(6872)) + StringTable.J1xn0ktl0sW(324088));
+                        this.AppendLine2(StringTable.J1xn0ktl0sW(369798) + Quoted(StringTable.J1xn0ktl0sW(6872)) + StringTable.J1xn0ktl0sW(324088));
                     }
                     this.AppendLine2(StringTable.J1xn0ktl0sW(369828));
                     currentPageSetup = sectionProps;
@@ -1067,7 +1067,7 @@ namespace WordDocxExport
                 else
                 {
                     if(!noPageBreak)
-                        this.AppendLine2(StringTable.J1xn0ktl0sW(369854) + wJ5LggbfEmx(StringTable.J1xn0ktl0sW(6872)) + StringTable.J1xn0ktl0sW(369906));
+                        this.AppendLine2(StringTable.J1xn0ktl0sW(369854) + Quoted(StringTable.J1xn0ktl0sW(6872)) + StringTable.J1xn0ktl0sW(369906));
                 }
             }
         }
@@ -1093,17 +1093,17 @@ namespace WordDocxExport
             if (obj is TextObject)
             {
                 TextObject textObj2 = obj as TextObject;
-                bookmark.Append(isLast ? ByDLgo7A8Wp(textObj2.Padding.Bottom * 1440 / DrawUtils.ScreenDpi) : ByDLgo7A8Wp(0L));
+                bookmark.Append(isLast ? Quoted(textObj2.Padding.Bottom * 1440 / DrawUtils.ScreenDpi) : Quoted(0L));
                 if (isFirst)
                 {
-                    bookmark.Append(StringTable.J1xn0ktl0sW(370014) + ByDLgo7A8Wp(textObj2.Padding.Top * 1440 / DrawUtils.ScreenDpi));
+                    bookmark.Append(StringTable.J1xn0ktl0sW(370014) + Quoted(textObj2.Padding.Top * 1440 / DrawUtils.ScreenDpi));
                 }
             }
             else
             {
                 bookmark.Append(StringTable.J1xn0ktl0sW(370038));
             }
-            bookmark.AppendLine(StringTable.J1xn0ktl0sW(329084) + ByDLgo7A8Wp(lineSpacing) + StringTable.J1xn0ktl0sW(370048));
+            bookmark.AppendLine(StringTable.J1xn0ktl0sW(329084) + Quoted(lineSpacing) + StringTable.J1xn0ktl0sW(370048));
 
             if (obj.Border.Lines != BorderLines.None)
             {
@@ -1134,10 +1134,10 @@ namespace WordDocxExport
                 float rightPadding = (obj as TextObject).Padding.Right / Units.Millimeters * 56.7f;
                 if (leftPadding > 0 || rightPadding > 0)
                 {
-                    bookmark.AppendLine(StringTable.J1xn0ktl0sW(362562) + ktSLg2DEboe(leftPadding) + StringTable.J1xn0ktl0sW(329306) + ktSLg2DEboe(rightPadding) + StringTable.J1xn0ktl0sW(47962));
+                    bookmark.AppendLine(StringTable.J1xn0ktl0sW(362562) + QuotedRound(leftPadding) + StringTable.J1xn0ktl0sW(329306) + QuotedRound(rightPadding) + StringTable.J1xn0ktl0sW(47962));
                 }
             }
-            bookmark.AppendLine(StringTable.J1xn0ktl0sW(370254) + wJ5LggbfEmx(h) + StringTable.J1xn0ktl0sW(370282) + ktSLg2DEboe(fs) + StringTable.J1xn0ktl0sW(370330) + ktSLg2DEboe(fs) + StringTable.J1xn0ktl0sW(370366));
+            bookmark.AppendLine(StringTable.J1xn0ktl0sW(370254) + Quoted(h) + StringTable.J1xn0ktl0sW(370282) + QuotedRound(fs) + StringTable.J1xn0ktl0sW(370330) + QuotedRound(fs) + StringTable.J1xn0ktl0sW(370366));
         }
         #region Text methods
         void writeText(Font font, Color color, string text, bool rel, bool RTL, AdvancedTextRenderer.BaseLine baseLine, float lineheight, bool space, bool testTable)
@@ -1147,7 +1147,7 @@ namespace WordDocxExport
             if (text != null)
             {
                 bookmark.Append(StringTable.J1xn0ktl0sW(328502));
-                bookmark.Append(StringTable.J1xn0ktl0sW(328530) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(328570) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(328592) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(370406) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(327842));
+                bookmark.Append(StringTable.J1xn0ktl0sW(328530) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(328570) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(328592) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(370406) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(327842));
                 switch (baseLine)
                 {
                     case AdvancedTextRenderer.BaseLine.Subscript:
@@ -1171,15 +1171,15 @@ namespace WordDocxExport
                 }
                 if (font.Underline == true)
                 {
-                    bookmark.Append(StringTable.J1xn0ktl0sW(328644) + wJ5LggbfEmx(StringTable.J1xn0ktl0sW(328670)) + StringTable.J1xn0ktl0sW(47962));
+                    bookmark.Append(StringTable.J1xn0ktl0sW(328644) + Quoted(StringTable.J1xn0ktl0sW(328670)) + StringTable.J1xn0ktl0sW(47962));
                 }
                 if (font.Strikeout == true)
                 {
-                    bookmark.Append(StringTable.J1xn0ktl0sW(370434) + wJ5LggbfEmx(StringTable.J1xn0ktl0sW(20014)) + StringTable.J1xn0ktl0sW(47962));
+                    bookmark.Append(StringTable.J1xn0ktl0sW(370434) + Quoted(StringTable.J1xn0ktl0sW(20014)) + StringTable.J1xn0ktl0sW(47962));
                 }
                 bookmark.Append(StringTable.J1xn0ktl0sW(328686) + getHexColor(color) + StringTable.J1xn0ktl0sW(324088));
-                bookmark.Append(StringTable.J1xn0ktl0sW(328720) + ByDLgo7A8Wp(size) + StringTable.J1xn0ktl0sW(324088));
-                bookmark.Append(StringTable.J1xn0ktl0sW(328748) + ByDLgo7A8Wp(size) + StringTable.J1xn0ktl0sW(324088));
+                bookmark.Append(StringTable.J1xn0ktl0sW(328720) + Quoted(size) + StringTable.J1xn0ktl0sW(324088));
+                bookmark.Append(StringTable.J1xn0ktl0sW(328748) + Quoted(size) + StringTable.J1xn0ktl0sW(324088));
 
                 if (RTL)
                 {
@@ -1189,7 +1189,7 @@ namespace WordDocxExport
                 if (testTable)
                 {
                     text = text.Replace(StringTable.J1xn0ktl0sW(367064), StringTable.J1xn0ktl0sW(370470));
-                    text = text.Replace(StringTable.J1xn0ktl0sW(147584), StringTable.J1xn0ktl0sW(370790) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(328570) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(328592) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(370406) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(370892) + getHexColor(color) + StringTable.J1xn0ktl0sW(370948) + ByDLgo7A8Wp(size) + StringTable.J1xn0ktl0sW(370996) + ByDLgo7A8Wp(size) + StringTable.J1xn0ktl0sW(371048) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(328570) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(328592) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(370406) + wJ5LggbfEmx(font.Name) + StringTable.J1xn0ktl0sW(370892) + getHexColor(color) + StringTable.J1xn0ktl0sW(370948) + ByDLgo7A8Wp(size) + StringTable.J1xn0ktl0sW(370996) + ByDLgo7A8Wp(size) + StringTable.J1xn0ktl0sW(371368));
+                    text = text.Replace(StringTable.J1xn0ktl0sW(147584), StringTable.J1xn0ktl0sW(370790) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(328570) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(328592) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(370406) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(370892) + getHexColor(color) + StringTable.J1xn0ktl0sW(370948) + Quoted(size) + StringTable.J1xn0ktl0sW(370996) + Quoted(size) + StringTable.J1xn0ktl0sW(371048) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(328570) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(328592) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(370406) + Quoted(font.Name) + StringTable.J1xn0ktl0sW(370892) + getHexColor(color) + StringTable.J1xn0ktl0sW(370948) + Quoted(size) + StringTable.J1xn0ktl0sW(370996) + Quoted(size) + StringTable.J1xn0ktl0sW(371368));
                     bookmark.Append(StringTable.J1xn0ktl0sW(371628)).Append(text).Append(StringTable.J1xn0ktl0sW(328856));
                 }
                 else
@@ -1218,7 +1218,7 @@ namespace WordDocxExport
 
         private void writeTab(float position)
         {
-            bookmark.AppendLine(StringTable.J1xn0ktl0sW(371832) + ktSLg2DEboe(position) + StringTable.J1xn0ktl0sW(371888));
+            bookmark.AppendLine(StringTable.J1xn0ktl0sW(371832) + QuotedRound(position) + StringTable.J1xn0ktl0sW(371888));
         }
 
         private void writeTable(FastReport.Table.TableBase table)
@@ -1265,7 +1265,7 @@ namespace WordDocxExport
 
         private void writeBandBackground(BandBase band)
         {
-            if (band.pu2c088epU() || band.cNBlvfiCQP())
+            if (band.HasFill || band.HasBorder)
             {
                 using (TextObject frame = new TextObject())
                 {
@@ -1306,54 +1306,54 @@ namespace WordDocxExport
 
         private void writeBodyStart(MemoryStream stream)
         {
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(371964));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(372186));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(372296));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(372328));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(372552));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(372616));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(372296));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(372794));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373002));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373068));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373096));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373140));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373194));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373254));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373284));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373824));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373850));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373946));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(372296));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(371964));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(372186));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(372296));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(372328));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(372552));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(372616));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(372296));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(372794));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373002));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373068));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373096));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373140));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373194));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373254));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373284));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373824));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373850));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373946));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(372296));
         }
 
         private void writePageBorders(MemoryStream stream)
         {
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(373974));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(374044));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(374168));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(374294));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(374424));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(374552));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(373974));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(374044));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(374168));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(374294));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(374424));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(374552));
         }
 
         private void writeFinalSection(Word2007Export wordExport, MemoryStream stream)
         {
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(367780));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(374584));
-            ExportUtils.KPsLnGnm1PP(stream, BuildSectionProperties(currentPageSetup));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(367780));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(374584));
+            ExportUtils.Write(stream, BuildSectionProperties(currentPageSetup));
             if (wordExport.Border.Lines != BorderLines.None)
             {
                 writePageBorders(stream);
             }
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(374644) + ByDLgo7A8Wp(304L) + StringTable.J1xn0ktl0sW(47962));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(374680) + ByDLgo7A8Wp(360L) + StringTable.J1xn0ktl0sW(47962));
-            ExportUtils.WPqLne0KZ6D(stream, StringTable.J1xn0ktl0sW(367804));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(374644) + Quoted(304L) + StringTable.J1xn0ktl0sW(47962));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(374680) + Quoted(360L) + StringTable.J1xn0ktl0sW(47962));
+            ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(367804));
         }
 
         private void writeRichObject(RichObject rich)
         {
-            bookmark.Append(StringTable.J1xn0ktl0sW(374730)).Append(StringTable.J1xn0ktl0sW(374816)).Append(wJ5LggbfEmx(rich.Name));
+            bookmark.Append(StringTable.J1xn0ktl0sW(374730)).Append(StringTable.J1xn0ktl0sW(374816)).Append(Quoted(rich.Name));
             if (rich.Hyperlink.Value != null && rich.Hyperlink.Value.Length > 0)
             {
                 if (rich.Hyperlink.Kind == HyperlinkKind.PageNumber || rich.Hyperlink.Kind == HyperlinkKind.Bookmark)
@@ -1408,18 +1408,18 @@ namespace WordDocxExport
                 int rid = 20 + ++hyperlinkRelIndex;
                 string extension = StringTable.J1xn0ktl0sW(34562);
                 ImagePart fillPart = new ImagePart(StringTable.J1xn0ktl0sW(375318) + hyperlinkRelIndex.ToString() + StringTable.J1xn0ktl0sW(6184) + extension);
-                fillPart.iqmLPuohOJ8(obj, export, true);
-                FXFLguingkj(rid, fillPart);
-                fillXml = StringTable.J1xn0ktl0sW(375358) + wJ5LggbfEmx(StringTable.J1xn0ktl0sW(375388) + rid.ToString()) + StringTable.J1xn0ktl0sW(375398) + ByDLgo7A8Wp(hyperlinkRelIndex) + StringTable.J1xn0ktl0sW(375420);
+                fillPart.RenderObject(obj, export, true);
+                AddRelation(rid, fillPart);
+                fillXml = StringTable.J1xn0ktl0sW(375358) + Quoted(StringTable.J1xn0ktl0sW(375388) + rid.ToString()) + StringTable.J1xn0ktl0sW(375398) + Quoted(hyperlinkRelIndex) + StringTable.J1xn0ktl0sW(375420);
             }
 
-            bookmark.Append(StringTable.J1xn0ktl0sW(375480)).Append(wJ5LggbfEmx(obj.Name));
+            bookmark.Append(StringTable.J1xn0ktl0sW(375480)).Append(Quoted(obj.Name));
             if (obj.Hyperlink.Value != null && obj.Hyperlink.Value.Length > 0)
             {
                 if (obj.Hyperlink.Kind == HyperlinkKind.URL || obj.Hyperlink.Kind == HyperlinkKind.PageNumber || obj.Hyperlink.Kind == HyperlinkKind.Bookmark)
                 {
                     string link = obj.Hyperlink.Kind == HyperlinkKind.URL ? obj.Hyperlink.Value : StringTable.J1xn0ktl0sW(6190) + obj.Hyperlink.Value.Replace(StringTable.J1xn0ktl0sW(5690), "");
-                    bookmark.Append(string.Format(StringTable.J1xn0ktl0sW(375588), wJ5LggbfEmx(Converter.ToXml(link))));
+                    bookmark.Append(string.Format(StringTable.J1xn0ktl0sW(375588), Quoted(Converter.ToXml(link))));
                 }
             }
 
@@ -1455,7 +1455,7 @@ namespace WordDocxExport
                         StringFormat format = textObj.GetStringFormat(cache, 0);
                         if (textObj.TextRenderType == TextRenderType.HtmlParagraph)
                         {
-                            bookmark.Append(writeHtmlParagraphs(textObj.agBZ4kTT0h(graphics, 1f, 1f, textRect, format), obj.Hyperlink, obj.Bookmark, true).ToString());
+                            bookmark.Append(writeHtmlParagraphs(textObj.GetHtmlTextRenderer(graphics, 1f, 1f, textRect, format), obj.Hyperlink, obj.Bookmark, true).ToString());
                         }
                         else
                         {
@@ -1526,8 +1526,8 @@ namespace WordDocxExport
             int rid = 20 + ++hyperlinkRelIndex;
             string extension = StringTable.J1xn0ktl0sW(34562);
             ImagePart part = new ImagePart(prefix + hyperlinkRelIndex.ToString() + StringTable.J1xn0ktl0sW(6184) + extension);
-            part.iqmLPuohOJ8(obj, export, false);
-            FXFLguingkj(rid, part);
+            part.RenderObject(obj, export, false);
+            AddRelation(rid, part);
 
             if (obj.Bookmark != null && obj.Bookmark != "")
             {
@@ -1536,7 +1536,7 @@ namespace WordDocxExport
                 bookmark.Append(string.Format(StringTable.J1xn0ktl0sW(362420), hyperlinkRelIndex));
             }
 
-            string pictureXml = StringTable.J1xn0ktl0sW(375358) + wJ5LggbfEmx(StringTable.J1xn0ktl0sW(375388) + rid.ToString()) + StringTable.J1xn0ktl0sW(375398) + ByDLgo7A8Wp(hyperlinkRelIndex) + StringTable.J1xn0ktl0sW(375420);
+            string pictureXml = StringTable.J1xn0ktl0sW(375358) + Quoted(StringTable.J1xn0ktl0sW(375388) + rid.ToString()) + StringTable.J1xn0ktl0sW(375398) + Quoted(hyperlinkRelIndex) + StringTable.J1xn0ktl0sW(375420);
 
             writeFrame(obj, pictureXml);
             return part;
@@ -1593,11 +1593,11 @@ namespace WordDocxExport
             }
             if (endcap != null)
             {
-                bookmark.AppendLine(StringTable.J1xn0ktl0sW(377000) + wJ5LggbfEmx(endcap) + StringTable.J1xn0ktl0sW(47962));
+                bookmark.AppendLine(StringTable.J1xn0ktl0sW(377000) + Quoted(endcap) + StringTable.J1xn0ktl0sW(47962));
             }
             if (startcap != null)
             {
-                bookmark.AppendLine(StringTable.J1xn0ktl0sW(377042) + wJ5LggbfEmx(startcap) + StringTable.J1xn0ktl0sW(47962));
+                bookmark.AppendLine(StringTable.J1xn0ktl0sW(377042) + Quoted(startcap) + StringTable.J1xn0ktl0sW(47962));
             }
             bookmark.AppendLine(StringTable.J1xn0ktl0sW(377088));
         }
@@ -1690,19 +1690,19 @@ namespace WordDocxExport
         internal void ExportDocument(Word2007Export wordExport)
         {
             System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(323004));
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(367830));
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(369010));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(323004));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(367830));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(369010));
             writeBodyStart(memoryStream);
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(328888));
-            ExportUtils.WPqLne0KZ6D(memoryStream, bookmark.ToString());
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(329368));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(328888));
+            ExportUtils.WriteLine(memoryStream, bookmark.ToString());
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(329368));
             writeFinalSection(wordExport, memoryStream);
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(369224));
-            ExportUtils.WPqLne0KZ6D(memoryStream, StringTable.J1xn0ktl0sW(369246));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(369224));
+            ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(369246));
             memoryStream.Position = 0;
-            wordExport.UjHLgV6X7cQ().AddStream(ExportUtils.ajuLTnTckpr(FileName), memoryStream);
-            J1ZLgDagcrr(wordExport);
+            wordExport.GetZipArchive().AddStream(ExportUtils.NormalizeZipPath(FileName), memoryStream);
+            CreateRelationForPage(wordExport);
         }
 
         internal struct PageSetup

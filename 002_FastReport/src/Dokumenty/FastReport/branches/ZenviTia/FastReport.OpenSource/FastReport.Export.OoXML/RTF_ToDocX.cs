@@ -21,18 +21,18 @@ namespace FastReport.Export.OoXML
 
     private string Px2IntTwips(long value)
     {
-      return "<w:ind w:left=\"" + value.ToString() + "\"";
+      return value.ToString();
     }
 
     private string Out2XmlString(string value)
     {
-      return "<w:" + value + " w:val=\"";
+      return Convert2wmlString(value);
     }
 
     // Convert RGB color into string
     private string RGB2Str (Color c)
     {
-      return "<w:color w:val=\"" + ExportUtils.HexEncode (c.R) + ExportUtils.HexEncode (c.G) + ExportUtils.HexEncode (c.B) + "\"";
+      return ExportUtils.HexEncode (c.R) + ExportUtils.HexEncode (c.G) + ExportUtils.HexEncode (c.B);
     }
     
     private string Convert2wmlString(string input)
@@ -110,7 +110,7 @@ namespace FastReport.Export.OoXML
       sb.Append("<w:rPr>" +
                "<w:rFonts w:ascii=\"" + Out2XmlString(ff) + "\"" + 
                " w:hAnsi=\"" + Out2XmlString(ff) + "\"" +
-               " w:cstheme=\"" + Out2XmlString(ff) + "\"/>");
+               " w:cs=\"" + Out2XmlString(ff) + "\"/>");
       if (run.format.bold)
         sb.Append("<w:b/>");
       if (run.format.italic)
@@ -147,7 +147,7 @@ namespace FastReport.Export.OoXML
           break;
       }
       
-      sb.Append("<w:pPr>").Append(Out2XmlString(align)).Append("\"/>");
+      sb.Append("<w:pPr><w:jc w:val=\"").Append(Out2XmlString(align)).Append("\"/>");
 
       if (paragraph.format.first_line_indent > 0)
       {
@@ -157,17 +157,16 @@ namespace FastReport.Export.OoXML
       var space_before = paragraph.format.space_before + pading.Top;
       var space_after = paragraph.format.space_after + pading.Bottom;
 
-      sb.Append("<w:spacing ");
+      sb.Append("<w:spacing");
       if (space_before != 0)
       {
-        sb.Append("w:before=\"").Append(Px2IntTwips(space_before));
+        sb.Append(" w:before=\"").Append(Px2IntTwips(space_before)).Append("\"");
         pading.Y = 0;
       }
       if (space_after != 0)
       {
-        sb.Append("\"").Append(" w:after=\"").Append(Px2IntTwips(space_after));
+        sb.Append(" w:after=\"").Append(Px2IntTwips(space_after)).Append("\"");
       }
-      sb.Append("\"");
 
       int line_space;
       if (paragraph.format.line_spacing != 0)
@@ -178,27 +177,27 @@ namespace FastReport.Export.OoXML
       switch (paragraph.format.lnspcmult)
       {
         case RichTextParser.ParagraphFormat.LnSpcMult.Exactly:
-          sb.Append(Px2IntTwips(line_space));
-          sb.Append("\" w:lineRule=\"exact");
+          sb.Append(" w:line=\"").Append(Px2IntTwips(line_space));
+          sb.Append("\" w:lineRule=\"exact\"");
           break;
         case RichTextParser.ParagraphFormat.LnSpcMult.Multiply:
-          sb.Append(Px2IntTwips(line_space));
-          sb.Append("\" w:lineRule=\"auto");
+          sb.Append(" w:line=\"").Append(Px2IntTwips(line_space));
+          sb.Append("\" w:lineRule=\"auto\"");
           break;
       }
-      sb.Append("\"/>");
+      sb.Append("/>");
       if ((pading.Right + pading.Left) != 0)
       {
-        sb.Append("<w:ind ");
+        sb.Append("<w:ind");
         if (pading.Right != 0)
         {
-          sb.Append("w:right =\"" + Px2IntTwips(pading.Right));
+          sb.Append(" w:right=\"" + Px2IntTwips(pading.Right) + "\"");
         }
         if (pading.Left != 0)
         {
-          sb.Append("\"  w:left =\"" + Px2IntTwips(pading.Left));
+          sb.Append(" w:left=\"" + Px2IntTwips(pading.Left) + "\"");
         }
-        sb.Append("\"/>");
+        sb.Append("/>");
       }
       sb.Append("</w:pPr>");
 
@@ -243,7 +242,7 @@ namespace FastReport.Export.OoXML
     private void docxTableRow(StringBuilder sb, RichTextParser.TableRow row)
     {
       sb.Append("<w:tr>");
-      sb.Append("<w:trPr>").Append("<w:trHeight w:val=\"").Append(Px2IntTwips(row.height)).Append("\" w:hRule=\"atleast\"/>");
+      sb.Append("<w:trPr>").Append("<w:trHeight w:val=\"").Append(Px2IntTwips(row.height)).Append("\" w:hRule=\"atLeast\"/></w:trPr>");
 
       foreach (RichTextParser.RichObjectSequence cell in row.cells)
       {
