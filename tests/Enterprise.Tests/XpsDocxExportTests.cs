@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using FastReport;
 using FastReport.Export.OoXML;
@@ -112,10 +113,49 @@ namespace Enterprise.Tests
                 texts = string.Join(" ", layers.Descendants(w + "t").Select(t => t.Value));
                 Assert.Contains("Sales, page 2 of 2", texts);
                 Assert.Contains("bold", texts);
+
+                // the paragraphs layout: the cells' texts as paragraphs, a section for each page
+                XElement paragraphs = DocxParts(new Word2007Export() { ParagraphBased = true }, report)[1].Root.Element(w + "body");
+                Assert.Empty(paragraphs.Elements(w + "tbl"));
+                Assert.Equal(report.PreparedPages.Count, paragraphs.Descendants(w + "sectPr").Count());
+                Assert.Contains("Cell B2", string.Join(" ", paragraphs.Descendants(w + "t").Select(t => t.Value)));
             }
             finally
             {
                 File.Delete(csv);
+            }
+        }
+    
+        [Fact]
+        public void Preview_ExportMenuOffersXpsAndDocxWithOptionsForms()
+        {
+            using (FastReport.Preview.PreviewControl preview = new FastReport.Preview.PreviewControl())
+            {
+                preview.ExportMenu.ShowDropDown();
+                string[] items = preview.ExportMenu.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+                Assert.Contains("XPS file (*.xps)", items);
+                Assert.Contains("Microsoft Word 2007 file (*.docx)", items);
+            }
+            Word2007Export export = new Word2007Export();
+            using (FastReport.Forms.Word2007ExportForm form = new FastReport.Forms.Word2007ExportForm())
+            {
+                form.Init(export);
+                form.Show();
+                ((RadioButton)Controls(form).First(c => c is RadioButton && c.Text == "Frames")).Checked = true;
+                ((Button)form.AcceptButton).PerformClick();
+                form.Close();
+            }
+            Assert.False(export.MatrixBased);
+            Assert.False(export.ParagraphBased);
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in Controls(c))
+                    yield return child;
             }
         }
     }
