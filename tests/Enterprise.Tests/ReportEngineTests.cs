@@ -34,6 +34,8 @@ namespace Enterprise.Tests
             report.Pages.Add(page);
             page.PageHeader = new PageHeaderBand() { Name = "PageHeader1", Height = 20 };
             page.PageHeader.Objects.Add(new TextObject() { Name = "Head", Width = 300, Height = 20, Text = "Sales, page [Page#] of [TotalPages#]" });
+            page.PageFooter = new PageFooterBand() { Name = "PageFooter1", Height = 20 };
+            page.PageFooter.Objects.Add(new TextObject() { Name = "Foot", Width = 300, Height = 20, Text = "[PageN]" });
             GroupHeaderBand region = new GroupHeaderBand() { Name = "GroupRegion", Height = 20, Condition = "[Sales.Region]" };
             region.Objects.Add(new TextObject() { Name = "RegionText", Width = 200, Height = 20, Text = "Region [Sales.Region]" });
             GroupHeaderBand city = new GroupHeaderBand() { Name = "GroupCity", Height = 20, Condition = "[Sales.City]" };
@@ -77,7 +79,7 @@ namespace Enterprise.Tests
                 Assert.Equal(new[] {
                     "Sales, page 1 of 1",
                     "Region East", "City Oslo", "1. Bob: 5", "2. Eve: 1", "Total 6",
-                    "Region West", "City Lyon", "1. Ann: 10", "2. Dan: 3", "City Nice", "1. Cid: 7", "Total 20" },
+                    "Region West", "City Lyon", "1. Ann: 10", "2. Dan: 3", "City Nice", "1. Cid: 7", "Total 20", "Page 1" },
                     Texts(report.PreparedPages.GetPage(0)).ToArray());
                 // bands are stacked one under the other
                 ReportPage page = report.PreparedPages.GetPage(0);
@@ -102,10 +104,12 @@ namespace Enterprise.Tests
                 List<string> second = Texts(report.PreparedPages.GetPage(1));
                 Assert.Equal("Sales, page 2 of 2", second[0]);
                 Assert.Contains("Total 60", second);
-                // nothing runs past the printable area of the first page
+                Assert.Equal("Page 2", second[second.Count - 1]);
+                // the page footer sits at the bottom of the printable area; the data bands stop above it
                 ReportPage first = report.PreparedPages.GetPage(0);
-                BandBase last = first.Bands[first.Bands.Count - 1];
-                Assert.True(last.Bottom <= first.Height);
+                BandBase footer = first.Bands[first.Bands.Count - 1];
+                Assert.Equal(first.Height - 20, footer.Top, 2);
+                Assert.True(first.Bands[first.Bands.Count - 2].Bottom <= footer.Top);
             }
             finally
             {
@@ -142,6 +146,41 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Prepare_PrintsChildOverlayAndSubreportBands()
+        {
+            string csv = TempFile(".csv");
+            try
+            {
+                Report report = SalesReport(csv, 0);
+                ReportPage page = (ReportPage)report.Pages[0];
+                page.Bands.Clear();
+                page.ReportTitle = new ReportTitleBand() { Name = "Title", Height = 20 };
+                page.ReportTitle.Child = new ChildBand() { Name = "TitleChild", Height = 20 };
+                page.ReportTitle.Child.Objects.Add(new TextObject() { Name = "ChildText", Width = 100, Height = 20, Text = "child" });
+                page.Overlay = new OverlayBand() { Name = "Overlay1", Height = 20 };
+                page.Overlay.Objects.Add(new TextObject() { Name = "OverlayText", Width = 100, Height = 20, Text = "overlay [SubCount]" });
+                ReportPage sub = new ReportPage() { Name = "Page2" };
+                report.Pages.Add(sub);
+                DataBand subData = new DataBand() { Name = "SubData", Height = 20, DataSource = report.GetDataSource("Sales"), Filter = "[Sales.Region] == \"East\"" };
+                subData.Objects.Add(new TextObject() { Name = "SubText", Width = 100, Height = 20, Text = "[Sales.Name]" });
+                sub.Bands.Add(subData);
+                report.Dictionary.Totals.Add(new Total() { Name = "SubCount", TotalType = TotalType.Count, Evaluator = subData });
+                page.ReportSummary = new ReportSummaryBand() { Name = "Summary", Height = 20 };
+                page.ReportSummary.Objects.Add(new SubreportObject() { Name = "Subreport1", Left = 50, Width = 100, Height = 20, ReportPage = sub });
+                report.Prepare();
+                Assert.Equal(1, report.PreparedPages.Count);
+                ReportPage prepared = report.PreparedPages.GetPage(0);
+                Assert.Equal(new[] { "child", "Sales, page 1 of 1", "Bob", "Eve", "Page 1", "overlay 2" }, Texts(prepared).ToArray());
+                BandBase bob = prepared.Bands[4];
+                Assert.Equal(new System.Drawing.PointF(50, 60), new System.Drawing.PointF(bob.Left, bob.Top));
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
+
+        [Fact]
         public void SavePrepared_LoadPrepared_RoundTrip()
         {
             string csv = TempFile(".csv");
@@ -155,7 +194,7 @@ namespace Enterprise.Tests
                 loaded.LoadPrepared(fpx);
                 Assert.Equal(2, loaded.PreparedPages.Count);
                 Assert.Equal(Texts(report.PreparedPages.GetPage(1)), Texts(loaded.PreparedPages.GetPage(1)));
-                Assert.IsType<GroupFooterBand>(loaded.PreparedPages.GetPage(1).Bands[loaded.PreparedPages.GetPage(1).Bands.Count - 1]);
+                Assert.IsType<GroupFooterBand>(loaded.PreparedPages.GetPage(1).Bands[loaded.PreparedPages.GetPage(1).Bands.Count - 2]);
             }
             finally
             {
