@@ -131,7 +131,6 @@ namespace Enterprise.Tests
         {
             using (FastReport.Preview.PreviewControl preview = new FastReport.Preview.PreviewControl())
             {
-                preview.ExportMenu.ShowDropDown();
                 string[] items = preview.ExportMenu.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
                 Assert.Contains("XPS file (*.xps)", items);
                 Assert.Contains("Microsoft Word 2007 file (*.docx)", items);
