@@ -136,7 +136,7 @@ namespace XpsExport2
             unicode = " UnicodeString=\"" + font.EncodeCharCodes(text) + "\"";
 
             if (xPSExport.humanReadable)
-                {
+            {
                 humanReadable = " xml:space=\"preserve\" UnicodeString=" + Quoted(StringForXML(text));
                 unicode = "";
             }
