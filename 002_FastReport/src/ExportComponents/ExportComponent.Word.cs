@@ -17,7 +17,7 @@ namespace ExportComponents
         /// </summary>
         public bool IsRichText
         {
-            get { return source is RichObject && PictureStream == null; }
+            get { return source is RichObject; }
         }
 
         /// <summary>

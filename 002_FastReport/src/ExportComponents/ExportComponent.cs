@@ -170,7 +170,7 @@ namespace ExportComponents
             }
             else if (obj is RichObject && ((RichObject)obj).ConvertRichText)
                 Text = ((RichObject)obj).Text;
-            else if ((!(obj is TextObjectBase) || obj is RichObject) && obj.Width >= 1 && obj.Height >= 1)
+            else if (!(obj is TextObjectBase) && obj.Width >= 1 && obj.Height >= 1)
             {
                 using (Bitmap bmp = new Bitmap((int)Math.Ceiling(obj.Width), (int)Math.Ceiling(obj.Height)))
                 {
