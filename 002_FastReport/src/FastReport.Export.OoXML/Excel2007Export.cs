@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
+using ZipArchive = System.IO.Compression.ZipArchive;
 using System.Security;
 using System.Text;
 using ExportComponents;
