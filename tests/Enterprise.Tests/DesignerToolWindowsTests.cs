@@ -1,7 +1,11 @@
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FastReport;
+using FastReport.Controls;
+using FastReport.Data;
 using FastReport.Design;
 using FastReport.Design.ToolWindows;
 using Xunit;
@@ -56,6 +60,98 @@ namespace Enterprise.Tests
             Assert.Equal("LocalizedPropertyDescriptor", item.PropertyDescriptor.GetType().Name);
             item.PropertyDescriptor.SetValue(text, "Hello");
             Assert.Equal("Hello", text.Text);
+        }
+
+        private static T Get<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void EditLabel(TreeView tree, TreeNode node, string label)
+        {
+            tree.SelectedNode = node;
+            typeof(TreeView).GetMethod("OnAfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(tree, new object[] { new NodeLabelEditEventArgs(node, label) });
+        }
+
+        private static TreeNode FindNode(TreeNodeCollection nodes, object tag)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Tag == tag)
+                    return node;
+                TreeNode found = FindNode(node.Nodes, tag);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void ReportTree_RenamesAnObject()
+        {
+            Designer designer = CreateDesigner(out Report report, out TextObject text);
+            ReportTreeWindow window = designer.ReportTreeWindow;
+            window.UpdateContent();
+            TreeView tree = window.Controls.OfType<TreeView>().First();
+            EditLabel(tree, FindNode(tree.Nodes, text), "Title");
+            Assert.Equal("Title", text.Name);
+            Assert.Same(text, report.FindObject("Title"));
+            Assert.True(designer.Modified);
+        }
+
+        [Fact]
+        public void Dictionary_AddsParameterAndDataSourceColumn()
+        {
+            Designer designer = CreateDesigner(out Report report, out TextObject text);
+            DictionaryWindow window = designer.GetDictionaryWindow();
+            window.UpdateContent();
+            TreeView tree = window.Controls.OfType<TreeView>().First();
+            Get<ContextMenuItem>(window, "menuNewItemParameter").PerformClick();
+            Parameter parameter = report.Dictionary.Parameters[0];
+            Assert.Equal("Parameter", parameter.Name);
+            Assert.Same(parameter, tree.SelectedNode.Tag);
+            EditLabel(tree, tree.SelectedNode, "MinTotal");
+            Assert.Equal("MinTotal", parameter.Name);
+
+            string csv = Path.Combine(Path.GetTempPath(), "G1TCustomers.csv");
+            File.WriteAllText(csv, "Id;Name\r\n1;Ann\r\n");
+            CsvDataConnection connection = new CsvDataConnection();
+            connection.Name = "Connection";
+            CsvConnectionStringBuilder builder = new CsvConnectionStringBuilder();
+            builder.CsvFile = csv;
+            builder.Separator = ";";
+            builder.FieldNamesInFirstString = true;
+            connection.ConnectionString = builder.ConnectionString;
+            report.Dictionary.Connections.Add(connection);
+            connection.CreateAllTables();
+            designer.SetModified(null, "AddData");
+            TableDataSource table = (TableDataSource)connection.Tables[0];
+            tree.SelectedNode = FindNode(tree.Nodes, table);
+            Assert.NotNull(tree.SelectedNode);
+            Get<ContextMenuItem>(window, "menuNewItemColumn").PerformClick();
+            Column column = table.Columns[table.Columns.Count - 1];
+            Assert.True(column.Calculated);
+            Assert.Same(column, tree.SelectedNode.Tag);
+            File.Delete(csv);
+        }
+
+        [Fact]
+        public void MessagesWindow_ListsValidationErrorsAndWarnings()
+        {
+            Designer designer = CreateDesigner(out Report report, out TextObject text);
+            MessagesWindow window = designer.MessagesWindow;
+            TextObject second = new TextObject();
+            second.Name = "Text1";
+            second.Width = second.Height = 10;
+            text.Parent.AddChild(second);
+            text.Width = 0;
+            designer.cmdReportValidation.Invoke();
+            ListView list = window.Controls.OfType<ListView>().First();
+            Assert.True(window.Visible);
+            Assert.Equal(new[] { ". Duplicate name: Text1", ". The object Text1 has no size." }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+            Get<ToolbarButton>(window, "showWarningsButton").PerformClick();
+            Assert.Equal(". Duplicate name: Text1", list.Items.Cast<ListViewItem>().Single().Text);
         }
     }
 }

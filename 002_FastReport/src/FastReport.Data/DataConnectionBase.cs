@@ -36,6 +36,7 @@ namespace FastReport.Data
         /// Gets the data read through the connection.
         /// </summary>
         [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public DataSet DataSet
         {
             get

@@ -414,18 +414,20 @@ namespace FastReport.Design
         private void ValidateReport()
         {
             ValidationMessages.Clear();
+            MessagesWindow.ClearMessages();
             List<string> names = new List<string>();
             foreach (Base obj in report.AllObjects)
             {
                 if (String.IsNullOrEmpty(obj.Name))
                     continue;
                 if (names.Contains(obj.Name))
-                    ValidationMessages.Add(String.Format(Res.Get("Messages,Validator,DuplicateName"), obj.Name));
+                    AddValidationMessage(String.Format(Res.Get("Messages,Validator,DuplicateName"), obj.Name), obj.Name, true);
                 names.Add(obj.Name);
                 ComponentBase c = obj as ComponentBase;
                 if (c is ReportComponentBase && !(c is BandBase) && !(c is LineObject) && (c.Width <= 0 || c.Height <= 0))
-                    ValidationMessages.Add(String.Format(Res.Get("Messages,Validator,ZeroSize"), obj.Name));
+                    AddValidationMessage(String.Format(Res.Get("Messages,Validator,ZeroSize"), obj.Name), obj.Name, false);
             }
+            MessagesWindow.Show();
             UpdatePlugins(null);
         }
 

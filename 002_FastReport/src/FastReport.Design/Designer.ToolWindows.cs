@@ -55,6 +55,12 @@ namespace FastReport.Design
             return dictionaryWindow;
         }
 
+        private void AddValidationMessage(string text, string objName, bool isError)
+        {
+            ValidationMessages.Add(text);
+            MessagesWindow.AddMessage(text, objName, isError);
+        }
+
         /// <summary>
         /// Creates the tool windows, once: the data and report tree tabs over the properties at the right,
         /// the messages (hidden until asked for) under the page; they become plugins.
