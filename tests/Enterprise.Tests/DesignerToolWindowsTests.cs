@@ -1,4 +1,7 @@
+using System;
+using System.Collections;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -6,7 +9,10 @@ using System.Windows.Forms;
 using FastReport;
 using FastReport.Controls;
 using FastReport.Data;
+using FastReport.Utils;
+using DesignerHosting;
 using FastReport.Design;
+using FastReport.Design.StandardDesigner;
 using FastReport.Design.ToolWindows;
 using Xunit;
 
@@ -30,6 +36,17 @@ namespace Enterprise.Tests
             designer.Report = report;
             designer.InitToolWindows();
             return designer;
+        }
+
+        private static T FindControl<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c as T ?? FindControl<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         private static GridItem FindItem(GridItem item, string label)
@@ -152,6 +169,35 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { ". Duplicate name: Text1", ". The object Text1 has no size." }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
             Get<ToolbarButton>(window, "showWarningsButton").PerformClick();
             Assert.Equal(". Duplicate name: Text1", list.Items.Cast<ListViewItem>().Single().Text);
+        }
+
+        [Fact]
+        public void Dictionary_ColumnDroppedOnABandBecomesAText()
+        {
+            Config.Folder = Path.GetTempPath();
+            Report report = new Report();
+            using (DesignerForm form = new DesignerForm())
+            {
+                form.Designer.Report = report;
+                form.Show();
+                Application.DoEvents();
+                DataBand band = report.AllObjects.OfType<DataBand>().First();
+                Column column = new Column();
+                column.Name = "Name";
+                IList dragged = (IList)typeof(DictionaryWindow).GetField("draggedItems", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                dragged.Clear();
+                dragged.Add(Activator.CreateInstance(typeof(DictionaryWindow.DraggedItem), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { column, "Customers.Name" }, null));
+                DesignerPage view = FindControl<DesignerPage>(form);
+                float zoom = form.Designer.ZoomDpi;
+                Point screen = view.PointToScreen(new Point(view.Offset.X + (int)(40 * zoom), view.Offset.Y + (int)((band.Top + 5) * zoom)));
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { new DragEventArgs(null, 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move) });
+                TextObject text = band.Objects.OfType<TextObject>().Single();
+                Assert.Equal("[Customers.Name]", text.Text);
+                Assert.Same(text, form.Designer.SelectedObjects[0]);
+                form.Designer.Modified = false;
+                form.Close();
+            }
         }
     }
 }

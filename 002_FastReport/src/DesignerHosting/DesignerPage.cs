@@ -13,7 +13,7 @@ namespace DesignerHosting
     /// <summary>
     /// The page view: paints the page's bands and objects and lets the mouse select, move, resize and insert them.
     /// </summary>
-    public class DesignerPage : Panel
+    public partial class DesignerPage : Panel
     {
         private const int Margin0 = 10;
         private readonly ActiveReportView view;
@@ -603,6 +603,7 @@ namespace DesignerHosting
             BackColor = SystemColors.AppWorkspace;
             SetStyle(ControlStyles.Selectable, true);
             TabStop = true;
+            AllowDrop = true;
         }
     }
 }

@@ -784,7 +784,8 @@ namespace FastReport.Design.ToolWindows
 
         private void tree_NodeMouseClick(object sender, MouseEventArgs e)
         {
-            menu.Show(tree, e.Location);
+            if (e.Button == MouseButtons.Right)
+                menu.Show(tree, e.Location);
         }
 
         private void tree_BeforeLabelEdit(object sender, NodeLabelEditEventArgs e)

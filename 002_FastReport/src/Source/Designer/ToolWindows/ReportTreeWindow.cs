@@ -100,6 +100,8 @@ namespace FastReport.Design.ToolWindows
 
         private void Tree_MouseUp(object sender, MouseEventArgs e)
         {
+            if (e.Button != MouseButtons.Right || Designer.SelectedObjects.Count == 0)
+                return;
             ContextMenuStrip cm = Designer.SelectedObjects[0].GetContextMenu();
             cm?.Show(tree, e.Location);
         }
