@@ -299,25 +299,6 @@ namespace FastReport.Design
             barManager = new DotNetBarManager();
             Controls.Add(barManager.ToolbarTopDockSite);
             InitToolWindows();
-            Panel toolWindows = new Panel();
-            toolWindows.Dock = DockStyle.Right;
-            toolWindows.Width = UIUtils.LogicalToDevice(this, 260);
-            foreach (IDesignerPlugin plugin in Plugins)
-            {
-                Control window = plugin as FastReport.Design.ToolWindows.ToolWindowBase;
-                if (window == null)
-                    continue;
-                window.Dock = window.GetType().Name == "MessagesWindow" ? DockStyle.Bottom : toolWindows.Controls.Count == 0 ? DockStyle.Fill : DockStyle.Top;
-                window.Height = UIUtils.LogicalToDevice(this, 200);
-                if (window.Dock == DockStyle.Bottom)
-                    Controls.Add(window);
-                else
-                    toolWindows.Controls.Add(window);
-            }
-            Splitter splitter = new Splitter();
-            splitter.Dock = DockStyle.Right;
-            Controls.Add(toolWindows);
-            Controls.Add(splitter);
         }
 
         /// <summary>
