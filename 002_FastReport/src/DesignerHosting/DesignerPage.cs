@@ -135,6 +135,14 @@ namespace DesignerHosting
             return DesignerEnvironment.DesignerSettings.SnapToGrid ? (float)Math.Round(value / size) * size : value;
         }
 
+        private static string ToUnits(float pixels)
+        {
+            PageUnits units = DesignerEnvironment.DesignerSettings.GridOptions.GetUnits();
+            float size = units == PageUnits.Millimeters ? Units.Millimeters : units == PageUnits.Centimeters ? Units.Centimeters :
+                units == PageUnits.Inches ? Units.Inches : Units.HundrethsOfInch;
+            return Converter.ToString(pixels / size, typeof(UnitDisplayFormat));
+        }
+
         private PointF ToPage(Point p)
         {
             float zoom = Designer.ZoomDpi;
@@ -282,6 +290,8 @@ namespace DesignerHosting
                 int h = FindHandleAt(p);
                 Cursor = Designer.InsertionObject != null ? Cursors.Cross : h == 0 || h == 4 ? Cursors.SizeNWSE : h == 2 || h == 6 ? Cursors.SizeNESW :
                     h == 1 || h == 5 ? Cursors.SizeNS : h == 3 || h == 7 ? Cursors.SizeWE : Cursors.Default;
+                ComponentBase c = Designer.SelectedObjects.Count == 1 ? Designer.SelectedObjects[0] as ComponentBase : null;
+                Designer.ShowStatus(ToUnits(p.X) + "; " + ToUnits(p.Y), c != null ? ToUnits(c.Width) + "; " + ToUnits(c.Height) : "", c != null ? c.Name : "", "");
                 return;
             }
             if (e.Button != MouseButtons.Left)
