@@ -298,6 +298,7 @@ namespace FastReport.Design
         {
             barManager = new DotNetBarManager();
             Controls.Add(barManager.ToolbarTopDockSite);
+            InitToolWindows();
         }
 
         /// <summary>
