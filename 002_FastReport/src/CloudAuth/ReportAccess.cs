@@ -1,3 +1,4 @@
+// Stands in for FastReportGuard.cs's CloudAuth.ReportAccess, which is left out of the build until its cloud pieces build.
 using System;
 using CloudDataSourceServices;
 using DataSourceConnectionRequests;
