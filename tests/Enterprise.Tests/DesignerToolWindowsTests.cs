@@ -77,6 +77,16 @@ namespace Enterprise.Tests
             Assert.Equal("LocalizedPropertyDescriptor", item.PropertyDescriptor.GetType().Name);
             item.PropertyDescriptor.SetValue(text, "Hello");
             Assert.Equal("Hello", text.Text);
+            Assert.Null(FindItem(root, "BeforePrintEvent"));
+
+            // the events tab lists the script handlers only
+            Get<ToolbarButton>(designer.PropertiesWindow, "eventsButton").PerformClick();
+            grid = designer.PropertiesWindow.Controls.OfType<PropertyGrid>().First(g => g.Visible);
+            root = grid.SelectedGridItem;
+            while (root.Parent != null)
+                root = root.Parent;
+            Assert.NotNull(FindItem(root, "BeforePrintEvent"));
+            Assert.Null(FindItem(root, "Text"));
         }
 
         private static T Get<T>(object owner, string field)
@@ -151,6 +161,10 @@ namespace Enterprise.Tests
             Assert.True(column.Calculated);
             Assert.Same(column, tree.SelectedNode.Tag);
             File.Delete(csv);
+
+            tree.SelectedNode = FindNode(tree.Nodes, parameter);
+            Get<ToolbarButton>(window, "cmdDelete").PerformClick();
+            Assert.Equal(0, report.Dictionary.Parameters.Count);
         }
 
         [Fact]
