@@ -193,6 +193,16 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ValidationButton_ListsTheFaultsInTheMessagesWindow()
+        {
+            Insert<TextObject>(10, 5).Width = 0;
+            Item<ButtonItem>("extraButtonAJ").PerformClick();
+            Assert.True(Designer.MessagesWindow.Visible);
+            ListView list = (ListView)Find(Designer.MessagesWindow, "MessageListView");
+            Assert.Contains("Text1", list.Items.Cast<ListViewItem>().Single().Text);
+        }
+
+        [Fact]
         public void ScriptTab_EditsTheReportScript()
         {
             TabStrip tabs = (TabStrip)Find(form, "TabStrip");

@@ -25,11 +25,6 @@ namespace FastReport.Design
             get { return pagesPanel != null ? pagesPanel.CurrentPage() : null; }
         }
 
-        /// <summary>
-        /// Gets the messages of the last report validation.
-        /// </summary>
-        [System.ComponentModel.Browsable(false)]
-        public List<string> ValidationMessages { get; } = new List<string>();
 
         /// <summary>
         /// Gets the recent files, newest first.
@@ -413,20 +408,20 @@ namespace FastReport.Design
 
         private void ValidateReport()
         {
-            ValidationMessages.Clear();
+            MessagesWindow.ClearMessages();
             List<string> names = new List<string>();
             foreach (Base obj in report.AllObjects)
             {
                 if (String.IsNullOrEmpty(obj.Name))
                     continue;
                 if (names.Contains(obj.Name))
-                    ValidationMessages.Add(String.Format(Res.Get("Messages,Validator,DuplicateName"), obj.Name));
+                    MessagesWindow.AddMessage(String.Format(Res.Get("Messages,Validator,DuplicateName"), obj.Name), obj.Name);
                 names.Add(obj.Name);
                 ComponentBase c = obj as ComponentBase;
                 if (c is ReportComponentBase && !(c is BandBase) && !(c is LineObject) && (c.Width <= 0 || c.Height <= 0))
-                    ValidationMessages.Add(String.Format(Res.Get("Messages,Validator,ZeroSize"), obj.Name));
+                    MessagesWindow.AddMessage(String.Format(Res.Get("Messages,Validator,ZeroSize"), obj.Name), obj.Name, false);
             }
-            UpdatePlugins(null);
+            MessagesWindow.Show();
         }
 
         private void ChooseData()
