@@ -203,6 +203,20 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ColumnDroppedFromTheDataWindow_BecomesATextOnTheBand()
+        {
+            Type collectionType = typeof(FastReport.Design.ToolWindows.DictionaryWindow.DraggedItemCollection);
+            var items = (FastReport.Design.ToolWindows.DictionaryWindow.DraggedItemCollection)Activator.CreateInstance(collectionType, true);
+            items.Add((FastReport.Design.ToolWindows.DictionaryWindow.DraggedItem)Activator.CreateInstance(
+                typeof(FastReport.Design.ToolWindows.DictionaryWindow.DraggedItem), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { null, "Orders.Name" }, null));
+            System.Drawing.Point screen = View.PointToScreen(new System.Drawing.Point(View.Offset.X + 20, View.Offset.Y + (int)Data.Top + 5));
+            DragEventArgs e = new DragEventArgs(new DataObject(items), 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(View, new object[] { e });
+            Assert.Equal("[Orders.Name]", Data.Objects.OfType<TextObject>().Single().Text);
+            Assert.True(Designer.cmdUndo.Enabled);
+        }
+
+        [Fact]
         public void ScriptTab_EditsTheReportScript()
         {
             TabStrip tabs = (TabStrip)Find(form, "TabStrip");

@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using FastReport;
 using FastReport.Design;
+using FastReport.Design.ToolWindows;
 using FastReport.DevComponents.DotNetBar;
 using FastReport.Utils;
 
@@ -409,6 +410,52 @@ namespace DesignerHosting
             }
         }
 
+        private DictionaryWindow.DraggedItemCollection GetDraggedItems(DragEventArgs e, out BandBase band, out PointF p)
+        {
+            p = ToPage(PointToClient(new Point(e.X, e.Y)));
+            band = IsLocked() ? null : FindBandAt(p.Y);
+            return band != null && e.Data.GetDataPresent(typeof(DictionaryWindow.DraggedItemCollection)) ?
+                (DictionaryWindow.DraggedItemCollection)e.Data.GetData(typeof(DictionaryWindow.DraggedItemCollection)) : null;
+        }
+
+        /// <inheritdoc/>
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            base.OnDragOver(e);
+            BandBase band;
+            PointF p;
+            e.Effect = GetDraggedItems(e, out band, out p) != null ? DragDropEffects.Move : DragDropEffects.None;
+        }
+
+        /// <summary>
+        /// Drops the data columns, parameters and totals dragged from the data window: a text object for each.
+        /// </summary>
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            base.OnDragDrop(e);
+            BandBase band;
+            PointF p;
+            DictionaryWindow.DraggedItemCollection items = GetDraggedItems(e, out band, out p);
+            if (items == null)
+                return;
+            Designer.SelectedObjects.Clear();
+            float left = Snap(Math.Max(0, p.X));
+            foreach (DictionaryWindow.DraggedItem item in items)
+            {
+                TextObject text = new TextObject();
+                text.Bounds = new RectangleF(left, Snap(Math.Max(0, p.Y - band.Top)), Units.Centimeters * 2.5f, Units.Centimeters * 0.5f);
+                text.Parent = band;
+                text.CreateUniqueName();
+                text.Text = "[" + item.text + "]";
+                Designer.SelectedObjects.Add(text);
+                left += text.Width;
+            }
+            band.FixHeight();
+            Designer.SetModified(view, "Insert");
+            Designer.SelectionChanged(null);
+            UpdateLayout();
+        }
+
         /// <inheritdoc/>
         protected override bool IsInputKey(Keys keyData)
         {
@@ -573,6 +620,7 @@ namespace DesignerHosting
             DoubleBuffered = true;
             BackColor = SystemColors.AppWorkspace;
             SetStyle(ControlStyles.Selectable, true);
+            AllowDrop = true;
             TabStop = true;
         }
     }
