@@ -143,6 +143,13 @@ namespace Enterprise.Tests
             loaded.Load(file);
             Assert.Equal("Hello", loaded.AllObjects.OfType<TextObject>().Single().Text);
             Assert.Equal(4, loaded.AllObjects.OfType<BandBase>().Count());
+
+            // reopened in the designer, the unsaved insert is gone
+            Insert<TextObject>(200, 5);
+            Designer.Modified = false;
+            Designer.cmdOpen.LoadFile(file, true);
+            Assert.Equal("Hello", report.AllObjects.OfType<TextObject>().Single().Text);
+            Assert.Same(report.Pages[0], Designer.ActivePage);
         }
 
         [Fact]
