@@ -143,6 +143,13 @@ namespace Enterprise.Tests
             loaded.Load(file);
             Assert.Equal("Hello", loaded.AllObjects.OfType<TextObject>().Single().Text);
             Assert.Equal(4, loaded.AllObjects.OfType<BandBase>().Count());
+
+            // reopened in the designer, the unsaved insert is gone
+            Insert<TextObject>(200, 5);
+            Designer.Modified = false;
+            Designer.cmdOpen.LoadFile(file, true);
+            Assert.Equal("Hello", report.AllObjects.OfType<TextObject>().Single().Text);
+            Assert.Same(report.Pages[0], Designer.ActivePage);
         }
 
         [Fact]
@@ -190,6 +197,30 @@ namespace Enterprise.Tests
                 .Invoke(View, new object[] { new MouseEventArgs(MouseButtons.Left, 2, View.Offset.X + (int)text.Left + 5, View.Offset.Y + (int)(Data.Top + text.Top) + 5, 0) });
             Assert.Equal("Edited", text.Text);
             Assert.True(Designer.Modified);
+        }
+
+        [Fact]
+        public void ValidationButton_ListsTheFaultsInTheMessagesWindow()
+        {
+            Insert<TextObject>(10, 5).Width = 0;
+            Item<ButtonItem>("extraButtonAJ").PerformClick();
+            Assert.True(Designer.MessagesWindow.Visible);
+            ListView list = (ListView)Find(Designer.MessagesWindow, "MessageListView");
+            Assert.Contains("Text1", list.Items.Cast<ListViewItem>().Single().Text);
+        }
+
+        [Fact]
+        public void ColumnDroppedFromTheDataWindow_BecomesATextOnTheBand()
+        {
+            Type collectionType = typeof(FastReport.Design.ToolWindows.DictionaryWindow.DraggedItemCollection);
+            var items = (FastReport.Design.ToolWindows.DictionaryWindow.DraggedItemCollection)Activator.CreateInstance(collectionType, true);
+            items.Add((FastReport.Design.ToolWindows.DictionaryWindow.DraggedItem)Activator.CreateInstance(
+                typeof(FastReport.Design.ToolWindows.DictionaryWindow.DraggedItem), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { null, "Orders.Name" }, null));
+            System.Drawing.Point screen = View.PointToScreen(new System.Drawing.Point(View.Offset.X + 20, View.Offset.Y + (int)Data.Top + 5));
+            DragEventArgs e = new DragEventArgs(new DataObject(items), 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(View, new object[] { e });
+            Assert.Equal("[Orders.Name]", Data.Objects.OfType<TextObject>().Single().Text);
+            Assert.True(Designer.cmdUndo.Enabled);
         }
 
         [Fact]

@@ -25,11 +25,6 @@ namespace FastReport.Design
             get { return pagesPanel != null ? pagesPanel.CurrentPage() : null; }
         }
 
-        /// <summary>
-        /// Gets the messages of the last report validation.
-        /// </summary>
-        [System.ComponentModel.Browsable(false)]
-        public List<string> ValidationMessages { get; } = new List<string>();
 
         /// <summary>
         /// Gets the recent files, newest first.
@@ -413,7 +408,6 @@ namespace FastReport.Design
 
         private void ValidateReport()
         {
-            ValidationMessages.Clear();
             MessagesWindow.ClearMessages();
             List<string> names = new List<string>();
             foreach (Base obj in report.AllObjects)
@@ -421,14 +415,13 @@ namespace FastReport.Design
                 if (String.IsNullOrEmpty(obj.Name))
                     continue;
                 if (names.Contains(obj.Name))
-                    AddValidationMessage(String.Format(Res.Get("Messages,Validator,DuplicateName"), obj.Name), obj.Name, true);
+                    MessagesWindow.AddMessage(String.Format(Res.Get("Messages,Validator,DuplicateName"), obj.Name), obj.Name);
                 names.Add(obj.Name);
                 ComponentBase c = obj as ComponentBase;
                 if (c is ReportComponentBase && !(c is BandBase) && !(c is LineObject) && (c.Width <= 0 || c.Height <= 0))
-                    AddValidationMessage(String.Format(Res.Get("Messages,Validator,ZeroSize"), obj.Name), obj.Name, false);
+                    MessagesWindow.AddMessage(String.Format(Res.Get("Messages,Validator,ZeroSize"), obj.Name), obj.Name, false);
             }
             MessagesWindow.Show();
-            UpdatePlugins(null);
         }
 
         private void ChooseData()
