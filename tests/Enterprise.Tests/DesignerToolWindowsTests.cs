@@ -148,6 +148,13 @@ namespace Enterprise.Tests
             tree.SelectedNode = FindNode(tree.Nodes, parameter);
             Get<ToolbarButton>(window, "cmdDelete").PerformClick();
             Assert.Equal(0, report.Dictionary.Parameters.Count);
+
+            // a function shows its signature under the tree
+            MethodInfo function = FastReport.Utils.RegisteredObjects.Functions.First(m => m.Name == "ToRoman");
+            tree.SelectedNode = FindNode(tree.Nodes, function);
+            Panel help = Get<Panel>(window, "helpPanel");
+            Assert.StartsWith("string ToRoman(object value)<br><br>", help.Controls[0].Text);
+            Assert.Contains("<b>value</b>", help.Controls[0].Text);
         }
 
         [Fact]
