@@ -149,6 +149,22 @@ namespace Enterprise.Tests
             Get<ToolbarButton>(window, "cmdDelete").PerformClick();
             Assert.Equal(0, report.Dictionary.Parameters.Count);
 
+            // a new total, its editor closed by OK
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form editor = Application.OpenForms.OfType<FastReport.Forms.TotalEditorDialog>().FirstOrDefault();
+                if (editor == null)
+                    return;
+                timer.Dispose();
+                ((Button)editor.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            Get<ContextMenuItem>(window, "menuNewItemTotal").PerformClick();
+            Assert.Equal("Total", report.Dictionary.Totals[0].Name);
+            Assert.Same(report.Dictionary.Totals[0], tree.SelectedNode.Tag);
+
             // a function shows its signature under the tree
             MethodInfo function = FastReport.Utils.RegisteredObjects.Functions.First(m => m.Name == "ToRoman");
             tree.SelectedNode = FindNode(tree.Nodes, function);
