@@ -11,6 +11,8 @@ namespace DesignTimeHost {
 	public static class Program {
 		[STAThread]
 		static int Main(string[] args) {
+			if(args.Length > 0 && args[0] == "--appearances")
+				return AppearancesDemo.Run();
 			if(args.Length == 0 || !Directory.Exists(args[0]) || Directory.GetFiles(args[0], "*.csproj").Length == 0) {
 				Console.Error.WriteLine("usage: DesignTimeHost <folder with a .csproj> [--legacy]");
 				return 1;
@@ -18,7 +20,9 @@ namespace DesignTimeHost {
 			Application.EnableVisualStyles();
 			WindowsFormsSynchronizationContext.AutoInstall = false;
 			using(var surface = CreateSurface(args[0], new DesignerUIService())) {
-				if(Array.IndexOf(args, "--legacy") > 0) {
+				if(Array.IndexOf(args, "--components") > 0)
+					Application.Run(ComponentsWindow.Create(surface));
+				else if(Array.IndexOf(args, "--legacy") > 0) {
 					var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 					new LegacyProjectSettingsHelper(host.CreateComponent(typeof(Component))).Check(true);
 				} else {
@@ -31,6 +35,8 @@ namespace DesignTimeHost {
 			var services = new ServiceContainer();
 			services.AddService(typeof(EnvDTE.Project), new FolderProject(projectFolder));
 			services.AddService(typeof(IUIService), uiService);
+			services.AddService(typeof(IReferenceService), new ResXReferenceService(projectFolder));
+			services.AddService(typeof(Microsoft.VisualStudio.Shell.Interop.SVSMDCodeDomProvider), new CodeDomProviderService());
 			var surface = new DesignSurface(services);
 			surface.BeginLoad(typeof(Form));
 			return surface;

@@ -242,6 +242,17 @@ namespace FastReport
             return value is DBNull ? null : value;
         }
 
+        /// <summary>
+        /// Makes the row the current row of the data source for expressions (objects that read a data source themselves, such as the AdvMatrix).
+        /// </summary>
+        internal void SetCurrentRow(DataSourceBase ds, DataRow row)
+        {
+            if (row == null)
+                currentRows.Remove(ds);
+            else
+                currentRows[ds] = row;
+        }
+
         private DataSourceBase FindColumn(string complexName, out Column column)
         {
             column = null;
@@ -703,6 +714,8 @@ namespace FastReport
 
         private void RunPages()
         {
+            totalValues.Clear();
+            absRowNo = 0;
             foreach (PageBase page in Pages)
             {
                 ReportPage rp = page as ReportPage;
@@ -937,6 +950,7 @@ namespace FastReport
             {
                 AddBand(PrepareBand(band));
                 ResetTotals(band);
+                OutputBand(band.Child);
             }
         }
 
@@ -987,7 +1001,7 @@ namespace FastReport
                     if (!obj.Visible || obj is SubreportObject)
                         continue;
                     InvokeEvent(obj.BeforePrintEvent, new object[] { obj, EventArgs.Empty });
-                    ReportComponentBase copy = (ReportComponentBase)obj.Clone();
+                    ReportComponentBase copy = obj is AdvMatrix.AdvMatrixObject ? ((AdvMatrix.AdvMatrixObject)obj).GetResult() : (ReportComponentBase)obj.Clone();
                     copy.Name = obj.Name;
                     if (copy is TextObjectBase)
                         ((TextObjectBase)copy).Text = CalcText((TextObjectBase)obj);

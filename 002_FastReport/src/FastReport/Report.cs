@@ -59,6 +59,34 @@ namespace FastReport
         public string[] ReferencedAssemblies { get; set; }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the report is prepared in two passes.
+        /// </summary>
+        public bool DoublePass { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether prepared pages are cached in a file.
+        /// </summary>
+        public bool UseFileCache { get; set; }
+
+        /// <summary>
+        /// Gets or sets the report's alias.
+        /// </summary>
+        public string Alias { get; set; } = "";
+
+        /// <summary>
+        /// Adds an assembly to <see cref="ReferencedAssemblies"/> unless it is there.
+        /// </summary>
+        public void AddReferencedAssembly(string assembly)
+        {
+            if (Array.IndexOf(ReferencedAssemblies, assembly) >= 0)
+                return;
+            string[] list = ReferencedAssemblies;
+            Array.Resize(ref list, list.Length + 1);
+            list[list.Length - 1] = assembly;
+            ReferencedAssemblies = list;
+        }
+
+        /// <summary>
         /// Gets or sets the name of the file the report was loaded from or saved to.
         /// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
