@@ -25,7 +25,7 @@ namespace MatrixLayout
             foreach (HeaderNode data in root)
             {
                 action(data, fromIndex, depth, true);
-                if (data.Children().Count > 0)
+                if (data.CountChildren() > 0)
                 {
                     if (data.Descriptor.Stepped)
                         fromIndex = BuildIndexRec(data, fromIndex + 1, depth, action);
@@ -45,7 +45,7 @@ namespace MatrixLayout
             foreach (HeaderNode data in root)
             {
                 action(data, fromIndex, depth, false);
-                if (data.Children().Count > 0)
+                if (data.CountChildren() > 0)
                 {
                     if (data.Descriptor.Stepped)
                         depth = BuildDepthRec(data, fromIndex, depth + 1, action);
@@ -76,7 +76,7 @@ namespace MatrixLayout
 
             cell.SaveState();
             if (addButtons)
-                cell.AddButtonsToCell();
+                cell.ApplyEvenStyle();
 
             object value = data.Value;
             if (value != null)
@@ -112,7 +112,7 @@ namespace MatrixLayout
                     if (c is MatrixCollapseButton)
                     {
                         MatrixCollapseButton collapseButton = c as MatrixCollapseButton;
-                        foreach (HeaderCellList e in collapseButton.GetExpandInfo(data))
+                        foreach (HeaderCellList e in collapseButton.GetTargetLevels(data))
                         {
                             collapseButton.Collapsed = !e.Visible;
                             break;
@@ -152,7 +152,7 @@ namespace MatrixLayout
         {
             c.SaveState();
             if (evenRow)
-                c.AddButtonsToCell();
+                c.ApplyEvenStyle();
 
             MatrixCells.MatrixCell cellInfo = TableCellMatrixExtensions.GetCellData(c);
             CellKind type = cellInfo.GetKind();
@@ -164,9 +164,9 @@ namespace MatrixLayout
                     c.Text = cellInfo.Text;
                     break;
 
-                case CellKind.Field:
-                    c.SetValue(cellInfo.GetFieldDescriptors()[0].GetData(
-                            matrixObject.Data.Context.ColumnNode.Index, matrixObject.Data.Context.RowNode.Index));
+                case CellKind.Aggregate:
+                    c.SetValue(cellInfo.GetAggregates()[0].GetValue(
+                            matrixObject.Data.Context.ColumnHeader.Index, matrixObject.Data.Context.RowHeader.Index));
                     c.Text = c.FormatValue(c.Value);
                     break;
 
@@ -322,7 +322,7 @@ namespace MatrixLayout
                 if (isColumn)
                 {
                     cellData.ColSpan = data.GetSpanCount();
-                    if (data.Children().Count == 0 || (d.MergeSingleItem && data.GetLeaves().Count == 1) || d.Stepped)
+                    if (data.CountChildren() == 0 || (d.MergeSingleItem && data.GetLeaves().Count == 1) || d.Stepped)
                         cellData.RowSpan = cornerHeight - rowIndex;
                     else if (d.MergeSingleItem && data.CountChildren() == 1)
                         cellData.RowSpan = 2;
@@ -330,7 +330,7 @@ namespace MatrixLayout
                 else // by rows
                 {
                     cellData.RowSpan = data.GetSpanCount();
-                    if (data.Children().Count == 0 || (d.MergeSingleItem && data.GetLeaves().Count == 1) || d.Stepped)
+                    if (data.CountChildren() == 0 || (d.MergeSingleItem && data.GetLeaves().Count == 1) || d.Stepped)
                         cellData.ColSpan = cornerWidth - columnIndex;
                     else if (d.MergeSingleItem && data.CountChildren() == 1)
                         cellData.ColSpan = 2;
@@ -379,9 +379,10 @@ namespace MatrixLayout
                     matrixObject.RowValues = r.Values;
                     TableCellData cellData = resultTable.GetCellData(matrixObject.ColumnIndex + cornerWidth, matrixObject.RowIndex + cornerHeight);
                     TableCell cellTemplate = matrixObject[c.Descriptor.GetTableColumn().Index, r.Descriptor.GetTableRow().Index];
-                    matrixObject.Data.Context.Cell = TableCellMatrixExtensions.GetCellData(cellTemplate);
-                    matrixObject.Data.Context.ColumnNode = c;
-                    matrixObject.Data.Context.RowNode = r;
+                    matrixObject.Data.Context.Data = TableCellMatrixExtensions.GetCellData(cellTemplate);
+                    matrixObject.Data.Context.CurrentCell = null;
+                    matrixObject.Data.Context.ColumnHeader = c;
+                    matrixObject.Data.Context.RowHeader = r;
 
                     if (matrixObject.DataSource != null)
                         matrixObject.DataSource.CurrentRowNo = (matrixObject.DataRowPriority == HeaderPriority.Columns ? c.GetLevel() : r.GetLevel());
