@@ -143,6 +143,13 @@ namespace Enterprise.Tests
             loaded.Load(file);
             Assert.Equal("Hello", loaded.AllObjects.OfType<TextObject>().Single().Text);
             Assert.Equal(4, loaded.AllObjects.OfType<BandBase>().Count());
+
+            // reopened in the designer, the unsaved insert is gone
+            Insert<TextObject>(200, 5);
+            Designer.Modified = false;
+            Designer.cmdOpen.LoadFile(file, true);
+            Assert.Equal("Hello", report.AllObjects.OfType<TextObject>().Single().Text);
+            Assert.Same(report.Pages[0], Designer.ActivePage);
         }
 
         [Fact]
@@ -190,6 +197,16 @@ namespace Enterprise.Tests
                 .Invoke(View, new object[] { new MouseEventArgs(MouseButtons.Left, 2, View.Offset.X + (int)text.Left + 5, View.Offset.Y + (int)(Data.Top + text.Top) + 5, 0) });
             Assert.Equal("Edited", text.Text);
             Assert.True(Designer.Modified);
+        }
+
+        [Fact]
+        public void ValidationButton_ListsTheFaultsInTheMessagesWindow()
+        {
+            Insert<TextObject>(10, 5).Width = 0;
+            Item<ButtonItem>("extraButtonAJ").PerformClick();
+            Assert.True(Designer.MessagesWindow.Visible);
+            ListView list = (ListView)Find(Designer.MessagesWindow, "MessageListView");
+            Assert.Contains("Text1", list.Items.Cast<ListViewItem>().Single().Text);
         }
 
         [Fact]
