@@ -7,7 +7,7 @@ namespace FastReport
     /// <summary>
     /// An object that prints text.
     /// </summary>
-    public class TextObject : TextObjectBase
+    public partial class TextObject : TextObjectBase
     {
         /// <summary>
         /// Gets or sets the font.
@@ -104,6 +104,17 @@ namespace FastReport
         /// Gets or sets how the text is drawn.
         /// </summary>
         public TextRenderType TextRenderType { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the text can be edited in the preview.
+        /// </summary>
+        public bool Editable { get; set; }
+
+        /// <summary>
+        /// Gets the conditions of the highlight.
+        /// </summary>
+        [Browsable(false)]
+        public System.Collections.Generic.List<HighlightCondition> Highlight { get; private set; } = new System.Collections.Generic.List<HighlightCondition>();
 
         /// <summary>
         /// Gets whether the text holds HTML tags to draw.
