@@ -10,7 +10,6 @@ using FastReport.Export;
 using FastReport.Export.PS;
 using FastReport.Utils;
 using Localization4;
-using U32LulPz0QG0PNjL68w;
 
 namespace PostScriptExport
 {
@@ -254,30 +253,30 @@ namespace PostScriptExport
       GlyphOutlines glyphOutlines = new GlyphOutlines(font);
       for (int index1 = 0; index1 < stringList.Count; ++index1)
       {
-        foreach (GlyphOutlines.TableRecord record in glyphOutlines.yTvLN4FNDv3(stringList[index1], false, font))
+        foreach (GlyphOutlines.TableRecord record in glyphOutlines.ShapeText(stringList[index1], false, font))
         {
-          var glyphs = glyphOutlines.XLpLNK4CsfE(record);
+          var glyphs = glyphOutlines.GetGlyphs(record);
           float num7 = floatList2[index1];
           if (this.IsRotatedVertically(w, h, specialRotate))
             num7 += (float) index1 * ((float) num3 * font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f);
-          float num8 = floatList1[index1] + (float) index1 * (num2 * font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f) + record.G9qnyIkT5RH;
+          float num8 = floatList1[index1] + (float) index1 * (num2 * font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f) + record.Offset;
           foreach (var glyph in glyphs)
           {
-            if (glyph.Dm6nyalPeLp.PointCount == 0)
+            if (glyph.Path.PointCount == 0)
             {
-              num8 += (float) num3 * glyph.q3knyxCkSWQ * 0.75f;
-              num7 += -num2 * glyph.q3knyxCkSWQ * 0.75f;
+              num8 += (float) num3 * glyph.Width * 0.75f;
+              num7 += -num2 * glyph.Width * 0.75f;
             }
             else
             {
               Matrix matrix = new Matrix();
               matrix.Rotate(specialRotate);
-              glyph.Dm6nyalPeLp.Transform(matrix);
-              glyph.Dm6nyalPeLp.GetBounds(matrix);
-              PointF[] pathPoints = glyph.Dm6nyalPeLp.PathPoints;
-              byte[] pathTypes = glyph.Dm6nyalPeLp.PathTypes;
+              glyph.Path.Transform(matrix);
+              glyph.Path.GetBounds(matrix);
+              PointF[] pathPoints = glyph.Path.PathPoints;
+              byte[] pathTypes = glyph.Path.PathTypes;
               int i = 0;
-              while (i < glyph.Dm6nyalPeLp.PointCount)
+              while (i < glyph.Path.PointCount)
               {
                 switch (pathTypes[i])
                 {
@@ -302,8 +301,8 @@ namespace PostScriptExport
               }
               this.ClosePath();
               this.FillPath(textColor, fillColor);
-              num8 += (float) num3 * glyph.q3knyxCkSWQ * 0.75f;
-              num7 += -num2 * glyph.q3knyxCkSWQ * 0.75f;
+              num8 += (float) num3 * glyph.Width * 0.75f;
+              num7 += -num2 * glyph.Width * 0.75f;
             }
           }
         }
@@ -435,24 +434,24 @@ namespace PostScriptExport
       float num1 = y + height;
       for (int index1 = 0; index1 < lines.Count; ++index1)
       {
-        foreach (GlyphOutlines.TableRecord record in glyphOutlines.yTvLN4FNDv3(lines[index1], false, font))
+        foreach (GlyphOutlines.TableRecord record in glyphOutlines.ShapeText(lines[index1], false, font))
         {
-          var glyphs = glyphOutlines.XLpLNK4CsfE(record);
-          float num2 = positions[index1] + record.G9qnyIkT5RH;
+          var glyphs = glyphOutlines.GetGlyphs(record);
+          float num2 = positions[index1] + record.Offset;
           if ((double) rotation == 0.0)
           {
             foreach (var glyph in glyphs)
             {
-              if (glyph.Dm6nyalPeLp.PointCount == 0)
+              if (glyph.Path.PointCount == 0)
               {
-                num2 += glyph.q3knyxCkSWQ * 0.75f;
+                num2 += glyph.Width * 0.75f;
               }
               else
               {
-                PointF[] pathPoints = glyph.Dm6nyalPeLp.PathPoints;
-                byte[] pathTypes = glyph.Dm6nyalPeLp.PathTypes;
+                PointF[] pathPoints = glyph.Path.PathPoints;
+                byte[] pathTypes = glyph.Path.PathTypes;
                 int i = 0;
-                while (i < glyph.Dm6nyalPeLp.PointCount)
+                while (i < glyph.Path.PointCount)
                 {
                   switch (pathTypes[i])
                   {
@@ -477,7 +476,7 @@ namespace PostScriptExport
                 }
                 this.ClosePath();
                 this.FillPath(color, backColor);
-                num2 += glyph.q3knyxCkSWQ * 0.75f;
+                num2 += glyph.Width * 0.75f;
               }
             }
             num1 += font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f;
@@ -974,7 +973,7 @@ namespace PostScriptExport
     [MethodImpl(MethodImplOptions.NoInlining)]
     public PostScriptWriter(float pw, float ph)
     {
-      this.output = new StringBuilder();
+      this.output = new StringBuilder("%!PS-Adobe-3.0\r\n");
       this.pageHeight = ph;
       this.pageWidth = pw;
       this.WritePageSetup();
@@ -983,7 +982,7 @@ namespace PostScriptExport
     [MethodImpl(MethodImplOptions.NoInlining)]
     public PostScriptWriter()
     {
-      this.output = new StringBuilder();
+      this.output = new StringBuilder("%!PS-Adobe-3.0\r\n");
       this.pageHeight = 842f;
       this.pageWidth = 595f;
     }

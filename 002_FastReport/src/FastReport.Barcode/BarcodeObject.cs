@@ -69,6 +69,20 @@ namespace FastReport.Barcode
         public string NoDataText { get; set; } = "";
 
         /// <summary>
+        /// Gives the barcode the data and, when <see cref="AutoSize"/> is set, fits the object's width to its bars.
+        /// </summary>
+        public void UpdateAutoSize()
+        {
+            Barcode.Text = Text;
+            Barcode.ShowText = ShowText;
+            int modules = 0;
+            foreach (char c in Barcode.GetPattern())
+                modules += c - '0';
+            if (AutoSize && modules > 0)
+                Width = modules * 1.25f * Zoom;
+        }
+
+        /// <summary>
         /// Initializes the object.
         /// </summary>
         public BarcodeObject()

@@ -81,7 +81,7 @@ namespace FastReport.Export
         /// Gets the streams the export wrote besides <see cref="Stream"/>.
         /// </summary>
         [Browsable(false)]
-        public List<Stream> GeneratedStreams { get; private set; } = new List<Stream>();
+        public List<Stream> GeneratedStreams { get; protected set; } = new List<Stream>();
 
         /// <summary>
         /// Gets the indexes of the prepared pages being exported.

@@ -9,7 +9,7 @@ namespace FastReport.Export
     /// <summary>
     /// Reads a TrueType font's file: finds the file of a GDI+ font, maps text to the font's glyphs and gives the file's data for embedding.
     /// </summary>
-    public class GlyphOutlines : IDisposable
+    public partial class GlyphOutlines : IDisposable
     {
         private static Dictionary<string, string> fontFiles;
         private byte[] data;
@@ -24,7 +24,7 @@ namespace FastReport.Export
         /// <summary>
         /// A run of shaped text: the table it refers to and its codes (characters, glyph indices once corrected).
         /// </summary>
-        public class TableRecord
+        public partial class TableRecord
         {
             /// <summary>The tag of the table the codes refer to.</summary>
             public uint tableLookupTag;
@@ -259,6 +259,7 @@ namespace FastReport.Export
         /// </summary>
         public GlyphOutlines(Font font)
         {
+            this.font = font;
             data = File.ReadAllBytes(FindFontFile(font));
             tables = ReadTables(data);
             ReadCmap();

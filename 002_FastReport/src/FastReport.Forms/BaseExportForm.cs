@@ -44,6 +44,15 @@ namespace FastReport.Forms
         protected CheckBox cbExportAllTabs;
 
         /// <summary>
+        /// Gets or sets whether "open after export" is shown.
+        /// </summary>
+        public bool OpenAfterVisible
+        {
+            get { return cbOpenAfter.Visible; }
+            set { cbOpenAfter.Visible = value; }
+        }
+
+        /// <summary>
         /// Gets the export whose options the form edits.
         /// </summary>
         public ExportBase Export { get; private set; }

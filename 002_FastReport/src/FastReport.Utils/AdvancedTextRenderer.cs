@@ -99,6 +99,18 @@ namespace FastReport.Utils
 
             /// <summary>Gets the line's text.</summary>
             public string Text { get; internal set; } = "";
+
+            /// <summary>Returns the height of the line's tallest font.</summary>
+            public float CalcHeight()
+            {
+                float height = 0;
+                foreach (Word word in Words)
+                {
+                    foreach (Run run in word.Runs)
+                        height = Math.Max(height, run.GetFont().GetHeight());
+                }
+                return height;
+            }
         }
 
         /// <summary>A paragraph of the text.</summary>

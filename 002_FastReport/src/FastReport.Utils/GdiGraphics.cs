@@ -10,6 +10,18 @@ namespace FastReport.Utils
         /// <inheritdoc/>
         public Graphics Graphics { get; private set; }
 
+        /// <inheritdoc/>
+        public void FillRectangle(Brush brush, float x, float y, float width, float height)
+        {
+            Graphics.FillRectangle(brush, x, y, width, height);
+        }
+
+        /// <inheritdoc/>
+        public void DrawString(string text, Font font, Brush brush, RectangleF layoutRectangle)
+        {
+            Graphics.DrawString(text, font, brush, layoutRectangle);
+        }
+
         /// <summary>
         /// Wraps the surface.
         /// </summary>

@@ -9,5 +9,11 @@ namespace FastReport.Utils
     {
         /// <summary>Gets the GDI+ surface.</summary>
         Graphics Graphics { get; }
+
+        /// <summary>Fills a rectangle.</summary>
+        void FillRectangle(Brush brush, float x, float y, float width, float height);
+
+        /// <summary>Draws a text in a rectangle.</summary>
+        void DrawString(string text, Font font, Brush brush, RectangleF layoutRectangle);
     }
 }

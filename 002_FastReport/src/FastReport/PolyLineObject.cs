@@ -60,6 +60,48 @@ namespace FastReport
         }
 
         /// <summary>
+        /// Gets a copy of the points.
+        /// </summary>
+        [Browsable(false)]
+        public PointF[] PointsArray
+        {
+            get { return Points.ToArray(); }
+        }
+
+        /// <summary>
+        /// Gets the kinds of the points, as a GraphicsPath has them: the first starts the figure, the others are line ends.
+        /// </summary>
+        [Browsable(false)]
+        public byte[] PointTypesArray
+        {
+            get
+            {
+                byte[] types = new byte[Points.Count];
+                for (int i = 1; i < types.Length; i++)
+                    types[i] = 1;
+                return types;
+            }
+        }
+
+        /// <summary>
+        /// Gets the x offset of the point the points are relative to (the top left corner).
+        /// </summary>
+        [Browsable(false)]
+        public float CenterX
+        {
+            get { return 0; }
+        }
+
+        /// <summary>
+        /// Gets the y offset of the point the points are relative to (the top left corner).
+        /// </summary>
+        [Browsable(false)]
+        public float CenterY
+        {
+            get { return 0; }
+        }
+
+        /// <summary>
         /// Initializes the object.
         /// </summary>
         public PolyLineObject()

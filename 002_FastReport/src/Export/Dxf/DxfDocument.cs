@@ -165,6 +165,7 @@ namespace FastReport.Export.Dxf
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
+            this.builder.Length = 0;
             this.builder.Append(Localization4.StringTable.J1xn0ktl0sW(448384));
             this.Header.AppendTo(this.builder);
             this.builder.Append(Localization4.StringTable.J1xn0ktl0sW(17990));
@@ -188,7 +189,7 @@ namespace FastReport.Export.Dxf
             {
                 throw new System.Exception(Localization4.StringTable.J1xn0ktl0sW(448320));
             }
-            foreach (LineStyle tempLineStyle in this.Entities.rvKLKUs7V3i(x1, y1, x2, y2, strokeColor, strokeThickness, lineStyle))
+            foreach (LineStyle tempLineStyle in this.Entities.AddLine(x1, y1, x2, y2, strokeColor, strokeThickness, lineStyle))
             {
                 if (tempLineStyle == LineStyle.Dash)
                 {
@@ -225,7 +226,7 @@ namespace FastReport.Export.Dxf
             {
                 throw new System.Exception(Localization4.StringTable.J1xn0ktl0sW(448320));
             }
-            foreach (LineStyle tempLineStyle in this.Entities.sU6LK6fHUq6(x, y, points, pointTypes, strokeColor, strokeThickness, lineStyle, closed))
+            foreach (LineStyle tempLineStyle in this.Entities.AddPolyline(x, y, points, pointTypes, strokeColor, strokeThickness, lineStyle, closed))
             {
                 if (tempLineStyle == LineStyle.Dash)
                 {
@@ -252,7 +253,7 @@ namespace FastReport.Export.Dxf
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
         internal void AddPolyline(float x, float y, SVector2[] points, byte[] pointTypes, Color fillColor)
         {
-            this.Entities.tSsLKwW9P7L(x, y, points, pointTypes, fillColor);
+            this.Entities.AddFilledPolyline(x, y, points, pointTypes, fillColor);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]

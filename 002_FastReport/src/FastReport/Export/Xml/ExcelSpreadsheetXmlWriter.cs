@@ -9,6 +9,8 @@ namespace App.Reporting.XmlExport
 {
   class PageXmlExporter : PostScriptWriter
   {
+    private const string PpmlNamespace = "urn://www.podi.org/ppml/ppml3";
+
     #region Private Fields
 
     private XmlAttribute attrs;
@@ -32,63 +34,63 @@ namespace App.Reporting.XmlExport
       System.Xml.XmlDeclaration xmldecl = document.CreateXmlDeclaration("1.0", "UTF-8", null);
       document.AppendChild(xmldecl);
 
-      rootElement = document.CreateElement("Workbook");
+      rootElement = document.CreateElement("PPML", PpmlNamespace);
       attrs = document.CreateAttribute("xmlns");
-      attrs.Value = @"urn:schemas-microsoft-com:office:spreadsheet";
+      attrs.Value = PpmlNamespace;
       rootElement.Attributes.Append(attrs);
 
-      attrs = document.CreateAttribute("xmlns", "x", "http://www.w3.org/2000/xmlns/");
-      attrs.Value = @"urn:schemas-microsoft-com:office:excel";
+      attrs = document.CreateAttribute("xmlns", "xsi", "http://www.w3.org/2000/xmlns/");
+      attrs.Value = @"http://www.w3.org/2001/XMLSchema-instance";
       rootElement.Attributes.Append(attrs);
 
-      attrs = document.CreateAttribute("x", "ss", "urn:schemas-microsoft-com:office:excel");
-      attrs.Value = @"urn:schemas-microsoft-com:office:spreadsheet";
+      attrs = document.CreateAttribute("xsi", "schemaLocation", "http://www.w3.org/2001/XMLSchema-instance");
+      attrs.Value = @"urn://www.podi.org/ppml/ppml3 http://www.podi.org/ppml/ppml300.xsd";
       rootElement.Attributes.Append(attrs);
 
-      attrs = document.CreateAttribute("xmlns:html");
-      attrs.Value = @"http://www.w3.org/TR/REC-html40";
+      attrs = document.CreateAttribute("Version");
+      attrs.Value = @"3.0";
       rootElement.Attributes.Append(attrs);
       document.AppendChild(rootElement);
 
-      XmlElement workSheetElement = document.CreateElement("ss:Worksheet");
-      attrs = document.CreateAttribute("ss:Name");
-      attrs.Value = "" + FloatToString(width) + "," + FloatToString(height);
+      XmlElement workSheetElement = document.CreateElement("PAGE_DESIGN", PpmlNamespace);
+      attrs = document.CreateAttribute("TrimBox");
+      attrs.Value = "0 0 " + FloatToString(width) + " " + FloatToString(height);
       workSheetElement.Attributes.Append(attrs);
       rootElement.AppendChild(workSheetElement);
 
-      XmlElement worksheetOptionsElement = document.CreateElement("WorksheetOptions");
+      XmlElement worksheetOptionsElement = document.CreateElement("JOB", PpmlNamespace);
       rootElement.AppendChild(worksheetOptionsElement);
 
-      rowsElement = document.CreateElement("Table");
+      rowsElement = document.CreateElement("DOCUMENT", PpmlNamespace);
       worksheetOptionsElement.AppendChild(rowsElement);
     }
 
     public void BeginContent()
     {
-      XmlElement r = document.CreateElement("Row");
+      XmlElement r = document.CreateElement("PAGE", PpmlNamespace);
       rowsElement.AppendChild(r);
-      rowElement = document.CreateElement("Row");
-      attrs = document.CreateAttribute("ss:Height");
-      attrs.Value = FloatToString(0) + "," + FloatToString(0);
+      rowElement = document.CreateElement("MARK", PpmlNamespace);
+      attrs = document.CreateAttribute("Position");
+      attrs.Value = FloatToString(0) + " " + FloatToString(0);
       rowElement.Attributes.Append(attrs);
       r.AppendChild(rowElement);
 
-      XmlElement pageRow = document.CreateElement("Row");
-      attrs = document.CreateAttribute("ss:Height");
-      attrs.Value = "";
+      XmlElement pageRow = document.CreateElement("OBJECT", PpmlNamespace);
+      attrs = document.CreateAttribute("Position");
+      attrs.Value = "0 0";
       pageRow.Attributes.Append(attrs);
       rowElement.AppendChild(pageRow);
 
-      XmlElement c = document.CreateElement("Cell");
-      attrs = document.CreateAttribute("ss:StyleId");
-      attrs.Value = "";
+      XmlElement c = document.CreateElement("SOURCE", PpmlNamespace);
+      attrs = document.CreateAttribute("Format");
+      attrs.Value = "application/postscript";
       c.Attributes.Append(attrs);
-      attrs = document.CreateAttribute("ss:MergeAcross");
-      attrs.Value = FloatToString(pageWidth) + "," + FloatToString(pageHeight);
+      attrs = document.CreateAttribute("Dimensions");
+      attrs.Value = FloatToString(pageWidth) + " " + FloatToString(pageHeight);
       c.Attributes.Append(attrs);
       pageRow.AppendChild(c);
 
-      exportOptionsElement = document.CreateElement("Table");
+      exportOptionsElement = document.CreateElement("INTERNAL_DATA", PpmlNamespace);
       c.AppendChild(exportOptionsElement);
     }
 
@@ -96,26 +98,24 @@ namespace App.Reporting.XmlExport
     {
       if (!String.IsNullOrEmpty(text))
       {
-        XmlElement r = document.CreateElement("Row");
-        attrs = document.CreateAttribute("ss:Height");
-        attrs.Value = FloatToString(left) + "," + FloatToString(pageHeight - bottom - top);
+        XmlElement r = document.CreateElement("OBJECT", PpmlNamespace);
+        attrs = document.CreateAttribute("Position");
+        attrs.Value = FloatToString(left) + " " + FloatToString(pageHeight - bottom - top);
         r.Attributes.Append(attrs);
         rowElement.AppendChild(r);
 
-        XmlElement c = document.CreateElement("Cell");
-        attrs = document.CreateAttribute("ss:StyleId");
-        attrs.Value = "";
+        XmlElement c = document.CreateElement("SOURCE", PpmlNamespace);
+        attrs = document.CreateAttribute("Format");
+        attrs.Value = "text/plain";
         c.Attributes.Append(attrs);
 
-        attrs = document.CreateAttribute("ss:MergeAcross");
-        attrs.Value = FloatToString(right) + "," + FloatToString(bottom);
+        attrs = document.CreateAttribute("Dimensions");
+        attrs.Value = FloatToString(right) + " " + FloatToString(bottom);
         c.Attributes.Append(attrs);
 
         r.AppendChild(c);
-        XmlElement d = document.CreateElement("Data");
-        attrs = document.CreateAttribute("ss:Type");
-        attrs.Value = text;
-        d.Attributes.Append(attrs);
+        XmlElement d = document.CreateElement("INTERNAL_DATA", PpmlNamespace);
+        d.InnerText = text;
         c.AppendChild(d);
       }
     }

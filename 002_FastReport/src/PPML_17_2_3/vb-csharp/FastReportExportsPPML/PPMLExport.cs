@@ -314,7 +314,7 @@ namespace FastReport.Export.Ppml
                 {
                     fileKeyName = copyImgHashTable[hash] as string;
                 }
-                ppml.DrawPPMLfromLineString(fileKeyName, imagesFormat.ToString().ToLower(), (picture.AbsLeft + x) * 0.75f, (picture.AbsTop + y) * 0.75f, picture.Width,
+                ppml.WriteImage(fileKeyName, imagesFormat.ToString().ToLower(), (picture.AbsLeft + x) * 0.75f, (picture.AbsTop + y) * 0.75f, picture.Width,
                     picture.Height);
                 groupCountPpml++;
             }
@@ -446,7 +446,7 @@ namespace FastReport.Export.Ppml
             float Height = line.Height;
             string lineColor = Convert.ToString(ExportUtils.GetColor(line.Fill));
             float lineThickness = line.Border.Width;
-            LineStyle style = line.Style;
+            LineStyle style = line.Border.Style;
             string LineColor = ExportUtils.GetHtmlColor(line.Border.Color);
 
             //StartCap
@@ -545,11 +545,11 @@ namespace FastReport.Export.Ppml
 
             if (shape.Shape == ShapeKind.Rectangle)
             {
-                ppml.DrawPPMLRectangle(Left * 0.75f, Top * 0.75f, Width * 0.75f, Height * 0.75f, Shape, border * 0.75f, FillColor, false);
+                ppml.WriteRectangle(Left * 0.75f, Top * 0.75f, Width * 0.75f, Height * 0.75f, Shape, border * 0.75f, FillColor, false);
             }
             if (shape.Shape == ShapeKind.RoundRectangle)
             {
-                ppml.DrawPPMLRectangle(Left * 0.75f, Top * 0.75f, Width * 0.75f, Height * 0.75f, Shape, border * 0.75f, FillColor, true);
+                ppml.WriteRectangle(Left * 0.75f, Top * 0.75f, Width * 0.75f, Height * 0.75f, Shape, border * 0.75f, FillColor, true);
             }
             if (shape.Shape == ShapeKind.Ellipse)
             {

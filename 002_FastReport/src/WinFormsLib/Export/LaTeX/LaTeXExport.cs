@@ -58,14 +58,14 @@ namespace FastReport.Export.LaTeX
       WriteLn(Stream, "\\fontsize{10}{12}\\selectfont");
       WriteLn(Stream, "\\def\\fbox#1{#1}");
       WriteLn(Stream, "%Text cell type (Left, Center, Right)");
-      WriteLn(Stream, "\\newcommand\\FRCch[6]{\\fontsize{#6}{#7}\\selectfont\\parbox[c]{#5cm}{\\begin{#1} #4 \\end{#1}}}");
-      WriteLn(Stream, "\\newcommand\\ce[6]{\\hspace{#3cm}\\raisebox{#1cm}{\\FRCch{#2}{#4}{0cm}{#5}{#6}{12}}}");
-      WriteLn(Stream, "\\newcommand\\FRctl[6]{\\ce{#1}{#2}{#3}{\\textbf{\\textit{#4}}}{#5}{#6}}");
-      WriteLn(Stream, "\\newcommand\\FRctb[6]{\\ce{#1}{#2}{#3}{\\textbf{#4}}{#5}{#6}}");
-      WriteLn(Stream, "\\newcommand\\FRcti[6]{\\ce{#1}{#2}{#3}{\\textit{#4}}{#5}{#6}}");
-      WriteLn(Stream, "\\newcommand\\FRctc[6]{\\ce{#1}{#2}{#3}{#4}{#5}{#6}}");
-      WriteLn(Stream, "\\newcommand\\FRctr[6]{\\ce{#1}{#2}{#3}{#4}{#5}{#6}}");
-      WriteLn(Stream, "\\newcommand\\FRctj[6]{\\ce{#1}{#2}{#3}{#4}{#5}{#6}}");
+      WriteLn(Stream, "\\newcommand\\FRCch[7]{{\\fontsize{#6}{#7}\\selectfont\\csname FRs#2\\endcsname\\parbox[t]{#5pt}{\\begin{#1} #4 \\end{#1}}}}");
+      WriteLn(Stream, "\\newcommand\\ce[7]{\\put(#3,-#4){\\FRCch{#1}{#6}{0pt}{#7}{#2}{#5}{12}}}\\def\\FRsb{\\bfseries}\\def\\FRsi{\\itshape}\\def\\FRsbi{\\bfseries\\itshape}");
+      WriteLn(Stream, "\\newcommand\\FRctl[7]{\\ce{flushleft}{#1}{#2}{#3}{#5}{#6}{#7}}");
+      WriteLn(Stream, "\\newcommand\\FRctb[7]{\\ce{flushleft}{#1}{#2}{#3}{#5}{#6}{\\textbf{#7}}}");
+      WriteLn(Stream, "\\newcommand\\FRcti[7]{\\ce{flushleft}{#1}{#2}{#3}{#5}{#6}{\\textit{#7}}}");
+      WriteLn(Stream, "\\newcommand\\FRctc[7]{\\ce{center}{#1}{#2}{#3}{#5}{#6}{#7}}");
+      WriteLn(Stream, "\\newcommand\\FRctr[7]{\\ce{flushright}{#1}{#2}{#3}{#5}{#6}{#7}}");
+      WriteLn(Stream, "\\newcommand\\FRctj[7]{\\ce{flushleft}{#1}{#2}{#3}{#5}{#6}{#7}}");
       WriteLn(Stream, "%String Line Mode'");
       WriteLn(Stream, "\\newcommand\\sg[6]{\\textcolor{#5}{\\fontsize{#1}{12}\\selectfont\\parbox[c][#2cm]{#3cm}{#4}}\\\\} % Line Tag");
       WriteLn(Stream, "\\newcommand\\sga[6]{\\vspace{#3cm}\\textcolor{#5}{\\fontsize{#1}{12}\\selectfont\\raisebox{#4cm}{#6}} % Line Tag");
@@ -89,10 +89,10 @@ namespace FastReport.Export.LaTeX
       FCurrLeft = FLeftPosition + 72;
       FCurrTop = FTopPosition + 72;
 
-      WriteLn(Stream, "\\newgeometry{top=" + page.PaperWidth.ToString() + "in, left=" + page.PaperHeight.ToString() + "in,nohead,nofoot}");
+      WriteLn(Stream, "\\newgeometry{top=0in, left=0in,nohead,nofoot}");
       WriteLn(Stream, "\\begin{picture}(" +
         Math.Round(FLeftPosition, 2).ToString(NumberFormatInfo.InvariantInfo) + "," +
-        Math.Round(FTopPosition, 2).ToString(NumberFormatInfo.InvariantInfo) + "," +
+        Math.Round(FTopPosition, 2).ToString(NumberFormatInfo.InvariantInfo) + ")(" +
         Math.Round(page.RightMargin * MillimetersToPoints, 2).ToString(NumberFormatInfo.InvariantInfo) + "," +
         Math.Round(page.BottomMargin * MillimetersToPoints, 2).ToString(NumberFormatInfo.InvariantInfo) + ")%");
       WriteLn(Stream, "%Draw REPORTTITLE 'Latex export filter... Copyright 2006-2009, by John Doe 2009,  John Doe email: jdoe at mail dot example, Fastreports, support@reports.example'");
@@ -155,7 +155,9 @@ namespace FastReport.Export.LaTeX
             r.Append("\\~{}");
             break;
           case '\\':
-            r.Append("\\backslash");
+            r.Append("\\textbackslash{}");
+            break;
+          case '\r':
             break;
           case '\n':
             r.Append("\\hfill\\\\");
@@ -206,12 +208,12 @@ namespace FastReport.Export.LaTeX
     private void AAsAligh(StringBuilder str, string FinalText, Font F, float ALeft, float ATop, float WidthInPixels, HorzAlign ahorz)
     {
       str.Append("\\FR").Append(aAlingName(ahorz)).Append("{");
-      str.Append(Math.Round(WidthInPixels * 0.75f, 2).ToString(NumberFormatInfo.InvariantInfo)).Append(",");
-      str.Append(Math.Round(FCurrLeft + ALeft * 0.75f, 2).ToString(NumberFormatInfo.InvariantInfo)).Append(",");
-      str.Append(Math.Round(FCurrTop + ATop * 0.75f, 2).ToString(NumberFormatInfo.InvariantInfo)).Append(",");
-      str.Append(F.Name).Append(",");
-      str.Append(F.Size.ToString()).Append(",");
-      str.Append(fFont(F));
+      str.Append(Math.Round(WidthInPixels * 0.75f, 2).ToString(NumberFormatInfo.InvariantInfo)).Append("}{");
+      str.Append(Math.Round(FCurrLeft + ALeft * 0.75f, 2).ToString(NumberFormatInfo.InvariantInfo)).Append("}{");
+      str.Append(Math.Round(FCurrTop + ATop * 0.75f, 2).ToString(NumberFormatInfo.InvariantInfo)).Append("}{");
+      str.Append(F.Name).Append("}{");
+      str.Append(F.Size.ToString(NumberFormatInfo.InvariantInfo)).Append("}{");
+      str.Append(fFont(F)).Append("}{");
       str.Append(AStr(FinalText));
       str.AppendLine("}");
     }

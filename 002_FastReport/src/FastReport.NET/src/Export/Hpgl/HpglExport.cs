@@ -61,7 +61,7 @@ namespace FastReport.Export.Hpgl
 		{
             document = new HpglDocument();
             HasMultipleFiles = true;
-            graphics = new GdiGraphics(new Bitmap(1, 1));
+            graphics = new GdiGraphics(Graphics.FromImage(new Bitmap(1, 1)));
 		}
 
 
@@ -239,8 +239,11 @@ namespace FastReport.Export.Hpgl
             pageHeight = ExportUtils.GetPageHeight(page);
             pageWidth = ExportUtils.GetPageWidth(page);
 
-            document = new HpglDocument();
-            document.Start(new SizeF(4000, 4000));
+            if (HasMultipleFiles || pageNumber == 0)
+            {
+                document = new HpglDocument();
+                document.Start(new SizeF(4000, 4000));
+            }
 
             if (directory != null && directory != "")
             {

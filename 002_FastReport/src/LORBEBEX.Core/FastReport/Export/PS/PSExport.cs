@@ -401,7 +401,7 @@ namespace FastReport.Export.PS
             else
                 imageName = images[hash];
 
-            pos.WriteImageFile(imageName, _imageFormat.ToString().ToLower(), (report_obj.AbsLeft + _left) * 0.75f, (report_obj.AbsTop + _top) * 0.75f, report_obj.Width, report_obj.Height);
+            pos.WriteImage(imageName, _imageFormat.ToString().ToLower(), (report_obj.AbsLeft + _left) * 0.75f, (report_obj.AbsTop + _top) * 0.75f, report_obj.Width, report_obj.Height);
             _imageNameCounter++;
         }
 
@@ -463,17 +463,17 @@ namespace FastReport.Export.PS
             string rightLineStyle = Convert.ToString(textObject.Border.RightLine.Style);
             string bottomLineStyle = Convert.ToString(textObject.Border.BottomLine.Style);
 
-            string leftLineColor = ExportUtils.ColorToRGBString(textObject.Border.LeftLine.Color);
-            string topLineColor = ExportUtils.ColorToRGBString(textObject.Border.TopLine.Color);
-            string rightLineColor = ExportUtils.ColorToRGBString(textObject.Border.RightLine.Color);
-            string bottomLineColor = ExportUtils.ColorToRGBString(textObject.Border.BottomLine.Color);
+            string leftLineColor = ExportUtils.GetHtmlColor(textObject.Border.LeftLine.Color);
+            string topLineColor = ExportUtils.GetHtmlColor(textObject.Border.TopLine.Color);
+            string rightLineColor = ExportUtils.GetHtmlColor(textObject.Border.RightLine.Color);
+            string bottomLineColor = ExportUtils.GetHtmlColor(textObject.Border.BottomLine.Color);
 
             bool isGlass = false;
             string glassColor = null;
             if (textObject.Fill is GlassFill)
             {
                 isGlass = true;
-                glassColor = ExportUtils.ColorToRGBString(GetWhiteBlendColor((textObject.Fill as GlassFill).Color, (textObject.Fill as GlassFill).Blend));
+                glassColor = ExportUtils.GetHtmlColor(GetWhiteBlendColor((textObject.Fill as GlassFill).Color, (textObject.Fill as GlassFill).Blend));
             }
 
             GetBorderColor(textObject, out borderColor);
@@ -481,7 +481,7 @@ namespace FastReport.Export.PS
             GetBackgroundColor(textObject, out backgroundColor);
 
             float shadowWidth = textObject.Border.ShadowWidth;
-            string shadowColor = ExportUtils.ColorToRGBString(textObject.Border.ShadowColor);
+            string shadowColor = ExportUtils.GetHtmlColor(textObject.Border.ShadowColor);
 
             if (isFill == true)
             {
@@ -524,7 +524,7 @@ namespace FastReport.Export.PS
             float width = line.Width;
             float height = line.Height;
             float thickness = line.Border.Width;
-            string color = ExportUtils.ColorToRGBString(line.Border.Color);
+            string color = ExportUtils.GetHtmlColor(line.Border.Color);
 
             if (line.StartCap.Style == CapStyle.Arrow)
             {
@@ -637,7 +637,7 @@ namespace FastReport.Export.PS
         private void GetBorderColor(TextObject textObj, out string borderColor)
         {
           textObj.FillColor = ExportUtils.GetFillColor(textObj.Fill);
-            borderColor = ExportUtils.ColorToRGBString(textObj.Border.Color);
+            borderColor = ExportUtils.GetHtmlColor(textObj.Border.Color);
         }
 
         private void GetBackgroundColor(TextObject textObj, out string backgroundColor)
@@ -646,24 +646,24 @@ namespace FastReport.Export.PS
             if (textObj.FillColor.Name == Localization4.StringTable.GetString(299160))
                 backgroundColor = Localization4.StringTable.GetString(12268);
             else
-                backgroundColor = ExportUtils.ColorToRGBString(textObj.FillColor);
+                backgroundColor = ExportUtils.GetHtmlColor(textObj.FillColor);
         }
 
         private void GetFontColor(TextObject textObj, out string fontColor)
         {
           textObj.FillColor = ExportUtils.GetFillColor(textObj.Fill);
-            fontColor = ExportUtils.ColorToRGBString(textObj.TextColor);
+            fontColor = ExportUtils.GetHtmlColor(textObj.TextColor);
         }
 
         private void GetShapeColors(ShapeObject shape, out string borderColor, out string fillColor)
         {
           shape.FillColor = ExportUtils.GetFillColor(shape.Fill);
-            borderColor = ExportUtils.ColorToRGBString(shape.Border.Color);
+            borderColor = ExportUtils.GetHtmlColor(shape.Border.Color);
 
             if (shape.FillColor.Name == Localization4.StringTable.GetString(299160))
                 fillColor = Localization4.StringTable.GetString(12268);
             else
-                fillColor = ExportUtils.ColorToRGBString(shape.FillColor);
+                fillColor = ExportUtils.GetHtmlColor(shape.FillColor);
         }
 
     #endregion

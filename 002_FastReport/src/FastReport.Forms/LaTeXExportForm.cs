@@ -1,0 +1,17 @@
+using FastReport.Utils;
+
+namespace FastReport.Forms
+{
+    /// <summary>
+    /// The options form of the LaTeX export: the pages to write and whether to open the file.
+    /// </summary>
+    public class LaTeXExportForm : BaseExportForm
+    {
+        /// <inheritdoc/>
+        public override void Localize()
+        {
+            base.Localize();
+            Text = Res.Get("Export,LaTeX");
+        }
+    }
+}
