@@ -278,7 +278,7 @@ namespace PostScriptExport
               int i = 0;
               while (i < glyph.Path.PointCount)
               {
-                switch (pathTypes[i])
+                switch (pathTypes[i] & 7)
                 {
                   case 0:
                     if (i > 0)
@@ -453,7 +453,7 @@ namespace PostScriptExport
                 int i = 0;
                 while (i < glyph.Path.PointCount)
                 {
-                  switch (pathTypes[i])
+                  switch (pathTypes[i] & 7)
                   {
                     case 0:
                       if (i > 0)

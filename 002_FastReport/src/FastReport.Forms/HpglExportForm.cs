@@ -40,7 +40,7 @@ namespace FastReport.Forms
             base.Localize();
             MyRes res = new MyRes("Export,Hpgl");
             Text = res.Get("");
-            gbOptions.Text = Res.Get("Export,Misc,Options");
+            gbOptions.Text = res.Get("Options");
             lblFillMode.Text = res.Get("FillMode");
             cbxFillMode.Items[0] = res.Get("Native");
             cbxFillMode.Items[1] = res.Get("Border");
@@ -54,9 +54,9 @@ namespace FastReport.Forms
         {
             gbOptions = new GroupBox() { Location = new Point(8, 151), Size = new Size(260, 76) };
             lblFillMode = new Label() { Location = new Point(12, 22), AutoSize = true };
-            cbxFillMode = new ComboBox() { Location = new Point(120, 19), Width = 128, DropDownStyle = ComboBoxStyle.DropDownList };
+            cbxFillMode = new ComboBox() { Name = "cbxFillMode", Location = new Point(120, 19), Width = 128, DropDownStyle = ComboBoxStyle.DropDownList };
             cbxFillMode.Items.AddRange(new object[] { "Native", "Border" });
-            cbSeparateFiles = new CheckBox() { Location = new Point(12, 48), AutoSize = true };
+            cbSeparateFiles = new CheckBox() { Name = "cbSeparateFiles", Location = new Point(12, 48), AutoSize = true };
             gbOptions.Controls.AddRange(new Control[] { lblFillMode, cbxFillMode, cbSeparateFiles });
             gbPageRange.Dock = DockStyle.None;
             gbPageRange.Location = new Point(8, 4);

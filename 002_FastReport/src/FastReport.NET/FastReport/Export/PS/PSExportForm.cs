@@ -34,14 +34,14 @@ namespace FastReport.Forms
     public override void Localize()
     {
       base.Localize();
-      MyRes res = new MyRes("Export,PDF");
+      MyRes res = new MyRes("Export,PS");
       this.Text = res.Get("");
       cbPagesInDiffFiles.Text = res.Get("PagesInDiffFiles");
       cbSaveImages.Text = res.Get("SaveImagesSeparately");
 
       res = new MyRes("Export,Misc");
       gbAppearance.Text = res.Get("Appearance");
-      res = new MyRes("Export,PDF,Text");
+      res = new MyRes("Export,PS");
       cbTextInCurves.Text = res.Get("TextInCurves");
       lblQuality.Text = res.Get("Quality");
     }

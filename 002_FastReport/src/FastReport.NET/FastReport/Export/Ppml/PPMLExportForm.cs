@@ -32,11 +32,11 @@ namespace FastReport.Forms
     public override void Localize()
     {
       base.Localize();
-      MyRes res = new MyRes("Export,PDF");
+      MyRes res = new MyRes("Export,Ppml");
       this.Text = res.Get("");
       res = new MyRes("Export,Misc");
       gbAppearance.Text = res.Get("Appearance");
-      res = new MyRes("Export,PDF,Text");
+      res = new MyRes("Export,PS");
       cbTextInCurves.Text = res.Get("TextInCurves");
       lblQuality.Text = res.Get("Quality");
     }
