@@ -136,6 +136,11 @@ namespace Enterprise.Tests
             Assert.Contains("Cell A1", texts);
             Assert.Contains("Sales, page 2 of 2", texts);
             Assert.Equal(Prepared().PreparedPages.Count, doc.Descendants(wpf + "Canvas").Count());
+            // each element's style is one of the page's resources, made for its kind of element
+            XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
+            var styles = doc.Root.Element(wpf + "Page.Resources").Elements(wpf + "Style").ToDictionary(st => (string)st.Attribute(x + "Key"), st => (string)st.Attribute("TargetType"));
+            foreach (XElement e in doc.Descendants().Where(e => e.Attribute("Style") != null))
+                Assert.Equal(e.Name.LocalName, styles[e.Attribute("Style").Value.Replace("{StaticResource ", "").TrimEnd('}')]);
         }
 
         [Fact]
