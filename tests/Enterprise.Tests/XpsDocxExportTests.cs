@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using FastReport;
 using FastReport.Export.OoXML;
@@ -74,6 +75,86 @@ namespace Enterprise.Tests
             finally
             {
                 File.Delete(csv);
+            }
+        }
+    
+        private static List<XDocument> DocxParts(Word2007Export export, Report report)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                export.Export(report, stream);
+                using (ZipArchive zip = new ZipArchive(new MemoryStream(stream.ToArray())))
+                    return new[] { "[Content_Types].xml", "word/document.xml", "word/styles.xml" }.Select(n => Part(zip, n)).ToList();
+            }
+        }
+
+        [Fact]
+        public void Docx_PartsParseTextsInRunsTableAsTable()
+        {
+            string csv = ReportEngineTests.TempFile(".csv");
+            try
+            {
+                Report report = PreparedReport(csv);
+                XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+                List<XDocument> table = DocxParts(new Word2007Export(), report);
+                Assert.Contains(table[0].Root.Elements(), e => (string)e.Attribute("PartName") == "/word/document.xml");
+                Assert.Equal("styles", table[2].Root.Name.LocalName);
+                XElement body = table[1].Root.Element(w + "body");
+                Assert.Equal(report.PreparedPages.Count, body.Elements(w + "tbl").Count());
+                string texts = string.Join(" ", body.Descendants(w + "t").Select(t => t.Value));
+                Assert.Contains("Sales, page 1 of 2", texts);
+                Assert.Contains("Cell B2", texts);
+                Assert.NotEmpty(body.Descendants(w + "drawing"));
+                Assert.Contains(body.Descendants(w + "tc"), c => c.Descendants(w + "t").Any(t => t.Value.Contains("Cell A1")));
+
+                // the frames layout: the texts (and the rich text's) in runs of text boxes, no table for the pages
+                XElement layers = DocxParts(new Word2007Export() { MatrixBased = false }, report)[1].Root.Element(w + "body");
+                Assert.Empty(layers.Elements(w + "tbl"));
+                texts = string.Join(" ", layers.Descendants(w + "t").Select(t => t.Value));
+                Assert.Contains("Sales, page 2 of 2", texts);
+                Assert.Contains("bold", texts);
+
+                // the paragraphs layout: the cells' texts as paragraphs, a section for each page
+                XElement paragraphs = DocxParts(new Word2007Export() { ParagraphBased = true }, report)[1].Root.Element(w + "body");
+                Assert.Empty(paragraphs.Elements(w + "tbl"));
+                Assert.Equal(report.PreparedPages.Count, paragraphs.Descendants(w + "sectPr").Count());
+                Assert.Contains("Cell B2", string.Join(" ", paragraphs.Descendants(w + "t").Select(t => t.Value)));
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
+    
+        [Fact]
+        public void Preview_ExportMenuOffersXpsAndDocxWithOptionsForms()
+        {
+            using (FastReport.Preview.PreviewControl preview = new FastReport.Preview.PreviewControl())
+            {
+                string[] items = preview.ExportMenu.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+                Assert.Contains("XPS file (*.xps)", items);
+                Assert.Contains("Microsoft Word 2007 file (*.docx)", items);
+            }
+            Word2007Export export = new Word2007Export();
+            using (FastReport.Forms.Word2007ExportForm form = new FastReport.Forms.Word2007ExportForm())
+            {
+                form.Init(export);
+                form.Show();
+                ((RadioButton)Controls(form).First(c => c is RadioButton && c.Text == "Frames")).Checked = true;
+                ((Button)form.AcceptButton).PerformClick();
+                form.Close();
+            }
+            Assert.False(export.MatrixBased);
+            Assert.False(export.ParagraphBased);
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in Controls(c))
+                    yield return child;
             }
         }
     }
