@@ -87,6 +87,30 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void PostScript_PagesInDiffFiles_WritesAFilePerPage()
+        {
+            string file = ReportEngineTests.TempFile(".ps");
+            PSExport export = new PSExport() { PagesInDiffFiles = true };
+            try
+            {
+                export.Export(Prepared(), file);
+                Assert.Equal(Prepared().PreparedPages.Count, export.GeneratedFiles.Count);
+                foreach (string page in export.GeneratedFiles)
+                {
+                    string ps = File.ReadAllText(page);
+                    Assert.StartsWith("%!PS-Adobe-3.0", ps);
+                    Assert.Equal(1, Count(ps, "showpage"));
+                }
+                Assert.Contains("(Sales, page 2 of 2 ) show", File.ReadAllText(export.GeneratedFiles[1]));
+            }
+            finally
+            {
+                foreach (string page in export.GeneratedFiles)
+                    File.Delete(page);
+            }
+        }
+
+        [Fact]
         public void Ppml_IsXmlWithPpmlRootAndAPagePerPreparedPage()
         {
             XDocument doc = XDocument.Parse(Run(new PPMLExport()));
