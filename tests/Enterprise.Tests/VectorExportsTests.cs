@@ -148,6 +148,13 @@ namespace Enterprise.Tests
                 Assert.DoesNotContain("#" + (int.Parse(m.Groups[2].Value) + 1), m.Groups[3].Value.Split(new[] { "\\def" }, StringSplitOptions.None)[0]);
             Match call = Regex.Match(tex, @"\\FRct[lrcj](\{[^{}]*\}){7}\r?\n");
             Assert.True(call.Success);
+            // each line closes the groups it opens (a definition left open swallows the rest of the file)
+            foreach (string line in tex.Split('\n'))
+            {
+                string code = Regex.Replace(line, @"\\\\|\\[{}%]", "");
+                code = code.Contains("%") ? code.Substring(0, code.IndexOf('%')) : code;
+                Assert.Equal(code.Count(c => c == '{'), code.Count(c => c == '}'));
+            }
         }
 
         [Fact]

@@ -68,7 +68,7 @@ namespace FastReport.Export.LaTeX
       WriteLn(Stream, "\\newcommand\\FRctj[7]{\\ce{flushleft}{#1}{#2}{#3}{#5}{#6}{#7}}");
       WriteLn(Stream, "%String Line Mode'");
       WriteLn(Stream, "\\newcommand\\sg[6]{\\textcolor{#5}{\\fontsize{#1}{12}\\selectfont\\parbox[c][#2cm]{#3cm}{#4}}\\\\} % Line Tag");
-      WriteLn(Stream, "\\newcommand\\sga[6]{\\vspace{#3cm}\\textcolor{#5}{\\fontsize{#1}{12}\\selectfont\\raisebox{#4cm}{#6}} % Line Tag");
+      WriteLn(Stream, "\\newcommand\\sga[6]{\\vspace{#3cm}\\textcolor{#5}{\\fontsize{#1}{12}\\selectfont\\raisebox{#4cm}{#6}}} % Line Tag");
     }
 
     protected override void Finish()
