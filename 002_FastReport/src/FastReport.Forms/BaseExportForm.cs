@@ -141,6 +141,12 @@ namespace FastReport.Forms
             pcPages.Controls.Add(panPages);
             cbOpenAfter = new CheckBox() { AutoSize = true };
             cbExportAllTabs = new CheckBox() { AutoSize = true };
+            pcPages.Bounds = new Rectangle(0, 0, 284, 278);
+            panPages.Size = pcPages.Size;
+            cbExportAllTabs.Location = new Point(8, 285);
+            cbOpenAfter.Location = new Point(8, 305);
+            btnOk.Location = new Point(113, 325);
+            btnCancel.Location = new Point(193, 325);
             Controls.Add(pcPages);
             Controls.Add(cbOpenAfter);
             Controls.Add(cbExportAllTabs);
