@@ -128,6 +128,7 @@ namespace Enterprise.Tests
             string plot = Run(new HpglExport() { HasMultipleFiles = false });
             Assert.StartsWith("IN;", plot);
             Assert.Equal(1, Count(plot, "IN;"));
+            Assert.Equal(Prepared().PreparedPages.Count - 1, Count(plot, "PG;"));
             Assert.Contains("PU", plot);
             Assert.Contains("PD", plot);
             // the page header's barcode label, once on each page

@@ -98,6 +98,14 @@ namespace FastReport.Export.Hpgl
         }
 
         /// <summary>
+        /// Ends the page: what follows is drawn on the next one.
+        /// </summary>
+        public void AdvancePage()
+        {
+            Add("PG");
+        }
+
+        /// <summary>
         /// Draws a line.
         /// </summary>
         public void DrawLine(float x1, float y1, float x2, float y2, Color color, float width, LineStyle style)

@@ -244,6 +244,8 @@ namespace FastReport.Export.Hpgl
                 document = new HpglDocument();
                 document.Start(new SizeF(4000, 4000));
             }
+            else
+                document.AdvancePage();
 
             if (directory != null && directory != "")
             {
