@@ -72,6 +72,18 @@ namespace FastReport.Utils
             Graphics.DrawLines(pen, points);
         }
 
+        /// <inheritdoc/>
+        public void FillRectangle(Brush brush, float x, float y, float width, float height)
+        {
+            Graphics.FillRectangle(brush, x, y, width, height);
+        }
+
+        /// <inheritdoc/>
+        public void DrawString(string text, Font font, Brush brush, RectangleF layoutRectangle)
+        {
+            Graphics.DrawString(text, font, brush, layoutRectangle);
+        }
+
         /// <summary>
         /// Initializes a new instance of the <see cref="GdiGraphics"/> class.
         /// </summary>

@@ -28,5 +28,11 @@ namespace FastReport.Utils
         void FillAndDrawPolygon(Pen pen, Brush brush, PointF[] points);
         /// <summary>Draws connected lines.</summary>
         void DrawLines(Pen pen, PointF[] points);
+
+        /// <summary>Fills a rectangle.</summary>
+        void FillRectangle(Brush brush, float x, float y, float width, float height);
+
+        /// <summary>Draws a text in a rectangle.</summary>
+        void DrawString(string text, Font font, Brush brush, RectangleF layoutRectangle);
     }
 }
