@@ -87,9 +87,10 @@ namespace FastReport.Design.StandardDesigner
             fileItem.BeginGroup = true;
             pageLabel = Add(fileItem.SubItems, new LabelItem());
 
-            // Home: clipboard, text, border and fill, styles, editing, insert
+            // Home: insert, clipboard, text, border and fill, styles, editing
             ribbonPanelMain = new RibbonPanel();
             homeTab = AddTab(ribbonPanelMain);
+            insertBar = AddBar(ribbonPanelMain);
             clipboardBar = AddBar(ribbonPanelMain, insertButtonC = new ButtonItem(), insertButtonE = new ButtonItem(), insertButtonD = new ButtonItem(),
                 insertButtonF = new ButtonItem(), insertButtonA = new ButtonItem(), insertButtonB = new ButtonItem());
             ribbonBarFormat = AddBar(ribbonPanelMain, reportProvider = new FontPickerComboBox(), pageProvider = new FontSizeComboBox(),
@@ -103,7 +104,6 @@ namespace FastReport.Design.StandardDesigner
                 dialogButtonG = new ButtonItem());
             helpBar = AddBar(ribbonPanelMain, miscProvider = new MiscProviders.MiscProvider(), miscButton = new ButtonItem());
             editBar = AddBar(ribbonPanelMain, imageButtonA = new ButtonItem(), dataButtonA = new ButtonItem(), imageButtonB = new ButtonItem());
-            insertBar = AddBar(ribbonPanelMain);
             foreach (ObjectInfo info in RegisteredObjects.Objects)
             {
                 if (!typeof(ReportComponentBase).IsAssignableFrom(info.Object))
@@ -111,7 +111,7 @@ namespace FastReport.Design.StandardDesigner
                 ObjectInfo current = info;
                 ButtonItem button = Add(insertBar.Items, new ButtonItem());
                 button.Name = "Insert" + info.Object.Name;
-                button.Text = Res.Get("Objects," + info.Object.Name);
+                button.Text = Res.Get("Objects," + info.Object.Name.Replace("Object", ""));
                 button.Image = UIUtils.GetImage(this, info.ImageIndex);
                 button.Click += (s, e) => Designer.InsertionObject = current;
             }

@@ -31,7 +31,7 @@ namespace FastReport.Design.Toolbars
                 if (!typeof(ReportComponentBase).IsAssignableFrom(info.Object))
                     continue;
                 ObjectInfo current = info;
-                ButtonItem button = AddButton(info.ImageIndex, "Objects," + info.Object.Name, (s, e) => designer.InsertionObject = current);
+                ButtonItem button = AddButton(info.ImageIndex, "Objects," + info.Object.Name.Replace("Object", ""), (s, e) => designer.InsertionObject = current);
                 button.Tag = info;
             }
             Localize();
