@@ -123,6 +123,13 @@ namespace Enterprise.Tests
             Assert.Equal(2, Designer.SelectedObjects.Count);
             Item<ButtonItem>("extraButtonG").PerformClick();
             Assert.Equal(text1.Top, text2.Top);
+
+            // the ribbon's copy and paste add copies with names of their own
+            Item<ButtonItem>("insertButtonD").PerformClick();
+            Item<ButtonItem>("insertButtonC").PerformClick();
+            Assert.Equal(4, Data.Objects.Count);
+            Assert.Equal(4, Data.Objects.Cast<Base>().Select(o => o.Name).Distinct().Count());
+            Designer.cmdSelectAll.Invoke();
             Designer.cmdDelete.Invoke();
             Assert.Empty(Data.Objects);
             Assert.IsType<ReportPage>(Designer.SelectedObjects.Single());

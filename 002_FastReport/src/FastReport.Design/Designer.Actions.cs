@@ -265,6 +265,7 @@ namespace FastReport.Design
                     if (obj is ReportComponentBase && !(obj is BandBase) && obj.Parent is BandBase)
                     {
                         Base copy = obj.Clone();
+                        copy.SetReport(report);
                         copy.Parent = target;
                         copy.CreateUniqueName();
                         SelectedObjects.Add(copy);
