@@ -217,6 +217,20 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void PageButtons_AddCopyAndDeletePages()
+        {
+            Item<ButtonItem>("sizeButtonC").PerformClick();
+            Assert.Equal(2, report.Pages.Count);
+            Assert.Same(report.Pages[1], Designer.ActivePage);
+            Item<ButtonItem>("sizeButtonD").PerformClick();
+            Assert.Equal(3, report.Pages.Count);
+            Assert.Equal(4, report.Pages[2].AllObjects.OfType<BandBase>().Count());
+            Item<ButtonItem>("sizeButtonF").PerformClick();
+            Assert.Equal(2, report.Pages.Count);
+            Assert.Equal(new[] { "Page1", "Page2" }, report.Pages.Cast<Base>().Select(p => p.Name));
+        }
+
+        [Fact]
         public void ScriptTab_EditsTheReportScript()
         {
             TabStrip tabs = (TabStrip)Find(form, "TabStrip");

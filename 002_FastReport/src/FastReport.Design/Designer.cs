@@ -335,10 +335,14 @@ namespace FastReport.Design
         }
 
         /// <summary>
-        /// Starts writing the report to the autosave file each minute.
+        /// Offers to restore the report autosaved before the designer last closed unexpectedly, then starts
+        /// writing the report to the autosave file each minute.
         /// </summary>
         public void StartAutoSave()
         {
+            if (System.IO.File.Exists(Config.AutoSaveFile) && System.IO.File.Exists(Config.AutoSaveFileName) &&
+                FRMessageBox.Confirm(Res.Get("Messages,RestoreAutoSave"), MessageBoxButtons.YesNo) == DialogResult.Yes)
+                pagesPanel.RestoreFromAutoSave(System.IO.File.ReadAllText(Config.AutoSaveFileName));
             autoSaveTimer = new Timer();
             autoSaveTimer.Interval = 60000;
             autoSaveTimer.Tick += (s, e) =>
