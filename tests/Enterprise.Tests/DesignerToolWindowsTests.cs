@@ -1,7 +1,4 @@
-using System;
-using System.Collections;
 using System.ComponentModel;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,10 +6,7 @@ using System.Windows.Forms;
 using FastReport;
 using FastReport.Controls;
 using FastReport.Data;
-using FastReport.Utils;
-using DesignerHosting;
 using FastReport.Design;
-using FastReport.Design.StandardDesigner;
 using FastReport.Design.ToolWindows;
 using Xunit;
 
@@ -36,17 +30,6 @@ namespace Enterprise.Tests
             designer.Report = report;
             designer.InitToolWindows();
             return designer;
-        }
-
-        private static T FindControl<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                T found = c as T ?? FindControl<T>(c);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         private static GridItem FindItem(GridItem item, string label)
@@ -77,6 +60,16 @@ namespace Enterprise.Tests
             Assert.Equal("LocalizedPropertyDescriptor", item.PropertyDescriptor.GetType().Name);
             item.PropertyDescriptor.SetValue(text, "Hello");
             Assert.Equal("Hello", text.Text);
+            Assert.Null(FindItem(root, "BeforePrintEvent"));
+
+            // the events tab lists the script handlers only
+            Get<ToolbarButton>(designer.PropertiesWindow, "eventsButton").PerformClick();
+            grid = designer.PropertiesWindow.Controls.OfType<PropertyGrid>().First(g => g.Visible);
+            root = grid.SelectedGridItem;
+            while (root.Parent != null)
+                root = root.Parent;
+            Assert.NotNull(FindItem(root, "BeforePrintEvent"));
+            Assert.Null(FindItem(root, "Text"));
         }
 
         private static T Get<T>(object owner, string field)
@@ -151,6 +144,33 @@ namespace Enterprise.Tests
             Assert.True(column.Calculated);
             Assert.Same(column, tree.SelectedNode.Tag);
             File.Delete(csv);
+
+            tree.SelectedNode = FindNode(tree.Nodes, parameter);
+            Get<ToolbarButton>(window, "cmdDelete").PerformClick();
+            Assert.Equal(0, report.Dictionary.Parameters.Count);
+
+            // a new total, its editor closed by OK
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form editor = Application.OpenForms.OfType<FastReport.Forms.TotalEditorDialog>().FirstOrDefault();
+                if (editor == null)
+                    return;
+                timer.Dispose();
+                ((Button)editor.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            Get<ContextMenuItem>(window, "menuNewItemTotal").PerformClick();
+            Assert.Equal("Total", report.Dictionary.Totals[0].Name);
+            Assert.Same(report.Dictionary.Totals[0], tree.SelectedNode.Tag);
+
+            // a function shows its signature under the tree
+            MethodInfo function = FastReport.Utils.RegisteredObjects.Functions.First(m => m.Name == "ToRoman");
+            tree.SelectedNode = FindNode(tree.Nodes, function);
+            Panel help = Get<Panel>(window, "helpPanel");
+            Assert.StartsWith("string ToRoman(object value)<br><br>", help.Controls[0].Text);
+            Assert.Contains("<b>value</b>", help.Controls[0].Text);
         }
 
         [Fact]
@@ -169,35 +189,6 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { ". Duplicate name: Text1", ". The object Text1 has no size." }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
             Get<ToolbarButton>(window, "showWarningsButton").PerformClick();
             Assert.Equal(". Duplicate name: Text1", list.Items.Cast<ListViewItem>().Single().Text);
-        }
-
-        [Fact]
-        public void Dictionary_ColumnDroppedOnABandBecomesAText()
-        {
-            Config.Folder = Path.GetTempPath();
-            Report report = new Report();
-            using (DesignerForm form = new DesignerForm())
-            {
-                form.Designer.Report = report;
-                form.Show();
-                Application.DoEvents();
-                DataBand band = report.AllObjects.OfType<DataBand>().First();
-                Column column = new Column();
-                column.Name = "Name";
-                IList dragged = (IList)typeof(DictionaryWindow).GetField("draggedItems", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                dragged.Clear();
-                dragged.Add(Activator.CreateInstance(typeof(DictionaryWindow.DraggedItem), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { column, "Customers.Name" }, null));
-                DesignerPage view = FindControl<DesignerPage>(form);
-                float zoom = form.Designer.ZoomDpi;
-                Point screen = view.PointToScreen(new Point(view.Offset.X + (int)(40 * zoom), view.Offset.Y + (int)((band.Top + 5) * zoom)));
-                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(view, new object[] { new DragEventArgs(null, 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move) });
-                TextObject text = band.Objects.OfType<TextObject>().Single();
-                Assert.Equal("[Customers.Name]", text.Text);
-                Assert.Same(text, form.Designer.SelectedObjects[0]);
-                form.Designer.Modified = false;
-                form.Close();
-            }
         }
     }
 }

@@ -8,6 +8,8 @@ namespace FastReport.Utils
     /// </summary>
     public interface IGraphics
     {
+        /// <summary>Gets the GDI+ surface.</summary>
+        Graphics Graphics { get; }
         /// <summary>Gets or sets the smoothing mode.</summary>
         SmoothingMode SmoothingMode { get; set; }
         /// <summary>Saves the state.</summary>
