@@ -123,6 +123,13 @@ namespace Enterprise.Tests
             Assert.Equal(2, Designer.SelectedObjects.Count);
             Item<ButtonItem>("extraButtonG").PerformClick();
             Assert.Equal(text1.Top, text2.Top);
+
+            // the ribbon's copy and paste add copies with names of their own
+            Item<ButtonItem>("insertButtonD").PerformClick();
+            Item<ButtonItem>("insertButtonC").PerformClick();
+            Assert.Equal(4, Data.Objects.Count);
+            Assert.Equal(4, Data.Objects.Cast<Base>().Select(o => o.Name).Distinct().Count());
+            Designer.cmdSelectAll.Invoke();
             Designer.cmdDelete.Invoke();
             Assert.Empty(Data.Objects);
             Assert.IsType<ReportPage>(Designer.SelectedObjects.Single());
@@ -207,6 +214,20 @@ namespace Enterprise.Tests
             Assert.True(Designer.MessagesWindow.Visible);
             ListView list = (ListView)Find(Designer.MessagesWindow, "MessageListView");
             Assert.Contains("Text1", list.Items.Cast<ListViewItem>().Single().Text);
+        }
+
+        [Fact]
+        public void PageButtons_AddCopyAndDeletePages()
+        {
+            Item<ButtonItem>("sizeButtonC").PerformClick();
+            Assert.Equal(2, report.Pages.Count);
+            Assert.Same(report.Pages[1], Designer.ActivePage);
+            Item<ButtonItem>("sizeButtonD").PerformClick();
+            Assert.Equal(3, report.Pages.Count);
+            Assert.Equal(4, report.Pages[2].AllObjects.OfType<BandBase>().Count());
+            Item<ButtonItem>("sizeButtonF").PerformClick();
+            Assert.Equal(2, report.Pages.Count);
+            Assert.Equal(new[] { "Page1", "Page2" }, report.Pages.Cast<Base>().Select(p => p.Name));
         }
 
         [Fact]
