@@ -6,9 +6,7 @@ using App.Reporting.Hub;
 using App.Reporting.Session;
 using AppSettings;
 using CloudClients;
-using CloudDataSourceModels;
 using CloudDataSourceServices;
-using CloudModes;
 using CloudTemplates;
 using DataSourceConnectionRequests;
 using DataSourceGroupRequests;
@@ -22,6 +20,7 @@ using FastReport.Forms;
 using FastReport.Utils;
 using Localization4;
 using ReportBrowserDialogs;
+using qwsyZyUrAuRM6cAi2Ih;
 
 namespace CloudAuth
 {
@@ -64,8 +63,8 @@ namespace CloudAuth
 
     private static void EnsureSession()
     {
-      if (ReportSession.GetUser() == null || ReportSession.GetServer() == null || ReportSession.GetCurrentGroup() == null || (object) ReportSession.GetUser() != (object) ReportSession.GetUser().GetOwner())
-        ReportSession.Initialize(new ReportServiceHub(AuthService.Instance), CloudModeTypes.OpenMode.Open);
+      if (ReportSession.GetPluginProxy() == null || ReportSession.GetRestClient() == null || ReportSession.GetWorkspace() == null || (object) ReportSession.GetStore() != (object) ReportSession.GetPluginProxy().sZfnhfEmG5O())
+        ReportSession.Setup(new ReportServiceHub(AuthService.Instance), OpenMode.Template);
     }
 
     private static CloudDataSourceInfo CreateDataSourceInfo(
@@ -99,11 +98,11 @@ namespace CloudAuth
       }
       newConnection.ConnectionString = source.ConnectionString;
       newConnection.Name = source.Name;
-      newConnection.GroupId = ReportSession.GetCurrentGroup().Id;
+      newConnection.GroupId = ReportSession.GetWorkspace().Id;
       return newConnection;
     }
 
-    private static CloudFiles.CloudFile BrowseReports(Report r, CloudModeTypes.OpenMode cloud_report)
+    private static CloudFiles.CloudFile BrowseReports(Report r, EditMode cloud_report)
     {
       if (!EnsureAuthenticated())
         return null;
@@ -111,19 +110,19 @@ namespace CloudAuth
         AuthService.Instance.Refresh();
       using (ReportBrowserForm reportBrowseForm = new ReportBrowserForm())
       {
-        reportBrowseForm.OpenMode = CloudModeTypes.EditMode.Report;
-        AppEnvironment.SetOpenMode(cloud_report);
-        reportBrowseForm.SetTitle(r.GetReportName + AppEnvironment.GetModeCaption());
-        reportBrowseForm.SetReport(r);
+        reportBrowseForm.OpenMode = cloud_report;
+        AppEnvironment.SetOpenMode(OpenMode.Reports);
+        reportBrowseForm.Text = r.ReportInfo.Name + AppEnvironment.GetModeCaption();
+        reportBrowseForm.Report = r;
         if (!reportBrowseForm.TryConnect(new ReportServiceHub(AuthService.Instance)))
           return null;
         reportBrowseForm.ShowDialog();
-        return reportBrowseForm.GetSelectedFile();
+        return reportBrowseForm.SavedFile;
       }
     }
 
     private static ExportResult BrowseTemplates(
-      CloudModeTypes.OpenMode cloud_report)
+      EditMode cloud_report, Report r = null)
     {
       if (!EnsureAuthenticated())
         return null;
@@ -131,8 +130,9 @@ namespace CloudAuth
         AuthService.Instance.Refresh();
       using (ReportBrowserForm browserForm = new ReportBrowserForm())
       {
-        browserForm.OpenMode = CloudModeTypes.EditMode.Template;
-        AppEnvironment.SetOpenMode(cloud_report);
+        browserForm.OpenMode = cloud_report;
+        AppEnvironment.SetOpenMode(OpenMode.Template);
+        browserForm.Report = r;
         while (!browserForm.TryConnect(new ReportServiceHub(AuthService.Instance)))
         {
           ShowAuthForm();
@@ -140,7 +140,7 @@ namespace CloudAuth
             return null;
         }
         browserForm.ShowDialog();
-        return browserForm.GetResult();
+        return browserForm.Result;
       }
     }
 
@@ -153,13 +153,13 @@ namespace CloudAuth
 
     public static CloudFiles.CloudFile PickReportForOpen(Report r)
     {
-      return BrowseReports(r, CloudModeTypes.OpenMode.Open);
+      return BrowseReports(r, EditMode.Open);
     }
 
     public static CloudFiles.CloudFile PickReportForSave(
       Report r)
     {
-      return BrowseReports(r, CloudModeTypes.OpenMode.Save);
+      return BrowseReports(r, EditMode.Save);
     }
 
     public static bool PrepareReport(Report r)
@@ -168,11 +168,13 @@ namespace CloudAuth
       return CloudTemplateStore.Publish(r);
     }
 
-    public static Stream OpenTemplateStream() => BrowseTemplates(CloudModeTypes.OpenMode.Save)?.GetStream();
+    public static Stream OpenTemplateStream() => BrowseTemplates(EditMode.Save)?.GetStream();
+
+    public static void SaveTemplate(Report r) => BrowseTemplates(EditMode.Save, r);
 
     public static ExportResult LoadTemplate()
     {
-      return BrowseTemplates(CloudModeTypes.OpenMode.Open);
+      return BrowseTemplates(EditMode.Open);
     }
 
     public static ExportResult OpenCloudTemplate(string name, string id)
@@ -180,13 +182,13 @@ namespace CloudAuth
       if (AuthService.Instance.CanRefresh)
         AuthService.Instance.Refresh();
       EnsureSession();
-      return new ExportResult(CloudTemplateStore.GetTemplate(id).Stream, name, id, null, CloudTemplateStore.GetTemplateInfo(id).Url);
+      return new ExportResult(CloudTemplateStore.DownloadFile(id).Stream, name, id, null, (string) null);
     }
 
     public static void LaunchReportHelp(Report r)
     {
       string str = Config.Root.FindItem(StringTable.Get(261256)).FindItem(StringTable.Get(261268)).GetProp(StringTable.Get(47240));
-      ProcessHelper.StartProcess((string.IsNullOrEmpty(str) ? Res.Get(StringTable.Get(261380)) : str) + StringTable.Get(455418) + r.GetReportInfo().GetName());
+      ProcessHelper.StartProcess((string.IsNullOrEmpty(str) ? Res.Get(StringTable.Get(261380)) : str) + StringTable.Get(455418) + r.ReportInfo.Name);
     }
 
     public static DataConnectionBase PickCloudDataSource()
@@ -222,8 +224,8 @@ namespace CloudAuth
       if (AuthService.Instance.CanRefresh)
         AuthService.Instance.Refresh();
       CloudDataSourceInfo con1 = CreateDataSourceInfo(con);
-      if (ReportSession.GetClient() == null)
-        ReportSession.SetClient(new CloudRestClient(AuthService.Instance));
+      if (ReportSession.GetRestClient() == null)
+        ReportSession.SetRestClient(new CloudRestClient(AuthService.Instance));
       try
       {
         if (string.IsNullOrEmpty(con.CloudId))
@@ -237,7 +239,7 @@ namespace CloudAuth
             CloudDataSourceService.Get(con.CloudId);
             CloudDataSourceService.UpdateGroup(con.CloudId, new DataSourceUpdateRequest()
             {
-              GroupId = ReportSession.GetCurrentGroup().Id
+              GroupId = ReportSession.GetWorkspace().Id
             });
             if (con.CloudDataSourceCopy.Name != con.Name)
               CloudDataSourceService.UpdateName(con.CloudId, new DataSourceNameUpdate()

@@ -43,6 +43,16 @@ namespace CloudTemplates
             return ReportSession.GetStore().IPhnh9eUvu8(file, name);
         }
 
+        /// <summary>Saves a report opened from the cloud back into its folder, in place of the file it came from.</summary>
+        public static bool Publish(FastReport.Report r)
+        {
+            qwsyZyUrAuRM6cAi2Ih.ExportResult source = r.GetCloudSource();
+            CloudFile saved = Upload(source.FolderId, new ExportModels.SaveRequest { Name = System.IO.Path.GetFileNameWithoutExtension(source.FileName), Report = r });
+            Delete(new CloudFile { Id = source.Id, Type = w7sQLPIileWvouySmK2.FileKind.File });
+            r.SetCloudSource(new qwsyZyUrAuRM6cAi2Ih.ExportResult(null, source.FileName, saved.Id, source.FolderId, saved.ModifiedTime));
+            return true;
+        }
+
         /// <summary>Deletes a file or folder.</summary>
         public static void Delete(CloudFile file)
         {

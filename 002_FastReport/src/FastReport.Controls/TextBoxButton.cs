@@ -27,6 +27,14 @@ namespace FastReport.Controls
         }
 
         /// <summary>
+        /// Gets the text box.
+        /// </summary>
+        public TextBox TextBox
+        {
+            get { return textBox; }
+        }
+
+        /// <summary>
         /// Gets or sets the button image.
         /// </summary>
         public Image Image

@@ -120,6 +120,19 @@ namespace FastReport.Design
             return SelectedObjects.Count > 0 && SelectedObjects[0] is ComponentBase && !(SelectedObjects[0] is PageBase);
         }
 
+        private void OpenFromCloud()
+        {
+            qwsyZyUrAuRM6cAi2Ih.ExportResult result = CloudAuth.ReportAccess.LoadTemplate();
+            if (result != null)
+                pagesPanel.OpenReport(result);
+        }
+
+        private void PreviewInCloud()
+        {
+            if (report.Prepare())
+                CloudAuth.ReportAccess.PickReportForSave(report);
+        }
+
         private void InitCommands()
         {
             cmdNew = new DesignerCommand(this, () => NewReport(), () => !Restrictions.DontCreateReport);
@@ -130,15 +143,15 @@ namespace FastReport.Design
             cmdSaveAll = new DesignerCommand(this, () => pagesPanel.SaveReport(false), () => HasReport() && !Restrictions.DontSaveReport && Modified);
             cmdClose = new DesignerCommand(this, () => FindForm()?.Close(), () => MdiMode);
             cmdOpenPage = new DesignerCommand(this, () => { }, () => false);
-            cmdOpenViaCloud = new DesignerCommand(this, () => { }, () => false);
-            cmdSaveToCloudCommand = new DesignerCommand(this, () => { }, () => false);
+            cmdOpenViaCloud = new DesignerCommand(this, OpenFromCloud, () => !Restrictions.DontLoadReport);
+            cmdSaveToCloudCommand = new DesignerCommand(this, () => CloudAuth.ReportAccess.SaveTemplate(report), () => HasReport() && !Restrictions.DontSaveReport);
             cmdPreview = new DesignerCommand(this, PreviewReport, () => HasReport() && !Restrictions.DontPreviewReport);
-            cmdPreviewCloud = new DesignerCommand(this, () => { }, () => false);
+            cmdPreviewCloud = new DesignerCommand(this, PreviewInCloud, () => HasReport() && !Restrictions.DontPreviewReport);
             cmdPrinterSetup = new DesignerCommand(this, PrinterSetup, HasReport);
             cmdPageSetup = new DesignerCommand(this, PageSetup, () => ActivePage is ReportPage);
             cmdSelectLanguage = new DesignerCommand(this, SelectLanguage, null);
             cmdOptions = new DesignerCommand(this, ShowOptions, null);
-            cmdAccount = new DesignerCommand(this, () => { }, () => false);
+            cmdAccount = new DesignerCommand(this, () => { using (FastReport.Auth.AuthForm form = new FastReport.Auth.AuthForm()) form.ShowDialog(); }, null);
             cmdWelcome = new DesignerCommand(this, () => { }, () => false);
             cmdHelpContents = new DesignerCommand(this, ShowHelp, null);
             cmdAbout = new DesignerCommand(this, ShowAbout, null);

@@ -9,10 +9,10 @@ namespace FastReport.Forms
     public class BaseDialogForm : Form
     {
         /// <summary>The OK button.</summary>
-        protected Button btnOk;
+        protected internal Button btnOk;
 
         /// <summary>The Cancel button.</summary>
-        protected Button btnCancel;
+        protected internal Button btnCancel;
 
         /// <summary>
         /// Sets the captions from the locale.

@@ -37,5 +37,21 @@ namespace FastReport.Forms
         {
             Font = UIUtils.LogicalToDevice(this, DrawUtils.DefaultFont, false);
         }
+
+        /// <summary>
+        /// Returns the program's icon with the given index.
+        /// </summary>
+        public System.Drawing.Bitmap GetImage(int index)
+        {
+            return Res.GetImage(index, UIUtils.Dpi(this));
+        }
+
+        /// <summary>
+        /// Returns the program's icons as an image list.
+        /// </summary>
+        public ImageList GetImages()
+        {
+            return Res.GetImages(UIUtils.Dpi(this));
+        }
     }
 }

@@ -25,6 +25,14 @@ namespace FastReport
         }
 
         /// <summary>
+        /// Gets the cloud file the report was opened from, or null.
+        /// </summary>
+        internal ExportResult GetCloudSource()
+        {
+            return cloudSource;
+        }
+
+        /// <summary>
         /// Gets a value indicating that the report was opened from the cloud.
         /// </summary>
         public bool IsCloudReport()

@@ -50,5 +50,19 @@ namespace qwsyZyUrAuRM6cAi2Ih
             Id = id;
             Url = url;
         }
+
+        /// <summary>
+        /// Gets the id of the cloud folder the file lies in.
+        /// </summary>
+        public string FolderId { get; private set; }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ExportResult"/> class for a file picked in a cloud folder.
+        /// </summary>
+        public ExportResult(Stream stream, string fileName, string id, string folderId, System.DateTime modified)
+            : this(stream, fileName, id, null, (string)null)
+        {
+            FolderId = folderId;
+        }
     }
 }

@@ -34,6 +34,7 @@ namespace FastReport.Design.ToolWindows
         private ContextMenuItem menuChoose;
         private ContextMenuItem menuSortDataSources;
         private ContextMenuItem menuSaveToCloud;
+        private ContextMenuItem menuFromCloud;
         private ContextMenuItem menuNewItemData;
         private ContextMenuItem menuNewItemRelation;
         private ContextMenuItem menuNewItemParameter;
@@ -440,6 +441,7 @@ namespace FastReport.Design.ToolWindows
             menuChoose.Enabled = Designer.cmdChooseData.Enabled;
             menuSortDataSources.Enabled = Designer.cmdSortDataSources.Enabled;
             menuSaveToCloud.Enabled = isConnectionNodeSelected;
+            menuFromCloud.Enabled = Designer.cmdChooseData.Enabled;
             menuNewItemData.Enabled = Designer.cmdAddData.Enabled;
             menuNewItemRelation.Enabled = Designer.cmdChooseData.Enabled;
             menuNewItemParameter.Enabled = Designer.cmdChooseData.Enabled;
@@ -720,6 +722,16 @@ namespace FastReport.Design.ToolWindows
             if (connection != null)
             {
                 ReportAccess.SaveCloudDataSource(connection);
+            }
+        }
+
+        private void cmdFromCloud_Click(object sender, EventArgs e)
+        {
+            DataConnectionBase connection = ReportAccess.PickCloudDataSource();
+            if (connection != null)
+            {
+                report.Dictionary.Connections.Add(connection);
+                SetModified();
             }
         }
 
@@ -1096,6 +1108,7 @@ namespace FastReport.Design.ToolWindows
             menuSortColumns.Text = res.Get("MenuSortColumns");
             miCopyConnection.Text = res.Get("");
             menuSaveToCloud.Text = menuSaveToCloudContext.Text = res.Get("MenuSaveToCloud");
+            menuFromCloud.Text = res.Get("MenuFromCloud");
 
             UpdateTree();
         }
@@ -1171,6 +1184,7 @@ namespace FastReport.Design.ToolWindows
             menuChoose.BeginGroup = true;
             menuSortDataSources = CreateMenuItem(this.Designer.cmdSortDataSources.Invoke);
             menuSaveToCloud = CreateMenuItem(206, cmdSaveToCloud_Click);
+            menuFromCloud = CreateMenuItem(206, cmdFromCloud_Click);
             menuNewItemData = CreateMenuItem(137, this.Designer.cmdAddData.Invoke);
             menuNewItemData.BeginGroup = true;
             menuNewItemRelation = CreateMenuItem(139, cmdNewRelation_Click);
@@ -1181,7 +1195,7 @@ namespace FastReport.Design.ToolWindows
             // add items to TB menu
             cmdAdd.AddDropDownItems(new IToolbarItem[] {
           menuNew, menuLoad, menuMerge, menuSave, 
-          menuChoose, menuSortDataSources, menuSaveToCloud,
+          menuChoose, menuSortDataSources, menuSaveToCloud, menuFromCloud,
           menuNewItemData, menuNewItemRelation, menuNewItemColumn, menuNewItemParameter, menuNewItemTotal
         });
 

@@ -63,7 +63,7 @@ namespace Reporting.Controls.Search
             Timer timer = new Timer() { Interval = 50, Enabled = true };
             timer.Tick += (s, args) =>
             {
-                if (!SInn2gFlNYD().Focused)                {
+                if (!TextBox.Focused)                {
                     Text = savedText;
                 }
                 timer.Dispose();
@@ -82,7 +82,7 @@ namespace Reporting.Controls.Search
         }
 
         public SearchTextBox()        {
-            SInn2gFlNYD().BackColor = System.Drawing.SystemColors.Window;
+            TextBox.BackColor = System.Drawing.SystemColors.Window;
             ButtonClick += new EventHandler(OnButtonClick);
             TextBox.GotFocus += new EventHandler(TextBox_GotFocus);
             TextBox.LostFocus += new EventHandler(TextBox_LostFocus);

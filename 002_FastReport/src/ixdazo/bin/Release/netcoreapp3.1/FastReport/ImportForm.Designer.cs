@@ -1,4 +1,5 @@
 using StringTable = Localization4.StringTable;
+using CA5obcNys2E1w1PVoQG;
 
 namespace ReportBrowserDialogs
 {

@@ -12,6 +12,7 @@ using App.Reporting.Session;
 using AppSettings;
 using CloudTemplates;
 using ExportModels;
+using qwsyZyUrAuRM6cAi2Ih;
 using K8qNMvOjo2ONyq8KSPh;
 using TNiaNBIyV1dXVtsFApu;
 using viQYCnIDA7TXWy4MK1Q;
