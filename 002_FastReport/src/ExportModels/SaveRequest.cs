@@ -1,4 +1,5 @@
 using System.IO;
+using FastReport.Utils.Json.Serialization;
 using viQYCnIDA7TXWy4MK1Q;
 
 namespace ExportModels
@@ -11,6 +12,7 @@ namespace ExportModels
         private FastReport.Report report;
 
         /// <summary>Gets or sets the report; setting it saves the report into the content.</summary>
+        [JsonIgnore]
         public FastReport.Report Report
         {
             get

@@ -192,7 +192,7 @@ namespace FastReport.Forms
 
         private List<XmlItem> GetXmlElements()
         {
-            MemoryStream  ms       = new MemoryStream(Encoding.UTF8.GetBytes("<Root>" + _ds.Connection));
+            MemoryStream  ms       = new MemoryStream(Encoding.UTF8.GetBytes("<Root>" + _ds.Connection + "</Root>"));
             XmlDocument   document = new XmlDocument();
             document.Load(ms);
             var tables = document.Root.Items;
