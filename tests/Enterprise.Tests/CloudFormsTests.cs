@@ -213,5 +213,43 @@ namespace Enterprise.Tests
             ReportAccess.SaveCloudDataSource(connection);
             Assert.Equal("Data Source=db2", CloudDataSourceService.Get(connection.CloudId).ConnectionString);
         }
+
+        [Fact]
+        public void AuthFormSignsInShowsTheAccountAndSignsOut()
+        {
+            // xdg-open stands in for the browser: it leaves the address, which the test follows with its redirects
+            string bin = Path.Combine(Path.GetTempPath(), "fr-cloud-forms-browser");
+            string address = Path.Combine(bin, "address.txt");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"" + address + ".tmp\" && mv \"" + address + ".tmp\" \"" + address + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Action follow = () =>
+            {
+                File.Delete(address);
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    for (int i = 0; i < 200 && !File.Exists(address); i++)
+                        System.Threading.Thread.Sleep(50);
+                    WebRequest.Create(File.ReadAllText(address).Trim()).GetResponse().Close();
+                });
+            };
+
+            using (AuthForm form = new AuthForm())
+            {
+                form.Show();
+                Button signIn = Find<Button>(form, "pichLabel");
+                follow();
+                signIn.PerformClick();
+                Assert.Equal("Cloud User", Find<Label>(form, "tusernNameLabel").Text);
+                Assert.Equal("user@example.com", Find<Label>(form, "userEmailLabel").Text);
+                Assert.False(signIn.Visible);
+
+                follow();
+                Call(form, "SignOutLink_Click", null, EventArgs.Empty);
+                Assert.False(AuthService.Instance.User.IsAuthenticated);
+                Assert.True(signIn.Visible);
+            }
+        }
     }
 }
