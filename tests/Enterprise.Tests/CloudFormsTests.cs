@@ -251,5 +251,35 @@ namespace Enterprise.Tests
                 Assert.True(signIn.Visible);
             }
         }
+
+        [Fact]
+        public void DesignerSavesTheReportToTheCloudOpensItBackAndSavesItInPlace()
+        {
+            using (FastReport.Design.StandardDesigner.DesignerForm form = new FastReport.Design.StandardDesigner.DesignerForm())
+            {
+                Report report = new Report();
+                report.ReportInfo.Name = "Orders";
+                form.Designer.Report = report;
+                form.Show();
+                Application.DoEvents();
+                WhenFormOpens("ReportBrowserForm", f => { Find<TextBox>(f, "textName").Text = "Orders"; Find<Button>(f, "bOpen").PerformClick(); });
+                form.Designer.cmdSaveToCloudCommand.Invoke();
+
+                WhenFormOpens("ReportBrowserForm", f => { Select((ReportBrowserForm)f, "Orders"); Find<Button>(f, "bOpen").PerformClick(); });
+                form.Designer.cmdOpenViaCloud.Invoke();
+                Assert.True(form.Designer.Report.IsCloudReport());
+                Assert.Equal("Orders", form.Designer.Report.ReportInfo.Name);
+
+                form.Designer.Report.ReportInfo.Name = "Orders 2";
+                form.Designer.Modified = true;
+                form.Designer.cmdSave.Invoke();
+                string folderId = ReportSession.GetWorkspace().TemplatesFolder.FolderId;
+                CloudFiles.CloudFile saved = CloudTemplates.CloudTemplateStore.GetFiles(folderId, null).Files.Single();
+                Report reread = new Report();
+                reread.Load(CloudTemplates.CloudTemplateStore.DownloadFile(saved.Id).Stream);
+                Assert.Equal("Orders 2", reread.ReportInfo.Name);
+                form.Designer.Modified = false;
+            }
+        }
     }
 }
