@@ -182,7 +182,7 @@ namespace NumberSpelling.Variants
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override string HundredsWord(bool male, long number)
 		{
-			return hundreds[number / 100];
+			return number > 100 && number < 200 ? "ciento" : hundreds[number / 100];
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -246,16 +246,16 @@ namespace NumberSpelling.Variants
 
 			hundred %= 100;
 
-			if(position == 3 || position == 4 || position == 5)
+			if(position > 1 || forms.One != "")
 				useAlternateOne = true;
 			else
 				useAlternateOne = false;
 
 			if(hundred > 20 && hundred < 30)
-				sb.Append(separator + twenties[hundred-21]);
+				sb.Append(separator + (useAlternateOne && hundred == 21 ? "veintiún" : twenties[hundred-21]));
 			else if(hundred < GetTeensLimit())
 			{
-				string number = UnitWord(forms.Male, hundred);
+				string number = position == 2 && value % 1000 == 1 ? "" : UnitWord(forms.Male, hundred);
 
 				if(number != "")
 					sb.Append(separator + number);

@@ -41,19 +41,16 @@ namespace NumberToWords
       long num5 = value2 % num4;
       if (num5 < GetTeensLimit())
       {
-        string str3 = UnitWord(forms.Male, num5);
+        string str3 = caseFlags == 3 && num5 == 1 ? @"jeden" : UnitWord(forms.Male, num5);
         if (str3 != "")
           stringBuilder.Append(str2 + str3);
       }
       else
       {
         string str3 = TensWord(forms.Male, num5 / 10L);
-        string str4 = UnitWord(forms.Male, num5 % 10L);
-        string str5 = @"n";
-        if (num5 % 10L == 2L || num5 % 10L == 3L)
-          str5 = "i";
+        string str4 = caseFlags == 3 && num5 % 10L == 1L ? @"jeden" : UnitWord(forms.Male, num5 % 10L);
         if (str3 != "" && str4 != "")
-          stringBuilder.Append(str2 + str4 + str5 + str3);
+          stringBuilder.Append(str2 + str3 + GetTensSeparator() + str4);
         else if (str3 != "")
           stringBuilder.Append(str2 + str3);
         else if (str4 != "")
@@ -194,7 +191,7 @@ namespace NumberToWords
         Localization4.StringTable.J1xn0ktl0sW(227104)
       };
       NumberToWordsConverter.thousandUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(227132));
-      NumberToWordsConverter.millionUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(227150));
+      NumberToWordsConverter.millionUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(@"milion", Localization4.StringTable.J1xn0ktl0sW(227150));
       NumberToWordsConverter.billionUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(227168));
       NumberToWordsConverter.negativeUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219178));
       NumberToWordsConverter.currencies = new Dictionary<string, Fyix9BwqApg3AdkpwGs.CultureEntry>();

@@ -75,9 +75,9 @@ namespace NumberWords {
 			Localization4.StringTable.J1xn0ktl0sW(226372)
 		};
         private static rrLdbcw9bngdECQ8kp6.DeclensionForms thousand = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(226394), Localization4.StringTable.J1xn0ktl0sW(226394), Localization4.StringTable.J1xn0ktl0sW(226394));
-        private static rrLdbcw9bngdECQ8kp6.DeclensionForms million = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(219130), Localization4.StringTable.J1xn0ktl0sW(226408), Localization4.StringTable.J1xn0ktl0sW(226408));
-        private static rrLdbcw9bngdECQ8kp6.DeclensionForms billion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(224756), Localization4.StringTable.J1xn0ktl0sW(226428), Localization4.StringTable.J1xn0ktl0sW(226428));
-        private static rrLdbcw9bngdECQ8kp6.DeclensionForms trillion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(219160), Localization4.StringTable.J1xn0ktl0sW(226450), Localization4.StringTable.J1xn0ktl0sW(226450));
+        private static rrLdbcw9bngdECQ8kp6.DeclensionForms million = new rrLdbcw9bngdECQ8kp6.DeclensionForms(true, Localization4.StringTable.J1xn0ktl0sW(219130), Localization4.StringTable.J1xn0ktl0sW(226408), Localization4.StringTable.J1xn0ktl0sW(226408));
+        private static rrLdbcw9bngdECQ8kp6.DeclensionForms billion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(true, Localization4.StringTable.J1xn0ktl0sW(224756), Localization4.StringTable.J1xn0ktl0sW(226428), Localization4.StringTable.J1xn0ktl0sW(226428));
+        private static rrLdbcw9bngdECQ8kp6.DeclensionForms trillion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(true, Localization4.StringTable.J1xn0ktl0sW(219160), Localization4.StringTable.J1xn0ktl0sW(226450), Localization4.StringTable.J1xn0ktl0sW(226450));
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override string ConvertGroup(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int group) {
             long num = value % 1000L;
@@ -98,14 +98,14 @@ namespace NumberWords {
 
             num %= 100;
             if (num < 20) {
-                stringBuilder.Append((num == 0 ? "" : text2) + UnitWord(forms.Male, num));
+                stringBuilder.Append((num == 0 ? "" : text2) + UnitWord(forms.Male || value % 1000 != 1, num));
             } else if (num > 70 && num < 80) {
                 stringBuilder.Append(text2 + seventies[num - 71]);
             } else if (num > 90 && num < 100) {
                 stringBuilder.Append(text2 + nineties[num - 91]);
             } else {
                 string text3 = TensWord(forms.Male, num / 10);
-                string text4 = UnitWord(forms.Male, num % 10);
+                string text4 = UnitWord(true, num % 10);
                 if (text3 != "" && text4 != "") {
                     string text5 = Localization4.StringTable.J1xn0ktl0sW(35020);
                     if (num % 10 == 1 && num / 10 != 8) {

@@ -122,7 +122,7 @@ namespace Localization
 			
 			shortLabels = new string[] { "", StringTable.J1xn0ktl0sW(220654), StringTable.J1xn0ktl0sW(220904), StringTable.J1xn0ktl0sW(220924), StringTable.J1xn0ktl0sW(220944), StringTable.J1xn0ktl0sW(220958), StringTable.J1xn0ktl0sW(220980), StringTable.J1xn0ktl0sW(221002), StringTable.J1xn0ktl0sW(221022), StringTable.J1xn0ktl0sW(221046) };
 			groupLabels = new string[] { "", StringTable.J1xn0ktl0sW(221070), StringTable.J1xn0ktl0sW(221080), StringTable.J1xn0ktl0sW(221096), StringTable.J1xn0ktl0sW(221112), StringTable.J1xn0ktl0sW(221134), StringTable.J1xn0ktl0sW(221152), StringTable.J1xn0ktl0sW(221170), StringTable.J1xn0ktl0sW(221186), StringTable.J1xn0ktl0sW(221206) };
-			cardinalForms = new DeclensionForms( false, StringTable.J1xn0ktl0sW(221228), StringTable.J1xn0ktl0sW(221242), StringTable.J1xn0ktl0sW(221228) );
+			cardinalForms = new DeclensionForms( false, "тисяча", StringTable.J1xn0ktl0sW(221242), StringTable.J1xn0ktl0sW(221228) );
 			ordinalForms = new DeclensionForms( true, StringTable.J1xn0ktl0sW(221258), StringTable.J1xn0ktl0sW(221276), StringTable.J1xn0ktl0sW(221296) );
 			abbreviatedForms = new DeclensionForms( true, StringTable.J1xn0ktl0sW(221318), StringTable.J1xn0ktl0sW(221336), StringTable.J1xn0ktl0sW(221356) );
 			fullForms = new DeclensionForms( true, StringTable.J1xn0ktl0sW(221378), StringTable.J1xn0ktl0sW(221398), StringTable.J1xn0ktl0sW(221420) );
