@@ -59,7 +59,7 @@ namespace DataSourceEditors
         tv.ShowEnabledOnly = true;
         tv.ShowNone = true;
         tv.CreateNodes(baseObject.Report.Dictionary);
-        tv.SelectedItem = (Value == null ? "" : (Value as FastReport.Data.DataSourceBase).GetFullName());
+        tv.SelectedItem = (Value == null ? "" : (Value as FastReport.Data.DataSourceBase).GetFullAlias());
         tv.NodeMouseClick += new System.Windows.Forms.TreeNodeMouseClickEventHandler(tv_NodeMouseClick);
         if (size.Width > 0)
           tv.Size = size;

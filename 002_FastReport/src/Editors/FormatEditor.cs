@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using CellFormatting;
+using FastReport.Design;
 using FormatEditors2;
 using Localization4;
 
@@ -28,13 +28,13 @@ namespace FormatEditors
         (context.Instance as FastReport.Base).Report :
         (((object[])context.Instance)[0] as FastReport.Base).Report;
       CellFormatApplier applier = new CellFormatApplier(report.Designer);
-      applier.CollectObjects();
+      applier.Update();
       using (FormatEditorDialog form = new FormatEditorDialog())
       {
         form.SetTextObject(applier.First);
         if (form.ShowDialog() == DialogResult.OK)
         {
-          applier.ApplyFormats(form.Formats);
+          applier.SetFormats(form.Formats);
           report.Designer.SetModified(null, StringTable.Get(15806));
         }
       }

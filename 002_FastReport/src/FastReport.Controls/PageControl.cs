@@ -42,6 +42,11 @@ namespace FastReport.Controls
         /// </summary>
         public int HighlightPageIndex { get; set; } = -1;
 
+        /// <summary>
+        /// Occurs when another page is shown.
+        /// </summary>
+        public event System.EventHandler PageSelected;
+
         /// <inheritdoc/>
         protected override void OnControlAdded(ControlEventArgs e)
         {
@@ -63,6 +68,7 @@ namespace FastReport.Controls
         {
             for (int i = 0; i < Pages.Count; i++)
                 Pages[i].Visible = i == selector.SelectedIndex;
+            PageSelected?.Invoke(this, e);
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ namespace FastReport.Data
         /// <summary>
         /// Gets or sets the type of the column's values.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.DataTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public Type DataType { get; set; } = typeof(int);
 
         /// <summary>
@@ -26,6 +27,7 @@ namespace FastReport.Data
         /// <summary>
         /// Gets or sets the expression of a calculated column.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.ExpressionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string Expression { get; set; } = "";
 
         /// <summary>
@@ -66,6 +68,14 @@ namespace FastReport.Data
         {
             BaseName = "Column";
             Columns = new ColumnCollection(this);
+        }
+
+        /// <summary>
+        /// Returns the icon index of the column's data type.
+        /// </summary>
+        public int GetImageIndex()
+        {
+            return TypeIcons.TreeNodeBuilder.GetTypeImageIndex(DataType);
         }
     }
 }

@@ -11,11 +11,13 @@ namespace FastReport.Data
         /// <summary>
         /// Gets or sets the type of the value.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.DataTypeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public Type DataType { get; set; } = typeof(string);
 
         /// <summary>
         /// Gets or sets the expression that gives the value.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.ExpressionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string Expression { get; set; } = "";
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 namespace FastReport.Data
 {
     /// <summary>
@@ -13,6 +14,7 @@ namespace FastReport.Data
         /// <summary>
         /// Gets or sets the expression aggregated.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.ExpressionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string Expression { get; set; } = "";
 
         /// <summary>

@@ -1,4 +1,6 @@
+using System.ComponentModel;
 using System.Windows.Forms;
+using FastReport.Data;
 
 namespace FastReport.Dialog
 {
@@ -7,6 +9,42 @@ namespace FastReport.Dialog
     /// </summary>
     public class GridControl : DialogControl
     {
+        /// <summary>
+        /// Gets the grid's columns.
+        /// </summary>
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        [Editor(typeof(GridEditors.GridEditor), typeof(System.Drawing.Design.UITypeEditor))]
+        public GridControlColumnCollection Columns { get; private set; }
+
+        /// <summary>
+        /// Gets or sets the data source shown.
+        /// </summary>
+        public DataSourceBase DataSource { get; set; }
+
+        /// <inheritdoc/>
+        public override void GetChildObjects(ObjectCollection list)
+        {
+            base.GetChildObjects(list);
+            foreach (Base c in Columns)
+                list.Add(c);
+        }
+
+        /// <inheritdoc/>
+        public override void Assign(Base source)
+        {
+            base.Assign(source);
+            GridControl src = source as GridControl;
+            if (src == null || src == this)
+                return;
+            Columns.Clear();
+            foreach (GridControlColumn c in src.Columns)
+            {
+                GridControlColumn column = new GridControlColumn();
+                column.Assign(c);
+                Columns.Add(column);
+            }
+        }
+
         /// <inheritdoc/>
         public override bool CanContain(Base child)
         {
@@ -17,18 +55,14 @@ namespace FastReport.Dialog
         public override void AddChild(Base child)
         {
             if (child is GridControlColumn)
-            {
-                Controls.Add(child);
-                ((DataGridView)Control).Columns.Add(((GridControlColumn)child).Column);
-            }
+                Columns.Add(child);
         }
 
         /// <inheritdoc/>
         public override void RemoveChild(Base child)
         {
             if (child is GridControlColumn)
-                ((DataGridView)Control).Columns.Remove(((GridControlColumn)child).Column);
-            Controls.Remove(child);
+                Columns.Remove(child);
         }
 
         /// <summary>
@@ -36,6 +70,7 @@ namespace FastReport.Dialog
         /// </summary>
         public GridControl() : base(new DataGridView())
         {
+            Columns = new GridControlColumnCollection(this);
         }
     }
 }

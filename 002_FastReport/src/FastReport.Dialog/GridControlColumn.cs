@@ -18,6 +18,7 @@ namespace FastReport.Dialog
         /// <summary>
         /// Gets or sets the data column shown.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.DataColumnEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string DataColumn
         {
             get { return Column.DataPropertyName; }

@@ -22,5 +22,11 @@ namespace FastReport.Format
                 return (bool)value ? TrueText : FalseText;
             return value == null ? "" : value.ToString();
         }
+
+        /// <inheritdoc/>
+        public override string GetSampleValue()
+        {
+            return FormatValue(false);
+        }
     }
 }

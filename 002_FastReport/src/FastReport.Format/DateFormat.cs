@@ -12,5 +12,11 @@ namespace FastReport.Format
         {
             Format = "d";
         }
+
+        /// <inheritdoc/>
+        public override string GetSampleValue()
+        {
+            return FormatValue(new System.DateTime(2007, 11, 30, 13, 30, 0));
+        }
     }
 }

@@ -15,6 +15,14 @@ namespace FastReport.Format
         public abstract string FormatValue(object value);
 
         /// <summary>
+        /// Returns a sample value shown in this format.
+        /// </summary>
+        public virtual string GetSampleValue()
+        {
+            return "";
+        }
+
+        /// <summary>
         /// Returns a copy of the format.
         /// </summary>
         public FormatBase Clone()

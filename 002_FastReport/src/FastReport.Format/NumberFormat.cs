@@ -74,5 +74,11 @@ namespace FastReport.Format
             int digits = UseLocale ? info.NumberDecimalDigits : DecimalDigits;
             return String.Format(info, "{0:" + GetFormatString() + digits.ToString() + "}", value);
         }
+
+        /// <inheritdoc/>
+        public override string GetSampleValue()
+        {
+            return FormatValue(-12345m);
+        }
     }
 }

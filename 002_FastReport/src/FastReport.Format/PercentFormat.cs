@@ -36,5 +36,11 @@ namespace FastReport.Format
         {
             NegativePattern = 1;
         }
+
+        /// <inheritdoc/>
+        public override string GetSampleValue()
+        {
+            return FormatValue(1.23m);
+        }
     }
 }

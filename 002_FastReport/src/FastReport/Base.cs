@@ -127,6 +127,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets what the designer's user may not do with the object.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.FlagsEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public Restrictions Restrictions { get; set; }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 
 namespace FastReport
@@ -45,11 +46,13 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the data column that gives the value.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.DataColumnEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string DataColumn { get; set; } = "";
 
         /// <summary>
         /// Gets or sets the expression that gives the value.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.ExpressionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string Expression { get; set; } = "";
 
         /// <summary>

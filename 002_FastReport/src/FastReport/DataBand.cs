@@ -14,6 +14,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the data source.
         /// </summary>
+        [Editor(typeof(DataSourceEditors.DataSourceEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public DataSourceBase DataSource { get; set; }
 
         /// <summary>
@@ -24,6 +25,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the filter expression of the rows.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.ExpressionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string Filter { get; set; } = "";
 
         /// <summary>

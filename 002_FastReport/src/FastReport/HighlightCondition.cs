@@ -1,3 +1,4 @@
+using System.ComponentModel;
 namespace FastReport
 {
     /// <summary>
@@ -8,6 +9,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the condition's expression.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.ExpressionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string Expression { get; set; } = "";
 
         /// <summary>

@@ -16,6 +16,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the expression that gives the value.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.ExpressionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string Expression { get; set; } = "";
 
         /// <summary>

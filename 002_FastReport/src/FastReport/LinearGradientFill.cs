@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -21,6 +22,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the angle of the gradient line, in degrees.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.AngleEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public int Angle { get; set; }
 
         /// <summary>

@@ -17,6 +17,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the data column that gives the picture.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.DataColumnEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string DataColumn { get; set; } = "";
 
         /// <summary>
@@ -37,6 +38,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the rotation of the picture, in degrees.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.AngleEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public int Angle { get; set; }
 
         /// <summary>

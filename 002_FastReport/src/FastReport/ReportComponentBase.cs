@@ -64,6 +64,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the pages the object is printed on.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.FlagsEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public PrintOn PrintOn { get; set; } = PrintOn.FirstPage | PrintOn.LastPage | PrintOn.OddPages | PrintOn.EvenPages | PrintOn.RepeatedBand | PrintOn.SinglePage;
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 namespace FastReport
 {
     /// <summary>
@@ -8,6 +9,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the data column that gives the text.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.DataColumnEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string DataColumn { get; set; } = "";
 
         /// <summary>

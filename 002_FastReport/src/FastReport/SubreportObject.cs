@@ -1,3 +1,4 @@
+using System.ComponentModel;
 namespace FastReport
 {
     /// <summary>
@@ -8,6 +9,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the page printed.
         /// </summary>
+        [Editor(typeof(SubreportEditors.SubreportEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public ReportPage ReportPage { get; set; }
 
         /// <summary>

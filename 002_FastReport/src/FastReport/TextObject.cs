@@ -43,6 +43,7 @@ namespace FastReport
         /// <summary>
         /// Gets or sets the text rotation, in degrees.
         /// </summary>
+        [Editor(typeof(FastReport.TypeEditors.AngleEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public int Angle { get; set; }
 
         /// <summary>

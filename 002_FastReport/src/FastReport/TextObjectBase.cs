@@ -51,7 +51,27 @@ namespace FastReport
         /// Gets or sets the format of the values.
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        [Editor(typeof(FormatEditors.FormatEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public FormatBase Format { get; set; } = new GeneralFormat();
+
+        /// <summary>
+        /// Gets the formats of the object's expressions (the first is <see cref="Format"/>).
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public FormatCollection Formats
+        {
+            get { return new FormatCollection { Format }; }
+        }
+
+        /// <summary>
+        /// Returns the expressions in the object's text.
+        /// </summary>
+        public string[] GetExpressions()
+        {
+            string[] brackets = Brackets.Split(',');
+            return FastReport.Code.CodeUtils.GetExpressions(Text, brackets[0], brackets[1]).ToArray();
+        }
 
         /// <inheritdoc/>
         public CharacterRange[] SearchText(string text, bool matchCase, bool wholeWord)

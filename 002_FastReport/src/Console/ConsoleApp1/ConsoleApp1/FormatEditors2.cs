@@ -253,7 +253,7 @@ namespace FormatEditors2
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void UpdateSample()
     {
-      lblSample.Text = Format.H4dnZ0nRHun();
+      lblSample.Text = Format.GetSampleValue();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

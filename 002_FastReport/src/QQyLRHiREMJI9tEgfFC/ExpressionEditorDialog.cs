@@ -1,0 +1,60 @@
+using System.Windows.Forms;
+using FastReport;
+using FastReport.Controls;
+using FastReport.Forms;
+using FastReport.Utils;
+
+namespace QQyLRHiREMJI9tEgfFC
+{
+    /// <summary>
+    /// Edits an expression: its text, and the report's data items inserted in brackets by double-click.
+    /// </summary>
+    internal class ExpressionEditorDialog : BaseDialogForm
+    {
+        private readonly TextBox tbText = new TextBox();
+        private readonly DataTreeView tvData = new DataTreeView();
+
+        /// <summary>
+        /// Gets or sets the expression.
+        /// </summary>
+        public string ExpressionText
+        {
+            get { return tbText.Text; }
+            set { tbText.Text = value; }
+        }
+
+        /// <summary>
+        /// Inserts the selected data item, in brackets, at the caret.
+        /// </summary>
+        public void InsertSelectedItem()
+        {
+            if (tvData.SelectedItem != "")
+                tbText.SelectedText = "[" + tvData.SelectedItem + "]";
+        }
+
+        /// <inheritdoc/>
+        public override void Localize()
+        {
+            base.Localize();
+            Text = Res.Get("Forms,ExpressionEditor");
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ExpressionEditorDialog"/> class.
+        /// </summary>
+        public ExpressionEditorDialog(Report report)
+        {
+            ClientSize = new System.Drawing.Size(560, 340);
+            tbText.Multiline = true;
+            tbText.ScrollBars = ScrollBars.Both;
+            tbText.SetBounds(8, 8, 340, 292);
+            tvData.ShowParameters = tvData.ShowVariables = tvData.ShowTotals = tvData.ShowFunctions = true;
+            tvData.SetBounds(356, 8, 196, 292);
+            tvData.CreateNodes(report.Dictionary);
+            tvData.NodeMouseDoubleClick += (s, e) => InsertSelectedItem();
+            btnOk.Location = new System.Drawing.Point(396, 308);
+            btnCancel.Location = new System.Drawing.Point(477, 308);
+            Controls.AddRange(new Control[] { tbText, tvData });
+        }
+    }
+}
