@@ -44,6 +44,7 @@ namespace FastReport.Data
                 if (dataSet == null)
                 {
                     dataSet = new DataSet();
+                    AskPassword();
                     FillDataSet(dataSet);
                 }
                 return dataSet;

@@ -13,17 +13,7 @@ namespace FastReport.Forms
         private Relation relation;
         private ComboBox cbxParent = new ComboBox();
         private ComboBox cbxChild = new ComboBox();
-        private ComboBox cbxParentColumn = new ComboBox();
-        private ComboBox cbxChildColumn = new ComboBox();
-
-        private static void FillColumns(ComboBox columns, ComboBox source)
-        {
-            columns.Items.Clear();
-            DataSourceBase ds = source.SelectedItem as DataSourceBase;
-            if (ds != null)
-                foreach (Column c in ds.Columns)
-                    columns.Items.Add(c.Alias);
-        }
+        private DataRelationEditor.RelationEditorPanel columns = new DataRelationEditor.RelationEditorPanel();
 
         private void AddRow(string label, Control control, int row)
         {
@@ -38,8 +28,8 @@ namespace FastReport.Forms
         {
             relation.ParentDataSource = cbxParent.SelectedItem as DataSourceBase;
             relation.ChildDataSource = cbxChild.SelectedItem as DataSourceBase;
-            relation.ParentColumns = new string[] { cbxParentColumn.Text };
-            relation.ChildColumns = new string[] { cbxChildColumn.Text };
+            relation.ParentColumns = columns.ParentColumns;
+            relation.ChildColumns = columns.ChildColumns;
             if (relation.ParentDataSource == null || relation.ChildDataSource == null)
                 DialogResult = DialogResult.None;
         }
@@ -54,7 +44,7 @@ namespace FastReport.Forms
             Text = res.Get("");
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterScreen;
-            ClientSize = new System.Drawing.Size(344, 158);
+            ClientSize = new System.Drawing.Size(445, 250);
             cbxParent.DropDownStyle = cbxChild.DropDownStyle = ComboBoxStyle.DropDownList;
             cbxParent.DisplayMember = cbxChild.DisplayMember = "Alias";
             foreach (Base obj in relation.Report.Dictionary.AllObjects)
@@ -65,22 +55,30 @@ namespace FastReport.Forms
                     cbxChild.Items.Add(obj);
                 }
             }
-            cbxParent.SelectedIndexChanged += delegate { FillColumns(cbxParentColumn, cbxParent); };
-            cbxChild.SelectedIndexChanged += delegate { FillColumns(cbxChildColumn, cbxChild); };
+            cbxParent.SelectedIndexChanged += delegate { columns.ParentDataSource = cbxParent.SelectedItem as DataSourceBase; };
+            cbxChild.SelectedIndexChanged += delegate { columns.ChildDataSource = cbxChild.SelectedItem as DataSourceBase; };
             AddRow(res.Get("Parent"), cbxParent, 0);
             AddRow(res.Get("Child"), cbxChild, 1);
-            AddRow(res.Get("ParentColumn"), cbxParentColumn, 2);
-            AddRow(res.Get("ChildColumn"), cbxChildColumn, 3);
+            Label lblColumns = new Label();
+            lblColumns.Text = res.Get("ParentColumn") + " / " + res.Get("ChildColumn");
+            lblColumns.SetBounds(8, 68, 420, 20);
+            columns.Location = new System.Drawing.Point(8, 88);
+            Controls.AddRange(new Control[] { lblColumns, columns });
+            cbxParent.SelectedItem = relation.ParentDataSource;
+            cbxChild.SelectedItem = relation.ChildDataSource;
+            for (int i = 0; relation.ParentColumns != null && i < relation.ParentColumns.Length; i++)
+                columns.AddRelation(relation.ParentColumns[i], relation.ChildColumns[i]);
+            columns.EnsureRow();
 
             Button btnOk = new Button();
             btnOk.Text = Res.Get("Buttons,OK");
             btnOk.DialogResult = DialogResult.OK;
-            btnOk.SetBounds(176, 124, 75, 23);
+            btnOk.SetBounds(277, 216, 75, 23);
             btnOk.Click += BtnOk_Click;
             Button btnCancel = new Button();
             btnCancel.Text = Res.Get("Buttons,Cancel");
             btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.SetBounds(257, 124, 75, 23);
+            btnCancel.SetBounds(358, 216, 75, 23);
             Controls.AddRange(new Control[] { btnOk, btnCancel });
             AcceptButton = btnOk;
             CancelButton = btnCancel;
