@@ -67,7 +67,7 @@ namespace ChartEditor
     {
       if (this.isUpdating)
         return;
-      this.LoadTickMark();
+      this.LoadTickMarks();
     }
 
     private void OnAxisGridEnabledChanged(object a, EventArgs b)
@@ -158,7 +158,7 @@ namespace ChartEditor
     {
       if (this.isUpdating)
         return;
-      this.GetSelectedStripLine().StripWidth = (double) this.stripWidthUpDown.Value;
+      this.GetSelectedStripLine().StripWidth = (double) this.stripLineWidthUpDown.Value;
       this.OnChanged();
     }
 

@@ -405,6 +405,7 @@ namespace FastReport.Design
             SelectedTextObjects = new SelectedTextObjects(this);
             InitCommands();
             InitPlugins();
+            ObjectEditors.Register(typeof(FastReport.MSChart.MSChartObject), ChartEditor.ChartEditorForm.Edit);
         }
     }
 }

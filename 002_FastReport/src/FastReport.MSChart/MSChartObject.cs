@@ -34,6 +34,31 @@ namespace FastReport.MSChart
         public string Filter { get; set; } = "";
 
         /// <summary>
+        /// Gets or sets the data column (or expression) whose values make a series each.
+        /// </summary>
+        public string AutoSeriesColumn { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets the expression giving the color of each automatic series.
+        /// </summary>
+        public string AutoSeriesColor { get; set; } = "";
+
+        /// <summary>
+        /// Gets or sets the order of the automatic series.
+        /// </summary>
+        public SortOrder AutoSeriesSortOrder { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the automatic series are made even without data.
+        /// </summary>
+        public bool AutoSeriesForce { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the series' X values are aligned.
+        /// </summary>
+        public bool AlignXValues { get; set; }
+
+        /// <summary>
         /// Gets or sets the chart's own settings, as the chart serializer writes them (base64).
         /// Empty where the platform's chart has no serializer (Mono).
         /// </summary>

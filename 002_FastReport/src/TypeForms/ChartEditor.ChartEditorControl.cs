@@ -312,7 +312,7 @@ namespace ChartEditor
             {
                 stripLineTabs.Enabled = true;
                 customLabelWidthUpDown.Value = (decimal)GetSelectedStripLine().IntervalOffset;
-                stripWidthUpDown.Value = (decimal)GetSelectedStripLine().StripWidth;
+                stripLineWidthUpDown.Value = (decimal)GetSelectedStripLine().StripWidth;
                 stripIntervalUpDown.Value = (decimal)GetSelectedStripLine().Interval;
                 customLabelAngleCombo.SelectedIndex = (int)GetSelectedStripLine().IntervalOffsetType - 1;
                 customLabelFormatCombo.SelectedIndex = (int)GetSelectedStripLine().StripWidthType - 1;

@@ -42,8 +42,8 @@ namespace ChartEditor
 			this.borderSkinCombo.Items.AddRange(Enum.GetNames(typeof(BorderSkinStyle)));
 
 			// Fill the ComboBox with names of ChartDashStyle enum values
-			this.borderDashCombo.Items.Clear();
-			this.borderDashCombo.Items.AddRange(Enum.GetNames(typeof(ChartDashStyle)));
+			this.borderlineDashCombo.Items.Clear();
+			this.borderlineDashCombo.Items.AddRange(Enum.GetNames(typeof(ChartDashStyle)));
 
 			// Fill the ComboBox with names of ChartColorPalette enum values
 			this.axisCombo2.Items.Clear();

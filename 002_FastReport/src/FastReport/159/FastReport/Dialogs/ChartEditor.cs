@@ -38,7 +38,7 @@ namespace ChartEditor
             DataSourceBase dt = Report.GetDataSource((string)dataSourceCombo.Items[dataSourceCombo.SelectedIndex]);
             Chart.DataSource = dt;
             seriesColumnCombo.DataSource = dt;
-            seriesColorCombo.DataSource = dt;
+            autoSeriesColorCombo.DataSource = dt;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -62,7 +62,7 @@ namespace ChartEditor
         [MethodImpl(MethodImplOptions.NoInlining)]
         void OnSeriesColorChanged(object a, EventArgs b)
         {
-            Chart.AutoSeriesColor = seriesColorCombo.Text;
+            Chart.AutoSeriesColor = autoSeriesColorCombo.Text;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -336,7 +336,7 @@ namespace ChartEditor
         void OnPointDepthChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            GetSelectedChartArea().Area3DStyle.PointDepth = (int)pointDepthUpDown.Value;
+            GetSelectedChartArea().Area3DStyle.PointDepth = (int)areaPointDepthUpDown.Value;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -350,7 +350,7 @@ namespace ChartEditor
         void OnIsClusteredChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            GetSelectedChartArea().Area3DStyle.IsClustered = isClusteredCheck.Checked;
+            GetSelectedChartArea().Area3DStyle.IsClustered = areaClusteredCheck.Checked;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]

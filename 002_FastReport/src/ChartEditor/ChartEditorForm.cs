@@ -1,0 +1,56 @@
+using System.Windows.Forms;
+using FastReport;
+using FastReport.Forms;
+using FastReport.MSChart;
+using FastReport.Utils;
+
+namespace ChartEditor
+{
+    /// <summary>
+    /// The dialog that holds the chart editor; Cancel puts the chart back as it was.
+    /// </summary>
+    internal class ChartEditorForm : BaseDialogForm
+    {
+        private readonly ChartEditorControl editor = new ChartEditorControl();
+
+        /// <summary>
+        /// Edits the chart object in the dialog; returns true if it was changed.
+        /// </summary>
+        public static bool Edit(ComponentBase obj)
+        {
+            MSChartObject chart = (MSChartObject)obj;
+            MSChartObject saved = new MSChartObject();
+            saved.Assign(chart);
+            using (ChartEditorForm form = new ChartEditorForm())
+            {
+                form.editor.Chart = chart;
+                if (form.ShowDialog() == DialogResult.OK)
+                    return true;
+            }
+            chart.Assign(saved);
+            return false;
+        }
+
+        /// <inheritdoc/>
+        public override void Localize()
+        {
+            base.Localize();
+            Text = Res.Get("Forms,ChartEditor");
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ChartEditorForm"/> class.
+        /// </summary>
+        public ChartEditorForm()
+        {
+            FormBorderStyle = FormBorderStyle.Sizable;
+            ClientSize = new System.Drawing.Size(560, 460);
+            editor.SetBounds(0, 0, 560, 420);
+            editor.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            btnOk.Location = new System.Drawing.Point(396, 428);
+            btnCancel.Location = new System.Drawing.Point(477, 428);
+            btnOk.Anchor = btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            Controls.Add(editor);
+        }
+    }
+}
