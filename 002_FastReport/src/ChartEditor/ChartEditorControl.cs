@@ -271,7 +271,8 @@ namespace ChartEditor
             {
                 object control = GetType().GetField(eventTable[i], BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
                 EventInfo e = control.GetType().GetEvent(eventTable[i + 1]);
-                MethodInfo handler = GetType().GetMethod(eventTable[i + 2], BindingFlags.NonPublic | BindingFlags.Instance);
+                Type[] args = Array.ConvertAll(e.EventHandlerType.GetMethod("Invoke").GetParameters(), p => p.ParameterType);
+                MethodInfo handler = GetType().GetMethod(eventTable[i + 2], BindingFlags.NonPublic | BindingFlags.Instance, null, args, null);
                 e.AddEventHandler(control, Delegate.CreateDelegate(e.EventHandlerType, this, handler));
             }
             Size = new System.Drawing.Size(560, 420);
