@@ -191,6 +191,16 @@ namespace Enterprise.Tests
             Assert.Equal(3, grid.Columns.Count);
             Assert.Equal("Orders.Total", grid.Columns[1].DataColumn);
             Assert.Equal(3, ((DataGridView)grid.Control).Columns.Count);
+
+            // the table's select command on the dialog's second page
+            TableDataSource orders = (TableDataSource)report.GetDataSource("Orders");
+            OnDialog<TableDataSourceDialogs.TableDataSourceDialog>(f =>
+            {
+                Assert.Equal(1, f.VisiblePanelIndex);
+                Get<TextBox>(f, "tbSql").Text = "select * from Orders";
+            });
+            Edit(orders, "SelectCommand", null);
+            Assert.Equal("select * from Orders", orders.SelectCommand);
         }
 
         [Fact]
@@ -309,6 +319,42 @@ namespace Enterprise.Tests
                 Assert.Equal(FastReport.SortOrder.Descending, chart.AutoSeriesSortOrder);
                 Assert.True(chart.AlignXValues && chart.AutoSeriesForce);
                 Assert.Equal(7, changes);
+            }
+        }
+
+        [Fact]
+        public void AddData_ThroughTheColumnSelectionStep()
+        {
+            string csv = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "H2Lines.csv");
+            System.IO.File.WriteAllText(csv, "Id;Qty;Price\r\n1;2;3.5\r\n");
+            try
+            {
+                Report report = new Report();
+                Designer designer = new Designer();
+                designer.Report = report;
+                OnDialog<DataSourceWizard.ColumnSelectionPage>(f =>
+                {
+                    // a new connection from the page's button; its table is selected
+                    OnDialog<DataConnectionDialogs.ConnectionDialog>(c =>
+                    {
+                        c.Controls.OfType<ComboBox>().First().SelectedIndex = 1;
+                        c.FileName = csv;
+                    });
+                    Get<Button>(f, "newConnectionButton").PerformClick();
+                    Assert.Equal("H2Lines", f.DataSource.Alias);
+                    Get<Button>(f, "nextButton").PerformClick();
+                    ListView available = Get<ListView>(f, "availableColumnsList");
+                    available.Items[0].Selected = false;
+                    available.Items[2].Selected = true;
+                    Get<Button>(f, "addButton").PerformClick();
+                });
+                designer.cmdAddData.Invoke();
+                DataSourceBase lines = report.GetDataSource("H2Lines");
+                Assert.Equal(new[] { false, false, true }, lines.Columns.Cast<Column>().Select(c => c.Enabled).ToArray());
+            }
+            finally
+            {
+                System.IO.File.Delete(csv);
             }
         }
     }

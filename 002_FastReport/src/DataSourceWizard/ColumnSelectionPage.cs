@@ -149,7 +149,7 @@ namespace DataSourceWizard
             {
                 foreach (FastReport.Data.Column column in DataSource.Columns)
                 {
-                    availableColumnsList.Items.Add(column.Alias, column.jmih33uGG8q()).Tag = column;
+                    availableColumnsList.Items.Add(column.Alias, column.GetImageIndex()).Tag = column;
                 }
             }
 
@@ -374,7 +374,7 @@ namespace DataSourceWizard
             this.headerPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.iconBox)).BeginInit();
             this.buttonPanel.SuspendLayout();
-            this.j9AtynApq68.SuspendLayout();
+            this.pagesPanel.SuspendLayout();
             this.dataSourcePanel.SuspendLayout();
             this.columnsPanel.SuspendLayout();
             this.SuspendLayout();
@@ -395,11 +395,11 @@ namespace DataSourceWizard
             nextButton.Location = new System.Drawing.Point(192, 10);
             backButton.Location = new System.Drawing.Point(108, 10);
             // 
-            // j9AtynApq68
+            // pagesPanel
             // 
-            this.j9AtynApq68.Controls.Add(this.dataSourcePanel);
-            this.j9AtynApq68.Controls.Add(this.columnsPanel);
-            this.j9AtynApq68.Size = new System.Drawing.Size(447, 302);
+            this.pagesPanel.Controls.Add(this.dataSourcePanel);
+            this.pagesPanel.Controls.Add(this.columnsPanel);
+            this.pagesPanel.Size = new System.Drawing.Size(447, 302);
             // 
             // dataSourcePanel
             // 
@@ -621,7 +621,7 @@ namespace DataSourceWizard
             this.headerPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.iconBox)).EndInit();
             this.buttonPanel.ResumeLayout(false);
-            this.j9AtynApq68.ResumeLayout(false);
+            this.pagesPanel.ResumeLayout(false);
             this.dataSourcePanel.ResumeLayout(false);
             this.dataSourcePanel.PerformLayout();
             this.columnsPanel.ResumeLayout(false);

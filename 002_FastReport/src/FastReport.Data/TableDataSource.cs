@@ -16,6 +16,7 @@ namespace FastReport.Data
         /// <summary>
         /// Gets or sets the query of a SQL connection.
         /// </summary>
+        [Editor(typeof(TableDataSourceEditors.TableDataSourceEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string SelectCommand { get; set; } = "";
 
         /// <summary>

@@ -453,19 +453,22 @@ namespace FastReport.Design
 
         private void AddData()
         {
-            using (OpenFileDialog dialog = new OpenFileDialog())
+            FastReport.Data.DataSourceBase source = null;
+            List<FastReport.Data.Column> selected = null;
+            using (DataSourceWizard.ColumnSelectionPage page = new DataSourceWizard.ColumnSelectionPage())
             {
-                dialog.Filter = "XML (*.xml)|*.xml";
-                if (dialog.ShowDialog() != DialogResult.OK)
+                page.InitWizard(report);
+                // read before the window goes: Mono's tree view forgets its selection with its handle
+                page.FormClosing += delegate
+                {
+                    source = page.DataSource;
+                    selected = page.SelectedColumns;
+                };
+                if (page.ShowDialog() != DialogResult.OK || source == null)
                     return;
-                FastReport.Data.XmlDataConnection connection = new FastReport.Data.XmlDataConnection();
-                FastReport.Data.XmlConnectionStringBuilder builder = new FastReport.Data.XmlConnectionStringBuilder();
-                builder.XmlFile = dialog.FileName;
-                connection.ConnectionString = builder.ToString();
-                report.Dictionary.Connections.Add(connection);
-                connection.CreateUniqueName();
-                connection.CreateAllTables();
             }
+            foreach (FastReport.Data.Column column in source.Columns)
+                column.Enabled = selected.Count == 0 || selected.Contains(column);
             SetModified(null, "AddData");
         }
 

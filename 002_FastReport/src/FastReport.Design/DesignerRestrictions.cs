@@ -11,6 +11,11 @@ namespace FastReport.Design
         public bool DontEditData { get; set; }
 
         /// <summary>
+        /// Gets or sets a value indicating whether new connections and dictionaries may not be added.
+        /// </summary>
+        public bool DontCreateData { get; set; }
+
+        /// <summary>
         /// Gets or sets a value indicating that the report's script can't be edited.
         /// </summary>
         public bool DontEditCode { get; set; }

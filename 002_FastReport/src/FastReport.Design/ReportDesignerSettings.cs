@@ -13,6 +13,11 @@ namespace FastReport.Design
     /// </summary>
     public class ReportDesignerSettings
     {
+        /// <summary>
+        /// Gets the default restrictions of the designer.
+        /// </summary>
+        public DesignerRestrictions Restrictions { get; } = new DesignerRestrictions();
+
         /// <summary>Occurs when the designer window is loaded.</summary>
         public event EventHandler DesignerLoaded;
         /// <summary>Occurs when the designer window is closed.</summary>
