@@ -319,6 +319,22 @@ namespace Enterprise.Tests
                 Assert.Equal(FastReport.SortOrder.Descending, chart.AutoSeriesSortOrder);
                 Assert.True(chart.AlignXValues && chart.AutoSeriesForce);
                 Assert.Equal(7, changes);
+
+                // the series column is picked from the data tree that drops down under its combo box
+                Report report = CreateReport(out DataBand band, out TextObject text);
+                DataColumnComboBox column = Get<DataColumnComboBox>(editor, "seriesColumnCombo");
+                column.Report = report;
+                using (Form form = new Form())
+                {
+                    form.Controls.Add(editor);
+                    form.Show();
+                    column.DroppedDown = true;
+                    Application.DoEvents();
+                    DataTreeDialogs.DataTreeDropDown drop = Get<DataTreeDialogs.DataTreeDropDown>(column, "dropDown");
+                    drop.Column = "Orders.Total";
+                    Assert.Equal("[Orders.Total]", column.Text);
+                    Assert.Equal("[Orders.Total]", chart.AutoSeriesColumn);
+                }
             }
         }
 

@@ -5,30 +5,42 @@ using FastReport.Data;
 namespace FastReport.Controls
 {
     /// <summary>
-    /// A combo box to type an expression or pick a data column ("[Source.Column]") of its data source.
+    /// A combo box to type an expression or pick a data column ("[Source.Column]") from the report's data tree.
     /// </summary>
     public class DataColumnComboBox : ComboBox
     {
+        private DataTreeDialogs.DataTreeDropDown dropDown;
+
         /// <summary>
         /// Gets or sets the report whose data is offered.
         /// </summary>
         public Report Report { get; set; }
 
         /// <summary>
-        /// Gets or sets the data source whose columns are listed.
+        /// Gets or sets the data source whose columns are offered first.
         /// </summary>
         public DataSourceBase DataSource { get; set; }
+
+        private void DropDown_ItemChosen(object sender, EventArgs e)
+        {
+            Text = dropDown.Column == "" ? "" : "[" + dropDown.Column + "]";
+        }
 
         /// <inheritdoc/>
         protected override void OnDropDown(EventArgs e)
         {
-            string text = Text;
-            Items.Clear();
-            if (DataSource != null)
-                foreach (Column column in DataSource.Columns)
-                    Items.Add("[" + DataSource.GetFullAlias() + "." + column.Alias + "]");
-            Text = text;
             base.OnDropDown(e);
+            if (Report == null)
+                return;
+            BeginInvoke((MethodInvoker)delegate { DroppedDown = false; });
+            dropDown = new DataTreeDialogs.DataTreeDropDown();
+            dropDown.SetOwner(this);
+            dropDown.BindReport(Report);
+            dropDown.DataSource = DataSource;
+            dropDown.Column = Text.Trim('[', ']');
+            dropDown.ResizeTree(Math.Max(Width, 200), 250);
+            dropDown.AddItemChosen(DropDown_ItemChosen);
+            dropDown.Show(this, 0, Height);
         }
     }
 }
