@@ -38,6 +38,15 @@ namespace FastReport.Controls
         }
 
         /// <summary>
+        /// Gets or sets the page shown.
+        /// </summary>
+        public PageControlPage ActivePage
+        {
+            get { return ActivePageIndex < 0 ? null : Pages[ActivePageIndex]; }
+            set { ActivePageIndex = Pages.IndexOf(value); }
+        }
+
+        /// <summary>
         /// Gets or sets the index of the page whose name is highlighted in the list (-1 = none).
         /// </summary>
         public int HighlightPageIndex { get; set; } = -1;
@@ -57,6 +66,17 @@ namespace FastReport.Controls
             else
                 page.Visible = false;
             selector.SendToBack();
+        }
+
+        /// <inheritdoc/>
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            base.OnControlRemoved(e);
+            int index = Pages.IndexOf(e.Control as PageControlPage);
+            if (index < 0)
+                return;
+            Pages.RemoveAt(index);
+            selector.Items.RemoveAt(index);
         }
 
         private void Selector_SelectedIndexChanged(object sender, System.EventArgs e)

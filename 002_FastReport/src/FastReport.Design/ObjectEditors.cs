@@ -10,6 +10,22 @@ namespace FastReport.Design
     {
         private static readonly Dictionary<Type, Func<ComponentBase, bool>> editors = new Dictionary<Type, Func<ComponentBase, bool>>();
 
+        static ObjectEditors()
+        {
+            Register(typeof(FastReport.Barcode.BarcodeObject), obj =>
+            {
+                FastReport.Barcode.BarcodeObject barcode = (FastReport.Barcode.BarcodeObject)obj;
+                using (FastReport.Forms.BarcodeEditorForm form = new FastReport.Forms.BarcodeEditorForm(barcode.Text, barcode.Report,
+                    barcode.Brackets, barcode.Barcode is FastReport.Barcode.BarcodeQR))
+                {
+                    if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                        return false;
+                    barcode.Text = form.result;
+                    return true;
+                }
+            });
+        }
+
         /// <summary>
         /// Registers the editor of an object type; it returns true when it changed the object.
         /// </summary>

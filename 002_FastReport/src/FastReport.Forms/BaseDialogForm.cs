@@ -54,6 +54,14 @@ namespace FastReport.Forms
         }
 
         /// <summary>
+        /// Returns the program's icons as an image list.
+        /// </summary>
+        public System.Windows.Forms.ImageList GetImages()
+        {
+            return Res.GetImages(96);
+        }
+
+        /// <summary>
         /// Updates what depends on the screen's DPI.
         /// </summary>
         public virtual void UpdateDpiDependencies()

@@ -17,14 +17,14 @@ namespace FastReport.Forms
             MyRes res = new MyRes(Localization4.StringTable.J1xn0ktl0sW(148854));
             Text = res.Get("");
 
-            rbtQrCode.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(30592));
+            DataPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(30592));
             ComplexDataPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(148896));
-            lVersion.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(148910));
+            PlainTextPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(148910));
             ShortTextPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(148920));
             AddressPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(148948));
             ThreeFieldPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(148976));
             TwoFieldPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149002));
-            lPdfRows.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149012));
+            SingleFieldPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149012));
             AmountPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(46494));
             CheckPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149024));
             SepaPage.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149036));
@@ -40,27 +40,27 @@ namespace FastReport.Forms
             textAlignLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149238));
             textLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149268));
             barHeightLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149298));
-            lWideNarrowRatio.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149314));
+            addressLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149314));
             narrowBarLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149332));
             bearerLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149344));
             captionLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(148910));
             noteLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149362));
-            chImageLevel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149362));
+            addressLine1Label.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149362));
             suffixLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(117626));
-            rbtAztec.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(30592));
+            extraInfoLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(30592));
             heightLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(84678));
             columnsLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(84698));
-            rbtGs1Databar.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(21832));
-            rbtGs1Qrcode.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149376));
-            rbtDotCode.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(30592));
+            thirdFieldLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(21832));
+            firstValueLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149376));
+            secondValueLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(30592));
             fontNameLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149376));
             separatorLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149402));
             endDateLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149428));
             startDateLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149440));
             encodingLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149448));
-            lUmsc.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149472));
+            secondTextLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149472));
             zoomLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(26712));
-            lUnumber.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149498));
+            FlagCheck.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149498));
             res = new MyRes(Localization4.StringTable.J1xn0ktl0sW(149522));
             leadingLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149576));
             scaleLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149588));
@@ -78,17 +78,17 @@ namespace FastReport.Forms
             fillLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(131842));
             colorLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149802));
             maxLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149836)) + Localization4.StringTable.J1xn0ktl0sW(149880);
-            chInsertGS.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149836)) + Localization4.StringTable.J1xn0ktl0sW(149888);
+            additionalInfoLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149836)) + Localization4.StringTable.J1xn0ktl0sW(149888);
 
             res = new MyRes(Localization4.StringTable.J1xn0ktl0sW(149896));
             statusLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(21056));
             commentLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149960));
             titleLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149986));
-            tbtHelp.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150010));
+            cityNameLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150010));
             
             dateLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150020));
             nodeLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150040));
-            tbtRight.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150050));
+            companyLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150050));
             
             pathLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150070));
             fieldNameLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150092));
@@ -99,8 +99,8 @@ namespace FastReport.Forms
             
             sequenceLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150158));
 
-            tbtCalcFieldEditor.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150176));
-            tbtCreateExpression.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150198));
+            departmentLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150176));
+            organizationLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150198));
             counterLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150224));
             resetLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150234));
             
@@ -110,7 +110,7 @@ namespace FastReport.Forms
             shadowLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150310));
             highlightLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150326));
             paddingLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150342));
-            tbtCodeLibrary.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150364));
+            memoLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150364));
             
             spaceLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150382));
             lineHeightLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150402));
@@ -130,7 +130,7 @@ namespace FastReport.Forms
             currencyLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150640));
             totalLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150664));
             aliasLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150676));
-            chEci.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150690));
+            educationLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150690));
             lookupLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150708));
             tableLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150726));
             columnLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150742));
@@ -141,7 +141,7 @@ namespace FastReport.Forms
             groupLabel.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(149096));
             propertiesTab.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150846));
             layoutTab.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150880));
-            chBearerBarOffsetDistance.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150914));
+            detailsTab.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150914));
             FourthDateEmptyCheck.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150942));
             ThirdDateEmptyCheck.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150942));
             SecondDateEmptyCheck.Text = res.Get(Localization4.StringTable.J1xn0ktl0sW(150942));
@@ -207,23 +207,23 @@ namespace FastReport.Forms
 
         private void OnTextBoxEnter(object sender, EventArgs e)
         {
-            LastTextBox = sender as TextBox;
+            focusedTextBox = sender as TextBox;
         }
 
         private void OnTreeNodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            if ((dataTree.SelectedItem != "") && (LastTextBox != null))
+            if ((dataTree.SelectedItem != "") && (focusedTextBox != null))
             {
-                LastTextBox.SelectedText = BuildInsertText();
-                LastTextBox.Focus();
+                focusedTextBox.SelectedText = BuildInsertText();
+                focusedTextBox.Focus();
             }
         }
 
         string BuildInsertText()
         {
             string insertText = dataTree.SelectedItem;
-            string[] insertParams = Brackets.Split(',');
-            if (IsInsideBrackets(LastTextBox.SelectionStart))
+            string[] insertParams = brackets.Split(',');
+            if (IsInsideBrackets(focusedTextBox.SelectionStart))
             {
                 if( dataTree.SelectedItemType == DataTreeSelectedItemType.Function
                     || dataTree.SelectedItemType == DataTreeSelectedItemType.CustomItem)
@@ -238,9 +238,9 @@ namespace FastReport.Forms
 
         bool IsInsideBrackets(int startIndex)
         {
-            string[] sss = Brackets.Split(',');
+            string[] sss = brackets.Split(',');
             return FastReport.Code.CodeUtils.IsNewCodeBlock(new FindTextArgs(){ 
-                Text = new FastString(LastTextBox.Text), OpenBracket = sss[0],  CloseBracket = sss[1], StartIndex = startIndex });
+                Text = new FastString(focusedTextBox.Text), OpenBracket = sss[0],  CloseBracket = sss[1], StartIndex = startIndex });
         }
 
     }

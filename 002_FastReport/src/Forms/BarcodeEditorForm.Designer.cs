@@ -17,31 +17,17 @@ namespace FastReport.Forms
     private System.Windows.Forms.TextBox OrganizationNameBox;
     private System.Windows.Forms.TextBox NameBox;
     private System.Windows.Forms.Label addressLabel;
-    private FastReport.Controls.PageControlPage PlainTextPage;
     private System.Windows.Forms.Label extraInfoLabel;
-    private System.Windows.Forms.Label addressLine1Label;
-    private System.Windows.Forms.TextBox AddressLine1Box;
-    private System.Windows.Forms.TextBox ThirdFieldBox;
     private System.Windows.Forms.Label thirdFieldLabel;
-    private System.Windows.Forms.TextBox SecondFieldBox;
-    private System.Windows.Forms.TextBox FirstFieldBox;
-    private System.Windows.Forms.Label secondValueLabel;
-    private System.Windows.Forms.Label firstValueLabel;
-    private FastReport.Controls.PageControlPage SingleFieldPage;
-    private System.Windows.Forms.TextBox SingleFieldBox;
-    private System.Windows.Forms.DateTimePicker StartDatePicker;
     private System.Windows.Forms.TextBox DescriptionBox;
     private System.Windows.Forms.CheckBox FlagCheck;
     private System.Windows.Forms.TextBox OtherTextBox;
-    private System.Windows.Forms.Label secondTextLabel;
     private System.Windows.Forms.Label additionalInfoLabel;
     private System.Windows.Forms.Label cityNameLabel;
     private System.Windows.Forms.Label companyLabel;
     private System.Windows.Forms.Label departmentLabel;
     private System.Windows.Forms.Label organizationLabel;
     private System.Windows.Forms.TabPage detailsTab;
-    private System.Windows.Forms.Label memoLabel;
-    private System.Windows.Forms.Label educationLabel;
     private System.Windows.Forms.TextBox FilterBox;
 
     private void InitializeComponent()

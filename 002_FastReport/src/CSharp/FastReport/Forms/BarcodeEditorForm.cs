@@ -287,7 +287,7 @@ namespace FastReport.Forms
             else
             {
                 DataBox.Text = data;
-                MainPages.ActivePage = TextPage;
+                MainPages.ActivePage = DataPage;
                 while (MainPages.Pages.Count > 1)
                 {
                     MainPages.Pages[1].Dispose();

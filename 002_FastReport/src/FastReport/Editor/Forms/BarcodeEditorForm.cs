@@ -17,7 +17,7 @@ namespace FastReport.Forms
         {
           try
           {
-            if (MainPages.ActivePage == jIrtenupJiM)
+            if (MainPages.ActivePage == DataPage)
             {
                 TextBarcode textBarcode = new TextBarcode() { Data = DataBox.Text };
                 result = textBarcode.Serialize();
@@ -26,11 +26,11 @@ namespace FastReport.Forms
             {
                 AddressQrData addressData = new AddressQrData()
                 {
-                    Name = vIYtemW1hFR.Text,
+                    Name = NameBox.Text,
                     Contact = ContactBox.Text,
-                    Info1 = nfctes3dwm5.Text,
-                    Info2 = nppteiomA8B.Text,
-                    Info3 = q0utebACpUK.Text,
+                    Info1 = MobileBox.Text,
+                    Info2 = OrganizationNameBox.Text,
+                    Info3 = RegionBox.Text,
                     Email = EmailBox.Text,
                     Phone = PhoneBox.Text,
                     ZipCode = ZipCodeBox.Text,
@@ -39,11 +39,11 @@ namespace FastReport.Forms
                     HouseNumber = HouseNumberBox.Text,
                     Street = StreetBox.Text,
                     Country = CountryBox.Text,
-                    City = GBateRDOhxZ.Text
+                    City = CityBox.Text
                 };
                 result = addressData.Serialize();
             }
-            else if (MainPages.ActivePage == ythteUFmyWE)
+            else if (MainPages.ActivePage == PlainTextPage)
             {
                 PlainTextBarcode plainText = new PlainTextBarcode() { Data = PlainTextBox.Text };
                 result = plainText.Serialize();
@@ -57,7 +57,7 @@ namespace FastReport.Forms
             {
                 Messages.TextRecord textRecord = new Messages.TextRecord()
                 {
-                    Header = lRJteaVaNqR.Text,
+                    Header = AddressLine1Box.Text,
                     Body = AddressLine2Box.Text,
                     Trailer = ExtraInfoBox.Text
                 };
@@ -67,9 +67,9 @@ namespace FastReport.Forms
             {
                 App.Messages.Login.LoginMessage login = new App.Messages.Login.LoginMessage()
                 {
-                    UserName = f4ItegI7TAt.Text,
-                    Password = kveteIkRttc.Text,
-                    Token = BYrteVr1l4X.Text
+                    UserName = FirstFieldBox.Text,
+                    Password = SecondFieldBox.Text,
+                    Token = ThirdFieldBox.Text
                 };
                 result = login.Serialize();
             }
@@ -82,18 +82,18 @@ namespace FastReport.Forms
                 };
                 result = status.Serialize();
             }
-            else if (MainPages.ActivePage == YblteFrqEy0)
+            else if (MainPages.ActivePage == SingleFieldPage)
             {
-                FOxvycvvL4K4l8SL0h4.TextMessage textMessage = new FOxvycvvL4K4l8SL0h4.TextMessage() { Text = wIlteXbiLFu.Text };
+                FOxvycvvL4K4l8SL0h4.TextMessage textMessage = new FOxvycvvL4K4l8SL0h4.TextMessage() { Text = SingleFieldBox.Text };
                 result = textMessage.Serialize();
             }
             else if (MainPages.ActivePage == AmountPage)
             {
                 App.Messages.Schedule.ScheduleMessage schedule = new App.Messages.Schedule.ScheduleMessage()
                 {
-                    Title = TOwtepp2pwC.Text,
+                    Title = DescriptionBox.Text,
                     StartTime = AmountPicker.Value,
-                    EndTime = iQoteYm2cn3.Value
+                    EndTime = StartDatePicker.Value
                 };
                 result = schedule.Serialize();
             }
@@ -154,7 +154,7 @@ namespace FastReport.Forms
                 record.Timestamp17 = FirstDateEmptyCheck.Checked ? DateTime.MinValue : FirstDatePicker.Value;
                 record.Segment19 = MaritalStatusBox.Text;
                 record.Segment20 = ResidenceBox.Text;
-                record.Segment21 = t9dtmeXYG8E.Text;
+                record.Segment21 = FilterBox.Text;
                 record.Segment22 = BirthPlaceBox.Text;
                 record.Segment23 = NationalityBox.Text;
                 record.Segment24 = LicenseBox.Text;
@@ -191,8 +191,8 @@ namespace FastReport.Forms
                 {
                     Reason = CreditorTypeCombo.Text,
                     Nonce = SecondTextBox.Text,
-                    Extra = aUotey61Cnk.Text,
-                    IsRequired = zNeteBNO04m.Checked
+                    Extra = OtherTextBox.Text,
+                    IsRequired = FlagCheck.Checked
                 };
                 result = challenge.Serialize();
             }
@@ -333,6 +333,91 @@ namespace FastReport.Forms
           {
              FRMessageBox.Error(exc.Message);              
           }
+        }
+
+        private void LoadScannedText(string data)
+        {
+            if (data.StartsWith("BEGIN:VCARD"))
+            {
+                AddressQrData d = new AddressQrData(); d.Deserialize(data);
+                NameBox.Text = d.Name; ContactBox.Text = d.Contact; MobileBox.Text = d.Info1; OrganizationNameBox.Text = d.Info2;
+                RegionBox.Text = d.Info3; EmailBox.Text = d.Email; PhoneBox.Text = d.Phone; ZipCodeBox.Text = d.ZipCode;
+                ReceiverBox.Text = d.Receiver; WebsiteBox.Text = d.Website; HouseNumberBox.Text = d.HouseNumber;
+                StreetBox.Text = d.Street; CountryBox.Text = d.Country; CityBox.Text = d.City;
+                MainPages.ActivePage = ComplexDataPage;
+            }
+            else if (data.StartsWith("MATMSG:"))
+            {
+                Messages.TextRecord d = new Messages.TextRecord(); d.Deserialize(data);
+                AddressLine1Box.Text = d.Header; AddressLine2Box.Text = d.Body; ExtraInfoBox.Text = d.Trailer;
+                MainPages.ActivePage = AddressPage;
+            }
+            else if (data.StartsWith(Localization4.StringTable.GetString(248802)))
+            {
+                App.Messages.Login.LoginMessage d = new App.Messages.Login.LoginMessage(data);
+                FirstFieldBox.Text = d.UserName; SecondFieldBox.Text = d.Password; ThirdFieldBox.Text = d.Token;
+                MainPages.ActivePage = ThreeFieldPage;
+            }
+            else if (data.StartsWith(Localization4.StringTable.GetString(248814)))
+            {
+                App.Messages.Status.StatusMessage d = new App.Messages.Status.StatusMessage(data);
+                FirstValueBox.Text = d.Code; SecondValueBox.Text = d.Detail;
+                MainPages.ActivePage = TwoFieldPage;
+            }
+            else if (data.StartsWith(Localization4.StringTable.GetString(248830)))
+            {
+                SingleFieldBox.Text = new FOxvycvvL4K4l8SL0h4.TextMessage(data).Text;
+                MainPages.ActivePage = SingleFieldPage;
+            }
+            else if (data.StartsWith("BEGIN:VEVENT"))
+            {
+                App.Messages.Schedule.ScheduleMessage d = new App.Messages.Schedule.ScheduleMessage(data);
+                DescriptionBox.Text = d.Title; AmountPicker.Value = d.StartTime; StartDatePicker.Value = d.EndTime;
+                MainPages.ActivePage = AmountPage;
+            }
+            else if (data.StartsWith(Localization4.StringTable.GetString(251046)))
+            {
+                App.Messages.Challenge.ChallengeMessage d = new App.Messages.Challenge.ChallengeMessage(data);
+                CreditorTypeCombo.Text = d.Reason; SecondTextBox.Text = d.Nonce; OtherTextBox.Text = d.Extra; FlagCheck.Checked = d.IsRequired;
+                MainPages.ActivePage = CheckPage;
+            }
+            else if (data.StartsWith("SPC"))
+            {
+                FastReport.Barcode.QRSwissParameters p = new SepaPaymentBarcode(data).Parameters;
+                IbanBox.Text = p.Iban.Value; SepaTypeCombo.SelectedIndex = (int)p.Iban.Type;
+                CreditorNameBox.Text = p.Creditor.Name; CreditorStreetBox.Text = p.Creditor.Street; CreditorHouseNumberBox.Text = p.Creditor.HouseNumber;
+                CreditorZipBox.Text = p.Creditor.ZipCode; CreditorCityBox.Text = p.Creditor.City; CreditorCountryBox.Text = p.Creditor.Country;
+                if (p.Debitor != null)
+                {
+                    DebitorNameBox.Text = p.Debitor.Name; DebitorStreetBox.Text = p.Debitor.Street; DebitorHouseNumberBox.Text = p.Debitor.HouseNumber;
+                    DebitorZipBox.Text = p.Debitor.ZipCode; DebitorCityBox.Text = p.Debitor.City; DebitorCountryBox.Text = p.Debitor.Country;
+                }
+                AmountBox.Text = p.Amount.HasValue ? p.Amount.Value.ToString() : "";
+                CurrencyCombo.SelectedIndex = p.Currency == FastReport.Barcode.Currency.EUR ? 0 : 1;
+                ReferenceTypeCombo.SelectedIndex = (int)p.Reference.RefType; ReferenceTextBox.Text = p.Reference.ReferenceText;
+                UnstructuredMessageBox.Text = p.AdditionalInformation.UnstructuredMessage; BillInformationBox.Text = p.AdditionalInformation.BillInformation;
+                AlternativeSchemeBox.Text = p.AlternativeProcedure1; AdditionalInfoBox.Text = p.AlternativeProcedure2;
+                MainPages.ActivePage = SepaPage;
+            }
+            else if (data.StartsWith("ST00012"))
+            {
+                MainPages.ActivePage = PaymentSlipPage;
+            }
+            else if (data.StartsWith("mailto:") || data.Contains("@") && !data.Contains(" "))
+            {
+                ShortTextBox.Text = data;
+                MainPages.ActivePage = ShortTextPage;
+            }
+            else if (data.Contains("://"))
+            {
+                PlainTextBox.Text = data;
+                MainPages.ActivePage = PlainTextPage;
+            }
+            else
+            {
+                DataBox.Text = data;
+                MainPages.ActivePage = DataPage;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

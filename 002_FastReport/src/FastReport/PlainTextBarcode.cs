@@ -1,0 +1,27 @@
+using Fi3w8iw1O3nUVPjfKn1;
+
+namespace FastReport
+{
+    /// <summary>
+    /// Web address (URI) payload.
+    /// </summary>
+    public class PlainTextBarcode : MessageBase
+    {
+        /// <summary>
+        /// The address.
+        /// </summary>
+        public string Data;
+
+        /// <inheritdoc/>
+        public override string Serialize()
+        {
+            return Data;
+        }
+
+        /// <inheritdoc/>
+        public override void Deserialize(string data)
+        {
+            Data = data;
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FastReport;
+using FastReport.Barcode;
+using FastReport.Design;
+using Fi3w8iw1O3nUVPjfKn1;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    public class ObjectEditorsTests
+    {
+        private static T Field<T>(object obj, string name)
+        {
+            for (Type t = obj.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                    return (T)f.GetValue(obj);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        private static void Place(ReportComponentBase obj)
+        {
+            Report report = new Report();
+            ReportPage page = new ReportPage();
+            report.Pages.Add(page);
+            DataBand band = new DataBand();
+            page.AddChild(band);
+            band.AddChild(obj);
+        }
+
+        // opens the object's editor as a double-click does; fill runs in the open editor, then OK is clicked
+        private static bool Edit<TForm>(ComponentBase obj, Action<TForm> fill) where TForm : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                TForm editor = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
+                if (editor == null)
+                    return;
+                timer.Dispose();
+                try
+                {
+                    fill(editor);
+                }
+                finally
+                {
+                    Field<Button>(editor, "btnOk").PerformClick();
+                    if (editor.Visible)
+                        editor.Close();
+                }
+            };
+            timer.Start();
+            return ObjectEditors.Invoke(obj);
+        }
+
+        [Fact]
+        public void QrPayloads_SerializeAndParseBack()
+        {
+            MessageBase[] payloads =
+            {
+                new App.Messages.Login.LoginMessage { UserName = "47.6", Password = "-122.3", Token = "10" },
+                new App.Messages.Status.StatusMessage { Code = "+15550100", Detail = "hello" },
+                new FOxvycvvL4K4l8SL0h4.TextMessage { Text = "+15550100" },
+                new App.Messages.Schedule.ScheduleMessage { Title = "Meeting", StartTime = new DateTime(2024, 5, 6, 7, 8, 9), EndTime = new DateTime(2024, 5, 6, 9, 0, 0) },
+                new App.Messages.Challenge.ChallengeMessage { Reason = "WPA", Nonce = "home", Extra = "secret", IsRequired = true },
+                new App.Messages.Challenge.ChallengeMessage { Reason = "Unsecured", Nonce = "cafe", Extra = "", IsRequired = false },
+                new Messages.TextRecord { Header = "a@b.org", Body = "Hi", Trailer = "Text" },
+                new AddressQrData { Name = "Ann", Contact = "Lee", Info1 = "1", Info2 = "Org", Info3 = "Reg", Email = "a@b.org", Phone = "2",
+                    ZipCode = "8000", Receiver = "Dr", Website = "http://x.org", HouseNumber = "5", Street = "Main St", Country = "CH", City = "Zurich" },
+                new Telemetry.Records.SegmentRecord { Segment01 = "Shop", Segment02 = "40702810138250123017", Segment04 = "044525225", Segment06 = "1250", Timestamp17 = new DateTime(2024, 1, 2) },
+                new SepaPaymentBarcode(new QRSwissParameters
+                {
+                    Iban = new Iban("CH44 3199 9123 0008 8901 2", Iban.IbanType.QrIban),
+                    Creditor = new Contact("Robert", "2501", "Biel", "CH", "Rue", "1"),
+                    Reference = new Reference(Reference.ReferenceType.QRR, "210000000003139471430009017", null),
+                    AdditionalInformation = new AdditionalInformation("Order 5", ""),
+                    AlternativeProcedure1 = "", AlternativeProcedure2 = "",
+                    Amount = 12.5m, Currency = Currency.CHF
+                }),
+            };
+            Assert.Equal("geo:47.6,-122.3,10", payloads[0].Serialize());
+            Assert.Equal("SMSTO:+15550100:hello", payloads[1].Serialize());
+            Assert.Equal("tel:+15550100", payloads[2].Serialize());
+            Assert.Equal("BEGIN:VEVENT\nSUMMARY:Meeting\nDTSTART:20240506T070809Z\nDTEND:20240506T090000Z\nEND:VEVENT", payloads[3].Serialize());
+            Assert.Equal("WIFI:T:WPA;S:home;P:secret;H:true;", payloads[4].Serialize());
+            Assert.Equal("WIFI:T:nopass;S:cafe;P:;;", payloads[5].Serialize());
+            Assert.StartsWith("SPC\r\n0200\r\n1\r\nCH4431999123000889012\r\nS\r\nRobert\r\n", payloads[9].Serialize());
+            foreach (MessageBase payload in payloads)
+            {
+                string text = payload.Serialize();
+                MessageBase copy = payload is SepaPaymentBarcode ? new SepaPaymentBarcode(text) : (MessageBase)Activator.CreateInstance(payload.GetType(), true);
+                copy.Deserialize(text);
+                Assert.Equal(text, copy.Serialize());
+            }
+        }
+
+        [Fact]
+        public void BarcodeEditor_OkSetsTextFromPayloadAndReopensIt()
+        {
+            BarcodeObject barcode = new BarcodeObject { Barcode = new BarcodeQR() };
+            Place(barcode);
+            Assert.True(Edit<FastReport.Forms.BarcodeEditorForm>(barcode, form =>
+            {
+                FastReport.Controls.PageControl pages = Field<FastReport.Controls.PageControl>(form, "MainPages");
+                pages.ActivePage = Field<FastReport.Controls.PageControlPage>(form, "TwoFieldPage");
+                Field<TextBox>(form, "FirstValueBox").Text = "+15550100";
+                Field<TextBox>(form, "SecondValueBox").Text = "hello";
+            }));
+            Assert.Equal("SMSTO:+15550100:hello", barcode.Text);
+
+            // the editor opens on the payload's page
+            Assert.True(Edit<FastReport.Forms.BarcodeEditorForm>(barcode, form =>
+            {
+                Assert.Equal("hello", Field<TextBox>(form, "SecondValueBox").Text);
+                Field<TextBox>(form, "SecondValueBox").Text = "bye";
+            }));
+            Assert.Equal("SMSTO:+15550100:bye", barcode.Text);
+        }
+    }
+}
