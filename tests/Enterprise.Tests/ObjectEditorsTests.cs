@@ -123,5 +123,34 @@ namespace Enterprise.Tests
             }));
             Assert.Equal("SMSTO:+15550100:bye", barcode.Text);
         }
+
+        [Fact]
+        public void SvgEditor_LoadsFileAndCuts()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ObjectEditorsTests.svg");
+            File.WriteAllText(file, "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"40\" height=\"20\"><rect width=\"40\" height=\"20\" fill=\"red\"/></svg>");
+            FastReport.SVG.SVGObject svg = new FastReport.SVG.SVGObject();
+            Place(svg);
+            Assert.True(Edit<SvgImageEditor.SvgImageEditorForm>(svg, form =>
+            {
+                form.Svg.SetSVGByPath(file);
+                using (SvgImageEditor.SvgEditorDialog cut = new SvgImageEditor.SvgEditorDialog(form.Svg))
+                {
+                    ((NumericUpDown)cut.Controls.OfType<NumericUpDown>().ElementAt(2)).Value = 10;
+                    form.Svg = cut.GetSvg();
+                }
+            }));
+            Assert.Equal(10f, svg.SvgDocument.Width.Value);
+            Assert.Equal(20f, svg.SvgDocument.Height.Value);
+
+            // the file page keeps the file's path
+            Assert.True(Edit<SvgImageEditor.SvgImageEditorForm>(svg, form =>
+            {
+                Field<FastReport.Controls.PageControl>(form, "pageControl").ActivePageIndex = 2;
+                Field<Control>(form, "tbFileLocation").Text = file;
+            }));
+            Assert.Equal(file, svg.ImageLocation);
+            File.Delete(file);
+        }
     }
 }

@@ -24,6 +24,16 @@ namespace FastReport.Design
                     return true;
                 }
             });
+            Register(typeof(FastReport.SVG.SVGObject), obj =>
+            {
+                using (SvgImageEditor.SvgImageEditorForm form = new SvgImageEditor.SvgImageEditorForm((FastReport.SVG.SVGObject)obj.Clone()))
+                {
+                    if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                        return false;
+                    obj.Assign(form.Svg);
+                    return true;
+                }
+            });
         }
 
         /// <summary>

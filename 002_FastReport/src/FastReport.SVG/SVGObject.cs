@@ -32,6 +32,36 @@ namespace FastReport.SVG
         public SvgDocument SvgDocument { get; private set; }
 
         /// <summary>
+        /// Gets or sets the grayscale copy of the picture shown when <see cref="PictureObjectBase.Grayscale"/> is on.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public SvgDocument SVGGrayscale { get; set; }
+
+        /// <summary>
+        /// Returns a copy of the picture with its fill and stroke colors turned to gray.
+        /// </summary>
+        public SvgDocument GetSVGGrayscale()
+        {
+            SvgDocument doc = SvgDocument.FromSvg<SvgDocument>(svgString);
+            foreach (SvgElement element in doc.Descendants())
+            {
+                element.Fill = ToGray(element.Fill);
+                element.Stroke = ToGray(element.Stroke);
+            }
+            return doc;
+        }
+
+        private static SvgPaintServer ToGray(SvgPaintServer paint)
+        {
+            SvgColourServer colour = paint as SvgColourServer;
+            if (colour == null || paint == SvgPaintServer.None || paint == SvgPaintServer.Inherit || paint == SvgPaintServer.NotSet)
+                return paint;
+            System.Drawing.Color c = colour.Colour;
+            int gray = (int)(c.R * 0.299 + c.G * 0.587 + c.B * 0.114);
+            return new SvgColourServer(System.Drawing.Color.FromArgb(c.A, gray, gray, gray));
+        }
+
+        /// <summary>
         /// Loads the picture from an SVG file.
         /// </summary>
         public void SetSVGByPath(string path)

@@ -62,7 +62,7 @@ namespace SvgImageEditor
 
         if (svgObject.Grayscale)
         {
-          this.svgObject.SVGGrayscale = this.svgObject.dn57gTyH3a();
+          this.svgObject.SVGGrayscale = this.svgObject.GetSVGGrayscale();
           this.pictureBox.Image = (Image)this.svgObject.SVGGrayscale.Draw();
         }
         else
@@ -128,9 +128,9 @@ namespace SvgImageEditor
         {
           if (cropImage.ShowDialog() == DialogResult.OK)
           {
-            this.svgObject = cropImage.EdltpiF2lAS();
-            this.svgObject.SVGString = cropImage.EdltpiF2lAS().SVGString;
-            this.UpdateImage(cropImage.EdltpiF2lAS());
+            this.svgObject = cropImage.GetSvg();
+            this.svgObject.SVGString = cropImage.GetSvg().SVGString;
+            this.UpdateImage(cropImage.GetSvg());
           }
           else
           {
@@ -232,14 +232,14 @@ namespace SvgImageEditor
       base.Localize();
       MyRes res = new MyRes("Components,Svg,ImageSelect");
       this.Text = res.Get("");
-      this.pgImage.Text = res.Get("Export");
+      this.pgImage.Text = res.Get("Image");
       this.btnOpen.Text = res.Get("Open");
       this.btnEdit.Text = res.Get("Edit");
       this.btnClear.Text = res.Get("Clear");
       this.btnCrop.Text = res.Get("Cut");
       this.pgDataColumn.Text = res.Get("Data");
-      this.pgFileLocation.Text = res.Get("WebOrUNC");
-      this.pgWebLocation.Text = res.Get("ConnectionString");
+      this.pgFileLocation.Text = res.Get("File");
+      this.pgWebLocation.Text = res.Get("WebOrUNC");
       this.lblChoose.Text = res.Get("Choose");
       this.lblWarning.Text = res.Get("Warning");
       this.lblExample.Text = res.Get("Example");
