@@ -37,6 +37,13 @@ namespace Enterprise.Tests
         // opens the object's editor as a double-click does; fill runs in the open editor, then OK is clicked
         private static bool Edit<TForm>(ComponentBase obj, Action<TForm> fill) where TForm : Form
         {
+            OnOpen(fill, "btnOk");
+            return ObjectEditors.Invoke(obj);
+        }
+
+        // when the form opens, fill runs in it, then its OK button is clicked
+        private static void OnOpen<TForm>(Action<TForm> fill, string ok) where TForm : Form
+        {
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += delegate
@@ -51,13 +58,12 @@ namespace Enterprise.Tests
                 }
                 finally
                 {
-                    Field<Button>(editor, "btnOk").PerformClick();
+                    Field<Button>(editor, ok).PerformClick();
                     if (editor.Visible)
                         editor.Close();
                 }
             };
             timer.Start();
-            return ObjectEditors.Invoke(obj);
         }
 
         [Fact]
@@ -150,6 +156,36 @@ namespace Enterprise.Tests
                 Field<Control>(form, "tbFileLocation").Text = file;
             }));
             Assert.Equal(file, svg.ImageLocation);
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void PictureEditor_LoadsCropsAndGrayscales()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ObjectEditorsTests.png");
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(40, 20))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+                    g.Clear(System.Drawing.Color.Red);
+                bitmap.Save(file);
+            }
+            PictureObject picture = new PictureObject();
+            Place(picture);
+            Assert.True(Edit<PictureEditing.PictureObjectEditorForm>(picture, form =>
+            {
+                form.GetType().GetMethod("SetImage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { System.Drawing.Image.FromFile(file) });
+                OnOpen<ImagePreview.ImagePreviewForm>(preview =>
+                {
+                    Field<NumericUpDown>(preview, "numericUpDownMarginsLeft").Value = 25;
+                    Field<RadioButton>(preview, "radioButtonGrayscale").Checked = true;
+                }, "buttonOk");
+                Field<ToolStripButton>(form, "btnCrop").PerformClick();
+            }));
+            System.Drawing.Bitmap result = (System.Drawing.Bitmap)picture.Image;
+            Assert.Equal(30, result.Width);
+            Assert.Equal(20, result.Height);
+            System.Drawing.Color pixel = result.GetPixel(5, 5);
+            Assert.True(pixel.R == pixel.G && pixel.G == pixel.B && pixel.R > 60 && pixel.R < 100, pixel.ToString());
             File.Delete(file);
         }
     }

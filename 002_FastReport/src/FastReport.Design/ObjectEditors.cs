@@ -24,6 +24,11 @@ namespace FastReport.Design
                     return true;
                 }
             });
+            Register(typeof(PictureObject), obj =>
+            {
+                using (PictureEditing.PictureObjectEditorForm form = new PictureEditing.PictureObjectEditorForm((PictureObject)obj))
+                    return form.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+            });
             Register(typeof(FastReport.SVG.SVGObject), obj =>
             {
                 using (SvgImageEditor.SvgImageEditorForm form = new SvgImageEditor.SvgImageEditorForm((FastReport.SVG.SVGObject)obj.Clone()))

@@ -31,6 +31,14 @@ namespace FastReport.Forms
         }
 
         /// <summary>
+        /// Returns the program's icon with the given index.
+        /// </summary>
+        public System.Drawing.Bitmap GetImage(int index)
+        {
+            return Res.GetImage(index, 96);
+        }
+
+        /// <summary>
         /// Updates the sizes and images that depend on the screen's DPI.
         /// </summary>
         public virtual void UpdateDpiDependencies()
