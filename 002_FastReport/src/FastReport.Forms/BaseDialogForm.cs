@@ -54,11 +54,11 @@ namespace FastReport.Forms
         }
 
         /// <summary>
-        /// Returns the program's icons as an image list.
+        /// Returns the icons for the form's screen.
         /// </summary>
-        public System.Windows.Forms.ImageList GetImages()
+        public ImageList GetImages()
         {
-            return Res.GetImages(96);
+            return UIUtils.GetImages(this);
         }
 
         /// <summary>
