@@ -188,5 +188,36 @@ namespace Enterprise.Tests
             Assert.True(pixel.R == pixel.G && pixel.G == pixel.B && pixel.R > 60 && pixel.R < 100, pixel.ToString());
             File.Delete(file);
         }
+
+        [Fact]
+        public void GaugeEditor_OkWritesTicksLabelAndBorder()
+        {
+            FastReport.Gauge.Linear.LinearGauge gauge = new FastReport.Gauge.Linear.LinearGauge();
+            Place(gauge);
+            Assert.True(Edit<GaugeEditing.GaugeEditorForm>(gauge, form =>
+            {
+                Field<NumericUpDown>(form, "majorTicksWidthUpDown").Value = 3;
+                Field<FastReport.Controls.ColorComboBox>(form, "minorTicksColorBox").Color = System.Drawing.Color.Red;
+                Field<TextBox>(form, "labelTextBox").Text = "km/h";
+                OnOpen<z2JMBAZcrxJpOOPdYIG.BorderDialog>(dialog =>
+                {
+                    dialog.Controls.OfType<CheckBox>().First().Checked = true;
+                    dialog.Controls.OfType<NumericUpDown>().First().Value = 2;
+                }, "btnOk");
+                Field<Button>(form, "borderButton").PerformClick();
+            }));
+            Assert.Equal(3, gauge.Scale.MajorTicks.Width);
+            Assert.Equal(System.Drawing.Color.Red, gauge.Scale.MinorTicks.Color);
+            Assert.Equal("km/h", gauge.Label.Text);
+            Assert.Equal(BorderLines.Left, gauge.Border.Lines);
+            Assert.Equal(2f, gauge.Border.Width);
+
+            // the label page is hidden when asked after the form is made
+            using (GaugeEditing.GaugeEditorForm form = new GaugeEditing.GaugeEditorForm(gauge))
+            {
+                form.SetLabelPageHidden(true);
+                Assert.DoesNotContain(form.labelPage, form.settingsPageControl.Pages);
+            }
+        }
     }
 }

@@ -29,6 +29,11 @@ namespace FastReport.Design
                 using (PictureEditing.PictureObjectEditorForm form = new PictureEditing.PictureObjectEditorForm((PictureObject)obj))
                     return form.ShowDialog() == System.Windows.Forms.DialogResult.OK;
             });
+            Register(typeof(FastReport.Gauge.GaugeObject), obj =>
+            {
+                using (GaugeEditing.GaugeEditorForm form = new GaugeEditing.GaugeEditorForm((FastReport.Gauge.GaugeObject)obj))
+                    return form.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+            });
             Register(typeof(FastReport.SVG.SVGObject), obj =>
             {
                 using (SvgImageEditor.SvgImageEditorForm form = new SvgImageEditor.SvgImageEditorForm((FastReport.SVG.SVGObject)obj.Clone()))

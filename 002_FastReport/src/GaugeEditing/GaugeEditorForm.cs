@@ -62,7 +62,8 @@ internal FastReport.Gauge.GaugeObject Gauge
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 internal void SetLabelPageHidden(bool value)
 {
-hideLabelPage = value;}
+hideLabelPage = value;
+Init();}
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 public GaugeEditorForm()
 {
@@ -89,7 +90,7 @@ protected virtual void Init()
 {
 if (hideLabelPage)
 {
-settingsPageControl.Pages.Remove((System.Windows.Forms.Control)labelPage);
+settingsPageControl.Controls.Remove((System.Windows.Forms.Control)labelPage);
 }
 if (gauge != null)
 {
@@ -245,10 +246,10 @@ private void ExpressionButton_Click(object sender, System.EventArgs e)
 {
 using (QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog dialog = new QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog(Gauge.Report))
 {
-dialog.feftSn4GSDA(gauge.Expression);
+dialog.ExpressionText=gauge.Expression;
 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 {
-gauge.Expression=dialog.rqXtSLlEfNV();
+gauge.Expression=dialog.ExpressionText;
 }}}
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 protected override void Dispose(bool disposing)
