@@ -219,5 +219,85 @@ namespace Enterprise.Tests
                 Assert.DoesNotContain(form.labelPage, form.settingsPageControl.Pages);
             }
         }
+
+        // a shapefile with one polygon (a square) and one point
+        private static void WriteShapefile(string file)
+        {
+            using (BinaryWriter w = new BinaryWriter(File.Create(file)))
+            {
+                w.Write(new byte[100]);
+                Action<int, int> header = (number, words) =>
+                {
+                    w.Write(new byte[] { 0, 0, 0, (byte)number });
+                    w.Write(new byte[] { 0, 0, (byte)(words >> 8), (byte)words });
+                };
+                header(1, (4 + 32 + 4 + 4 + 4 + 5 * 16) / 2);
+                w.Write(5);
+                w.Write(new byte[32]);
+                w.Write(1);
+                w.Write(5);
+                w.Write(0);
+                foreach (double v in new double[] { 0, 0, 0, 10, 10, 10, 10, 0, 0, 0 })
+                    w.Write(v);
+                header(2, 20 / 2);
+                w.Write(1);
+                w.Write(5.0);
+                w.Write(6.0);
+            }
+        }
+
+        [Fact]
+        public void MapEditor_AddsShapefileLayerAndChangesSettings()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ObjectEditorsTests.shp");
+            WriteShapefile(file);
+            FastReport.Map.MapObject map = new FastReport.Map.MapObject();
+            Place(map);
+            Assert.True(Edit<MapLayerEditor.MapLayersDialog>(map, form =>
+            {
+                OnOpen<MapDialogs.MapSourceDialog>(dialog =>
+                {
+                    Field<Control>(dialog, "tbPath").Text = file;
+                    Field<CheckBox>(dialog, "cbUseDefaultProjection").Checked = false;
+                }, "btnOk");
+                Field<Button>(form, "btnAdd").PerformClick();
+                UserControl settings = Field<UserControl>(form, "settings");
+                Field<CheckBox>(settings, "cbMerc").Checked = false;
+                Field<CheckBox>(settings, "cbScale").Checked = false;
+            }));
+            Assert.Equal(1, map.Layers.Count);
+            FastReport.Map.MapLayer layer = map.Layers[0];
+            Assert.Equal(file, layer.Shapefile);
+            Assert.Equal(2, layer.Shapes.Count);
+            Assert.Equal(new double[] { 0, 0, 0, 10, 10, 10, 10, 0, 0, 0 }, layer.Shapes[0].Value[0]);
+            Assert.Equal(new double[] { 5, 6 }, layer.Shapes[1].Value[0]);
+            Assert.False(map.MercatorProjection);
+            Assert.False(map.ColorScale.Visible);
+
+            // cancel leaves the map as it was
+            Assert.False(ObjectEditorsCancel(map));
+            Assert.Equal(1, map.Layers.Count);
+            File.Delete(file);
+        }
+
+        private static bool ObjectEditorsCancel(FastReport.Map.MapObject map)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                MapLayerEditor.MapLayersDialog editor = Application.OpenForms.OfType<MapLayerEditor.MapLayersDialog>().FirstOrDefault(f => f.Visible);
+                if (editor == null)
+                    return;
+                timer.Dispose();
+                ListBox layers = Field<ListBox>(editor, "lbLayers");
+                layers.SelectedIndex = 0;
+                Field<Button>(editor, "btnRemove").PerformClick();
+                Assert.Equal(0, layers.Items.Count);
+                editor.Close();
+            };
+            timer.Start();
+            return ObjectEditors.Invoke(map);
+        }
     }
 }

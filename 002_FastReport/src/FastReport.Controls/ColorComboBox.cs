@@ -14,6 +14,18 @@ namespace FastReport.Controls
         public bool ShowColorName { get; set; }
 
         /// <summary>
+        /// Occurs when the user picks a color.
+        /// </summary>
+        public event System.EventHandler ColorSelected;
+
+        /// <inheritdoc/>
+        protected override void OnSelectionChangeCommitted(System.EventArgs e)
+        {
+            base.OnSelectionChangeCommitted(e);
+            ColorSelected?.Invoke(this, e);
+        }
+
+        /// <summary>
         /// Gets or sets the chosen color.
         /// </summary>
         public Color Color

@@ -34,6 +34,17 @@ namespace FastReport.Design
                 using (GaugeEditing.GaugeEditorForm form = new GaugeEditing.GaugeEditorForm((FastReport.Gauge.GaugeObject)obj))
                     return form.ShowDialog() == System.Windows.Forms.DialogResult.OK;
             });
+            Register(typeof(FastReport.Map.MapObject), obj =>
+            {
+                FastReport.Map.MapObject copy = (FastReport.Map.MapObject)obj.Clone();
+                using (MapLayerEditor.MapLayersDialog form = new MapLayerEditor.MapLayersDialog(copy))
+                {
+                    if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                        return false;
+                    obj.AssignAll(copy);
+                    return true;
+                }
+            });
             Register(typeof(FastReport.SVG.SVGObject), obj =>
             {
                 using (SvgImageEditor.SvgImageEditorForm form = new SvgImageEditor.SvgImageEditorForm((FastReport.SVG.SVGObject)obj.Clone()))

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing;
-using FastReport.Format;
 
 namespace FastReport.Map
 {
@@ -68,10 +67,9 @@ namespace FastReport.Map
         public FillBase Fill { get; set; } = new SolidFill(Color.White);
 
         /// <summary>
-        /// Gets or sets the format of the values.
+        /// Gets or sets the format string of the values.
         /// </summary>
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public FormatBase Format { get; set; } = new NumberFormat();
+        public string Format { get; set; } = "#,0.00";
 
         /// <summary>
         /// Gets or sets whether the scale is hidden when there is no data.
