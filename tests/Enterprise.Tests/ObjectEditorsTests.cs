@@ -128,6 +128,16 @@ namespace Enterprise.Tests
                 Field<TextBox>(form, "SecondValueBox").Text = "bye";
             }));
             Assert.Equal("SMSTO:+15550100:bye", barcode.Text);
+
+            // a linear barcode gets only the text page
+            BarcodeObject linear = new BarcodeObject();
+            Place(linear);
+            Assert.True(Edit<FastReport.Forms.BarcodeEditorForm>(linear, form =>
+            {
+                Assert.Single(Field<FastReport.Controls.PageControl>(form, "MainPages").Pages);
+                Field<TextBox>(form, "DataBox").Text = "ABC-123";
+            }));
+            Assert.Equal("ABC-123", linear.Text);
         }
 
         [Fact]
