@@ -10,6 +10,53 @@ namespace FastReport.Design
     {
         private static readonly Dictionary<Type, Func<ComponentBase, bool>> editors = new Dictionary<Type, Func<ComponentBase, bool>>();
 
+        static ObjectEditors()
+        {
+            Register(typeof(FastReport.Barcode.BarcodeObject), obj =>
+            {
+                FastReport.Barcode.BarcodeObject barcode = (FastReport.Barcode.BarcodeObject)obj;
+                using (FastReport.Forms.BarcodeEditorForm form = new FastReport.Forms.BarcodeEditorForm(barcode.Text, barcode.Report,
+                    barcode.Brackets, barcode.Barcode is FastReport.Barcode.BarcodeQR))
+                {
+                    if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                        return false;
+                    barcode.Text = form.result;
+                    return true;
+                }
+            });
+            Register(typeof(PictureObject), obj =>
+            {
+                using (PictureEditing.PictureObjectEditorForm form = new PictureEditing.PictureObjectEditorForm((PictureObject)obj))
+                    return form.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+            });
+            Register(typeof(FastReport.Gauge.GaugeObject), obj =>
+            {
+                using (GaugeEditing.GaugeEditorForm form = new GaugeEditing.GaugeEditorForm((FastReport.Gauge.GaugeObject)obj))
+                    return form.ShowDialog() == System.Windows.Forms.DialogResult.OK;
+            });
+            Register(typeof(FastReport.Map.MapObject), obj =>
+            {
+                FastReport.Map.MapObject copy = (FastReport.Map.MapObject)obj.Clone();
+                using (MapLayerEditor.MapLayersDialog form = new MapLayerEditor.MapLayersDialog(copy))
+                {
+                    if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                        return false;
+                    obj.AssignAll(copy);
+                    return true;
+                }
+            });
+            Register(typeof(FastReport.SVG.SVGObject), obj =>
+            {
+                using (SvgImageEditor.SvgImageEditorForm form = new SvgImageEditor.SvgImageEditorForm((FastReport.SVG.SVGObject)obj.Clone()))
+                {
+                    if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                        return false;
+                    obj.Assign(form.Svg);
+                    return true;
+                }
+            });
+        }
+
         /// <summary>
         /// Registers the editor of an object type; it returns true when it changed the object.
         /// </summary>
