@@ -157,6 +157,20 @@ namespace DesignerHosting
             return null;
         }
 
+        private static RectangleF GetSmartTagBounds(ComponentBase c)
+        {
+            RectangleF r = GetBounds(c);
+            return new RectangleF(r.Right - 8, r.Top - 10, 8, 8);
+        }
+
+        private SmartTagBase FindSmartTagAt(PointF p)
+        {
+            if (Designer.SelectedObjects.Count != 1 || !(Designer.SelectedObjects[0] is ReportComponentBase))
+                return null;
+            ComponentBase c = Designer.SelectedObjects[0] as ComponentBase;
+            return GetSmartTagBounds(c).Contains(p) ? c.GetSmartTag() : null;
+        }
+
         private ReportComponentBase FindObjectAt(PointF p)
         {
             List<BandBase> bands = GetBands();
@@ -249,6 +263,12 @@ namespace DesignerHosting
             if (IsLocked() || e.Button != MouseButtons.Left)
                 return;
             PointF p = ToPage(e.Location);
+            SmartTagBase smartTag = FindSmartTagAt(p);
+            if (smartTag != null)
+            {
+                smartTag.Show(this, e.Location);
+                return;
+            }
             startPoint = lastPoint = p;
             moveRest = PointF.Empty;
             moved = false;
@@ -367,6 +387,18 @@ namespace DesignerHosting
             base.OnMouseUp(e);
             if (IsLocked())
                 return;
+            if (e.Button == MouseButtons.Right)
+            {
+                PointF p = ToPage(e.Location);
+                ReportComponentBase obj = FindObjectAt(p);
+                Base target = obj != null ? obj : FindBandAt(p.Y) != null ? (Base)FindBandAt(p.Y) : Page;
+                if (!Designer.SelectedObjects.Contains(target))
+                    Select(target, false);
+                ContextMenuBase menu = Designer.SelectedObjects[0].GetContextMenu();
+                if (menu != null)
+                    menu.Show(this, e.Location);
+                return;
+            }
             if (mode == Mode.RubberBand && rubberBand.Width > 2 && rubberBand.Height > 2)
             {
                 List<Base> found = new List<Base>();
@@ -553,6 +585,13 @@ namespace DesignerHosting
                 }
                 if (c is BandBase)
                     continue;
+                if (Designer.SelectedObjects.Count == 1 && c.GetSmartTag() != null)
+                {
+                    RectangleF t = GetSmartTagBounds(c);
+                    g.FillRectangle(Brushes.White, t);
+                    g.DrawRectangle(SystemPens.ControlDark, t.X, t.Y, t.Width, t.Height);
+                    g.FillPolygon(Brushes.Black, new PointF[] { new PointF(t.Left + 2, t.Top + 3), new PointF(t.Right - 2, t.Top + 3), new PointF(t.Left + 4, t.Bottom - 2) });
+                }
                 foreach (RectangleF h in GetHandles(r))
                 {
                     g.FillRectangle(Brushes.White, h);

@@ -15,6 +15,14 @@ namespace FastReport.Barcode
         /// </summary>
         public Color Color { get; set; } = Color.Black;
 
+        /// <summary>
+        /// Gets the name of the symbology.
+        /// </summary>
+        public string Name
+        {
+            get { return lAkpOOwoeYG8nvoTQ3E.SymbologyCatalog.GetName(this); }
+        }
+
         /// <summary>Gets or sets the data drawn, set by <see cref="BarcodeObject.UpdateAutoSize"/>.</summary>
         internal string Text { get; set; } = "";
 

@@ -69,6 +69,17 @@ namespace FastReport.Barcode
         public string NoDataText { get; set; } = "";
 
         /// <summary>
+        /// Gets or sets the name of the barcode's symbology.
+        /// </summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public string SymbologyName
+        {
+            get { return Barcode.Name; }
+            set { Barcode = lAkpOOwoeYG8nvoTQ3E.SymbologyCatalog.Create(value); }
+        }
+
+        /// <summary>
         /// Gives the barcode the data and, when <see cref="AutoSize"/> is set, fits the object's width to its bars.
         /// </summary>
         public void UpdateAutoSize()
@@ -88,6 +99,18 @@ namespace FastReport.Barcode
         public BarcodeObject()
         {
             BaseName = "Barcode";
+        }
+
+        /// <inheritdoc/>
+        public override ContextMenuBase GetContextMenu()
+        {
+            return new BarcodeDesigner.BarcodeContextMenu(Report.Designer);
+        }
+
+        /// <inheritdoc/>
+        public override SmartTagBase GetSmartTag()
+        {
+            return new BarcodeSmartTags.BarcodeDataColumnSmartTag(this);
         }
     }
 }

@@ -38,6 +38,8 @@ namespace FastReport.Design
         public DesignerCommand cmdSelectLanguage;
         /// <summary>Shows the Options dialog.</summary>
         public DesignerCommand cmdOptions;
+        /// <summary>Edits the selected object.</summary>
+        public DesignerCommand cmdEdit;
         /// <summary>Shows the account window.</summary>
         public DesignerCommand cmdAccount;
         /// <summary>Shows the welcome window.</summary>
@@ -138,6 +140,8 @@ namespace FastReport.Design
             cmdPageSetup = new DesignerCommand(this, PageSetup, () => ActivePage is ReportPage);
             cmdSelectLanguage = new DesignerCommand(this, SelectLanguage, null);
             cmdOptions = new DesignerCommand(this, ShowOptions, null);
+            cmdEdit = new DesignerCommand(this, () => { if (ObjectEditors.Invoke(SelectedObjects[0] as ComponentBase)) SetModified(null, "Change"); },
+                () => SelectedObjects.Count == 1 && SelectedObjects[0] is ComponentBase && ObjectEditors.HasEditor(SelectedObjects[0] as ComponentBase));
             cmdAccount = new DesignerCommand(this, () => { }, () => false);
             cmdWelcome = new DesignerCommand(this, () => { }, () => false);
             cmdHelpContents = new DesignerCommand(this, ShowHelp, null);

@@ -19,6 +19,17 @@ namespace FastReport.Design
         }
 
         /// <summary>
+        /// Determines whether an editor is registered for the object's type or one of its ancestor types.
+        /// </summary>
+        public static bool HasEditor(ComponentBase obj)
+        {
+            for (Type type = obj.GetType(); type != null; type = type.BaseType)
+                if (editors.ContainsKey(type))
+                    return true;
+            return false;
+        }
+
+        /// <summary>
         /// Opens the editor of the object's type or of its nearest ancestor type; returns true when the object changed.
         /// </summary>
         public static bool Invoke(ComponentBase obj)

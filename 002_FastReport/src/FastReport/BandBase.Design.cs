@@ -36,5 +36,27 @@ namespace FastReport
             if (Height < 0)
                 Height = 0;
         }
+
+        /// <inheritdoc/>
+        public override ContextMenuBase GetContextMenu()
+        {
+            return new BandDesignMenus.BandContextMenu(Report.Designer);
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the band may start a new page or print on the page's bottom.
+        /// </summary>
+        public bool CanStartNewPage()
+        {
+            return !(this is PageHeaderBand || this is PageFooterBand || this is ColumnHeaderBand || this is ColumnFooterBand || this is OverlayBand);
+        }
+
+        /// <summary>
+        /// Returns the size a new band of this kind gets: the page's width and one centimeter.
+        /// </summary>
+        public SizeF GetPreferredSize()
+        {
+            return new SizeF(Width, Units.Centimeters);
+        }
     }
 }

@@ -20,5 +20,13 @@ namespace FastReport
         {
             return null;
         }
+
+        /// <summary>
+        /// Gets the object's smart tag in the designer, or null.
+        /// </summary>
+        public virtual SmartTagBase GetSmartTag()
+        {
+            return null;
+        }
     }
 }

@@ -9,5 +9,11 @@ namespace FastReport
         /// Gets or sets whether the object can be split across pages.
         /// </summary>
         public bool CanBreak { get; set; } = true;
+
+        /// <inheritdoc/>
+        public override ContextMenuBase GetContextMenu()
+        {
+            return new BreakableComponentMenu(Report.Designer);
+        }
     }
 }

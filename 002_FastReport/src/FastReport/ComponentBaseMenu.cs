@@ -10,10 +10,8 @@ namespace FastReport
     /// <summary>
     /// The context menu of a component: name, edit, clipboard, delete and order items.
     /// </summary>
-    public class ComponentBaseMenu : ContextMenuBase
+    public class ComponentBaseMenu : DesignerMenus.DesignerMenuBase
     {
-        private readonly ButtonItem root = new ButtonItem();
-
         /// <summary>The item showing the object's name.</summary>
         public ContextMenuItem miName;
         /// <summary>Edit.</summary>
@@ -30,57 +28,6 @@ namespace FastReport
         public ContextMenuItem miBringToFront;
         /// <summary>Send to back.</summary>
         public ContextMenuItem miSendToBack;
-
-        /// <summary>
-        /// Gets the menu's items.
-        /// </summary>
-        public new SubItemsCollection Items
-        {
-            get { return root.SubItems; }
-        }
-
-        /// <summary>
-        /// Shows the visible items at the location of the control.
-        /// </summary>
-        public new void Show(Control control, Point location)
-        {
-            Clear();
-            foreach (BaseItem item in Items)
-                if (item.Visible && item is ContextMenuItem)
-                    AddItem(item as ContextMenuItem);
-            base.Show(control, location);
-        }
-
-        /// <summary>
-        /// Creates an item with an image, a text and a click handler.
-        /// </summary>
-        public ContextMenuItem CreateMenuItem(int imageIndex, string text, EventHandler click)
-        {
-            ContextMenuItem item = CreateMenuItem(text, click);
-            item.Image = UIUtils.GetImage(Designer, imageIndex);
-            return item;
-        }
-
-        /// <summary>
-        /// Creates an item with a text and a click handler.
-        /// </summary>
-        public ContextMenuItem CreateMenuItem(string text, EventHandler click)
-        {
-            ContextMenuItem item = CreateMenuItem(text);
-            if (click != null)
-                item.Click += click;
-            return item;
-        }
-
-        /// <summary>
-        /// Creates an item with a text.
-        /// </summary>
-        public ContextMenuItem CreateMenuItem(string text)
-        {
-            ContextMenuItem item = new ContextMenuItem();
-            item.Text = text;
-            return item;
-        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ComponentBaseMenu"/> class.

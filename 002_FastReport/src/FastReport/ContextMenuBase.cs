@@ -38,11 +38,20 @@ namespace FastReport
         {
             if (item.BeginGroup && Items.Count > 0)
                 Items.Add(new ToolStripSeparator());
-            ToolStripMenuItem view = new ToolStripMenuItem(item.Text);
-            view.ImageIndex = item.ImageIndex;
+            Items.Add(CreateView(item));
+        }
+
+        private static ToolStripMenuItem CreateView(ContextMenuItem item)
+        {
+            ToolStripMenuItem view = new ToolStripMenuItem(item.Text, item.Image);
             view.Enabled = item.Enabled;
-            view.Click += delegate { item.PerformClick(); };
-            Items.Add(view);
+            view.Checked = item.Checked;
+            foreach (DevComponents.DotNetBar.BaseItem sub in item.SubItems)
+                if (sub.Visible && sub is ContextMenuItem)
+                    view.DropDownItems.Add(CreateView(sub as ContextMenuItem));
+            if (view.DropDownItems.Count == 0)
+                view.Click += delegate { item.PerformClick(); };
+            return view;
         }
 
         /// <summary>

@@ -8,5 +8,21 @@ namespace FastReport
     /// </summary>
     public class ContextMenuItem : ButtonItem, IToolbarItem
     {
+        /// <summary>
+        /// Gets or sets a value indicating whether a click toggles the check mark.
+        /// </summary>
+        public bool CheckOnClick
+        {
+            get { return AutoCheckOnClick; }
+            set { AutoCheckOnClick = value; }
+        }
+
+        /// <summary>
+        /// Gets the item's sub-items.
+        /// </summary>
+        public SubItemsCollection DropDownItems
+        {
+            get { return SubItems; }
+        }
     }
 }

@@ -21,5 +21,11 @@ namespace FastReport
         {
             return this is ReportPage ? typeof(DesignerHosting.ActiveReportView) : typeof(VcBtNXIJ8ITVgyvI24k.DialogEditor);
         }
+
+        /// <inheritdoc/>
+        public override ContextMenuBase GetContextMenu()
+        {
+            return new PageMenus.PageContextMenu(Report.Designer);
+        }
     }
 }

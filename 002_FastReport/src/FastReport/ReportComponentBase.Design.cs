@@ -18,5 +18,11 @@ namespace FastReport
                 return obj as BandBase;
             }
         }
+
+        /// <inheritdoc/>
+        public override ContextMenuBase GetContextMenu()
+        {
+            return new ReportComponentBaseMenu(Report.Designer);
+        }
     }
 }

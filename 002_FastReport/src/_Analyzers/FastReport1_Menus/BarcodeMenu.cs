@@ -33,7 +33,7 @@ namespace BarcodeDesigner
 
         private void AddBarcodes(BarcodeBase barcode)
         {
-            string[] symbologies = lAkpOOwoeYG8nvoTQ3E.SymbologyCatalog.SuYhDVq3gbc();
+            string[] symbologies = lAkpOOwoeYG8nvoTQ3E.SymbologyCatalog.GetSymbologyNames();
             for (int i = 0; i < symbologies.Length; i++)
             {
                 ContextMenuItem item = CreateMenuItem(symbologies[i], BarcodeClick);

@@ -49,7 +49,7 @@ namespace BandDesignMenus
         public BandContextMenu(FastReport.Design.Designer designer)
             : base(designer)
         {
-            Bootstrap.Bootstrapper.F32378DzjRHxQ();
+            Bootstrap.Bootstrapper.Initialize();
             selection = Designer.SelectedObjects;
             ChildBandMenuItem = CreateMenuItem(Res.Get(Localization4.StringTable.J1xn0ktl0sW(20706)), AddChildBandClick);
             StartNewPageMenuItem = CreateMenuItem(Res.Get(Localization4.StringTable.J1xn0ktl0sW(20772)), StartNewPageClick);
@@ -64,7 +64,7 @@ namespace BandDesignMenus
             base.Items.Insert(num + 1, PrintOnBottomMenuItem);
             BandBase bandBase = selection[0] as BandBase;
             ChildBandMenuItem.Enabled = !bandBase.HasRestriction(Restrictions.DontModify) && bandBase.Child == null;
-            bool flag = !bandBase.HasRestriction(Restrictions.DontModify) && bandBase.JmplnwuOKW();
+            bool flag = !bandBase.HasRestriction(Restrictions.DontModify) && bandBase.CanStartNewPage();
             StartNewPageMenuItem.Enabled = flag;
             PrintOnBottomMenuItem.Enabled = flag;
             StartNewPageMenuItem.Checked = bandBase.StartNewPage;
@@ -77,7 +77,7 @@ namespace BandDesignMenus
             miSendToBack.Visible = false;
         }
 
-        private SelectedObjectCollection selection;
+        private FastReport.Design.SelectedObjectCollection selection;
 
         public ContextMenuItem ChildBandMenuItem;
 

@@ -3,17 +3,12 @@ using System.ComponentModel;
 using FastReport;
 using FastReport.Dialog;
 using FastReport.Utils;
-using FastReport.FastQueryBuilder;
 using FastReport.Design;
-using FastReport.TypeConverters;
 using FastReport.DevComponents.DotNetBar;
 using FastReport.Data;
 using FastReport.Editor;
-using FastReport.Design.MenuCreators;
 using FastReport.DevComponents.DotNetBar.Ribbon;
-using FastReport.Func;
 using FastReport.Format;
-using FastReport.Editor.TSQL;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
