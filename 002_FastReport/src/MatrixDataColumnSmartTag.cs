@@ -20,4 +20,16 @@ internal class MatrixDataColumnSmartTag : FastReport.DataColumnSmartTag
         matrix.BuildTemplate();
         base.ItemClicked();
     }
+
+    /// <summary>
+    /// Binds a descriptor of the matrix to a data column.
+    /// </summary>
+    public MatrixDataColumnSmartTag(FastReport.Matrix.MatrixObject matrix, FastReport.Matrix.MatrixDescriptor descriptor)
+        : base(descriptor.TemplateCell)
+    {
+        this.matrix = matrix;
+        this.descriptor = descriptor;
+        string text = descriptor.Expression;
+        DataColumn = text.StartsWith("[") && text.EndsWith("]") ? text.Substring(1, text.Length - 2) : text;
+    }
 }

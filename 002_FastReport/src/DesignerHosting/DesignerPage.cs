@@ -171,6 +171,19 @@ namespace DesignerHosting
             return GetSmartTagBounds(c).Contains(p) ? c.GetSmartTag() : null;
         }
 
+        private static FastReport.Table.TableCell FindCellAt(FastReport.Table.TableBase table, PointF p)
+        {
+            RectangleF b = GetBounds(table);
+            foreach (FastReport.Table.TableRow row in table.Rows)
+                for (int i = 0; i < row.Count; i++)
+                {
+                    FastReport.Table.TableCell cell = row[i];
+                    if (new RectangleF(b.Left + cell.Left, b.Top + row.Top, cell.Width, cell.Height).Contains(p))
+                        return cell;
+                }
+            return null;
+        }
+
         private ReportComponentBase FindObjectAt(PointF p)
         {
             List<BandBase> bands = GetBands();
@@ -391,7 +404,8 @@ namespace DesignerHosting
             {
                 PointF p = ToPage(e.Location);
                 ReportComponentBase obj = FindObjectAt(p);
-                Base target = obj != null ? obj : FindBandAt(p.Y) != null ? (Base)FindBandAt(p.Y) : Page;
+                Base target = obj is FastReport.Table.TableBase ? FindCellAt(obj as FastReport.Table.TableBase, p) : null;
+                target = target ?? (obj != null ? obj : FindBandAt(p.Y) != null ? (Base)FindBandAt(p.Y) : Page);
                 if (!Designer.SelectedObjects.Contains(target))
                     Select(target, false);
                 ContextMenuBase menu = Designer.SelectedObjects[0].GetContextMenu();

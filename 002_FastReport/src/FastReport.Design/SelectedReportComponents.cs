@@ -146,6 +146,28 @@ namespace FastReport.Design
         }
 
         /// <summary>
+        /// Gives the selected components (or the first only) a copy of the hyperlink; with modifyAppearance, text objects look like links.
+        /// </summary>
+        public void SetHyperlink(Hyperlink hyperlink, bool modifyAppearance, bool firstOnly)
+        {
+            foreach (ReportComponentBase c in List)
+            {
+                c.Hyperlink.Kind = hyperlink.Kind;
+                c.Hyperlink.Expression = hyperlink.Expression;
+                c.Hyperlink.Value = hyperlink.Value;
+                c.Hyperlink.ValuesSeparator = hyperlink.ValuesSeparator;
+                c.Hyperlink.DetailPageName = hyperlink.DetailPageName;
+                if (modifyAppearance && c is TextObject)
+                {
+                    (c as TextObject).TextColor = Color.Blue;
+                    (c as TextObject).Font = new Font((c as TextObject).Font, FontStyle.Underline);
+                }
+                if (firstOnly)
+                    break;
+            }
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="SelectedReportComponents"/> class.
         /// </summary>
         public SelectedReportComponents(Designer designer)

@@ -26,6 +26,14 @@ namespace FastReport.Matrix
             return List.Add(descriptor);
         }
 
+        /// <summary>
+        /// Removes a descriptor.
+        /// </summary>
+        public void Remove(T descriptor)
+        {
+            List.Remove(descriptor);
+        }
+
         /// <inheritdoc/>
         public void Serialize(FRWriter writer)
         {

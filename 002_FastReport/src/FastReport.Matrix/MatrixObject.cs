@@ -119,6 +119,43 @@ namespace FastReport.Matrix
             descriptor.TemplateTotalCell = cell;
         }
 
+        private MatrixDescriptor FindDescriptor(TableCell cell, out MatrixDescriptorKind kind)
+        {
+            kind = MatrixDescriptorKind.Columns;
+            foreach (MatrixHeaderDescriptor d in Data.Columns)
+                if (d.TemplateCell == cell || d.TemplateTotalCell == cell)
+                    return d;
+            kind = MatrixDescriptorKind.Rows;
+            foreach (MatrixHeaderDescriptor d in Data.Rows)
+                if (d.TemplateCell == cell || d.TemplateTotalCell == cell)
+                    return d;
+            kind = MatrixDescriptorKind.Cells;
+            foreach (MatrixCellDescriptor d in Data.Cells)
+                if (d.TemplateCell == cell)
+                    return d;
+            return null;
+        }
+
+        /// <inheritdoc/>
+        public override ContextMenuBase GetCellContextMenu(TableCell cell)
+        {
+            MatrixDescriptorKind kind;
+            MatrixDescriptor descriptor = FindDescriptor(cell, out kind);
+            if (descriptor == null)
+                return null;
+            if (kind == MatrixDescriptorKind.Cells)
+                return new MatrixMenus.MatrixCellContextMenu(this, kind, descriptor);
+            return new MatrixHeaderMenus.MatrixHeaderContextMenu(this, kind, descriptor);
+        }
+
+        /// <inheritdoc/>
+        public override SmartTagBase GetCellSmartTag(TableCell cell)
+        {
+            MatrixDescriptorKind kind;
+            MatrixDescriptor descriptor = FindDescriptor(cell, out kind);
+            return descriptor == null ? null : new MatrixDataColumnSmartTag(this, descriptor);
+        }
+
         /// <summary>
         /// Initializes the object.
         /// </summary>

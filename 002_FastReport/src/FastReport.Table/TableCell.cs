@@ -245,6 +245,19 @@ namespace FastReport.Table
             Text = args.Text.ToString();
         }
 
+        /// <inheritdoc/>
+        public override ContextMenuBase GetContextMenu()
+        {
+            ContextMenuBase menu = Table == null ? null : Table.GetCellContextMenu(this);
+            return menu ?? base.GetContextMenu();
+        }
+
+        /// <inheritdoc/>
+        public override SmartTagBase GetSmartTag()
+        {
+            return Table == null ? null : Table.GetCellSmartTag(this);
+        }
+
         /// <summary>
         /// Initializes a cell.
         /// </summary>

@@ -1,11 +1,11 @@
 namespace MenuBase
 {
-    internal partial class MatrixContextMenuBase : DesignerMenuBase
+    internal partial class MatrixContextMenuBase : DesignerMenus.DesignerMenuBase
     {
         private FastReport.Matrix.MatrixObject matrix;
         private MatrixDescriptorKind cellKind;
         private FastReport.Matrix.MatrixDescriptor descriptor;
-        private FastReport.SelectedObjectCollection selection;
+        private FastReport.Design.SelectedObjectCollection selection;
         private FastReport.Table.TableCell topLeftCell;
         public FastReport.ContextMenuItem editCellItem;
         public FastReport.ContextMenuItem formatCellItem;
@@ -67,10 +67,10 @@ namespace MenuBase
                 dialog.SetTextObject(Cell);
                 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    CellFormatApplier applier = new CellFormatApplier(
+                    FastReport.Design.CellFormatApplier applier = new FastReport.Design.CellFormatApplier(
                         Designer);
-                    applier.FLu2qW16Wi();
-                    applier.lrm2G0MGPk(dialog.Formats);
+                    applier.Update();
+                    applier.SetFormats(dialog.Formats);
                     Change();
                 }
             }
@@ -84,17 +84,16 @@ namespace MenuBase
             using (HyperlinkDialog dialog = new HyperlinkDialog(
                 ))
             {
-                dialog.tWYt7EOS7cO(Cell);
+                dialog.SetReportComponent(Cell);
                 if (GetCellKind(
                     ) == MatrixDescriptorKind.Cells)
                 {
-                    dialog.xXXt74ZwUmh(true);
+                    dialog.SetModifyAppearanceAllowed(true);
                 }
                 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    FastReport.SelectedReportComponents components = new FastReport.SelectedReportComponents(
+                    FastReport.Design.SelectedReportComponents components = new FastReport.Design.SelectedReportComponents(
                         Designer);
-                    components.xeG2KGLdhY();
                     components.SetHyperlink(dialog.Hyperlink, dialog.ModifyAppearance, false);
                     Change();
                 }
@@ -123,8 +122,7 @@ namespace MenuBase
         {
             if (mergeCellsItem.Checked)
             {
-                System.Drawing.Rectangle rect = matrix.f8ZNRMrJ7V(
-                    );
+                System.Drawing.Rectangle rect = matrix.GetSelection();
                 for (int x = 0; x < rect.Width; x++)
                 {
                     for (int y = 0; y < rect.Height; y++)
@@ -174,6 +172,32 @@ namespace MenuBase
                 }
             }
             Change();
+        }
+
+        /// <summary>
+        /// Creates the items shared by the menus of a matrix's template cells.
+        /// </summary>
+        public MatrixContextMenuBase(FastReport.Matrix.MatrixObject matrix, MatrixDescriptorKind kind,
+                                        FastReport.Matrix.MatrixDescriptor descriptor)
+            : base(matrix.Report.Designer)
+        {
+            this.matrix = matrix;
+            cellKind = kind;
+            this.descriptor = descriptor;
+            selection = Designer.SelectedObjects;
+            topLeftCell = Cell;
+            FastReport.Utils.MyRes res = new FastReport.Utils.MyRes("ComponentMenu,TableCell");
+            editCellItem = CreateMenuItem(68, FastReport.Utils.Res.Get("ComponentMenu,Component,Edit"), OnEditClick);
+            formatCellItem = CreateMenuItem(res.Get("Format"), OnFormatClick);
+            formatCellItem.BeginGroup = true;
+            hyperlinkItem = CreateMenuItem(FastReport.Utils.Res.Get("ComponentMenu,ReportComponent,Hyperlink"), OnHyperlinkClick);
+            clearTextItem = CreateMenuItem(res.Get("Clear"), OnClearClick);
+            mergeCellsItem = CreateMenuItem(res.Get("Merge"), OnMergeClick);
+            mergeCellsItem.CheckOnClick = true;
+            mergeCellsItem.Checked = topLeftCell.ColSpan > 1 || topLeftCell.RowSpan > 1;
+            insertAnchorItem = CreateMenuItem(51, FastReport.Utils.Res.Get("ComponentMenu,Component,Delete"), OnDeleteClick);
+            insertAnchorItem.BeginGroup = true;
+            Items.AddRange(new FastReport.DevComponents.DotNetBar.BaseItem[] { editCellItem, formatCellItem, hyperlinkItem, clearTextItem, mergeCellsItem, insertAnchorItem });
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.

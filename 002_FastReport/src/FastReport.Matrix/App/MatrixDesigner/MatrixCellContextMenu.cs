@@ -5,11 +5,10 @@ using FastReport;
 using FastReport.AdvMatrix;
 using FastReport.Table;
 using CellKinds;
-using DgRISEicMaiKhYPUehD;
+using DesignerMenus;
 using FormatEditors2;
 using MatrixTableCells;
-using PBR2euSDViMEYkcPePa;
-using VDTNQpJ1mlcvNQscmHS;
+using FastReport.Design;
 
 namespace App.MatrixDesigner
 {

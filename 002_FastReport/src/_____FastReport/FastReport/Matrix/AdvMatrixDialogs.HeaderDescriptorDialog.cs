@@ -333,10 +333,10 @@ namespace AdvMatrixDialogs
     {
       using (BracketExpressionEditor form = new BracketExpressionEditor(Report))
       {
-        form.PwThLn2BbFE(tbDisplayText.Text);
+        form.ExpressionText = tbDisplayText.Text;
         form.Brackets = descriptor.GetTableCell().Brackets;
-        if (form.G3UhLtVXHEp() == DialogResult.OK)
-          tbDisplayText.Text = form.CyhhLLS6Boh();
+        if (form.ShowDialog() == DialogResult.OK)
+          tbDisplayText.Text = form.ExpressionText;
       }
     }
 
