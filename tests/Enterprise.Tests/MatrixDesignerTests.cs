@@ -5,7 +5,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DesignerHosting;
+using AdvMatrixDialogs;
 using FastReport;
+using FastReport.AdvMatrix;
 using FastReport.Data;
 using FastReport.Design;
 using FastReport.Design.StandardDesigner;
@@ -128,6 +130,83 @@ namespace Enterprise.Tests
             ContextMenuStrip tag = cell.TemplateCell.GetSmartTag().Show(form, new System.Drawing.Point(10, 10));
             tag.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Sales.Year").PerformClick();
             Assert.Equal("[Sales.Year]", cell.Expression);
+        }
+        private AdvMatrixObject Adv()
+        {
+            AdvMatrixObject m = new AdvMatrixObject { Name = "Matrix2", Left = 10 };
+            Band.Objects.Add(m);
+            m.DataSource = report.Dictionary.DataSources[0] as DataSourceBase;
+            m.Data.Columns.Descriptor.Add(new HeaderDescriptor("[Sales.Year]"));
+            m.Data.Rows.Descriptor.Add(new HeaderDescriptor("[Sales.Region]"));
+            m.BuildTemplate();
+            m[1, 1].Text = "[Sum([Sales.Amount])]";
+            m.UpdateCells(false);
+            return m;
+        }
+
+        [Fact]
+        public void AdvMatrix_HeaderCellAndStyleMenus_ChangeTheMatrix()
+        {
+            AdvMatrixObject m = Adv();
+            HeaderDescriptor region = m.Data.Rows.Descriptor.Items[0];
+            ClickMenu(region.GetTableCell(), "Insert Header", "After");
+            Assert.Equal(2, m.Data.Rows.Descriptor.Items.Count);
+            Assert.Same(region, m.Data.Rows.Descriptor.Items[0]);
+            ClickMenu(region.GetTableCell(), "Total", "Insert Before");
+            Assert.Equal("Total", m.Data.Rows.Descriptor.Items[0].DisplayText);
+            // the data cell's menu changes its aggregate; the smart tag its column
+            TableCell data = m[m.Data.Rows.Size, m.Data.Columns.Size];
+            data.Text = "[Sum([Sales.Amount])]";
+            m.UpdateCells(false);
+            ClickMenu(data, "Aggregate", "Count");
+            Assert.Equal("[Count([Sales.Amount])]", data.Text);
+            ContextMenuStrip tag = data.GetSmartTag().Show(form, new System.Drawing.Point(10, 10));
+            tag.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Sales.Year").PerformClick();
+            Assert.Equal("[Count([Sales.Year])]", data.Text);
+
+            HeaderDescriptor year = m.Data.Columns.Descriptor.Items[0];
+            ClickMenu(year.GetTableCell(), "Sort Button");
+            Assert.NotNull(MatrixTableCells.TableCellMatrixExtensions.GetSortButton(year.GetTableCell()));
+            ClickMenu(year.GetTableCell(), "Sort Button");
+            Assert.Null(MatrixTableCells.TableCellMatrixExtensions.GetSortButton(year.GetTableCell()));
+            ClickMenu(year.GetTableCell(), "Remove Header", "Keep Children");
+            Assert.Empty(m.Data.Columns.Descriptor.Items);
+
+            // the matrix's own menu sets and resets its style
+            Designer.SelectedObjects.Clear();
+            Designer.SelectedObjects.Add(m);
+            ContextMenuBase menu = m.GetContextMenu();
+            menu.Show(form, new System.Drawing.Point(10, 10));
+            menu.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Style").DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == "Blue").PerformClick();
+            Assert.Equal("Blue", m.Style);
+            Assert.Equal(System.Drawing.Color.SteelBlue, ((SolidFill)m[0, 0].Fill).Color);
+            menu = m.GetContextMenu();
+            menu.Show(form, new System.Drawing.Point(10, 10));
+            menu.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Reset Style").PerformClick();
+            Assert.Equal("", m.Style);
+            Assert.True(((SolidFill)m[0, 0].Fill).IsTransparent);
+        }
+
+        [Fact]
+        public void AdvMatrix_HeaderDialog_SetsTheDescriptorOnOk()
+        {
+            AdvMatrixObject m = Adv();
+            HeaderDescriptor region = m.Data.Rows.Descriptor.Items[0];
+            using (HeaderDescriptorDialog dialog = new HeaderDescriptorDialog(region))
+            {
+                dialog.Show();
+                Control Field(string name) => (Control)typeof(HeaderDescriptorDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                ((ComboBox)Field("cbxSort")).SelectedIndex = 2;
+                ((NumericUpDown)Field("udTopNCount")).Value = 3;
+                ((CheckBox)Field("cbOthers")).Checked = true;
+                Field("tbFilter").Text = "[Sales.Amount] > 1";
+                dialog.DialogResult = DialogResult.OK;
+                dialog.Close();
+            }
+            Assert.Equal(FastReport.SortOrder.Descending, region.Sort);
+            Assert.Equal(3, region.TopN.Count);
+            Assert.True(region.TopN.Others.Visible);
+            Assert.Equal("[Sales.Amount] > 1", region.Filter);
         }
     }
 }

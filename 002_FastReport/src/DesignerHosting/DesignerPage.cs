@@ -404,7 +404,7 @@ namespace DesignerHosting
             {
                 PointF p = ToPage(e.Location);
                 ReportComponentBase obj = FindObjectAt(p);
-                Base target = obj is FastReport.Table.TableBase ? FindCellAt(obj as FastReport.Table.TableBase, p) : null;
+                Base target = obj is FastReport.Table.TableBase && !Designer.SelectedObjects.Contains(obj) ? FindCellAt(obj as FastReport.Table.TableBase, p) : null;
                 target = target ?? (obj != null ? obj : FindBandAt(p.Y) != null ? (Base)FindBandAt(p.Y) : Page);
                 if (!Designer.SelectedObjects.Contains(target))
                     Select(target, false);

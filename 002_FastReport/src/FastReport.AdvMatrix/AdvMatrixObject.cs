@@ -142,6 +142,7 @@ namespace FastReport.AdvMatrix
             };
             DescriptorTraversal.BuildIndex(Data.Columns.Descriptor, cornerWidth, 0, bind);
             DescriptorTraversal.BuildDepth(Data.Rows.Descriptor, 0, cornerHeight, bind);
+            ApplyMatrixStyle();
         }
 
         /// <summary>
@@ -207,6 +208,104 @@ namespace FastReport.AdvMatrix
             ResultTable.Left = Left;
             ResultTable.Top = Top;
             return ResultTable;
+        }
+
+        /// <summary>
+        /// Gets the built-in styles of the matrix: each collection has a "Header" and a "Data" style.
+        /// </summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        internal StyleSwatches.SwatchStyleSheet StyleSheet { get; } = CreateStyleSheet();
+
+        private static StyleSwatches.SwatchStyleSheet CreateStyleSheet()
+        {
+            StyleSwatches.SwatchStyleSheet sheet = new StyleSwatches.SwatchStyleSheet();
+            foreach (var c in new[] { new { Name = "Blue", Header = System.Drawing.Color.SteelBlue, Data = System.Drawing.Color.AliceBlue },
+                new { Name = "Green", Header = System.Drawing.Color.SeaGreen, Data = System.Drawing.Color.Honeydew },
+                new { Name = "Gray", Header = System.Drawing.Color.DimGray, Data = System.Drawing.Color.WhiteSmoke } })
+            {
+                StyleCollection styles = new StyleCollection { Name = c.Name };
+                styles.Add(new Style { Name = "Header", Fill = new SolidFill(c.Header), TextFill = new SolidFill(System.Drawing.Color.White) });
+                styles.Add(new Style { Name = "Data", Fill = new SolidFill(c.Data) });
+                sheet.Add(styles);
+            }
+            return sheet;
+        }
+
+        /// <summary>
+        /// Gives the template cells the look of the <see cref="ReportComponentBase.Style"/> named in <see cref="StyleSheet"/>:
+        /// the corner and header cells its "Header" style, the data cells its "Data" style.
+        /// </summary>
+        public void ApplyMatrixStyle()
+        {
+            for (int i = 0; i < StyleSheet.Count; i++)
+            {
+                StyleCollection styles = StyleSheet[i];
+                if (styles.Name != Style)
+                    continue;
+                for (int c = 0; c < ColumnCount; c++)
+                    for (int r = 0; r < RowCount; r++)
+                    {
+                        bool header = c < Data.Rows.Size || r < Data.Columns.Size;
+                        this[c, r].ApplyStyle(styles[styles.IndexOf(header ? "Header" : "Data")]);
+                    }
+            }
+        }
+
+        /// <summary>
+        /// Removes the style: the template cells get the default look.
+        /// </summary>
+        public void ResetStyle()
+        {
+            Style = "";
+            for (int c = 0; c < ColumnCount; c++)
+                for (int r = 0; r < RowCount; r++)
+                    this[c, r].ApplyStyle(new Style());
+        }
+
+        /// <inheritdoc/>
+        public override void HandleCellDoubleClick(TableCell cell)
+        {
+            HeaderDescriptor descriptor = MatrixTableCells.TableCellMatrixExtensions.GetHeaderDescriptor(cell);
+            if (descriptor == null)
+            {
+                base.HandleCellDoubleClick(cell);
+                return;
+            }
+            using (AdvMatrixDialogs.HeaderDescriptorDialog dialog = new AdvMatrixDialogs.HeaderDescriptorDialog(descriptor))
+            {
+                if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return;
+            }
+            UpdateCells(true);
+            Report.Designer.SetModified(this, "Change");
+        }
+
+        /// <inheritdoc/>
+        public override ContextMenuBase GetContextMenu()
+        {
+            return new AdvMatrixStyleMenus.AdvMatrixStyleMenu(Report.Designer);
+        }
+
+        /// <inheritdoc/>
+        public override ContextMenuBase GetCellContextMenu(TableCell cell)
+        {
+            switch (MatrixTableCells.TableCellMatrixExtensions.GetCellPosition(cell))
+            {
+                case CellKinds.CellKind.ColumnHeader:
+                case CellKinds.CellKind.RowHeader:
+                    if (MatrixTableCells.TableCellMatrixExtensions.GetHeaderDescriptor(cell) != null)
+                        return new AdvMatrixHeaderMenus.AdvMatrixHeaderMenu(this);
+                    break;
+                case CellKinds.CellKind.Data:
+                    return new MatrixContextMenus.MatrixContextMenu(this);
+            }
+            return new App.MatrixDesigner.MatrixCellContextMenu(this);
+        }
+
+        /// <inheritdoc/>
+        public override SmartTagBase GetCellSmartTag(TableCell cell)
+        {
+            return new App.MatrixSmartTags.CellDataColumnSmartTag(this, cell);
         }
 
         /// <inheritdoc/>

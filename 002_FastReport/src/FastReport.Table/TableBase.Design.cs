@@ -8,7 +8,7 @@ namespace FastReport.Table
         /// <summary>
         /// Opens the editor of a cell; tells the designer when the cell changed.
         /// </summary>
-        public void HandleCellDoubleClick(TableCell cell)
+        public virtual void HandleCellDoubleClick(TableCell cell)
         {
             if (ObjectEditors.Invoke(cell))
                 Report.Designer.SetModified(this, "Change");

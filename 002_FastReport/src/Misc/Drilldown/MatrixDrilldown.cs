@@ -84,7 +84,7 @@ namespace MatrixContextMenus
     {
       MyRes res = new MyRes("Forms,Matrix");
 
-      miChangeAggregateFunction = CreateMenuItem(132, res.Get("EditCellAggregate"));
+      miChangeAggregateFunction = CreateMenuItem(132, res.Get("EditCellAggregate"), null);
       miChangeAggregateFunction.BeginGroup = true;
       foreach (string funcName in Aggregates.Names)
       {
@@ -121,7 +121,6 @@ namespace MatrixContextMenus
       Items.Insert(i + 1, miChangeDataFunction);
       Items.Insert(i + 2, miTopN);
 
-      miSortRow.Visible = false;
       removeContentItem.Visible = false;
       mergeItem.Visible = false;
     }

@@ -9,7 +9,7 @@ namespace AdvMatrixStyleMenus
     /// Represents an interaction class between a <see cref="T:FastReport.AdvMatrix.AdvMatrixObject" /> and the <see cref="T:FastReport.Design.Designer" />.
     /// </summary>
     /// <inheritdoc />
-    internal class AdvMatrixStyleMenu : DesignerMenus.DesignerMenuBase
+    internal class AdvMatrixStyleMenu : FastReport.BreakableComponentMenu
     {
         private AdvMatrixObject matrix;
 
@@ -71,13 +71,12 @@ namespace AdvMatrixStyleMenus
             styleItem.BeginGroup = true;
             PopulateStyles();
             resetStyleItem = CreateMenuItem(myRes.Get(Localization4.StringTable.GetString(455238)), OnResetStyleClick);
-            int index = Items.IndexOf(anchorItem);
+            int index = Items.IndexOf(miCanGrow);
             Items.Insert(index, styleItem);
             Items.Insert(index + 1, resetStyleItem);
-            anchorItem.BeginGroup = false;
+            miCanGrow.BeginGroup = false;
             miCanBreak.Visible = false;
             miGrowToBottom.Visible = false;
-            miStyle.Visible = false;
         }
     }
 }

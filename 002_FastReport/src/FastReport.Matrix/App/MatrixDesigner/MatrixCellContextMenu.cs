@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using FastReport;
 using FastReport.AdvMatrix;
 using FastReport.Table;
+using FastReport.Utils;
 using CellKinds;
 using DesignerMenus;
 using FormatEditors2;
@@ -37,6 +38,33 @@ namespace App.MatrixDesigner
     }
     #endregion
 
+    /// <summary>
+    /// Creates the items of the menu of the selected cells of an AdvMatrix.
+    /// </summary>
+    public MatrixCellContextMenu(AdvMatrixObject matrix)
+      : base(matrix.Report.Designer)
+    {
+      this.matrix = matrix;
+      cells = Designer.SelectedObjects;
+      MyRes res = new MyRes("ComponentMenu,TableCell");
+      doubleClickItem = CreateMenuItem(68, Res.Get("ComponentMenu,Component,Edit"), miOpenEditor_Click);
+      formatItem = CreateMenuItem(res.Get("Format"), miFormat_Click);
+      formatItem.BeginGroup = true;
+      hyperlinkItem = CreateMenuItem(Res.Get("ComponentMenu,ReportComponent,Hyperlink"), miHyperlink_Click);
+      collapseButtonItem = CreateMenuItem(res.Get("CollapseButton"), miCollapseButton_Click);
+      collapseButtonItem.CheckOnClick = true;
+      collapseButtonItem.Checked = TableCellMatrixExtensions.GetCollapseButton(Cell) != null;
+      removeContentItem = CreateMenuItem(res.Get("SortButton"), miSortButton_Click);
+      removeContentItem.CheckOnClick = true;
+      removeContentItem.Checked = TableCellMatrixExtensions.GetSortButton(Cell) != null;
+      clearTextItem = CreateMenuItem(res.Get("Clear"), miClearCell_Click);
+      clearTextItem.BeginGroup = true;
+      mergeItem = CreateMenuItem(res.Get("Merge"), miMergeCells_Click);
+      mergeItem.CheckOnClick = true;
+      mergeItem.Checked = Cell.ColSpan > 1 || Cell.RowSpan > 1;
+      Items.AddRange(new FastReport.DevComponents.DotNetBar.BaseItem[] { doubleClickItem, formatItem, hyperlinkItem, collapseButtonItem, removeContentItem, clearTextItem, mergeItem });
+    }
+
     private void miOpenEditor_Click(object sender, EventArgs e)
     {
       matrix.HandleCellDoubleClick(Cell);
@@ -50,8 +78,8 @@ namespace App.MatrixDesigner
         if (frm.ShowDialog() == DialogResult.OK)
         {
           CellFormatApplier formats = new CellFormatApplier(Designer);
-          formats.Add();
-          formats.AddRange(frm.Formats);
+          formats.Update();
+          formats.SetFormats(frm.Formats);
           Change();
         }
       }
@@ -67,7 +95,6 @@ namespace App.MatrixDesigner
         if (frm.ShowDialog() == DialogResult.OK)
         {
           SelectedReportComponents objs = new SelectedReportComponents(Designer);
-          objs.Add();
           objs.SetHyperlink(frm.Hyperlink, frm.ModifyAppearance, false);
           Change();
         }
@@ -79,7 +106,7 @@ namespace App.MatrixDesigner
       if (collapseButtonItem.Checked)
         TableCellMatrixExtensions.AddCollapseButton(Cell);
       else
-        TableCellMatrixExtensions.GetCollapseButton(Cell).Dispose();
+        TableCellMatrixExtensions.GetCollapseButton(Cell).Delete();
       Change();
     }
 
@@ -88,7 +115,7 @@ namespace App.MatrixDesigner
       if (removeContentItem.Checked)
         TableCellMatrixExtensions.AddSortButton(Cell);
       else
-        TableCellMatrixExtensions.GetSortButton(Cell).Dispose();
+        TableCellMatrixExtensions.GetSortButton(Cell).Delete();
       Change();
     }
 
@@ -136,8 +163,8 @@ namespace App.MatrixDesigner
       {
         // rebuild cells
         matrix.BuildTemplate();
-        Designer.GetActiveReportTab().GetReportTree().FillObjects(false);
-        matrix.UpdateStructure();
+        Designer.GetActiveReportTab().GetActiveDesigner().FillObjects(false);
+        matrix.UpdateCells(false);
       }
       Designer.SetModified(matrix, "Change");
     }

@@ -26,7 +26,7 @@ namespace App.MatrixSmartTags
     {
         switch (TableCellMatrixExtensions.GetCellPosition(cell))
         {
-            case CellKind.Cell:
+            case CellKind.Corner:
                 cell.Text = datacolumn;
                 break;
 
@@ -50,7 +50,7 @@ namespace App.MatrixSmartTags
     protected override void ItemClicked()
     {
         string str = string.IsNullOrEmpty(DataColumn) ? "" : "[" + DataColumn + "]";
-        if (!currentCell.IsSelected)
+        if (!Designer.SelectedObjects.Contains(currentCell))
         {
           SetCell(currentCell, str);
         }
@@ -63,7 +63,7 @@ namespace App.MatrixSmartTags
               SetCell(cell, str);
           }
         }
-        m.InvalidateMatrixStructure(true);
+        m.UpdateCells(true);
         base.ItemClicked();
     }
 
@@ -82,8 +82,8 @@ namespace App.MatrixSmartTags
 
         case CellKind.Data:
           MatrixCell data = TableCellMatrixExtensions.GetCellData(cell);
-          if (data.GetColumns().Count == 1)
-            text = data.GetColumns()[0].Expression;
+          if (data.GetAggregates().Count == 1)
+            text = data.GetAggregates()[0].Expression;
           break;
       }
       if (text.StartsWith("[") && text.EndsWith("]"))
