@@ -10,6 +10,7 @@ using FastReport.Barcode;
 using FastReport.Data;
 using FastReport.Design;
 using FastReport.Design.StandardDesigner;
+using FastReport.DevComponents.DotNetBar;
 using FastReport.Utils;
 using Xunit;
 
@@ -114,6 +115,57 @@ namespace Enterprise.Tests
             Select(report.Pages[0]);
             ClickMenu("Copy Page");
             Assert.Equal(pages + 1, report.Pages.Count);
+        }
+
+        // picks a web color in the color popup of a color button of the ribbon
+        private void PickColor(string field, System.Drawing.Color color)
+        {
+            ButtonItem button = (ButtonItem)typeof(DesignerForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Control panel = button.SubItems.OfType<ControlContainerItem>().Single().Control;
+            ListBox web = (ListBox)FindAll(panel).Single(c => c is ListBox);
+            web.SelectedItem = System.Drawing.Color.FromKnownColor(color.ToKnownColor());
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> FindAll(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in FindAll(c))
+                    yield return child;
+            }
+        }
+
+        private T Toolbar<T>(string field) => (T)Designer.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Designer);
+
+        [Fact]
+        public void ColorRotateAndRecentFileItems_ChangeTheSelection()
+        {
+            TextObject text = new TextObject();
+            Data.Objects.Add(text);
+            Select(text);
+            PickColor("barStyleManager", System.Drawing.Color.Red);
+            PickColor("dialogHelperB", System.Drawing.Color.Blue);
+            PickColor("dialogHelperPage", System.Drawing.Color.Green);
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((SolidFill)text.Fill).Color.ToArgb());
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), text.Border.Color.ToArgb());
+            Assert.Equal(System.Drawing.Color.Green.ToArgb(), ((SolidFill)text.TextFill).Color.ToArgb());
+
+            ButtonItem angle = Toolbar<Bar>("FTextToolbar").Items.OfType<ButtonItem>().Single(b => b.GetType().Name == "TextAngleButton");
+            angle.PerformClick();
+            FastReport.Forms.RotationForm rotation = Application.OpenForms.OfType<FastReport.Forms.RotationForm>().Single();
+            rotation.Angle = 90;
+            rotation.Close();
+            Assert.Equal(90, text.Angle);
+
+            string file = Path.Combine(folder, "recent.frx");
+            report.Save(file);
+            Designer.cmdRecentFiles.Update(file);
+            ButtonItem open = Toolbar<Bar>("FStandardToolbar").Items.OfType<ButtonItem>().Single(b => b.GetType().Name == "RecentFilesButton");
+            open.GetType().GetMethod("barItemRecents_PopupOpen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(open, new object[] { open, null });
+            Designer.Modified = false;
+            open.SubItems.OfType<ButtonItem>().Single(b => b.Text == file).PerformClick();
+            Assert.Equal(file, Designer.Report.FileName);
         }
 
         [Fact]

@@ -33,9 +33,17 @@ namespace FastReport.Design.Toolbars
         /// </summary>
         protected ButtonItem AddButton(int imageIndex, string textKey, EventHandler click)
         {
-            ButtonItem button = new ButtonItem();
-            button.Image = UIUtils.GetImage(Designer, imageIndex);
+            ButtonItem button = AddItem(new ButtonItem(), imageIndex, textKey);
             button.Click += click;
+            return button;
+        }
+
+        /// <summary>
+        /// Adds an item with an image and a localized text.
+        /// </summary>
+        protected ButtonItem AddItem(ButtonItem button, int imageIndex, string textKey)
+        {
+            button.Image = UIUtils.GetImage(Designer, imageIndex);
             texts[button] = textKey;
             Items.Add(button);
             return button;

@@ -13,7 +13,7 @@ namespace FastReport.Design.Toolbars
             Name = "StandardToolbar";
             Text = FastReport.Utils.Res.Get("Designer,Toolbar,Standard");
             AddButton(4, "Designer,Menu,File,New", designer.cmdNew);
-            AddButton(1, "Designer,Menu,File,Open", designer.cmdOpen);
+            AddItem(new RecentFilesMenus.RecentFilesButton(designer), 1, "Designer,Menu,File,Open");
             AddButton(2, "Designer,Menu,File,Save", designer.cmdSave);
             AddButton(3, "Designer,Menu,File,Preview", designer.cmdPreview);
             AddButton(8, "Designer,Menu,Edit,Undo", designer.cmdUndo);

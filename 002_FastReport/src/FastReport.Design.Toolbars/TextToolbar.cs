@@ -18,6 +18,9 @@ namespace FastReport.Design.Toolbars
             AddButton(25, "Designer,Toolbar,Text,Left", (s, e) => designer.SelectedTextObjects.SetHAlign(HorzAlign.Left));
             AddButton(26, "Designer,Toolbar,Text,Center", (s, e) => designer.SelectedTextObjects.SetHAlign(HorzAlign.Center));
             AddButton(27, "Designer,Toolbar,Text,Right", (s, e) => designer.SelectedTextObjects.SetHAlign(HorzAlign.Right));
+            TextAngleMenus.TextAngleButton angle = new TextAngleMenus.TextAngleButton(designer, this);
+            angle.AddAngleChangedHandler((s, e) => designer.SelectedTextObjects.SetAngle(angle.Angle));
+            AddItem(angle, 64, "Designer,Toolbar,Text,Angle");
             Localize();
         }
     }

@@ -123,8 +123,8 @@ namespace ColorPickerInternals
     {
       FastReport.Utils.MyRes res = new FastReport.Utils.MyRes("ColorPopup");
       this.tabStrip.Tabs[0].Text = res.Get("Palette");
-      this.tabStrip.Tabs[1].Text = res.Get("Custom");
-      this.tabStrip.Tabs[2].Text = res.Get("Web");
+      this.tabStrip.Tabs[1].Text = res.Get("Web");
+      this.tabStrip.Tabs[2].Text = res.Get("Custom");
       this.transparencyLabel.Text = res.Get("Transparency");
     }
 
