@@ -168,6 +168,44 @@ namespace Enterprise.Tests
             Assert.Equal(file, Designer.Report.FileName);
         }
 
+        private static T Field<T>(object obj, string name) => (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+
+        [Fact]
+        public void GridAndSnapPage_SavesItsSettings_ThatTheDesignerRestoresAndFollows()
+        {
+            DesignerPage view = FindView(form);
+            object reportView = view.GetType().GetField("view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            FastReport.Forms.DesignerOptionsPage page = ((IDesignerPlugin)reportView).GetOptionsPage();
+            page.Init();
+            Field<RadioButton>(page, "InchesRadioButton").Checked = true;
+            Field<TextBox>(page, "SnapSizeTextBox").Text = "0.2";
+            Field<CheckBox>(page, "ShowGridCheckBox").Checked = false;
+            Field<CheckBox>(page, "AutoSaveCheckBox").Checked = false;
+            page.Done(DialogResult.OK);
+            Designer.SaveConfig();
+            try
+            {
+                DesignerEnvironment.DesignerSettings.GridOptions.SetUnits(PageUnits.Millimeters);
+                DesignerEnvironment.DesignerSettings.ShowGrid = true;
+                DesignerEnvironment.DesignerSettings.AutoSave = true;
+                DesignerEnvironment.DesignerSettings.GridOptions.SnapSizeInches = 0.1f;
+                Designer.RestoreConfig();
+                Assert.Equal(Units.Inches * 0.2f, DesignerEnvironment.DesignerSettings.GridOptions.SnapSize, 3);
+                page = ((IDesignerPlugin)reportView).GetOptionsPage();
+                page.Init();
+                Assert.True(Field<RadioButton>(page, "InchesRadioButton").Checked);
+                Assert.False(Field<CheckBox>(page, "ShowGridCheckBox").Checked);
+                Assert.False(Field<CheckBox>(page, "AutoSaveCheckBox").Checked);
+            }
+            finally
+            {
+                DesignerEnvironment.DesignerSettings.GridOptions.SetUnits(PageUnits.Centimeters);
+                DesignerEnvironment.DesignerSettings.GridOptions.SnapSizeInches = 0.1f;
+                DesignerEnvironment.DesignerSettings.ShowGrid = true;
+                DesignerEnvironment.DesignerSettings.AutoSave = true;
+            }
+        }
+
         [Fact]
         public void BarcodeSmartTag_BindsAColumnOfTheBandsDataSource()
         {

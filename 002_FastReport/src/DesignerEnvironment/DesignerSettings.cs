@@ -1,3 +1,6 @@
+using System.Globalization;
+using System.Linq;
+
 namespace DesignerEnvironment
 {
     /// <summary>
@@ -39,5 +42,75 @@ namespace DesignerEnvironment
         /// Gets the grid options.
         /// </summary>
         public static GridOptions GridOptions { get; } = new GridOptions();
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the bands are shown without caption strips.
+        /// </summary>
+        public static bool AlternateView
+        {
+            get { return !ClassicView; }
+            set { ClassicView = !value; }
+        }
+
+        /// <summary>Gets or sets how the selected objects are marked.</summary>
+        public static FastReport.MarkerStyle SelectionMarkerStyle { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether an inserted object's editor opens.</summary>
+        public static bool EditAfterInsert { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether the report is previewed before it is edited.</summary>
+        public static bool PreviewBeforeEdit { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether the report is autosaved.</summary>
+        public static bool AutoSave { get; set; } = true;
+
+        /// <summary>Gets or sets a value indicating whether changes are undone automatically when the designer closes without saving.</summary>
+        public static bool AutoUndo { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether the last report is opened at start.</summary>
+        public static bool RestoreOnStart { get; set; }
+
+        /// <summary>Gets or sets a value indicating whether the settings also apply to list controls.</summary>
+        public static bool ApplyToListControls { get; set; }
+
+        private static readonly string[] names = { "ShowGrid", "SnapToGrid", "ClassicView", "EditAfterInsert", "PreviewBeforeEdit", "AutoSave", "AutoUndo", "RestoreOnStart", "ApplyToListControls" };
+
+        /// <summary>
+        /// Writes the settings to the designer's part of the settings file.
+        /// </summary>
+        public static void Save()
+        {
+            FastReport.Utils.XmlItem xi = FastReport.Utils.Config.Root.FindItem("Designer").FindItem("Options");
+            foreach (string name in names)
+                xi.SetProp(name, typeof(DesignerSettings).GetProperty(name).GetValue(null, null).ToString());
+            xi.SetProp("SelectionMarkerStyle", SelectionMarkerStyle.ToString());
+            xi.SetProp("Dotted", GridOptions.Dotted.ToString());
+            xi.SetProp("ApplyLastFormat", FastReport.Utils.Config.ApplyLastFormat.ToString());
+            xi.SetProp("SnapSizes", string.Join(";", new float[] { GridOptions.SnapSizeMillimeters, GridOptions.SnapSizeCentimeters,
+                GridOptions.SnapSizeInches, GridOptions.SnapSizeHundrethsOfInch }.Select(f => f.ToString(CultureInfo.InvariantCulture))));
+        }
+
+        /// <summary>
+        /// Reads the settings back from the settings file.
+        /// </summary>
+        public static void Restore()
+        {
+            FastReport.Utils.XmlItem xi = FastReport.Utils.Config.Root.FindItem("Designer").FindItem("Options");
+            foreach (string name in names)
+                if (xi.GetProp(name) != "")
+                    typeof(DesignerSettings).GetProperty(name).SetValue(null, xi.GetProp(name) == "True", null);
+            if (xi.GetProp("SelectionMarkerStyle") != "")
+                SelectionMarkerStyle = (FastReport.MarkerStyle)System.Enum.Parse(typeof(FastReport.MarkerStyle), xi.GetProp("SelectionMarkerStyle"));
+            GridOptions.Dotted = xi.GetProp("Dotted") != "False";
+            FastReport.Utils.Config.ApplyLastFormat = xi.GetProp("ApplyLastFormat") == "True";
+            string[] sizes = xi.GetProp("SnapSizes").Split(';');
+            if (sizes.Length == 4)
+            {
+                GridOptions.SnapSizeMillimeters = float.Parse(sizes[0], CultureInfo.InvariantCulture);
+                GridOptions.SnapSizeCentimeters = float.Parse(sizes[1], CultureInfo.InvariantCulture);
+                GridOptions.SnapSizeInches = float.Parse(sizes[2], CultureInfo.InvariantCulture);
+                GridOptions.SnapSizeHundrethsOfInch = float.Parse(sizes[3], CultureInfo.InvariantCulture);
+            }
+        }
     }
 }

@@ -148,6 +148,12 @@ namespace DesignerHosting
         }
 
         /// <inheritdoc/>
+        public override FastReport.Forms.DesignerOptionsPage GetOptionsPage()
+        {
+            return new ReportDesigner.Options.GridAndSnapOptionsPage(this);
+        }
+
+        /// <inheritdoc/>
         public override void UpdateDpiDependencies()
         {
             container.ApplyDeviceScale();

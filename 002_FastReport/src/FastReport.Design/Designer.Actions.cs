@@ -170,7 +170,7 @@ namespace FastReport.Design
                 foreach (FastReport.Forms.DesignerOptionsPage page in pages)
                     page.Done(result);
             }
-            Config.SaveSettings();
+            SaveConfig();
             UpdatePlugins(null);
         }
 

@@ -321,6 +321,7 @@ namespace FastReport.Design
             string units = Config.Root.FindItem("Designer").FindItem("Report").GetProp("Units");
             if (units != "")
                 DesignerEnvironment.DesignerSettings.GridOptions.SetUnits((PageUnits)Enum.Parse(typeof(PageUnits), units));
+            DesignerEnvironment.DesignerSettings.Restore();
             Plugins.RestoreState();
         }
 
@@ -330,6 +331,7 @@ namespace FastReport.Design
         public void SaveConfig()
         {
             Config.Root.FindItem("Designer").FindItem("Report").SetProp("Units", DesignerEnvironment.DesignerSettings.GridOptions.GetUnits().ToString());
+            DesignerEnvironment.DesignerSettings.Save();
             Plugins.SaveState();
             Config.SaveSettings();
         }
@@ -347,7 +349,7 @@ namespace FastReport.Design
             autoSaveTimer.Interval = 60000;
             autoSaveTimer.Tick += (s, e) =>
             {
-                if (Modified)
+                if (Modified && DesignerEnvironment.DesignerSettings.AutoSave)
                     pagesPanel.WriteAutoSave();
             };
             autoSaveTimer.Start();

@@ -7,6 +7,18 @@ namespace FastReport.Forms
     /// </summary>
     public class DesignerOptionsPage : Form
     {
+        /// <summary>The page's tabs.</summary>
+        protected TabControl OptionsTabs;
+        /// <summary>The first tab.</summary>
+        protected TabPage GeneralTab;
+
+        /// <summary>
+        /// Updates the sizes that depend on the screen's DPI.
+        /// </summary>
+        public virtual void UpdateDpiDependencies()
+        {
+        }
+
         /// <summary>
         /// Loads the page's settings into its controls.
         /// </summary>
@@ -19,6 +31,18 @@ namespace FastReport.Forms
         /// </summary>
         public virtual void Done(DialogResult result)
         {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DesignerOptionsPage"/> class.
+        /// </summary>
+        public DesignerOptionsPage()
+        {
+            OptionsTabs = new TabControl();
+            GeneralTab = new TabPage();
+            OptionsTabs.Dock = DockStyle.Fill;
+            OptionsTabs.Controls.Add(GeneralTab);
+            Controls.Add(OptionsTabs);
         }
     }
 }

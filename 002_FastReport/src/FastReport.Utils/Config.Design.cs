@@ -40,6 +40,11 @@ namespace FastReport.Utils
         }
 
         /// <summary>
+        /// Gets or sets a value indicating whether a new text object gets the format last applied.
+        /// </summary>
+        public static bool ApplyLastFormat { get; set; }
+
+        /// <summary>
         /// Gets or sets a value indicating whether the designer has a welcome window.
         /// </summary>
         public static bool WelcomeEnabled { get; set; }

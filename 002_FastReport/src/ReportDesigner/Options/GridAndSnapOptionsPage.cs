@@ -103,31 +103,31 @@ namespace ReportDesigner.Options
     private void Localize()
     {
       FastReport.Utils.MyRes res = new FastReport.Utils.MyRes("Designer,Forms,GridSnapOptions");
-      GeneralTab.Text = res.Get("");
-      MiscTab.Text = res.Get("LatestWork");
-      UnitsGroupBox.Text = res.Get("GridType");
-      MillimetersRadioButton.Text = res.Get("Millimeter");
-      CentimetersRadioButton.Text = res.Get("Centimeter");
-      InchesRadioButton.Text = res.Get("Inch");
-      HundrethsOfInchRadioButton.Text = res.Get("PolipPiich");
-      GridGroupBox.Text = res.Get("SnapTo");
-      ShowGridCheckBox.Text = res.Get("Objects");
-      SnapToGridCheckBox.Text = res.Get("Guides");
-      DottedGridCheckBox.Text = res.Get("ShowGrid");
+      GeneralTab.Text = res.Get("General");
+      MiscTab.Text = res.Get("Misc");
+      UnitsGroupBox.Text = res.Get("Units");
+      MillimetersRadioButton.Text = res.Get("Millimeters");
+      CentimetersRadioButton.Text = res.Get("Centimeters");
+      InchesRadioButton.Text = res.Get("Inches");
+      HundrethsOfInchRadioButton.Text = res.Get("HundrethsOfInch");
+      GridGroupBox.Text = res.Get("Grid");
+      ShowGridCheckBox.Text = res.Get("ShowGrid");
+      SnapToGridCheckBox.Text = res.Get("SnapToGrid");
+      DottedGridCheckBox.Text = res.Get("DottedGrid");
       SizeLabel.Text = res.Get("Size");
       MarkerStyleGroupBox.Text = res.Get("MarkerStyle");
       RectangleRadioButton.Text = res.Get("Rectangle");
-      CornersRadioButton.Text = res.Get("Angle");
-      ViewGroupBox.Text = res.Get("Samplefield");
-      StandardViewRadioButton.Text = res.Get("Color");
-      AlternateViewRadioButton.Text = res.Get("Drawing");
-      EditAfterInsertCheckBox.Text = res.Get("AfterSelecting");
-      AutoSaveCheckBox.Text = res.Get("Autosave");
-      PreviewBeforeEditCheckBox.Text = res.Get("DoPreview");
-      AutoUndoCheckBox.Text = res.Get("AutosceneUnDo");
+      CornersRadioButton.Text = res.Get("Corners");
+      ViewGroupBox.Text = res.Get("View");
+      StandardViewRadioButton.Text = res.Get("StandardView");
+      AlternateViewRadioButton.Text = res.Get("AlternateView");
+      EditAfterInsertCheckBox.Text = res.Get("EditAfterInsert");
+      AutoSaveCheckBox.Text = res.Get("AutoSave");
+      PreviewBeforeEditCheckBox.Text = res.Get("PreviewBeforeEdit");
+      AutoUndoCheckBox.Text = res.Get("AutoUndo");
       RestoreOnStartCheckBox.Text = res.Get("RestoreOnStart");
-      ApplyToListControlsCheckBox.Text = res.Get("ForList");
-      ApplyLastFormatCheckBox.Text = res.Get("NewReport");
+      ApplyToListControlsCheckBox.Text = res.Get("ApplyToListControls");
+      ApplyLastFormatCheckBox.Text = res.Get("ApplyLastFormat");
     }
     public GridAndSnapOptionsPage(ActiveReportView view)
     {
