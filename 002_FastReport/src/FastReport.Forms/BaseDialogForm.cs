@@ -54,6 +54,14 @@ namespace FastReport.Forms
         }
 
         /// <summary>
+        /// Returns the icons for the form's screen.
+        /// </summary>
+        public ImageList GetImages()
+        {
+            return UIUtils.GetImages(this);
+        }
+
+        /// <summary>
         /// Updates what depends on the screen's DPI.
         /// </summary>
         public virtual void UpdateDpiDependencies()

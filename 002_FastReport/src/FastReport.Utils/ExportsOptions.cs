@@ -33,6 +33,12 @@ namespace FastReport.Utils
             /// <summary>Gets the items of a group.</summary>
             public List<ExportsTreeNode> Nodes { get; private set; } = new List<ExportsTreeNode>();
 
+            /// <summary>Gets a value indicating whether the item is an export (not a group).</summary>
+            public bool IsExport
+            {
+                get { return ExportType != null && typeof(ExportBase).IsAssignableFrom(ExportType); }
+            }
+
             /// <summary>Returns the text of the menu item: the locale's name of the export, else the file filter's name.</summary>
             public override string ToString()
             {
