@@ -207,6 +207,98 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void InterfaceAndTabPages_SaveTheirSettings_AndTheDesignerFollows()
+        {
+            FastReport.Forms.DesignerOptionsPage page = Designer.Plugins.OfType<DesignerMenu>().Single().GetOptionsPage();
+            page.Init();
+            Field<CheckBox>(page, "cbHotkeys").Checked = true;
+            Field<NumericUpDown>(page, "numTimerInterval").Value = 7;
+            Field<CheckBox>(page, "cbAutosaveEnabled").Checked = false;
+            page.Done(DialogResult.OK);
+            Assert.True(Config.DisableHotkeys);
+            Assert.Equal(7 * 60000, Designer.AutoSaveTimer.Interval);
+            Assert.False(Designer.AutoSaveTimer.Enabled);
+            page = Designer.Plugins.OfType<DesignerMenu>().Single().GetOptionsPage();
+            page.Init();
+            Assert.Equal(7, Field<NumericUpDown>(page, "numTimerInterval").Value);
+            Assert.False(Field<CheckBox>(page, "cbAutosaveEnabled").Checked);
+            Config.Root.FindItem("Designer").FindItem("AutoSave").Clear();
+            Config.DisableHotkeys = false;
+
+            page = new VcBtNXIJ8ITVgyvI24k.DialogEditor(Designer).GetOptionsPage();
+            page.Init();
+            Field<CheckBox>(page, "chkEnable").Checked = true;
+            Field<NumericUpDown>(page, "nmTabSize").Value = 8;
+            try
+            {
+                page.Done(DialogResult.OK);
+                Designer.SaveConfig();
+                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize = 4;
+                Designer.RestoreConfig();
+                Assert.Equal(8, NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize);
+                Assert.True(NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable);
+            }
+            finally
+            {
+                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable = false;
+                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize = 4;
+            }
+        }
+
+        [Fact]
+        public void FontSettingsForm_SavesTheFont_AndResetGivesEachItemsPreset()
+        {
+            Type type = typeof(Designer).Assembly.GetType("FontSettingsDialogs.FontSettingsForm");
+            Form fonts = (Form)Activator.CreateInstance(type, true);
+            fonts.Show();
+            Field<ComboBox>(fonts, "richSize").Text = "12";
+            Field<CheckBox>(fonts, "boldBox").Checked = true;
+            Assert.Equal("Bold", Field<CheckBox>(fonts, "boldBox").Text);
+            fonts.DialogResult = DialogResult.OK;
+            fonts.Close();
+            Assert.Equal("12", Config.Root.FindItem("Designer").FindItem("Fnt").FindItem("Script").FindItem("Code").GetProp("Size"));
+            Designer.Editor.CreateRibbonTabs();
+            Assert.Equal(12, Designer.Editor.Edit.Font.Size);
+            Assert.True(Designer.Editor.Edit.Font.Bold);
+
+            fonts = (Form)Activator.CreateInstance(type, true);
+            fonts.Show();
+            Assert.Equal("12", Field<ComboBox>(fonts, "richSize").Text);
+            Field<Button>(fonts, "button2").PerformClick();
+            Assert.Equal("10", Field<ComboBox>(fonts, "richSize").Text);
+            Assert.False(Field<CheckBox>(fonts, "boldBox").Checked);
+            // the report font's item resets to the report font
+            Field<ComboBox>(fonts, "richFont").SelectedIndex = 2;
+            Field<Button>(fonts, "button2").PerformClick();
+            Assert.Equal(((int)DrawUtils.DefaultReportFont.Size).ToString(), Field<ComboBox>(fonts, "richSize").Text);
+            fonts.Close();
+        }
+
+        [Fact]
+        public void ExportsOptionsEditor_HidesAndOrdersThePreviewsExports()
+        {
+            string name;
+            using (FastReport.Forms.ExportsOptionsEditorForm editor = new FastReport.Forms.ExportsOptionsEditorForm())
+            {
+                editor.Show();
+                TreeView tree = (TreeView)FindAll(editor).Single(c => c is TreeView);
+                TreeNode first = tree.Nodes[0];
+                name = ((FastReport.Utils.ExportsOptions.ExportsTreeNode)first.Tag).Name;
+                first.Checked = false;
+                tree.Nodes.Remove(first);
+                tree.Nodes.Insert(1, first);
+                Field<Button>(editor, "btnOk").PerformClick();
+            }
+            XmlItem exports = Config.Root.FindItem("Preview").FindItem("Exports");
+            Assert.Equal(name, exports.GetProp("Order").Split(',')[1]);
+            Assert.Contains(name, exports.GetProp("Hidden").Split(','));
+            // the preview's menu of this run gets every export back, in name order
+            FastReport.Utils.ExportsOptions.GetInstance().ExportsMenu.ForEach(n => n.Enabled = true);
+            FastReport.Utils.ExportsOptions.GetInstance().ExportsMenu.Sort((a, b) => string.CompareOrdinal(a.Name, b.Name));
+            exports.Clear();
+        }
+
+        [Fact]
         public void BarcodeSmartTag_BindsAColumnOfTheBandsDataSource()
         {
             DataTable table = new DataTable("Sales");

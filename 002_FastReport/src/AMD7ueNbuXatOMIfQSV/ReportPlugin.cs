@@ -40,6 +40,17 @@ namespace AMD7ueNbuXatOMIfQSV
         }
 
         /// <summary>
+        /// Gives the script editor the font chosen in the editor font settings.
+        /// </summary>
+        public void CreateRibbonTabs()
+        {
+            FastReport.Utils.XmlItem xi = FastReport.Utils.Config.Root.FindItem("Designer").FindItem("Fnt").FindItem("Script").FindItem("Code");
+            int size;
+            if (xi.GetProp("Font") != "" && int.TryParse(xi.GetProp("Size"), out size))
+                Edit.Font = new Font(xi.GetProp("Font"), size, (xi.GetProp("Bold") == "1" ? FontStyle.Bold : FontStyle.Regular) | (xi.GetProp("Italic") == "1" ? FontStyle.Italic : FontStyle.Regular));
+        }
+
+        /// <summary>
         /// Forgets that the script was edited.
         /// </summary>
         public void ResetModified()
@@ -102,6 +113,7 @@ namespace AMD7ueNbuXatOMIfQSV
             Edit.WordWrap = false;
             Edit.AcceptsTab = true;
             Edit.Font = new Font(FontFamily.GenericMonospace, 10);
+            CreateRibbonTabs();
             Edit.Dock = DockStyle.Fill;
             Edit.TextChanged += Edit_TextChanged;
             Controls.Add(Edit);

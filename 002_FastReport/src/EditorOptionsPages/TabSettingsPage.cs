@@ -5,7 +5,7 @@ namespace EditorOptionsPages
 {
     class TabSettingsPage: FastReport.Forms.DesignerOptionsPage
     {
-        private QtYIqpNo2S2Dlsl9s4M.DialogEditor editor;
+        private VcBtNXIJ8ITVgyvI24k.DialogEditor editor;
         private CheckBox chkUseSpaces;
         private NumericUpDown nmTabSize;
         private Label lblTabSize;
@@ -102,24 +102,24 @@ namespace EditorOptionsPages
 
         public override void Init()
         {
-            this.chkUseSpaces.Checked = AMD7ueNbuXatOMIfQSV.LayoutOptions.UseSpaces;
-            this.nmTabSize.Value = AMD7ueNbuXatOMIfQSV.LayoutOptions.TabSize;
-            this.chkEnable.Checked = AMD7ueNbuXatOMIfQSV.LayoutOptions.Enable;
+            this.chkUseSpaces.Checked = NZFWW3U4mKnZ3E3HHZe.LayoutOptions.UseSpaces;
+            this.nmTabSize.Value = NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize;
+            this.chkEnable.Checked = NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable;
         }
 
         public override void Done(DialogResult result)
         {
             if (result == DialogResult.OK)
             {
-                AMD7ueNbuXatOMIfQSV.LayoutOptions.UseSpaces = this.chkUseSpaces.Checked;
-                AMD7ueNbuXatOMIfQSV.LayoutOptions.Enable = this.chkEnable.Checked;
-                AMD7ueNbuXatOMIfQSV.LayoutOptions.TabSize = ((int)(this.nmTabSize.Value));
-                this.editor.YLNnc9omhBs();
-                this.editor.Designer.HRVLBVlTILS().j7VLrgc0lYd(this.editor.Designer.HRVLBVlTILS().t5FLrmR82Ac());
+                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.UseSpaces = this.chkUseSpaces.Checked;
+                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable = this.chkEnable.Checked;
+                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize = ((int)(this.nmTabSize.Value));
+                this.editor.CommitChanges();
+                this.editor.Designer.GetActiveReportTab().RebuildTabs(this.editor.Designer.GetActiveReportTab().GetPageIndex());
             }
         }
 
-        public TabSettingsPage(QtYIqpNo2S2Dlsl9s4M.DialogEditor g)
+        public TabSettingsPage(VcBtNXIJ8ITVgyvI24k.DialogEditor g)
         {
             this.editor = g;
             this.InitializeComponent();

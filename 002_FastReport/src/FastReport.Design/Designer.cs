@@ -20,6 +20,14 @@ namespace FastReport.Design
         private DotNetBarManager barManager;
         private Timer autoSaveTimer;
 
+        /// <summary>
+        /// Gets the timer that autosaves the report.
+        /// </summary>
+        public Timer AutoSaveTimer
+        {
+            get { return autoSaveTimer; }
+        }
+
         #region Public Properties
 
         /// <summary>
@@ -346,13 +354,15 @@ namespace FastReport.Design
                 FRMessageBox.Confirm(Res.Get("Messages,RestoreAutoSave"), MessageBoxButtons.YesNo) == DialogResult.Yes)
                 pagesPanel.RestoreFromAutoSave(System.IO.File.ReadAllText(Config.AutoSaveFileName));
             autoSaveTimer = new Timer();
-            autoSaveTimer.Interval = 60000;
+            XmlItem autoSave = Config.Root.FindItem("Designer").FindItem("AutoSave");
+            int minutes;
+            autoSaveTimer.Interval = (int.TryParse(autoSave.GetProp("Interval"), out minutes) ? minutes : 5) * 60000;
             autoSaveTimer.Tick += (s, e) =>
             {
                 if (Modified && DesignerEnvironment.DesignerSettings.AutoSave)
                     pagesPanel.WriteAutoSave();
             };
-            autoSaveTimer.Start();
+            autoSaveTimer.Enabled = autoSave.GetProp("Enabled") != "False";
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ namespace FastReport.Design
         /// <inheritdoc/>
         public FastReport.Forms.DesignerOptionsPage GetOptionsPage()
         {
-            return null;
+            return new DesignerOptions.InterfaceOptionsPage(designer);
         }
 
         /// <inheritdoc/>

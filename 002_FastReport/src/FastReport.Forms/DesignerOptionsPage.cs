@@ -13,6 +13,11 @@ namespace FastReport.Forms
         protected TabPage GeneralTab;
 
         /// <summary>
+        /// Gets or sets a value indicating whether the changes take effect after the designer restarts.
+        /// </summary>
+        public bool RestartRequired { get; set; }
+
+        /// <summary>
         /// Updates the sizes that depend on the screen's DPI.
         /// </summary>
         public virtual void UpdateDpiDependencies()

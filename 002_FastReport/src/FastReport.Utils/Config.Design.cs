@@ -40,6 +40,24 @@ namespace FastReport.Utils
         }
 
         /// <summary>
+        /// Gets or sets a value indicating whether the ribbon is shown expanded.
+        /// </summary>
+        public static bool ShowRibbon
+        {
+            get { return Root.FindItem("Designer").GetProp("ShowRibbon") != "False"; }
+            set { Root.FindItem("Designer").SetProp("ShowRibbon", value ? "True" : "False"); }
+        }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the designer's shortcut keys are off.
+        /// </summary>
+        public static bool DisableHotkeys
+        {
+            get { return Root.FindItem("Designer").GetProp("DisableHotkeys") == "True"; }
+            set { Root.FindItem("Designer").SetProp("DisableHotkeys", value ? "True" : "False"); }
+        }
+
+        /// <summary>
         /// Gets or sets a value indicating whether a new text object gets the format last applied.
         /// </summary>
         public static bool ApplyLastFormat { get; set; }

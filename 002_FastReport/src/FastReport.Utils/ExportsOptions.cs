@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using FastReport.Export;
 
@@ -133,6 +134,7 @@ namespace FastReport.Utils
                     hidden.Add(node.Name);
             }
             item.SetProp("Hidden", String.Join(",", hidden.ToArray()));
+            item.SetProp("Order", String.Join(",", ExportsMenu.ConvertAll(node => node.Name).ToArray()));
         }
 
         private ExportsOptions()
@@ -143,6 +145,8 @@ namespace FastReport.Utils
             string hidden = "," + Config.Root.FindItem("Preview").FindItem("Exports").GetProp("Hidden") + ",";
             foreach (ExportsTreeNode node in ExportsMenu)
                 node.Enabled = !hidden.Contains("," + node.Name + ",");
+            List<string> order = new List<string>(Config.Root.FindItem("Preview").FindItem("Exports").GetProp("Order").Split(','));
+            ExportsMenu = ExportsMenu.OrderBy(node => order.Contains(node.Name) ? order.IndexOf(node.Name) : order.Count).ToList();
         }
     }
 }

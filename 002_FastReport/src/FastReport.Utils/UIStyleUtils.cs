@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 
 namespace FastReport.Utils
@@ -7,6 +8,11 @@ namespace FastReport.Utils
     /// </summary>
     public static class UIStyleUtils
     {
+        /// <summary>
+        /// The names of the UI styles, in the order of <see cref="UIStyle"/>.
+        /// </summary>
+        public static readonly string[] UIStyleNames = Enum.GetNames(typeof(UIStyle));
+
         /// <summary>
         /// Gets the background color of the controls in the given style.
         /// </summary>

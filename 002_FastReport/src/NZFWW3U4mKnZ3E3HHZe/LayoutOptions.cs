@@ -9,5 +9,15 @@ namespace NZFWW3U4mKnZ3E3HHZe
         /// Gets or sets a value indicating whether the pages panel shows the "Data" tab before the script.
         /// </summary>
         public static bool Enable { get; set; }
+
+        /// <summary>
+        /// Gets or sets a value indicating whether the script editor puts spaces for a tab.
+        /// </summary>
+        public static bool UseSpaces { get; set; }
+
+        /// <summary>
+        /// Gets or sets the width of a tab in the script editor, in characters.
+        /// </summary>
+        public static int TabSize { get; set; } = 4;
     }
 }

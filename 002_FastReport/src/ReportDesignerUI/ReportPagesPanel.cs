@@ -95,6 +95,22 @@ namespace ReportDesignerUI
         }
 
         /// <summary>
+        /// Gets the designer's toolbars.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<Bar> Bars
+        {
+            get { return System.Linq.Enumerable.OfType<Bar>(designer.Plugins); }
+        }
+
+        /// <summary>
+        /// Rebuilds the page tabs, keeping the current page.
+        /// </summary>
+        public void ReplaceRibbonsTab()
+        {
+            RebuildTabs(GetPageIndex());
+        }
+
+        /// <summary>
         /// Gets the script editor control.
         /// </summary>
         public ReportPlugin Editor

@@ -50,6 +50,12 @@ namespace VcBtNXIJ8ITVgyvI24k
             Designer.SelectionChanged(null);
         }
 
+        /// <inheritdoc/>
+        public override FastReport.Forms.DesignerOptionsPage GetOptionsPage()
+        {
+            return new EditorOptionsPages.TabSettingsPage(this);
+        }
+
         /// <summary>
         /// Initializes a new instance of the <see cref="DialogEditor"/> class.
         /// </summary>

@@ -23,25 +23,25 @@ namespace FontSettingsModel
     {
       switch (PresetKey)
       {
-        case "FastReport.FastReport.Bars.FastReport.Bars.ComplexColot.cs":
+        case "Editor":
           FontName = "Courier New";
           FontSize = 8;
           Bold = false;
           Italic = false;
           break;
-        case "FastReport.FastReport.Bars.System.Diagnostics.Debug.cs":
+        case "Code":
           FontName = System.Drawing.FontFamily.GenericMonospace.Name;
           FontSize = 10;
           Bold = false;
           Italic = false;
           break;
-        case "FastReport.FastReport.Bars*/ Forms.FastReport.Editor.EditorControl.cs":
+        case "ReportText":
           FontName = FastReport.Utils.DrawUtils.DefaultReportFont.Name;
           FontSize = (int)FastReport.Utils.DrawUtils.DefaultReportFont.Size;
           Bold = false;
           Italic = false;
           break;
-        case "FastReport.FastReport.Bars.System.Diagnostics.newFolder1.cs":
+        case "FixedText":
           FontName = FastReport.Utils.DrawUtils.FixedFont.Name;
           FontSize = (int)FastReport.Utils.DrawUtils.FixedFont.Size;
           Bold = false;

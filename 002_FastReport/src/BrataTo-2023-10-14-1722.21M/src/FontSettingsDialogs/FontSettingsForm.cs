@@ -61,8 +61,8 @@ namespace FontSettingsDialogs
             featuresBox.Text = res.Get(StringTable.GetString(106004));
             button2.Text = res.Get(StringTable.GetString(106030));
             label3.Text = res.Get(StringTable.GetString(50994));
-            boldBox.Text = res.Get(StringTable.GetString(106060));
-            italicBox.Text = res.Get(StringTable.GetString(106076));
+            boldBox.Text = res.Get(StringTable.GetString(106076));
+            italicBox.Text = res.Get(StringTable.GetString(106060));
             label4.Text = res.Get(StringTable.GetString(106088));
         }
 

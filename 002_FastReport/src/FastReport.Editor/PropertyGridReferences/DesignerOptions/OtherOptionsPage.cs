@@ -14,6 +14,7 @@ using FastReport.Design.Toolbars;
 using FastReport.DevComponents.DotNetBar.Rendering;
 using Reporting.Controls.ListItems;
 using FontSettingsDialogs;
+using inIrnaNYV6UyddavwMO;
 
 namespace DesignerOptions
 {
@@ -190,8 +191,8 @@ namespace DesignerOptions
       {
         if (f.ShowDialog() == DialogResult.OK)
         {
-          designer.MenuManager.Editor.CreateRibbonTabs();
-          designer.MenuManager.MainForm.ReplaceRibbonsTab();
+          designer.Editor.CreateRibbonTabs();
+          designer.MainForm.ReplaceRibbonsTab();
         }
       }
     }

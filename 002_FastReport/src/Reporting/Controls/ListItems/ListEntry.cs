@@ -33,7 +33,7 @@ namespace Reporting.Controls.ListItems
             return DisplayText;
         }
 
-        public string GetTooltip()        {
+        public override string GetTooltip()        {
             return GetValue();
         }
     }
