@@ -246,6 +246,26 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void OptionsCommand_OpensTheDialogWithThePages()
+        {
+            string[] captions = null;
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog == null)
+                    return;
+                Application.Idle -= idle;
+                captions = ((System.Windows.Forms.TabControl)dialog.Controls[0]).TabPages.Cast<TabPage>().Select(t => t.Controls[0].Controls[0].Text).ToArray();
+                dialog.Controls.OfType<Button>().Single().PerformClick();
+            };
+            Application.Idle += idle;
+            Designer.cmdOptions.Invoke();
+            Assert.Contains("Interface", captions);
+            Assert.Contains("General", captions);
+        }
+
+        [Fact]
         public void FontSettingsForm_SavesTheFont_AndResetGivesEachItemsPreset()
         {
             Type type = typeof(Designer).Assembly.GetType("FontSettingsDialogs.FontSettingsForm");

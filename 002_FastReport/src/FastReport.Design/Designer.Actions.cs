@@ -146,7 +146,7 @@ namespace FastReport.Design
                 tabs.Dock = DockStyle.Fill;
                 form.Controls.Add(tabs);
                 List<FastReport.Forms.DesignerOptionsPage> pages = new List<FastReport.Forms.DesignerOptionsPage>();
-                foreach (IDesignerPlugin plugin in Plugins)
+                foreach (IDesignerPlugin plugin in System.Linq.Enumerable.Concat(Plugins, pagesPanel.Plugins))
                 {
                     FastReport.Forms.DesignerOptionsPage page = plugin.GetOptionsPage();
                     if (page == null)
