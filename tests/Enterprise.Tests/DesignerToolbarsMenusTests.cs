@@ -10,6 +10,7 @@ using FastReport.Barcode;
 using FastReport.Data;
 using FastReport.Design;
 using FastReport.Design.StandardDesigner;
+using FastReport.DevComponents.DotNetBar;
 using FastReport.Utils;
 using Xunit;
 
@@ -114,6 +115,207 @@ namespace Enterprise.Tests
             Select(report.Pages[0]);
             ClickMenu("Copy Page");
             Assert.Equal(pages + 1, report.Pages.Count);
+        }
+
+        // picks a web color in the color popup of a color button of the ribbon
+        private void PickColor(string field, System.Drawing.Color color)
+        {
+            ButtonItem button = (ButtonItem)typeof(DesignerForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Control panel = button.SubItems.OfType<ControlContainerItem>().Single().Control;
+            ListBox web = (ListBox)FindAll(panel).Single(c => c is ListBox);
+            web.SelectedItem = System.Drawing.Color.FromKnownColor(color.ToKnownColor());
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> FindAll(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in FindAll(c))
+                    yield return child;
+            }
+        }
+
+        private T Toolbar<T>(string field) => (T)Designer.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Designer);
+
+        [Fact]
+        public void ColorRotateAndRecentFileItems_ChangeTheSelection()
+        {
+            TextObject text = new TextObject();
+            Data.Objects.Add(text);
+            Select(text);
+            PickColor("barStyleManager", System.Drawing.Color.Red);
+            PickColor("dialogHelperB", System.Drawing.Color.Blue);
+            PickColor("dialogHelperPage", System.Drawing.Color.Green);
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((SolidFill)text.Fill).Color.ToArgb());
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), text.Border.Color.ToArgb());
+            Assert.Equal(System.Drawing.Color.Green.ToArgb(), ((SolidFill)text.TextFill).Color.ToArgb());
+
+            ButtonItem angle = Toolbar<Bar>("FTextToolbar").Items.OfType<ButtonItem>().Single(b => b.GetType().Name == "TextAngleButton");
+            angle.PerformClick();
+            FastReport.Forms.RotationForm rotation = Application.OpenForms.OfType<FastReport.Forms.RotationForm>().Single();
+            rotation.Angle = 90;
+            rotation.Close();
+            Assert.Equal(90, text.Angle);
+
+            string file = Path.Combine(folder, "recent.frx");
+            report.Save(file);
+            Designer.cmdRecentFiles.Update(file);
+            ButtonItem open = Toolbar<Bar>("FStandardToolbar").Items.OfType<ButtonItem>().Single(b => b.GetType().Name == "RecentFilesButton");
+            open.GetType().GetMethod("barItemRecents_PopupOpen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(open, new object[] { open, null });
+            Designer.Modified = false;
+            open.SubItems.OfType<ButtonItem>().Single(b => b.Text == file).PerformClick();
+            Assert.Equal(file, Designer.Report.FileName);
+        }
+
+        private static T Field<T>(object obj, string name) => (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+
+        [Fact]
+        public void GridAndSnapPage_SavesItsSettings_ThatTheDesignerRestoresAndFollows()
+        {
+            DesignerPage view = FindView(form);
+            object reportView = view.GetType().GetField("view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            FastReport.Forms.DesignerOptionsPage page = ((IDesignerPlugin)reportView).GetOptionsPage();
+            page.Init();
+            Field<RadioButton>(page, "InchesRadioButton").Checked = true;
+            Field<TextBox>(page, "SnapSizeTextBox").Text = "0.2";
+            Field<CheckBox>(page, "ShowGridCheckBox").Checked = false;
+            Field<CheckBox>(page, "AutoSaveCheckBox").Checked = false;
+            page.Done(DialogResult.OK);
+            Designer.SaveConfig();
+            try
+            {
+                DesignerEnvironment.DesignerSettings.GridOptions.SetUnits(PageUnits.Millimeters);
+                DesignerEnvironment.DesignerSettings.ShowGrid = true;
+                DesignerEnvironment.DesignerSettings.AutoSave = true;
+                DesignerEnvironment.DesignerSettings.GridOptions.SnapSizeInches = 0.1f;
+                Designer.RestoreConfig();
+                Assert.Equal(Units.Inches * 0.2f, DesignerEnvironment.DesignerSettings.GridOptions.SnapSize, 3);
+                page = ((IDesignerPlugin)reportView).GetOptionsPage();
+                page.Init();
+                Assert.True(Field<RadioButton>(page, "InchesRadioButton").Checked);
+                Assert.False(Field<CheckBox>(page, "ShowGridCheckBox").Checked);
+                Assert.False(Field<CheckBox>(page, "AutoSaveCheckBox").Checked);
+            }
+            finally
+            {
+                DesignerEnvironment.DesignerSettings.GridOptions.SetUnits(PageUnits.Centimeters);
+                DesignerEnvironment.DesignerSettings.GridOptions.SnapSizeInches = 0.1f;
+                DesignerEnvironment.DesignerSettings.ShowGrid = true;
+                DesignerEnvironment.DesignerSettings.AutoSave = true;
+            }
+        }
+
+        [Fact]
+        public void InterfaceAndTabPages_SaveTheirSettings_AndTheDesignerFollows()
+        {
+            FastReport.Forms.DesignerOptionsPage page = Designer.Plugins.OfType<DesignerMenu>().Single().GetOptionsPage();
+            page.Init();
+            Field<CheckBox>(page, "cbHotkeys").Checked = true;
+            Field<NumericUpDown>(page, "numTimerInterval").Value = 7;
+            Field<CheckBox>(page, "cbAutosaveEnabled").Checked = false;
+            page.Done(DialogResult.OK);
+            Assert.True(Config.DisableHotkeys);
+            Assert.Equal(7 * 60000, Designer.AutoSaveTimer.Interval);
+            Assert.False(Designer.AutoSaveTimer.Enabled);
+            page = Designer.Plugins.OfType<DesignerMenu>().Single().GetOptionsPage();
+            page.Init();
+            Assert.Equal(7, Field<NumericUpDown>(page, "numTimerInterval").Value);
+            Assert.False(Field<CheckBox>(page, "cbAutosaveEnabled").Checked);
+            Config.Root.FindItem("Designer").FindItem("AutoSave").Clear();
+            Config.DisableHotkeys = false;
+
+            page = new VcBtNXIJ8ITVgyvI24k.DialogEditor(Designer).GetOptionsPage();
+            page.Init();
+            Field<CheckBox>(page, "chkEnable").Checked = true;
+            Field<NumericUpDown>(page, "nmTabSize").Value = 8;
+            try
+            {
+                page.Done(DialogResult.OK);
+                Designer.SaveConfig();
+                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize = 4;
+                Designer.RestoreConfig();
+                Assert.Equal(8, NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize);
+                Assert.True(NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable);
+            }
+            finally
+            {
+                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable = false;
+                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize = 4;
+            }
+        }
+
+        [Fact]
+        public void OptionsCommand_OpensTheDialogWithThePages()
+        {
+            string[] captions = null;
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog == null)
+                    return;
+                Application.Idle -= idle;
+                captions = ((System.Windows.Forms.TabControl)dialog.Controls[0]).TabPages.Cast<TabPage>().Select(t => t.Controls[0].Controls[0].Text).ToArray();
+                dialog.Controls.OfType<Button>().Single().PerformClick();
+            };
+            Application.Idle += idle;
+            Designer.cmdOptions.Invoke();
+            Assert.Contains("Interface", captions);
+            Assert.Contains("General", captions);
+        }
+
+        [Fact]
+        public void FontSettingsForm_SavesTheFont_AndResetGivesEachItemsPreset()
+        {
+            Type type = typeof(Designer).Assembly.GetType("FontSettingsDialogs.FontSettingsForm");
+            Form fonts = (Form)Activator.CreateInstance(type, true);
+            fonts.Show();
+            Field<ComboBox>(fonts, "richSize").Text = "12";
+            Field<CheckBox>(fonts, "boldBox").Checked = true;
+            Assert.Equal("Bold", Field<CheckBox>(fonts, "boldBox").Text);
+            fonts.DialogResult = DialogResult.OK;
+            fonts.Close();
+            Assert.Equal("12", Config.Root.FindItem("Designer").FindItem("Fnt").FindItem("Script").FindItem("Code").GetProp("Size"));
+            Designer.Editor.CreateRibbonTabs();
+            Assert.Equal(12, Designer.Editor.Edit.Font.Size);
+            Assert.True(Designer.Editor.Edit.Font.Bold);
+
+            fonts = (Form)Activator.CreateInstance(type, true);
+            fonts.Show();
+            Assert.Equal("12", Field<ComboBox>(fonts, "richSize").Text);
+            Field<Button>(fonts, "button2").PerformClick();
+            Assert.Equal("10", Field<ComboBox>(fonts, "richSize").Text);
+            Assert.False(Field<CheckBox>(fonts, "boldBox").Checked);
+            // the report font's item resets to the report font
+            Field<ComboBox>(fonts, "richFont").SelectedIndex = 2;
+            Field<Button>(fonts, "button2").PerformClick();
+            Assert.Equal(((int)DrawUtils.DefaultReportFont.Size).ToString(), Field<ComboBox>(fonts, "richSize").Text);
+            fonts.Close();
+        }
+
+        [Fact]
+        public void ExportsOptionsEditor_HidesAndOrdersThePreviewsExports()
+        {
+            string name;
+            using (FastReport.Forms.ExportsOptionsEditorForm editor = new FastReport.Forms.ExportsOptionsEditorForm())
+            {
+                editor.Show();
+                TreeView tree = (TreeView)FindAll(editor).Single(c => c is TreeView);
+                TreeNode first = tree.Nodes[0];
+                name = ((FastReport.Utils.ExportsOptions.ExportsTreeNode)first.Tag).Name;
+                first.Checked = false;
+                tree.Nodes.Remove(first);
+                tree.Nodes.Insert(1, first);
+                Field<Button>(editor, "btnOk").PerformClick();
+            }
+            XmlItem exports = Config.Root.FindItem("Preview").FindItem("Exports");
+            Assert.Equal(name, exports.GetProp("Order").Split(',')[1]);
+            Assert.Contains(name, exports.GetProp("Hidden").Split(','));
+            // the preview's menu of this run gets every export back, in name order
+            FastReport.Utils.ExportsOptions.GetInstance().ExportsMenu.ForEach(n => n.Enabled = true);
+            FastReport.Utils.ExportsOptions.GetInstance().ExportsMenu.Sort((a, b) => string.CompareOrdinal(a.Name, b.Name));
+            exports.Clear();
         }
 
         [Fact]

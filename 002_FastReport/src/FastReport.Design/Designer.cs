@@ -20,6 +20,14 @@ namespace FastReport.Design
         private DotNetBarManager barManager;
         private Timer autoSaveTimer;
 
+        /// <summary>
+        /// Gets the timer that autosaves the report.
+        /// </summary>
+        public Timer AutoSaveTimer
+        {
+            get { return autoSaveTimer; }
+        }
+
         #region Public Properties
 
         /// <summary>
@@ -321,6 +329,7 @@ namespace FastReport.Design
             string units = Config.Root.FindItem("Designer").FindItem("Report").GetProp("Units");
             if (units != "")
                 DesignerEnvironment.DesignerSettings.GridOptions.SetUnits((PageUnits)Enum.Parse(typeof(PageUnits), units));
+            DesignerEnvironment.DesignerSettings.Restore();
             Plugins.RestoreState();
         }
 
@@ -330,6 +339,7 @@ namespace FastReport.Design
         public void SaveConfig()
         {
             Config.Root.FindItem("Designer").FindItem("Report").SetProp("Units", DesignerEnvironment.DesignerSettings.GridOptions.GetUnits().ToString());
+            DesignerEnvironment.DesignerSettings.Save();
             Plugins.SaveState();
             Config.SaveSettings();
         }
@@ -344,13 +354,15 @@ namespace FastReport.Design
                 FRMessageBox.Confirm(Res.Get("Messages,RestoreAutoSave"), MessageBoxButtons.YesNo) == DialogResult.Yes)
                 pagesPanel.RestoreFromAutoSave(System.IO.File.ReadAllText(Config.AutoSaveFileName));
             autoSaveTimer = new Timer();
-            autoSaveTimer.Interval = 60000;
+            XmlItem autoSave = Config.Root.FindItem("Designer").FindItem("AutoSave");
+            int minutes;
+            autoSaveTimer.Interval = (int.TryParse(autoSave.GetProp("Interval"), out minutes) ? minutes : 5) * 60000;
             autoSaveTimer.Tick += (s, e) =>
             {
-                if (Modified)
+                if (Modified && DesignerEnvironment.DesignerSettings.AutoSave)
                     pagesPanel.WriteAutoSave();
             };
-            autoSaveTimer.Start();
+            autoSaveTimer.Enabled = autoSave.GetProp("Enabled") != "False";
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using FastReport.Export;
 
@@ -32,6 +33,12 @@ namespace FastReport.Utils
 
             /// <summary>Gets the items of a group.</summary>
             public List<ExportsTreeNode> Nodes { get; private set; } = new List<ExportsTreeNode>();
+
+            /// <summary>Gets a value indicating whether the item is an export (not a group).</summary>
+            public bool IsExport
+            {
+                get { return ExportType != null && typeof(ExportBase).IsAssignableFrom(ExportType); }
+            }
 
             /// <summary>Returns the text of the menu item: the locale's name of the export, else the file filter's name.</summary>
             public override string ToString()
@@ -127,6 +134,7 @@ namespace FastReport.Utils
                     hidden.Add(node.Name);
             }
             item.SetProp("Hidden", String.Join(",", hidden.ToArray()));
+            item.SetProp("Order", String.Join(",", ExportsMenu.ConvertAll(node => node.Name).ToArray()));
         }
 
         private ExportsOptions()
@@ -137,6 +145,8 @@ namespace FastReport.Utils
             string hidden = "," + Config.Root.FindItem("Preview").FindItem("Exports").GetProp("Hidden") + ",";
             foreach (ExportsTreeNode node in ExportsMenu)
                 node.Enabled = !hidden.Contains("," + node.Name + ",");
+            List<string> order = new List<string>(Config.Root.FindItem("Preview").FindItem("Exports").GetProp("Order").Split(','));
+            ExportsMenu = ExportsMenu.OrderBy(node => order.Contains(node.Name) ? order.IndexOf(node.Name) : order.Count).ToList();
         }
     }
 }
