@@ -101,24 +101,11 @@ namespace FastReport.Design
         private void PageSetup()
         {
             ReportPage page = ActivePage as ReportPage;
-            using (PageSetupDialog dialog = new PageSetupDialog())
+            using (PageSetupDialogs.PageSetupForm form = new PageSetupDialogs.PageSetupForm())
             {
-                dialog.PageSettings = new System.Drawing.Printing.PageSettings();
-                dialog.PageSettings.Landscape = page.Landscape;
-                dialog.PageSettings.PaperSize = new System.Drawing.Printing.PaperSize("Custom", (int)(page.PaperWidth / 0.254f), (int)(page.PaperHeight / 0.254f));
-                dialog.PageSettings.Margins = new System.Drawing.Printing.Margins((int)(page.LeftMargin / 0.254f), (int)(page.RightMargin / 0.254f),
-                    (int)(page.TopMargin / 0.254f), (int)(page.BottomMargin / 0.254f));
-                dialog.EnableMetric = false;
-                if (dialog.ShowDialog() != DialogResult.OK)
+                form.Page = page;
+                if (form.ShowDialog() != DialogResult.OK)
                     return;
-                System.Drawing.Printing.PageSettings ps = dialog.PageSettings;
-                page.Landscape = ps.Landscape;
-                page.PaperWidth = ps.PaperSize.Width * 0.254f;
-                page.PaperHeight = ps.PaperSize.Height * 0.254f;
-                page.LeftMargin = ps.Margins.Left * 0.254f;
-                page.RightMargin = ps.Margins.Right * 0.254f;
-                page.TopMargin = ps.Margins.Top * 0.254f;
-                page.BottomMargin = ps.Margins.Bottom * 0.254f;
             }
             SetModified(null, "Page.Size");
         }
