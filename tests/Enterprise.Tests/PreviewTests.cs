@@ -133,6 +133,28 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Designer_PageSetupOpensPageSetupFormAndAppliesIt()
+        {
+            Report report = new Report();
+            ReportPage page = new ReportPage();
+            report.Pages.Add(page);
+            using (FastReport.Design.StandardDesigner.DesignerForm form = new FastReport.Design.StandardDesigner.DesignerForm())
+            {
+                form.Designer.Report = report;
+                form.Show();
+                Application.DoEvents();
+                Form opened = null;
+                OnDialog(d => { opened = d; Find<RadioButton>(d, "rbLandscape").Checked = true; Find<TextBox>(d, "tbLeftMargin").Text = "5"; });
+                form.Designer.cmdPageSetup.Invoke();
+                Assert.IsType<PageSetupDialogs.PageSetupForm>(opened);
+                Assert.True(page.Landscape);
+                Assert.Equal(297, page.PaperWidth, 0);
+                Assert.Equal(5, page.LeftMargin);
+                Assert.True(form.Designer.Modified);
+            }
+        }
+
+        [Fact]
         public void Preview_ExportMenuListsExports()
         {
             using (PreviewControl preview = new PreviewControl())
