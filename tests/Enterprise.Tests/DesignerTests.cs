@@ -13,34 +13,8 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    public class DesignerTests : IDisposable
+    public class DesignerTests : DesignerTestBase
     {
-        private readonly string folder;
-        private readonly DesignerForm form;
-        private readonly Report report;
-
-        public DesignerTests()
-        {
-            folder = Path.Combine(Path.GetTempPath(), "DesignerTests" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            Config.Folder = folder;
-            report = new Report();
-            form = new DesignerForm();
-            form.Designer.Report = report;
-            form.Show();
-            Application.DoEvents();
-        }
-
-        public void Dispose()
-        {
-            form.Designer.Modified = false;
-            form.Close();
-            form.Dispose();
-            Directory.Delete(folder, true);
-        }
-
-        private Designer Designer => form.Designer;
-
         private T Item<T>(string field) => (T)typeof(DesignerForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
         private static Control Find(Control parent, string typeName)

@@ -16,46 +16,10 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    public class DesignerToolbarsMenusTests : IDisposable
+    public class DesignerToolbarsMenusTests : DesignerTestBase
     {
-        private readonly string folder;
-        private readonly DesignerForm form;
-        private readonly Report report;
-
-        public DesignerToolbarsMenusTests()
-        {
-            folder = Path.Combine(Path.GetTempPath(), "DesignerToolbarsMenusTests" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            Config.Folder = folder;
-            report = new Report();
-            form = new DesignerForm();
-            form.Designer.Report = report;
-            form.Show();
-            Application.DoEvents();
-        }
-
-        public void Dispose()
-        {
-            form.Designer.Modified = false;
-            form.Close();
-            form.Dispose();
-            Directory.Delete(folder, true);
-        }
-
-        private Designer Designer => form.Designer;
-
         private DataBand Data => report.AllObjects.OfType<DataBand>().First();
 
-        private static DesignerPage FindView(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                DesignerPage found = c as DesignerPage ?? FindView(c);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
 
         private void Select(Base obj)
         {

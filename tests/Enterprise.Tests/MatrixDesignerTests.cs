@@ -18,18 +18,15 @@ using Xunit;
 
 namespace Enterprise.Tests
 {
-    public class MatrixDesignerTests : IDisposable
+    public class MatrixDesignerTests : DesignerTestBase
     {
-        private readonly string folder;
-        private readonly DesignerForm form;
-        private readonly Report report;
-
-        public MatrixDesignerTests()
+        public MatrixDesignerTests() : base(SalesReport)
         {
-            folder = Path.Combine(Path.GetTempPath(), "MatrixDesignerTests" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            Config.Folder = folder;
-            report = new Report();
+        }
+
+        private static Report SalesReport()
+        {
+            Report report = new Report();
             DataTable table = new DataTable("Sales");
             table.Columns.Add("Region", typeof(string));
             table.Columns.Add("Year", typeof(int));
@@ -37,34 +34,11 @@ namespace Enterprise.Tests
             TableDataSource ds = new TableDataSource { Name = "Sales", Table = table };
             ds.InitSchema();
             report.Dictionary.DataSources.Add(ds);
-            form = new DesignerForm();
-            form.Designer.Report = report;
-            form.Show();
-            Application.DoEvents();
+            return report;
         }
-
-        public void Dispose()
-        {
-            form.Designer.Modified = false;
-            form.Close();
-            form.Dispose();
-            Directory.Delete(folder, true);
-        }
-
-        private Designer Designer => form.Designer;
 
         private BandBase Band => report.AllObjects.OfType<DataBand>().First();
 
-        private static DesignerPage FindView(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                DesignerPage found = c as DesignerPage ?? FindView(c);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
 
         // selects the cell, opens its context menu and clicks the item with the caption (a sub-item when two are given)
         private void ClickMenu(TableCell cell, params string[] captions)
