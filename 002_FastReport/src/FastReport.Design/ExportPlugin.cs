@@ -4,87 +4,12 @@ namespace FastReport.Design
     /// The base of the designer's plug-ins that save a report in another program's format;
     /// the designer's Save As lists their filters.
     /// </summary>
-    public abstract class ExportPlugin : IDesignerPlugin
+    public abstract class ExportPlugin : FilePlugin
     {
-        /// <summary>
-        /// Gets the designer.
-        /// </summary>
-        public Designer Designer { get; private set; }
-
-        /// <summary>
-        /// Gets or sets the report being saved.
-        /// </summary>
-        public Report Report { get; protected set; }
-
-        /// <summary>
-        /// Gets the file dialog's filter of the format, such as "FastReport 3 report (*.fr3)|*.fr3".
-        /// </summary>
-        public string Filter
-        {
-            get { return GetFilter(); }
-        }
-
-        /// <inheritdoc/>
-        public string PluginName
-        {
-            get { return GetType().Name; }
-        }
-
-        /// <summary>
-        /// Returns the file dialog's filter of the format.
-        /// </summary>
-        protected abstract string GetFilter();
-
         /// <summary>
         /// Saves the report to a file.
         /// </summary>
         public abstract void SaveReport(Report report, string filename);
-
-        /// <inheritdoc/>
-        public void SaveState()
-        {
-        }
-
-        /// <inheritdoc/>
-        public void RestoreState()
-        {
-        }
-
-        /// <inheritdoc/>
-        public void SelectionChanged()
-        {
-        }
-
-        /// <inheritdoc/>
-        public void UpdateContent()
-        {
-        }
-
-        /// <inheritdoc/>
-        public void Lock()
-        {
-        }
-
-        /// <inheritdoc/>
-        public void Unlock()
-        {
-        }
-
-        /// <inheritdoc/>
-        public void Localize()
-        {
-        }
-
-        /// <inheritdoc/>
-        public FastReport.Forms.DesignerOptionsPage GetOptionsPage()
-        {
-            return null;
-        }
-
-        /// <inheritdoc/>
-        public void UpdateUIStyle()
-        {
-        }
 
         /// <summary>
         /// Initializes a plug-in without a designer.
@@ -96,9 +21,8 @@ namespace FastReport.Design
         /// <summary>
         /// Initializes a plug-in of the designer.
         /// </summary>
-        protected ExportPlugin(Designer designer)
+        protected ExportPlugin(Designer designer) : base(designer)
         {
-            Designer = designer;
         }
     }
 }
