@@ -40,7 +40,7 @@ namespace FastReport.Barcode
         /// <summary>
         /// Draws the bars of the data over the rectangle's width, and the data under them.
         /// </summary>
-        public void DrawBarcode(IGraphics g, RectangleF rect)
+        public virtual void DrawBarcode(IGraphics g, RectangleF rect)
         {
             string pattern = GetPattern();
             int modules = 0;

@@ -1,4 +1,7 @@
+using System;
 using System.ComponentModel;
+using System.Drawing;
+using FastReport.Utils;
 
 namespace FastReport.Barcode
 {
@@ -91,6 +94,30 @@ namespace FastReport.Barcode
                 modules += c - '0';
             if (AutoSize && modules > 0)
                 Width = modules * 1.25f * Zoom;
+        }
+
+        /// <summary>
+        /// Draws the fill, the border and the barcode of the data (or the no-data text, or why it can't be encoded).
+        /// </summary>
+        public override void Draw(FRPaintEventArgs e)
+        {
+            UpdateAutoSize();
+            base.Draw(e);
+            GdiGraphics g = new GdiGraphics(e.Graphics);
+            IGraphicsState state = g.Save();
+            g.ScaleTransform(e.ScaleX, e.ScaleY);
+            try
+            {
+                if (String.IsNullOrEmpty(Text))
+                    g.DrawString(NoDataText, DrawUtils.DefaultReportFont, Brushes.Red, AbsBounds);
+                else
+                    Barcode.DrawBarcode(g, AbsBounds);
+            }
+            catch (Exception ex)
+            {
+                g.DrawString(ex.Message, DrawUtils.DefaultReportFont, Brushes.Red, AbsBounds);
+            }
+            g.Restore(state);
         }
 
         /// <summary>

@@ -1007,6 +1007,8 @@ namespace FastReport
                         ((TextObjectBase)copy).Text = CalcText((TextObjectBase)obj);
                     if (copy is PictureObject && ((PictureObject)copy).IsDataColumn)
                         LoadPicture((PictureObject)copy);
+                    if (copy is Barcode.BarcodeObject)
+                        CalcBarcode((Barcode.BarcodeObject)copy);
                     if (copy is TextObject && (copy.CanGrow || copy.CanShrink))
                     {
                         TextObject t = (TextObject)copy;
@@ -1029,6 +1031,20 @@ namespace FastReport
                 output.Height = bottom;
             InvokeEvent(band.AfterPrintEvent, new object[] { band, EventArgs.Empty });
             return output;
+        }
+
+        /// <summary>
+        /// Gives the barcode its data: the column's value, the expression's, or its text with the expressions in brackets calculated.
+        /// </summary>
+        private void CalcBarcode(Barcode.BarcodeObject barcode)
+        {
+            if (!String.IsNullOrEmpty(barcode.DataColumn))
+                barcode.Text = Convert.ToString(GetValue(barcode.DataColumn));
+            else if (!String.IsNullOrEmpty(barcode.Expression))
+                barcode.Text = Convert.ToString(Calc(barcode.Expression));
+            else if (barcode.AllowExpressions)
+                barcode.Text = CalcText(new TextObject() { Text = barcode.Text, AllowExpressions = true, Brackets = barcode.Brackets });
+            barcode.UpdateAutoSize();
         }
 
         private void LoadPicture(PictureObject picture)
