@@ -80,11 +80,21 @@ namespace FastReport.Dialog
         }
 
         /// <summary>
-        /// Gives the dialog its default size.
+        /// Gives the dialog its default size and its OK and Cancel buttons.
         /// </summary>
         public override void SetDefaults()
         {
             Form.ClientSize = new Size(300, 200);
+            ButtonControl ok = new ButtonControl() { Text = FastReport.Utils.Res.Get("Buttons,OK"), DialogResult = DialogResult.OK };
+            ButtonControl cancel = new ButtonControl() { Text = FastReport.Utils.Res.Get("Buttons,Cancel"), DialogResult = DialogResult.Cancel };
+            ok.Bounds = new RectangleF(134, 165, 75, 23);
+            cancel.Bounds = new RectangleF(215, 165, 75, 23);
+            foreach (ButtonControl button in new ButtonControl[] { ok, cancel })
+            {
+                button.Parent = this;
+                if (Report != null)
+                    button.CreateUniqueName();
+            }
         }
 
         /// <summary>

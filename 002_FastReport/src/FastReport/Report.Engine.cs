@@ -99,6 +99,13 @@ namespace FastReport
             int firstPage = PreparedPages.Count;
             InitData();
             Compile();
+            foreach (PageBase page in Pages)
+            {
+                // a dialog page is shown before the report pages; anything but OK stops the preparation
+                Dialog.DialogPage dialog = page as Dialog.DialogPage;
+                if (dialog != null && dialog.Visible && dialog.Form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    return false;
+            }
             foreach (Parameter p in Dictionary.Parameters)
             {
                 if (!String.IsNullOrEmpty(p.Expression))

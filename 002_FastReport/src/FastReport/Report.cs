@@ -78,7 +78,7 @@ namespace FastReport
         /// </summary>
         public void AddReferencedAssembly(string assembly)
         {
-            if (Array.IndexOf(ReferencedAssemblies, assembly) >= 0)
+            if (Array.FindIndex(ReferencedAssemblies, a => String.Compare(a, assembly, true) == 0) >= 0)
                 return;
             string[] list = ReferencedAssemblies;
             Array.Resize(ref list, list.Length + 1);

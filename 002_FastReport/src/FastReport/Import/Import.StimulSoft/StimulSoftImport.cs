@@ -1615,6 +1615,8 @@ namespace FastReport.Import.StimulSoft
                         ButtonControl bc = ComponentsFactory.CreateButtonControl(item["Name"].InnerText, c);
                         ProcessControl(bc, item);
                         bc.Text = item["Text"].InnerText;
+                        if (item["DialogResult"] != null)
+                            bc.DialogResult = (DialogResult)Enum.Parse(typeof(DialogResult), item["DialogResult"].InnerText);
                         if (item["Image"] != null)
                         {
                             MemoryStream str = new MemoryStream();
