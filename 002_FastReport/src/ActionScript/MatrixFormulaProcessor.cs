@@ -21,11 +21,11 @@ namespace AdvMatrixFormulas
             return Aggregates.Find(name) != null || name.StartsWith("MyAgg_");
         }
 
-        internal static readonly string[] SpecialNames = { "Parent", "BandIndex", "Cells", "ChildIndex", "Column", "ColumnCount",
-      "Columns", "CreateUniqueName", "FindObject", "SaveState", "RestoreState", "FindCell", "FindControl", "FindText",
-      "FixAggregates", "GetAvgOfTotal", "GetMaxOfTotal", "GetMinOfTotal", "GetSumOfTotal", "GetValue", "GetValuesOfTotal",
-      "Row", "RowCount", "Rows", "Select", "Sort", "Source", "CurrentRow", "CurrentColumn", "CurrentRowNo", "CurrentColumnNo",
-      "GetHashCode", "Equals", "Name", "Wrap", "Style" };
+        internal static readonly string[] SpecialNames = { "GetAggregate", "GetSpecificColumn", "GetSpecificRow", "GetFirstColumn", "GetLastColumn",
+      "GetFirstRow", "GetLastRow", "GetPreviousColumn", "GetPreviousRow", "GetNextColumn", "GetNextRow", "GetGrandColumnTotal",
+      "GetGrandRowTotal", "GetGrandTotal", "GetColumnTotal", "GetRowTotal", "GetColumnMaxValue", "GetColumnMinValue",
+      "GetRowMaxValue", "GetRowMinValue", "GetPercentOfColumnTotal", "GetPercentOfRowTotal", "GetPercentOfGrandTotal",
+      "GetPercentOfPreviousColumn", "GetPercentOfPreviousRow" };
 
         private bool IsSpecialName(string name)
         {
@@ -40,7 +40,7 @@ namespace AdvMatrixFormulas
 
         private string QualifyName(string name)
         {
-            return matrix.Name + "." + name;
+            return matrix.Name + ".Data.Context." + name;
         }
 
         private string ProcessExpression(string expression, AggregateMatrix.AggregateList variables, List<string> specialFunctions)

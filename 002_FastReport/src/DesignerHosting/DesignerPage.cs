@@ -126,7 +126,7 @@ namespace DesignerHosting
             if (c is BandBase || !(c is ReportComponentBase) || (c as ReportComponentBase).Band == null)
                 return c.Bounds;
             BandBase band = (c as ReportComponentBase).Band;
-            return new RectangleF(band.Left + c.Left, band.Top + c.Top, c.Width, c.Height);
+            return new RectangleF(band.Left + c.AbsLeft - band.AbsLeft, band.Top + c.AbsTop - band.AbsTop, c.Width, c.Height);
         }
 
         private float Snap(float value)
@@ -577,7 +577,20 @@ namespace DesignerHosting
             GraphicsState state = g.Save();
             g.ResetTransform();
             g.TranslateTransform(Offset.X + (r.X - c.AbsLeft) * zoom, Offset.Y + (r.Y - c.AbsTop) * zoom);
-            c.Draw(new FRPaintEventArgs(g, zoom, zoom, cache));
+            FRPaintEventArgs e = new FRPaintEventArgs(g, zoom, zoom, cache);
+            c.Draw(e);
+            FastReport.Table.TableBase table = c as FastReport.Table.TableBase;
+            if (table != null)
+                foreach (FastReport.Table.TableRow row in table.Rows)
+                    for (int i = 0; i < row.Count; i++)
+                        if (!table.IsInsideSpan(row[i]))
+                        {
+                            row[i].Draw(e);
+                            RectangleF b = row[i].AbsBounds;
+                            if (!row[i].HasBorder)
+                                using (Pen pen = new Pen(Color.Gainsboro))
+                                    g.DrawRectangle(pen, b.X * zoom, b.Y * zoom, b.Width * zoom, b.Height * zoom);
+                        }
             g.Restore(state);
             if (!c.HasBorder && !(c is LineObject) && !(c is ShapeObject))
                 using (Pen pen = new Pen(Color.Gainsboro, 1 / zoom))

@@ -339,6 +339,13 @@ namespace FastReport.AdvMatrix
                 base.DeserializeSubItem(reader);
         }
 
+        /// <inheritdoc/>
+        public override void Deserialize(FRReader reader)
+        {
+            base.Deserialize(reader);
+            UpdateCells(true);
+        }
+
         /// <summary>
         /// Initializes a new instance of the <see cref="AdvMatrixObject"/> class.
         /// </summary>

@@ -585,7 +585,8 @@ namespace FastReport
             List<string> result = new List<string>();
             foreach (Base obj in AllObjects)
             {
-                if (obj is TextObjectBase)
+                // an AdvMatrix evaluates its template cells itself
+                if (obj is TextObjectBase && !(obj is Table.TableCell && ((Table.TableCell)obj).Table is AdvMatrix.AdvMatrixObject))
                 {
                     TextObjectBase text = (TextObjectBase)obj;
                     if (text.AllowExpressions && !String.IsNullOrEmpty(text.Brackets))
@@ -1001,7 +1002,8 @@ namespace FastReport
                     if (!obj.Visible || obj is SubreportObject)
                         continue;
                     InvokeEvent(obj.BeforePrintEvent, new object[] { obj, EventArgs.Empty });
-                    ReportComponentBase copy = obj is AdvMatrix.AdvMatrixObject ? ((AdvMatrix.AdvMatrixObject)obj).GetResult() : (ReportComponentBase)obj.Clone();
+                    ReportComponentBase copy = obj is AdvMatrix.AdvMatrixObject ? ((AdvMatrix.AdvMatrixObject)obj).GetResult() :
+                        obj is Matrix.MatrixObject ? ((Matrix.MatrixObject)obj).GetResult() : (ReportComponentBase)obj.Clone();
                     copy.Name = obj.Name;
                     if (copy is TextObjectBase)
                         ((TextObjectBase)copy).Text = CalcText((TextObjectBase)obj);

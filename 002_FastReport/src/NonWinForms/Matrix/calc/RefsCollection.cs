@@ -170,15 +170,15 @@ namespace MatrixCells
     {
       foreach (string fun in SpecialFunctions)
       {
-        if (fun.Contains("TotalPercentColumn"))
+        if (fun.Contains("ColumnTotal"))
         {
           SetUsesSpecialFunctionOne(true);
         }
-        if (fun.Contains("TotalPercentRow"))
+        if (fun.Contains("RowTotal"))
         {
           SetUsesSpecialFunctionTwo(true);
         }
-        if (fun.Contains("OutlineExpand"))
+        if (fun.Contains("GrandTotal"))
         {
           SetUsesSpecialFunctionThree(true);
         }

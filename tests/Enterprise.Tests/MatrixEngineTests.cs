@@ -1,0 +1,106 @@
+using System.Data;
+using System.Linq;
+using AdvMatrixHeaders;
+using FastReport;
+using FastReport.AdvMatrix;
+using FastReport.Data;
+using FastReport.Matrix;
+using FastReport.Table;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    public class MatrixEngineTests
+    {
+        // Sales: A 2020 10+5, A 2021 7, B 2020 1, B 2021 2, C 2021 30
+        private static Report SalesReport(ReportComponentBase matrix)
+        {
+            Report report = new Report();
+            DataTable table = new DataTable("Sales");
+            table.Columns.Add("Region", typeof(string));
+            table.Columns.Add("Year", typeof(int));
+            table.Columns.Add("Amount", typeof(int));
+            foreach (object[] row in new[] { new object[] { "A", 2020, 10 }, new object[] { "B", 2021, 2 }, new object[] { "A", 2021, 7 },
+                new object[] { "C", 2021, 30 }, new object[] { "A", 2020, 5 }, new object[] { "B", 2020, 1 } })
+                table.Rows.Add(row);
+            TableDataSource ds = new TableDataSource { Name = "Sales", Table = table };
+            ds.InitSchema();
+            report.Dictionary.DataSources.Add(ds);
+            ReportPage page = new ReportPage { Name = "Page1" };
+            report.Pages.Add(page);
+            page.ReportTitle = new ReportTitleBand { Name = "ReportTitle1", Height = 100 };
+            page.ReportTitle.Objects.Add(matrix);
+            return report;
+        }
+
+        // an AdvMatrix as the designer lays it out: years (and a total) across, regions down, the cells' texts typed in
+        private static AdvMatrixObject Adv(string dataCell, string totalCell)
+        {
+            AdvMatrixObject m = new AdvMatrixObject { Name = "Matrix1" };
+            Report report = SalesReport(m);
+            m.DataSource = report.GetDataSource("Sales");
+            m.Data.Columns.Descriptor.Add(new HeaderDescriptor("[Sales.Year]"));
+            m.Data.Columns.Descriptor.Add(new HeaderDescriptor { DisplayText = "Total" });
+            m.Data.Rows.Descriptor.Add(new HeaderDescriptor("[Sales.Region]"));
+            m.BuildTemplate();
+            m[1, 1].Text = dataCell;
+            m[2, 1].Text = totalCell;
+            return m;
+        }
+
+        private static string[] Row(TableBase t, int r)
+        {
+            return Enumerable.Range(0, t.ColumnCount).Select(c => t[c, r].Text).ToArray();
+        }
+
+        private static TableResult Prepared(Report report)
+        {
+            Assert.True(report.Prepare());
+            return report.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single();
+        }
+
+        [Fact]
+        public void AdvMatrixPercentOfRowTotalAndRowTotalCells()
+        {
+            AdvMatrixObject m = Adv("[GetPercentOfRowTotal(Sum([Sales.Amount]))]", "[GetRowTotal(Sum([Sales.Amount]))]");
+            TableResult t = Prepared(m.Report);
+            Assert.Equal(new[] { "", "2020", "2021", "Total" }, Row(t, 0));
+            Assert.Equal(15.0 / 22, double.Parse(t[1, 1].Text), 6);
+            Assert.Equal(7.0 / 22, double.Parse(t[2, 1].Text), 6);
+            Assert.Equal("22", t[3, 1].Text);
+            Assert.Equal(new[] { "C", "", "1", "30" }, Row(t, 3));
+        }
+
+        [Fact]
+        public void AdvMatrixWithAggregateCellsAsSavedPrepares()
+        {
+            AdvMatrixObject m = Adv("[Sum([Sales.Amount])]", "[Sum([Sales.Amount])]");
+            string frx = m.Report.SaveToString();
+            Assert.DoesNotContain("AllowExpressions", frx);
+            Report loaded = new Report();
+            loaded.LoadFromString(frx);
+            ((TableDataSource)loaded.GetDataSource("Sales")).Table = ((TableDataSource)m.DataSource).Table;
+            TableResult t = Prepared(loaded);
+            Assert.Equal(new[] { "A", "15", "7", "22" }, Row(t, 1));
+            Assert.Equal(new[] { "C", "", "30", "30" }, Row(t, 3));
+        }
+
+        [Fact]
+        public void ClassicMatrixPreparesValuesWithTotals()
+        {
+            MatrixObject m = new MatrixObject { Name = "Matrix1" };
+            Report report = SalesReport(m);
+            m.DataSource = report.GetDataSource("Sales");
+            m.Data.Columns.Add(new MatrixHeaderDescriptor("[Sales.Year]"));
+            m.Data.Rows.Add(new MatrixHeaderDescriptor("[Sales.Region]") { Sort = SortOrder.Descending });
+            m.Data.Cells.Add(new MatrixCellDescriptor("[Sales.Amount]", MatrixAggregateFunction.Sum));
+            m.BuildTemplate();
+            TableResult t = Prepared(report);
+            Assert.Equal(new[] { "", "2020", "2021", "Total" }, Row(t, 0));
+            Assert.Equal(new[] { "C", "", "30", "30" }, Row(t, 1));
+            Assert.Equal(new[] { "B", "1", "2", "3" }, Row(t, 2));
+            Assert.Equal(new[] { "A", "15", "7", "22" }, Row(t, 3));
+            Assert.Equal(new[] { "Total", "16", "39", "55" }, Row(t, 4));
+        }
+    }
+}
