@@ -720,7 +720,8 @@ namespace PostScriptExport
         string str9 = str5;
         str2 = str6 + str7 + str8 + str9;
       }
-      string str12 = this.FormatNumber((double) curve) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber((double) x + (double) width / 2.0) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height / 2.0) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) width / 2.0) + StringTable.J1xn0ktl0sW(308442) + str2 + str3 + StringTable.J1xn0ktl0sW(14758);
+      // a new path: the unit circle scaled to the half width and height, the matrix restored before the path is painted
+      string str12 = this.FormatNumber((double) curve) + StringTable.J1xn0ktl0sW(308250) + "newpath matrix currentmatrix " + this.FormatNumber((double) x + (double) width / 2.0) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height / 2.0) + " translate " + this.FormatNumber((double) width / 2.0) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) height / 2.0) + " scale 0 0 1" + StringTable.J1xn0ktl0sW(308442) + "setmatrix " + str2 + str3 + StringTable.J1xn0ktl0sW(14758);
       this.output.Append(str12 + StringTable.J1xn0ktl0sW(17990));
     }
 

@@ -159,8 +159,15 @@ namespace Enterprise.Tests
         {
             using (PreviewControl preview = new PreviewControl())
             {
-                string[] items = preview.ExportMenu.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
-                Assert.Contains("Recorded (*.rec)", items);
+                ToolStripItem[] items = preview.ExportMenu.DropDownItems.Cast<ToolStripItem>().ToArray();
+                Assert.Contains("Recorded (*.rec)", items.Select(i => i.Text));
+                // each item makes an export that writes a file of its type, none the base of another
+                Type[] types = items.Select(i => (Type)i.Tag).ToArray();
+                foreach (Type type in types)
+                {
+                    Assert.NotEqual("", ((FastReport.Export.ExportBase)Activator.CreateInstance(type)).FileFilter);
+                    Assert.DoesNotContain(types, t => t.IsSubclassOf(type));
+                }
             }
         }
     }

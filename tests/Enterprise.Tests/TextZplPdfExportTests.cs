@@ -14,6 +14,7 @@ using FastReport.Export.Pdf;
 using FastReport.Export.Text;
 using FastReport.Export.Zpl;
 using FastReport.Forms;
+using FastReport.Preview;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -75,17 +76,29 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void TextExportForm_ShowsTheLivePreview()
+        public void TextExportForm_FromThePreviewShowsTheLivePreview()
         {
             string preview = Run(report =>
             {
-                TextExport export = new TextExport();
-                export.SetReport(report);
-                using (TextExportForm form = new TextExportForm())
+                string shown = null;
+                Timer timer = new Timer() { Interval = 50 };
+                timer.Tick += (s, e) =>
                 {
-                    form.Init(export);
-                    return Field<TextBox>(form, "pb").Text + "|" + Field<ToolStripStatusLabel>(form, "lblWidth").Text;
+                    TextExportForm form = Application.OpenForms.OfType<TextExportForm>().FirstOrDefault();
+                    if (form == null)
+                        return;
+                    timer.Dispose();
+                    shown = Field<TextBox>(form, "pb").Text + "|" + Field<ToolStripStatusLabel>(form, "lblWidth").Text;
+                    form.Close();
+                };
+                timer.Start();
+                using (PreviewControl control = new PreviewControl())
+                {
+                    control.AddPreviewTab(report, "Sales");
+                    // the form saves by itself: closed, the preview writes nothing
+                    Assert.Null(control.Export(new TextExport()));
                 }
+                return shown;
             });
             Assert.Contains("Region West", preview);
             // the optimal scale fits the longest text (18 characters and its frame in 300 px) into 190 mm of page width
@@ -122,7 +135,7 @@ namespace Enterprise.Tests
         }
 
         // the inflated content streams of the file
-        private static string Contents(string pdf)
+        internal static string Contents(string pdf)
         {
             StringBuilder result = new StringBuilder();
             foreach (Match m in Regex.Matches(pdf, @"<<  /Filter /FlateDecode /Length (\d+) >>\nstream\n"))

@@ -76,7 +76,8 @@ namespace Enterprise.Tests
             Assert.StartsWith("%!PS-Adobe-3.0", ps);
             Assert.Equal(Prepared().PreparedPages.Count, Count(ps, "showpage"));
             Assert.Contains("(Vector title ) show", ps);
-            Assert.Contains("(Cell A1 ) show", ps);
+            // a table cell once: the table writes its cells
+            Assert.Equal(1, Count(ps, "(Cell A1 ) show"));
             Assert.Contains(" 0 360 arc", ps);
             Assert.Contains("colorimage", ps);
 

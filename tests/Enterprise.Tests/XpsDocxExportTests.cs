@@ -106,6 +106,7 @@ namespace Enterprise.Tests
                 Assert.Contains("Cell B2", texts);
                 Assert.NotEmpty(body.Descendants(w + "drawing"));
                 Assert.Contains(body.Descendants(w + "tc"), c => c.Descendants(w + "t").Any(t => t.Value.Contains("Cell A1")));
+                Assert.Equal(w + "sectPr", body.Elements().Last().Name);
 
                 // the frames layout: the texts (and the rich text's) in runs of text boxes, no table for the pages
                 XElement layers = DocxParts(new Word2007Export() { MatrixBased = false }, report)[1].Root.Element(w + "body");

@@ -13,11 +13,19 @@ namespace ExportComponents
         public int x { get; internal set; }
 
         /// <summary>
-        /// Gets whether the component is a rich text (its <see cref="Text"/> is RTF).
+        /// Gets whether the component is a rich text (its RTF is <see cref="RichText"/>, its <see cref="Text"/> the plain text).
         /// </summary>
         public bool IsRichText
         {
             get { return source is RichObject; }
+        }
+
+        /// <summary>
+        /// Gets the RTF of a rich text.
+        /// </summary>
+        public string RichText
+        {
+            get { return source is RichObject ? ((RichObject)source).Text : null; }
         }
 
         /// <summary>

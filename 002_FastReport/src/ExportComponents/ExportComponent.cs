@@ -155,7 +155,7 @@ namespace ExportComponents
             Hyperlink = obj.Hyperlink;
             Bookmark = obj.Bookmark;
             Style = new FontSource(obj);
-            TextObject text = obj as TextObject;
+            TextObject text = obj is RichObject ? ((RichObject)obj).ToTextObject() : obj as TextObject;
             if (text != null)
             {
                 Text = text.Text;
@@ -168,8 +168,6 @@ namespace ExportComponents
                 else if (Text.Length > 5 && DateTime.TryParse(Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
                     Value = date;
             }
-            else if (obj is RichObject && ((RichObject)obj).ConvertRichText)
-                Text = ((RichObject)obj).Text;
             else if (!(obj is TextObjectBase) && obj.Width >= 1 && obj.Height >= 1)
             {
                 using (Bitmap bmp = new Bitmap((int)Math.Ceiling(obj.Width), (int)Math.Ceiling(obj.Height)))

@@ -20,7 +20,7 @@ namespace FastReport.Export.Dxf
         /// <inheritdoc/>
         public override bool ShowDialog()
         {
-            using (BaseExportForm form = new BaseExportForm())
+            using (BaseExportForm form = new BaseExportForm() { Text = Res.Get("Export,Dxf") })
                 return form.ShowDialog(this);
         }
 
@@ -70,6 +70,8 @@ namespace FastReport.Export.Dxf
                 ReportComponentBase c = obj as ReportComponentBase;
                 if (c is CellularTextObject)
                     c = ((CellularTextObject)c).GetTable();
+                if (c is RichObject)
+                    c = ((RichObject)c).ToTextObject();
                 if (c == null || c is TableCell)
                     continue;
                 if (c is TableBase)

@@ -17,7 +17,7 @@ namespace FastReport.Export.Odf
     /// META-INF/manifest.xml, content.xml, styles.xml, meta.xml and the pictures) holding a spreadsheet
     /// of the report's cells or a text document of its texts.
     /// </summary>
-    public class ODFExport : ExportBase
+    public abstract class ODFExport : ExportBase
     {
         /// <summary>
         /// The specifications the document follows.

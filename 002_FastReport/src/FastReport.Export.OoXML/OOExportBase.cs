@@ -6,7 +6,7 @@ namespace FastReport.Export.OoXML
     /// <summary>
     /// The base of exports that write an Open Packaging (zip) document.
     /// </summary>
-    public class OOExportBase : ExportBase
+    public abstract class OOExportBase : ExportBase
     {
         private ZipArchive zip;
 

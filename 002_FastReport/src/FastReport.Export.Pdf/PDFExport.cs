@@ -916,6 +916,8 @@ namespace FastReport.Export.Pdf
 
         private void AddObject(ReportComponentBase c)
         {
+            if (c is RichObject)
+                c = ((RichObject)c).ToTextObject();
             RectangleF r = c.AbsBounds;
             if (c is LineObject)
             {

@@ -132,7 +132,7 @@ namespace FastReport.Export.Text
                     continue;
                 if (DataOnly && !(c.Parent is DataBand))
                     continue;
-                yield return c;
+                yield return c is RichObject ? ((RichObject)c).ToTextObject() : c;
             }
         }
 

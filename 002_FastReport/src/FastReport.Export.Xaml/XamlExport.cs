@@ -28,7 +28,7 @@ namespace FastReport.Export.Xaml
         /// <inheritdoc/>
         public override bool ShowDialog()
         {
-            using (BaseExportForm form = new BaseExportForm())
+            using (BaseExportForm form = new BaseExportForm() { Text = Res.Get("Export,Xaml") })
                 return form.ShowDialog(this);
         }
 
@@ -72,6 +72,8 @@ namespace FastReport.Export.Xaml
         {
             if (obj is CellularTextObject)
                 obj = ((CellularTextObject)obj).GetTable();
+            if (obj is RichObject)
+                obj = ((RichObject)obj).ToTextObject();
             if (obj is TableCell)
                 return;
             if (obj is TableBase)

@@ -113,6 +113,8 @@ namespace FastReport.Export.Zpl
                 ReportComponentBase c = obj as ReportComponentBase;
                 if (c == null || c is BandBase || !c.Visible || !c.Exportable)
                     continue;
+                if (c is RichObject)
+                    c = ((RichObject)c).ToTextObject();
                 int x = Dots(c.AbsLeft + left);
                 int y = Dots(c.AbsTop + top);
                 int w = Dots(c.Width);

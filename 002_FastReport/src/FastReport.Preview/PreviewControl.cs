@@ -21,7 +21,7 @@ namespace FastReport.Preview
     {
         private DotNetBarTabControl tabControl = new DotNetBarTabControl();
         private ToolStrip toolbar = new ToolStrip();
-        private ToolStripTextBox tbFind = new ToolStripTextBox();
+        private ToolStripTextBox tbFind = new ToolStripTextBox() { AutoSize = false, Width = 120 };
         private ToolStripLabel lblStatus = new ToolStripLabel();
 
         /// <summary>
@@ -162,6 +162,7 @@ namespace FastReport.Preview
         /// </summary>
         public string Export(ExportBase export)
         {
+            export.SetReport(Report);
             export.CurPage = CurrentTab.GetCurrentPage();
             if (!export.ShowDialog())
                 return null;
@@ -270,6 +271,7 @@ namespace FastReport.Preview
             FillExportMenu();
             tabControl.Dock = DockStyle.Fill;
             toolbar.Dock = DockStyle.Top;
+            toolbar.LayoutStyle = ToolStripLayoutStyle.Flow;
             Controls.Add(tabControl);
             Controls.Add(toolbar);
         }

@@ -749,7 +749,7 @@ namespace WordDocxExport
         {
             using (FastReport.RichTextParser.RTF_DocumentParser parser = new FastReport.RichTextParser.RTF_DocumentParser())
             {
-                parser.Load(obj.Text);
+                parser.Load(obj.RichText);
                 using (FastReport.Export.OoXML.RTF_ToDocX rtf = new FastReport.Export.OoXML.RTF_ToDocX(parser.Document))
                 {
                     Rectangle rect = new Rectangle((int)(20 * obj.Left), 0, (int)(20 * obj.Left), 0);
@@ -932,6 +932,20 @@ namespace WordDocxExport
                     }
                     else
                     {
+                        // the body's last paragraph stands before its final section properties
+                        if (!paragraphBased)
+                        {
+                            ExportUtils.Write(stream, StringTable.J1xn0ktl0sW(328888));
+                            ExportUtils.Write(stream, StringTable.J1xn0ktl0sW(360570));
+                            ExportUtils.Write(stream, StringTable.J1xn0ktl0sW(369030));
+                            ExportUtils.Write(stream, StringTable.J1xn0ktl0sW(369048));
+                            ExportUtils.Write(stream, StringTable.J1xn0ktl0sW(369108));
+                            ExportUtils.Write(stream, StringTable.J1xn0ktl0sW(369150));
+                            ExportUtils.Write(stream, StringTable.J1xn0ktl0sW(328780));
+                            ExportUtils.Write(stream, StringTable.J1xn0ktl0sW(369196));
+                            ExportUtils.Write(stream, StringTable.J1xn0ktl0sW(328872));
+                            ExportUtils.Write(stream, StringTable.J1xn0ktl0sW(329368));
+                        }
                         ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(367780));
                         ExportUtils.WriteLine(stream, BuildSectionProperties(pageSetup));
                         ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(367804));
@@ -953,19 +967,6 @@ namespace WordDocxExport
                 ExportUtils.WriteLine(memoryStream, string.Format(StringTable.J1xn0ktl0sW(360482), hyperlinkRelIndex, pageNumber));
                 ExportUtils.WriteLine(memoryStream, string.Format(StringTable.J1xn0ktl0sW(362420), hyperlinkRelIndex));
                 WritePageSection(page, pageNumber == pages.Count || (pageNumber + 1 == pages.Count && pages[pageNumber].GetComponentCount() == 0), memoryStream, wordExport.ParagraphBased, false, wordExport.DisableSectionBreak);
-            }
-            if (!wordExport.ParagraphBased)
-            {
-                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(328888));
-                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(360570));
-                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(369030));
-                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(369048));
-                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(369108));
-                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(369150));
-                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(328780));
-                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(369196));
-                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(328872));
-                ExportUtils.Write(memoryStream, StringTable.J1xn0ktl0sW(329368));
             }
             ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(369224));
             ExportUtils.WriteLine(memoryStream, StringTable.J1xn0ktl0sW(369246));

@@ -266,8 +266,8 @@ namespace WatermarkDialogs
       });
       lblTransparency.Text = res.Get("Transparency");
       gbWMOptions.Text = res.Get("Position");
-      chkWMTextOnTop.Text = res.Get("OnTop");
-      chkWMImageOnTop.Text = res.Get("OnTop");
+      chkWMTextOnTop.Text = res.Get("TextOnTop");
+      chkWMImageOnTop.Text = res.Get("ImageOnTop");
       chkApplyToAll.Text = res.Get("ApplyToAll");
     }
     #endregion

@@ -117,6 +117,8 @@ namespace FastReport.Export.LaTeX
           ExportTable(b as TableBase);
         else if (b is TextObject)
           ExportString(b as TextObject);
+        else if (b is RichObject)
+          ExportString((b as RichObject).ToTextObject());
       }
     }
 

@@ -353,6 +353,8 @@ namespace FastReport.Export.Hpgl
 				{
 					r = (r as CellularTextObject).GetTable();
 				}
+				if (r is RichObject)
+					r = (r as RichObject).ToTextObject();
 				if (r is TableCell)
 					return;
 				if (r is TableBase)

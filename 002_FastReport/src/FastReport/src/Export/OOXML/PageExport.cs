@@ -550,7 +550,7 @@ namespace XpsExport2
                     height = height / 2f;
                     ExportUtils.Write(stream, "M" + ((widthWithouCoord)).ToString(nfi) + "," + (top).ToString(nfi) +
                         " A" + width.ToString(nfi) + "," + height.ToString(nfi) +
-                        " 0 1 1 " + (widthWithouCoord + 0.1).ToString(nfi) + "," + (top).ToString(nfi) + " ");
+                        " 0 1 0 " + (widthWithouCoord + 0.1).ToString(nfi) + "," + (top).ToString(nfi) + " ");
                     break;
 
                 case ShapeKind.Rectangle:
