@@ -53,7 +53,7 @@ namespace CloudAuth
         };
         authForm.FormClosing += (s, e) =>
         {
-          if (e.CloseReason == CloseReason.UserClosing)
+          if (e.CloseReason == CloseReason.UserClosing && authForm.DialogResult != DialogResult.OK)
             authCancelled = true;
         };
         authForm.btnCancel.Click += (s, e) => authCancelled = true;

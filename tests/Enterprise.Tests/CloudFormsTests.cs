@@ -70,7 +70,7 @@ namespace Enterprise.Tests
                 .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(box)).FirstOrDefault(t => t != null && t != box.Text);
         }
 
-        private static void AnswerMessage(string button, Action<string> message = null)
+        internal static void AnswerMessage(string button, Action<string> message = null)
         {
             WhenFormOpens("MessageBoxForm", box =>
             {
@@ -250,6 +250,20 @@ namespace Enterprise.Tests
                 Assert.False(AuthService.Instance.User.IsAuthenticated);
                 Assert.True(signIn.Visible);
             }
+        }
+
+        [Fact]
+        public void RefusedKeyIsFollowedByTheSignInFormWhoseRightKeyOpensTheBrowser()
+        {
+            AuthService.Instance.User.ApiKey = "wrong-key";
+            string message = null;
+            bool browserOpened = false;
+            AnswerMessage("OK", m => message = m);
+            WhenFormOpens("AuthForm", f => { Find<TextBox>(f, "apiTextBox").Text = "test-key"; ((AuthForm)f).btnOk.PerformClick(); });
+            WhenFormOpens("ReportBrowserForm", f => { browserOpened = true; f.Close(); });
+            ReportAccess.LoadTemplate();
+            Assert.Equal(Res.Get("CloudBrowser,Unauthorized"), message);
+            Assert.True(browserOpened);
         }
 
         [Fact]

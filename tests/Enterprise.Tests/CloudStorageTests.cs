@@ -141,6 +141,20 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void FastCloud_RefusedLoginGivesMessage()
+        {
+            string message = null;
+            CloudFormsTests.AnswerMessage("OK", m => message = m);
+            SendFromPreview("FastCloud", f =>
+            {
+                Fill(f, "tbName", "user@example.com");
+                Fill(f, "tbPassword", "wrong-key");
+            });
+            Assert.Contains("(400) Bad Request", message);
+            Assert.Null(server.GetStoredFile("FastCloud", "Report.fpx"));
+        }
+
+        [Fact]
         public void DropboxGoogleDriveAndFastCloud_UploadFromThePreview()
         {
             // the Dropbox token made in its app console: the stand-in takes its API key for one

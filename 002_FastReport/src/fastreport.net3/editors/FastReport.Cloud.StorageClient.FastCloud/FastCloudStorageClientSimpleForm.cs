@@ -171,11 +171,11 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             this.Cursor = Cursors.WaitCursor;
             // Make proxy settings from settings manager
             client.ProxySettings = GetProxySetting();
-            // Make the request to get the access token
-            client.GetAccessToken(tbName.Text, tbPassword.Text);
             // Save the report to FastCloud
             try
             {
+                // Make the request to get the access token
+                client.GetAccessToken(tbName.Text, tbPassword.Text);
                 client.SaveReport(report, null);
             }
             catch (CloudStorageException ex)

@@ -427,6 +427,7 @@ namespace FastReport.Auth
             MyRes res = new MyRes("FormAuth");
 
             Text = res.Get("");
+            pageControlPage1.Text = res.Get("");
             titleLabel.Text = res.Get("Title");
             pitchLabel.Text = res.Get("SignIn");
             purchaseLabel.Text = res.Get("Purchase");
