@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using DevExpress.Utils.Design;
@@ -19,7 +20,9 @@ namespace DesignTimeHost {
 			}
 			Application.EnableVisualStyles();
 			WindowsFormsSynchronizationContext.AutoInstall = false;
-			using(var surface = CreateSurface(args[0], new DesignerUIService())) {
+			var uiService = new DesignerUIService();
+			Application.ThreadException += (s, e) => uiService.ShowError(e.Exception);
+			using(var surface = CreateSurface(args[0], uiService)) {
 				if(Array.IndexOf(args, "--components") > 0)
 					Application.Run(ComponentsWindow.Create(surface));
 				else if(Array.IndexOf(args, "--legacy") > 0) {
@@ -35,9 +38,17 @@ namespace DesignTimeHost {
 			var services = new ServiceContainer();
 			services.AddService(typeof(EnvDTE.Project), new FolderProject(projectFolder));
 			services.AddService(typeof(IUIService), uiService);
+			services.AddService(typeof(System.ComponentModel.Design.Serialization.INameCreationService), new NameCreationService());
 			services.AddService(typeof(IReferenceService), new ResXReferenceService(projectFolder));
 			services.AddService(typeof(Microsoft.VisualStudio.Shell.Interop.SVSMDCodeDomProvider), new CodeDomProviderService());
 			var surface = new DesignSurface(services);
+			// as Visual Studio's designer host, unloading passes over a component that a designer has already removed (a behavior's events)
+			surface.Unloading += (s, e) => {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				foreach(IComponent component in host.Container.Components.Cast<IComponent>().Where(x => x != host.RootComponent).ToArray())
+					if(component.Site != null)
+						host.Container.Remove(component);
+			};
 			surface.BeginLoad(typeof(Form));
 			return surface;
 		}
