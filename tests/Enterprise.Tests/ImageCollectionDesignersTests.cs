@@ -8,8 +8,10 @@ using System.ComponentModel.Design.Serialization;
 using System.IO;
 using System.Linq;
 using System.Drawing;
+using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using DesignTimeHost;
 using DevExpress.Utils;
 using DevExpress.Utils.Behavior.Design;
@@ -46,6 +48,13 @@ namespace Enterprise.Tests {
 		}
 		static void ClickOk(Form form) {
 			Find<Button>(form).First(x => x.Text == "OK").PerformClick();
+		}
+		// the Add button of the Behaviors editor drops down the behavior types
+		static void AddBehavior(Form form, string displayName) {
+			Find<Button>(form).First(x => x.Text == "Add").PerformClick();
+			var menu = (ContextMenuStrip)typeof(DXCollectionEditorContent).GetField("addMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Find<DXCollectionEditorContent>(form).Single());
+			menu.Items.Cast<ToolStripItem>().First(x => x.Text == displayName).PerformClick();
+			menu.Close();
 		}
 		static void WhenFormOpens(string typeName, Action<Form> act) {
 			var timer = new Timer { Interval = 200 };
@@ -178,7 +187,7 @@ namespace Enterprise.Tests {
 				var designer = (BehaviorManagerDesigner)host.GetDesigner(manager);
 				var actions = (BehaviorManagerActionList)designer.ActionLists[0];
 				ui.Drive = form => {
-					Find<Button>(form).First(x => x.Text == "Add").PerformClick();
+					AddBehavior(form, "DragDrop Behavior");
 					var wrapper = (BehaviorWrapper)Find<ListView>(form).Single().Items[0].Tag;
 					Assert.Same(listBox1, wrapper.Target);
 					var target = TypeDescriptor.GetProperties(wrapper)["Target"];
@@ -200,6 +209,43 @@ namespace Enterprise.Tests {
 				actions.EditBehaviors();
 				Assert.Empty(manager.GetAllBehaviors());
 				Assert.Empty(host.Container.Components.OfType<DragDropEvents>());
+			}
+		}
+
+		[Fact]
+		public void BannerImagesEditorOkGivesTheBehaviorTheTwoImages() {
+			var ui = new DrivingUIService();
+			using(var surface = Program.CreateSurface(NewProjectFolder(), ui)) {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				host.CreateComponent(typeof(ListBox), "listBox1");
+				var manager = (BehaviorManager)host.CreateComponent(typeof(BehaviorManager), "behaviorManager1");
+				var designer = (BehaviorManagerDesigner)host.GetDesigner(manager);
+				var red = new Bitmap(4, 4);
+				var blue = new Bitmap(8, 8);
+				ui.Drive = form => {
+					AddBehavior(form, "Banner Behavior");
+					var grid = Find<PropertyGrid>(form).Single();
+					GridItem root = grid.SelectedGridItem;
+					while(root.Parent != null)
+						root = root.Parent;
+					GridItem images = root.GridItems.Cast<GridItem>().SelectMany(x => x.GridItems.Cast<GridItem>()).Single(x => x.Label == "Images");
+					ui.Drive = imagesForm => {
+						var list = Find<ListView>(imagesForm).Single();
+						foreach(var image in new[] { red, blue }) {
+							Find<Button>(imagesForm).First(x => x.Text == "Add").PerformClick();
+							((ImageWrapper)list.Items[list.Items.Count - 1].Tag).Image = image;
+						}
+						ClickOk(imagesForm);
+						return imagesForm.DialogResult;
+					};
+					// what the "..." button of the property grid does
+					images.GetType().GetMethod("EditValue", new[] { typeof(IWindowsFormsEditorService) }).Invoke(images, new object[] { new EditorContextHelper(designer, null) });
+					Assert.Equal("Images [2]", images.PropertyDescriptor.Converter.ConvertToString(images.Value));
+					ClickOk(form);
+					return form.DialogResult;
+				};
+				((BehaviorManagerActionList)designer.ActionLists[0]).EditBehaviors();
+				Assert.Equal(new Image[] { red, blue }, ((BannerBehavior)manager.GetBehaviors(host.RootComponent).Single()).Properties.Images);
 			}
 		}
 	
@@ -293,8 +339,20 @@ namespace Enterprise.Tests {
 		}
 	
 		[Fact]
+		public void GeneratedCodeNamesTheEventsComponentOfAnAddedBehavior() {
+			var ui = new DrivingUIService { Drive = form => { AddBehavior(form, "DragDrop Behavior"); ClickOk(form); return form.DialogResult; } };
+			using(var surface = Program.CreateSurface(NewProjectFolder(), ui)) {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				host.CreateComponent(typeof(ListBox), "listBox1");
+				var manager = (BehaviorManager)host.CreateComponent(typeof(BehaviorManager), "behaviorManager1");
+				((BehaviorManagerActionList)((BehaviorManagerDesigner)host.GetDesigner(manager)).ActionLists[0]).EditBehaviors();
+				Assert.Contains("this.dragDropEvents1 = new DevExpress.Utils.DragDrop.DragDropEvents(", GeneratedCode.InitializeComponent(surface));
+			}
+		}
+	
+		[Fact]
 		public void RemovingABehaviorTargetDropsItsBehaviorsAndEvents() {
-			var ui = new DrivingUIService { Drive = form => { Find<Button>(form).First(x => x.Text == "Add").PerformClick(); ClickOk(form); return form.DialogResult; } };
+			var ui = new DrivingUIService { Drive = form => { AddBehavior(form, "DragDrop Behavior"); ClickOk(form); return form.DialogResult; } };
 			using(var surface = Program.CreateSurface(NewProjectFolder(), ui)) {
 				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 				var listBox = (ListBox)host.CreateComponent(typeof(ListBox), "listBox1");

@@ -22,8 +22,9 @@ namespace DevExpress.Utils.Design {
 					form.EditValue = SetEditValueToCollectionForm(value);
 					if(editorService.ShowDialog(form) != DialogResult.OK)
 						return value;
-					if(context != null && !context.OnComponentChanging())
-						return value;
+					// announced, not asked: Mono's property grid answers false for every property
+					if(context != null)
+						context.OnComponentChanging();
 					object result = SetEditValueFromCollectionForm(SetItems(form.EditValue, form.Items));
 					if(context != null)
 						context.OnComponentChanged();

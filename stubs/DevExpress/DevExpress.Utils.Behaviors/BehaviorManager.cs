@@ -10,7 +10,8 @@ namespace DevExpress.Utils.Behaviors {
 	[Designer("DevExpress.Utils.Behavior.Design.BehaviorManagerDesigner, CYLEREL")]
 	public class BehaviorManager : Component {
 		static readonly Dictionary<Type, Type[]> behaviorSources = new Dictionary<Type, Type[]> {
-			{ typeof(DragDropBehavior), new[] { typeof(ListBox), typeof(ListView), typeof(TreeView) } }
+			{ typeof(DragDropBehavior), new[] { typeof(ListBox), typeof(ListView), typeof(TreeView) } },
+			{ typeof(BannerBehavior), new[] { typeof(Control) } }
 		};
 		readonly Dictionary<IComponent, Behavior[]> behaviors = new Dictionary<IComponent, Behavior[]>();
 		public BehaviorManager() { }
