@@ -168,11 +168,10 @@ namespace Stubs.CloudServer
                 string refresh = NewId();
                 tokens.Add(access);
                 tokens.Add(refresh);
-                // AuthService reads the id token's expiry from "iat" and the time it was issued from "exp"
                 Json(response, new JObject
                 {
                     ["access_token"] = access,
-                    ["id_token"] = Token(new JObject { ["iat"] = now + 3600, ["exp"] = now, ["scope"] = new JArray("offline_access", "openid", "email", "profile") }),
+                    ["id_token"] = Token(new JObject { ["iat"] = now, ["exp"] = now + 3600, ["scope"] = new JArray("offline_access", "openid", "email", "profile") }),
                     ["token_type"] = "Bearer",
                     ["expires_in"] = 3600,
                     ["refresh_token"] = refresh

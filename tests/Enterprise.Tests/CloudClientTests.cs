@@ -92,6 +92,7 @@ namespace Enterprise.Tests
             Assert.True(auth.User.IsAuthenticated);
             Assert.Equal("Cloud User", auth.User.DisplayName);
             Assert.Equal("user@example.com", auth.User.DisplayEmail);
+            Assert.True(auth.User.ExpiresIn > DateTime.Now.AddMinutes(50));
             Assert.True(auth.CanRefresh);
             Assert.True(auth.Refresh());
             Assert.Equal("ws-main", new CloudAccountClient(auth).GetAccountInfo().DefaultSubscription);

@@ -1213,9 +1213,9 @@ namespace FastReport.Auth
 
                     double exp = Convert.ToDouble(jClaims["exp"]);
                     double iat = Convert.ToDouble(jClaims["iat"]);
-                    double interval = iat - exp;
-                    User.ExpiresIn = new DateTime(1970, 1, 1, 0, 0, 0, 0).AddSeconds(iat).ToLocalTime();
-                    User.SetTokenExpiry(new DateTime(1970, 1, 1, 0, 0, 0, 0).AddSeconds(exp + interval * 0.95).ToLocalTime());
+                    double interval = exp - iat;
+                    User.ExpiresIn = new DateTime(1970, 1, 1, 0, 0, 0, 0).AddSeconds(exp).ToLocalTime();
+                    User.SetTokenExpiry(new DateTime(1970, 1, 1, 0, 0, 0, 0).AddSeconds(iat + interval * 0.95).ToLocalTime());
 
                     JsonBase jArray = jClaims["scope"] as JsonBase;
                     if (jArray != null && jArray.IsArray)
