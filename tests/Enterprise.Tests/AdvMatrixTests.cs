@@ -75,6 +75,18 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void DataCellWithADataColumnPrepares()
+        {
+            AdvMatrixObject m = Build();
+            m[1, 1].Text = "[Sales.Amount]";
+            Assert.True(m.Report.Prepare());
+            TableResult t = m.Report.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single();
+            // the data row of each row header (DataRowPriority = Rows) gives the column's value
+            Assert.Equal(new[] { "A", "5", "5", "22" }, Row(t, 1));
+            Assert.Equal(new[] { "C", "30", "30", "30" }, Row(t, 3));
+        }
+
+        [Fact]
         public void CountAggregateCountsRows()
         {
             AdvMatrixObject m = Build();

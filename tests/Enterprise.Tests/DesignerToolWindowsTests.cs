@@ -84,7 +84,7 @@ namespace Enterprise.Tests
                 .Invoke(tree, new object[] { new NodeLabelEditEventArgs(node, label) });
         }
 
-        private static TreeNode FindNode(TreeNodeCollection nodes, object tag)
+        internal static TreeNode FindNode(TreeNodeCollection nodes, object tag)
         {
             foreach (TreeNode node in nodes)
             {

@@ -37,7 +37,7 @@ namespace Enterprise.Tests
             }
         }
 
-        private static string Export(FastReport.Export.ExportBase export, Report report, Encoding encoding)
+        internal static string Export(FastReport.Export.ExportBase export, Report report, Encoding encoding)
         {
             using (MemoryStream stream = new MemoryStream())
             {
@@ -122,7 +122,7 @@ namespace Enterprise.Tests
         }
 
         // the inflated content streams of the file
-        private static string Contents(string pdf)
+        internal static string Contents(string pdf)
         {
             StringBuilder result = new StringBuilder();
             foreach (Match m in Regex.Matches(pdf, @"<<  /Filter /FlateDecode /Length (\d+) >>\nstream\n"))

@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using FastReport;
 using FastReport.Design;
+using FastReport.Design.ToolWindows;
 using FastReport.DevComponents.DotNetBar;
 using FastReport.Utils;
 
@@ -248,10 +249,16 @@ namespace DesignerHosting
         {
             ObjectInfo info = Designer.InsertionObject;
             Designer.InsertionObject = null;
+            InsertObject(info.Object, p, null);
+        }
+
+        // puts a new object of the type on the band at the point; a text object shows the text, or its name
+        private void InsertObject(Type type, PointF p, string text)
+        {
             BandBase band = FindBandAt(p.Y);
             if (band == null)
                 return;
-            ReportComponentBase obj = Activator.CreateInstance(info.Object) as ReportComponentBase;
+            ReportComponentBase obj = Activator.CreateInstance(type) as ReportComponentBase;
             obj.Left = Snap(Math.Max(0, p.X));
             obj.Top = Snap(Math.Max(0, p.Y - band.Top));
             obj.Width = Units.Centimeters * 2.5f;
@@ -259,7 +266,7 @@ namespace DesignerHosting
             obj.Parent = band;
             obj.CreateUniqueName();
             if (obj is TextObject)
-                (obj as TextObject).Text = obj.Name;
+                (obj as TextObject).Text = text ?? obj.Name;
             band.FixHeight();
             Designer.SelectedObjects.Clear();
             Designer.SelectedObjects.Add(obj);
@@ -456,6 +463,25 @@ namespace DesignerHosting
         }
 
         /// <inheritdoc/>
+        protected override void OnDragOver(DragEventArgs drgevent)
+        {
+            base.OnDragOver(drgevent);
+            PointF p = ToPage(PointToClient(new Point(drgevent.X, drgevent.Y)));
+            drgevent.Effect = !IsLocked() && DictionaryWindow.DragDataHelper.GetDragItems(drgevent) != null && FindBandAt(p.Y) != null ?
+                DragDropEffects.Move : DragDropEffects.None;
+        }
+
+        /// <inheritdoc/>
+        protected override void OnDragDrop(DragEventArgs drgevent)
+        {
+            base.OnDragDrop(drgevent);
+            DictionaryWindow.DraggedItem item = DictionaryWindow.DragDataHelper.GetLastDragItem(drgevent);
+            if (IsLocked() || item == null)
+                return;
+            InsertObject(typeof(TextObject), ToPage(PointToClient(new Point(drgevent.X, drgevent.Y))), "[" + item.text + "]");
+        }
+
+        /// <inheritdoc/>
         protected override bool IsInputKey(Keys keyData)
         {
             return (keyData & Keys.KeyCode) >= Keys.Left && (keyData & Keys.KeyCode) <= Keys.Down || base.IsInputKey(keyData);
@@ -627,6 +653,7 @@ namespace DesignerHosting
             BackColor = SystemColors.AppWorkspace;
             SetStyle(ControlStyles.Selectable, true);
             TabStop = true;
+            AllowDrop = true;
         }
     }
 }

@@ -848,9 +848,23 @@ namespace FastReport.Export.Pdf
 
         private void AddText(TextObject text, RectangleF r)
         {
+            string turn = "";
+            if (text.Angle != 0)
+            {
+                // turned clockwise about the box's centre, as the page view draws it
+                float cx = (originX + r.Left + r.Width / 2) * 0.75f;
+                float cy = pageHeight - (originY + r.Top + r.Height / 2) * 0.75f;
+                double angle = -text.Angle * Math.PI / 180;
+                float cos = (float)Math.Cos(angle);
+                float sin = (float)Math.Sin(angle);
+                turn = ExportUtils.FloatToString(cos, 4) + " " + ExportUtils.FloatToString(sin, 4) + " " + ExportUtils.FloatToString(-sin, 4) + " " +
+                    ExportUtils.FloatToString(cos, 4) + " " + F(cx - cx * cos + cy * sin) + " " + F(cy - cx * sin - cy * cos) + " cm ";
+                if (Math.Abs(sin) > Math.Abs(cos))
+                    r = new RectangleF(r.Left + (r.Width - r.Height) / 2, r.Top + (r.Height - r.Width) / 2, r.Height, r.Width);
+            }
             RectangleF inner = new RectangleF(r.Left + text.Padding.Left, r.Top + text.Padding.Top, r.Width - text.Padding.Horizontal, r.Height - text.Padding.Vertical);
             Color color = ExportUtils.GetFillColor(text.TextFill);
-            content.Append("q ");
+            content.Append("q ").Append(turn);
             if (text.Clip)
                 content.Append(Rect(r)).Append("W n ");
             if (TextInCurves)

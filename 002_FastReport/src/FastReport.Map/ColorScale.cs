@@ -1,5 +1,7 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
+using FastReport.Utils;
 
 namespace FastReport.Map
 {
@@ -80,5 +82,34 @@ namespace FastReport.Map
         /// Gets or sets the text shown when there is no data.
         /// </summary>
         public string NoDataText { get; set; } = "No data";
+
+        /// <summary>
+        /// Draws the scale where <see cref="Dock"/> puts it in the map's rectangle: its title and, as the map's layers
+        /// have no values to show, <see cref="NoDataText"/>; nothing when it is hidden or hidden for want of data.
+        /// </summary>
+        internal void Draw(FRPaintEventArgs e, RectangleF rect)
+        {
+            if (!Visible || HideIfNoData)
+                return;
+            using (Font titleFont = new Font(TitleFont.FontFamily, TitleFont.Size * e.ScaleY, TitleFont.Style))
+            using (Font font = new Font(Font.FontFamily, Font.Size * e.ScaleY, Font.Style))
+            {
+                SizeF title = String.IsNullOrEmpty(TitleText) ? SizeF.Empty : e.Graphics.MeasureString(TitleText, titleFont);
+                SizeF text = e.Graphics.MeasureString(NoDataText, font);
+                float margin = 4 * e.ScaleX;
+                float width = Math.Max(title.Width, text.Width) + margin * 2;
+                float height = title.Height + text.Height + margin * 2;
+                string dock = Dock.ToString();
+                float x = dock.EndsWith("Left") ? rect.Left + margin : dock.EndsWith("Right") ? rect.Right - margin - width : rect.Left + (rect.Width - width) / 2;
+                float y = dock.StartsWith("Top") ? rect.Top + margin : dock.StartsWith("Bottom") ? rect.Bottom - margin - height : rect.Top + (rect.Height - height) / 2;
+                RectangleF box = new RectangleF(x, y, width, height);
+                using (Brush brush = Fill.CreateBrush(box))
+                    e.Graphics.FillRectangle(brush, box);
+                ObjectPainter.DrawBorder(Border, box, e);
+                if (!String.IsNullOrEmpty(TitleText))
+                    e.Graphics.DrawString(TitleText, titleFont, e.Cache.GetBrush(TitleColor), x + margin, y + margin);
+                e.Graphics.DrawString(NoDataText, font, e.Cache.GetBrush(TextColor), x + margin, y + margin + title.Height);
+            }
+        }
     }
 }

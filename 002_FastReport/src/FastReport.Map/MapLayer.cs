@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using FastReport.Data;
 
@@ -160,6 +162,42 @@ namespace FastReport.Map
                     if (type != 0)
                         Shapes.Add(new KeyValuePair<int, List<double[]>>(type % 10, parts));
                     reader.BaseStream.Position = next;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Draws the shapes in the default shape style: polygons filled and outlined, lines, points as dots;
+        /// <paramref name="toScreen"/> gives the place of a map x, y.
+        /// </summary>
+        internal void Draw(FRPaintEventArgs e, Func<double, double, PointF> toScreen)
+        {
+            ShapeStyle style = DefaultShapeStyle;
+            Pen pen = e.Cache.GetPen(style.BorderColor, style.BorderWidth * e.ScaleX, style.BorderStyle);
+            Brush brush = e.Cache.GetBrush(style.FillColor);
+            foreach (KeyValuePair<int, List<double[]>> shape in Shapes)
+            {
+                using (GraphicsPath path = new GraphicsPath())
+                {
+                    foreach (double[] part in shape.Value)
+                    {
+                        PointF[] points = new PointF[part.Length / 2];
+                        for (int i = 0; i < points.Length; i++)
+                            points[i] = toScreen(part[i * 2], part[i * 2 + 1]);
+                        float size = style.PointSize * e.ScaleX;
+                        if (shape.Key == 1 && points.Length > 0)
+                            path.AddEllipse(points[0].X - size / 2, points[0].Y - size / 2, size, size);
+                        else if (shape.Key == 5 && points.Length > 2)
+                            path.AddPolygon(points);
+                        else if (points.Length > 1)
+                        {
+                            path.StartFigure();
+                            path.AddLines(points);
+                        }
+                    }
+                    if (shape.Key != 3)
+                        e.Graphics.FillPath(brush, path);
+                    e.Graphics.DrawPath(pen, path);
                 }
             }
         }

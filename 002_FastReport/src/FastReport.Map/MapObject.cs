@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using FastReport.Utils;
 
 namespace FastReport.Map
 {
@@ -64,6 +69,44 @@ namespace FastReport.Map
             layer.Parent = this;
             if (Report != null)
                 layer.CreateUniqueName();
+        }
+
+        // the map's y of a latitude: in the Mercator projection when it is on, in degrees as the longitude
+        private double Project(double y)
+        {
+            return MercatorProjection ? Math.Log(Math.Tan(Math.PI / 4 + Math.Max(-85, Math.Min(85, y)) * Math.PI / 360)) * 180 / Math.PI : y;
+        }
+
+        /// <summary>
+        /// Draws the fill, the border, the shapes of all layers fitted to the object, north up, and the color scale.
+        /// </summary>
+        public override void Draw(FRPaintEventArgs e)
+        {
+            base.Draw(e);
+            RectangleF rect = ObjectPainter.Scale(AbsBounds, e);
+            double minX = double.MaxValue, minY = double.MaxValue, maxX = double.MinValue, maxY = double.MinValue;
+            foreach (MapLayer layer in Layers)
+                foreach (KeyValuePair<int, List<double[]>> shape in layer.Shapes)
+                    foreach (double[] part in shape.Value)
+                        for (int i = 0; i + 1 < part.Length; i += 2)
+                        {
+                            minX = Math.Min(minX, part[i]);
+                            maxX = Math.Max(maxX, part[i]);
+                            minY = Math.Min(minY, Project(part[i + 1]));
+                            maxY = Math.Max(maxY, Project(part[i + 1]));
+                        }
+            if (minX <= maxX)
+            {
+                double k = Math.Min(rect.Width / Math.Max(maxX - minX, 1e-9), rect.Height / Math.Max(maxY - minY, 1e-9));
+                float left = rect.Left + (float)(rect.Width - (maxX - minX) * k) / 2;
+                float top = rect.Top + (float)(rect.Height - (maxY - minY) * k) / 2;
+                GraphicsState state = e.Graphics.Save();
+                e.Graphics.SetClip(rect);
+                foreach (MapLayer layer in Layers)
+                    layer.Draw(e, (x, y) => new PointF(left + (float)((x - minX) * k), top + (float)((maxY - Project(y)) * k)));
+                e.Graphics.Restore(state);
+            }
+            ColorScale.Draw(e, rect);
         }
 
         /// <inheritdoc/>

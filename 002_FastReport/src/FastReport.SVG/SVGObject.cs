@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using FastReport.Utils;
 using Svg;
 
 namespace FastReport.SVG
@@ -75,6 +76,19 @@ namespace FastReport.SVG
         public System.Drawing.Image GetImage()
         {
             return SvgDocument == null ? null : SvgDocument.Draw();
+        }
+
+        /// <summary>
+        /// Draws the fill, the border and the picture, sized as <see cref="PictureObjectBase.SizeMode"/> says.
+        /// </summary>
+        public override void Draw(FRPaintEventArgs e)
+        {
+            base.Draw(e);
+            using (System.Drawing.Image image = GetImage())
+            {
+                if (image != null)
+                    ObjectPainter.DrawPicture(this, image, ObjectPainter.Scale(AbsBounds, e), e.Graphics);
+            }
         }
 
         /// <summary>

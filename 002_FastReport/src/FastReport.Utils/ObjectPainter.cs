@@ -10,7 +10,7 @@ namespace FastReport.Utils
     /// </summary>
     public static class ObjectPainter
     {
-        private static RectangleF Scale(RectangleF r, FRPaintEventArgs e)
+        internal static RectangleF Scale(RectangleF r, FRPaintEventArgs e)
         {
             return new RectangleF(r.Left * e.ScaleX, r.Top * e.ScaleY, r.Width * e.ScaleX, r.Height * e.ScaleY);
         }
@@ -108,7 +108,14 @@ namespace FastReport.Utils
 
         private static void DrawPicture(PictureObject picture, RectangleF rect, Graphics g)
         {
-            Image image = picture.Image;
+            DrawPicture(picture, picture.Image, rect, g);
+        }
+
+        /// <summary>
+        /// Draws the picture of a picture object in the rectangle, sized as the object's size mode says.
+        /// </summary>
+        internal static void DrawPicture(PictureObjectBase picture, Image image, RectangleF rect, Graphics g)
+        {
             RectangleF dest = rect;
             if (picture.SizeMode == PictureBoxSizeMode.Zoom)
             {
@@ -127,6 +134,18 @@ namespace FastReport.Utils
 
         private static void DrawText(TextObject text, RectangleF rect, FRPaintEventArgs e)
         {
+            GraphicsState state = e.Graphics.Save();
+            if (text.Angle != 0)
+            {
+                // turned about the box's centre; a text turned more up than across is laid out in the box turned too
+                PointF centre = new PointF(rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
+                e.Graphics.TranslateTransform(centre.X, centre.Y);
+                e.Graphics.RotateTransform(text.Angle);
+                e.Graphics.TranslateTransform(-centre.X, -centre.Y);
+                double angle = text.Angle * Math.PI / 180;
+                if (Math.Abs(Math.Sin(angle)) > Math.Abs(Math.Cos(angle)))
+                    rect = new RectangleF(centre.X - rect.Height / 2, centre.Y - rect.Width / 2, rect.Height, rect.Width);
+            }
             RectangleF textRect = new RectangleF(rect.Left + text.Padding.Left * e.ScaleX, rect.Top + text.Padding.Top * e.ScaleY,
                 rect.Width - text.Padding.Horizontal * e.ScaleX, rect.Height - text.Padding.Vertical * e.ScaleY);
             using (StringFormat format = new StringFormat())
@@ -141,6 +160,7 @@ namespace FastReport.Utils
                     format.FormatFlags |= StringFormatFlags.NoClip;
                 e.Graphics.DrawString(text.Text, font, brush, textRect, format);
             }
+            e.Graphics.Restore(state);
         }
 
         /// <summary>

@@ -1,5 +1,8 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Drawing2D;
+using FastReport.Utils;
 
 namespace FastReport
 {
@@ -54,6 +57,60 @@ namespace FastReport
         /// </summary>
         [Editor(typeof(FastReport.TypeEditors.ExpressionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string Expression { get; set; } = "";
+
+        /// <summary>
+        /// Draws the fill, the border, the box (a square in the middle of the object) and the symbol of its state.
+        /// </summary>
+        public override void Draw(FRPaintEventArgs e)
+        {
+            base.Draw(e);
+            RectangleF rect = ObjectPainter.Scale(AbsBounds, e);
+            float size = Math.Min(rect.Width, rect.Height);
+            RectangleF box = new RectangleF(rect.Left + (rect.Width - size) / 2, rect.Top + (rect.Height - size) / 2, size, size);
+            Graphics g = e.Graphics;
+            g.DrawRectangle(e.Cache.GetPen(Border.Color, e.ScaleX, DashStyle.Solid), box.Left, box.Top, box.Width, box.Height);
+            box.Inflate(-size / 5, -size / 5);
+            Pen pen = e.Cache.GetPen(CheckColor, Math.Max(1, size / 10 * CheckWidthRatio), DashStyle.Solid);
+            float cx = box.Left + box.Width / 2;
+            float cy = box.Top + box.Height / 2;
+            if (Checked)
+            {
+                switch (CheckedSymbol)
+                {
+                    case CheckedSymbol.Check:
+                        g.DrawLines(pen, new PointF[] { new PointF(box.Left, cy), new PointF(box.Left + box.Width / 3, box.Bottom), new PointF(box.Right, box.Top) });
+                        break;
+                    case CheckedSymbol.Cross:
+                        g.DrawLine(pen, box.Left, box.Top, box.Right, box.Bottom);
+                        g.DrawLine(pen, box.Left, box.Bottom, box.Right, box.Top);
+                        break;
+                    case CheckedSymbol.Plus:
+                        g.DrawLine(pen, box.Left, cy, box.Right, cy);
+                        g.DrawLine(pen, cx, box.Top, cx, box.Bottom);
+                        break;
+                    default:
+                        g.FillRectangle(e.Cache.GetBrush(CheckColor), box);
+                        break;
+                }
+                return;
+            }
+            switch (UncheckedSymbol)
+            {
+                case UncheckedSymbol.Cross:
+                    g.DrawLine(pen, box.Left, box.Top, box.Right, box.Bottom);
+                    g.DrawLine(pen, box.Left, box.Bottom, box.Right, box.Top);
+                    break;
+                case UncheckedSymbol.Minus:
+                    g.DrawLine(pen, box.Left, cy, box.Right, cy);
+                    break;
+                case UncheckedSymbol.Slash:
+                    g.DrawLine(pen, box.Left, box.Bottom, box.Right, box.Top);
+                    break;
+                case UncheckedSymbol.BackSlash:
+                    g.DrawLine(pen, box.Left, box.Top, box.Right, box.Bottom);
+                    break;
+            }
+        }
 
         /// <summary>
         /// Initializes the object.

@@ -38,6 +38,7 @@ namespace FastReport
             miName = CreateMenuItem(obj != null ? obj.Name : "");
             miName.Enabled = false;
             miEdit = CreateMenuItem(68, Res.Get("ComponentMenu,Component,Edit"), (s, e) => { if (obj is ComponentBase && ObjectEditors.Invoke(obj as ComponentBase)) designer.SetModified(null, "Change"); });
+            miEdit.Visible = designer.cmdEdit.Enabled;
             miCut = CreateMenuItem(5, Res.Get("Designer,Menu,Edit,Cut"), designer.cmdCut.Invoke);
             miCopy = CreateMenuItem(6, Res.Get("Designer,Menu,Edit,Copy"), designer.cmdCopy.Invoke);
             miPaste = CreateMenuItem(7, Res.Get("Designer,Menu,Edit,Paste"), designer.cmdPaste.Invoke);

@@ -948,8 +948,10 @@ namespace FastReport
         {
             if (band != null && band.Visible)
             {
-                AddBand(PrepareBand(band));
+                BandBase output = PrepareBand(band);
+                AddBand(output);
                 ResetTotals(band);
+                RunSubreports(band, output);
                 OutputBand(band.Child);
             }
         }

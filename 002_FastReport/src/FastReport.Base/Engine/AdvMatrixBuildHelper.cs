@@ -171,7 +171,7 @@ namespace MatrixLayout
                     break;
 
                 case CellKind.Expression:
-                    c.SetValue(matrixObject.Report.Calc(cellInfo.Text));
+                    c.SetValue(matrixObject.Report.Calc("[" + cellInfo.Text + "]"));
                     c.Text = c.FormatValue(c.Value);
                     break;
             }
