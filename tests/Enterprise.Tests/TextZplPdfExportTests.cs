@@ -38,7 +38,7 @@ namespace Enterprise.Tests
             }
         }
 
-        private static string Export(FastReport.Export.ExportBase export, Report report, Encoding encoding)
+        internal static string Export(FastReport.Export.ExportBase export, Report report, Encoding encoding)
         {
             using (MemoryStream stream = new MemoryStream())
             {
