@@ -181,6 +181,30 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Prepare_FillsTableCellsFromTheRow()
+        {
+            string csv = TempFile(".csv");
+            try
+            {
+                Report report = SalesReport(csv, 0);
+                DataBand data = (DataBand)report.FindObject("Data1");
+                data.Objects.Clear();
+                FastReport.Table.TableObject table = new FastReport.Table.TableObject() { Name = "Table1", ColumnCount = 1, RowCount = 1 };
+                table[0, 0].Text = "[Sales.Name]";
+                data.Objects.Add(table);
+                report.Prepare();
+                List<string> texts = Texts(report.PreparedPages.GetPage(0));
+                Assert.Contains("Ann", texts);
+                Assert.Contains("Eve", texts);
+                Assert.DoesNotContain("[Sales.Name]", texts);
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
+
+        [Fact]
         public void SavePrepared_LoadPrepared_RoundTrip()
         {
             string csv = TempFile(".csv");

@@ -1016,6 +1016,14 @@ namespace FastReport
                     copy.Name = obj.Name;
                     if (copy is TextObjectBase)
                         ((TextObjectBase)copy).Text = CalcText((TextObjectBase)obj);
+                    if (copy is Table.TableObject)
+                    {
+                        foreach (Base c in copy.AllObjects)
+                        {
+                            if (c is TextObjectBase)
+                                ((TextObjectBase)c).Text = CalcText((TextObjectBase)c);
+                        }
+                    }
                     if (copy is PictureObject && ((PictureObject)copy).IsDataColumn)
                         LoadPicture((PictureObject)copy);
                     if (copy is Barcode.BarcodeObject)
