@@ -205,6 +205,34 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Prepare_GivesCheckBoxesAndGaugesTheValuesOfTheirExpressions()
+        {
+            string csv = TempFile(".csv");
+            try
+            {
+                Report report = SalesReport(csv, 0);
+                DataBand data = (DataBand)report.FindObject("Data1");
+                data.Objects.Add(new CheckBoxObject() { Name = "Check1", Left = 200, Width = 20, Height = 20, Expression = "Convert.ToInt32([Sales.Amount]) > 5" });
+                data.Objects.Add(new FastReport.Gauge.Linear.LinearGauge() { Name = "Gauge1", Left = 220, Width = 100, Height = 20, Expression = "[Sales.Amount]" });
+                report.Prepare();
+                List<double> values = new List<double>();
+                foreach (BandBase band in report.PreparedPages.GetPage(0).Bands)
+                {
+                    if (band.Name != "Data1")
+                        continue;
+                    double value = ((FastReport.Gauge.GaugeObject)band.Objects[2]).Value;
+                    Assert.Equal(value > 5, ((CheckBoxObject)band.Objects[1]).Checked);
+                    values.Add(value);
+                }
+                Assert.Equal(new double[] { 5, 1, 10, 3, 7 }, values.ToArray());
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
+
+        [Fact]
         public void SavePrepared_LoadPrepared_RoundTrip()
         {
             string csv = TempFile(".csv");

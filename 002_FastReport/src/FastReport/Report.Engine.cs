@@ -1028,6 +1028,10 @@ namespace FastReport
                         LoadPicture((PictureObject)copy);
                     if (copy is Barcode.BarcodeObject)
                         CalcBarcode((Barcode.BarcodeObject)copy);
+                    if (copy is CheckBoxObject)
+                        CalcCheckBox((CheckBoxObject)copy);
+                    if (copy is Gauge.GaugeObject && !String.IsNullOrEmpty(((Gauge.GaugeObject)copy).Expression))
+                        ((Gauge.GaugeObject)copy).Value = Convert.ToDouble(Calc(((Gauge.GaugeObject)copy).Expression));
                     if (copy is TextObject && (copy.CanGrow || copy.CanShrink))
                     {
                         TextObject t = (TextObject)copy;
@@ -1064,6 +1068,17 @@ namespace FastReport
             else if (barcode.AllowExpressions)
                 barcode.Text = CalcText(new TextObject() { Text = barcode.Text, AllowExpressions = true, Brackets = barcode.Brackets });
             barcode.UpdateAutoSize();
+        }
+
+        /// <summary>
+        /// Checks the box by the value of its data column or expression, where it has one.
+        /// </summary>
+        private void CalcCheckBox(CheckBoxObject box)
+        {
+            object value = !String.IsNullOrEmpty(box.DataColumn) ? GetValue(box.DataColumn) :
+                !String.IsNullOrEmpty(box.Expression) ? Calc(box.Expression) : null;
+            if (value != null && value != DBNull.Value)
+                box.Checked = Convert.ToBoolean(value);
         }
 
         private void LoadPicture(PictureObject picture)
