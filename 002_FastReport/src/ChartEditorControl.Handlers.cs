@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
+using FastReport.DataVisualization.Charting;
 using FastReport.Utils;
 
 namespace ChartEditor
@@ -74,7 +74,7 @@ namespace ChartEditor
     {
       if (this.isUpdating)
         return;
-      ((System.Windows.Forms.DataVisualization.Charting.Grid) this.GetSelectedTickMark()).Enabled = this.showMinorGridCheckBox.Checked;
+      ((FastReport.DataVisualization.Charting.Grid) this.GetSelectedTickMark()).Enabled = this.showMinorGridCheckBox.Checked;
       this.OnChanged();
     }
 
@@ -98,7 +98,7 @@ namespace ChartEditor
     {
       if (this.isUpdating)
         return;
-      ((System.Windows.Forms.DataVisualization.Charting.Grid) this.GetSelectedTickMark()).LineColor = this.gridBorderColorCombo.Color;
+      ((FastReport.DataVisualization.Charting.Grid) this.GetSelectedTickMark()).LineColor = this.gridBorderColorCombo.Color;
       this.OnChanged();
     }
 
@@ -106,7 +106,7 @@ namespace ChartEditor
     {
       if (this.isUpdating)
         return;
-      ((System.Windows.Forms.DataVisualization.Charting.Grid) this.GetSelectedTickMark()).LineDashStyle = (ChartDashStyle) this.tickGridDashCombo.SelectedIndex;
+      ((FastReport.DataVisualization.Charting.Grid) this.GetSelectedTickMark()).LineDashStyle = (ChartDashStyle) this.tickGridDashCombo.SelectedIndex;
       this.OnChanged();
     }
 
@@ -114,7 +114,7 @@ namespace ChartEditor
     {
       if (this.isUpdating)
         return;
-      ((System.Windows.Forms.DataVisualization.Charting.Grid) this.GetSelectedTickMark()).LineWidth = (int) this.gridLineWidthUpDown.Value;
+      ((FastReport.DataVisualization.Charting.Grid) this.GetSelectedTickMark()).LineWidth = (int) this.gridLineWidthUpDown.Value;
       this.OnChanged();
     }
 

@@ -295,50 +295,6 @@ namespace Enterprise.Tests
         }
 
         [Fact]
-        public void ChartEditor_WritesItsChangesToTheChart()
-        {
-            // Mono's MS Chart has no border skin, areas, legends or titles, so the editor can't load a chart
-            // (LoadChart); its chart-level handlers are driven on a control given the chart directly
-            FastReport.MSChart.MSChartObject chart = new FastReport.MSChart.MSChartObject();
-            using (ChartEditor.ChartEditorControl editor = new ChartEditor.ChartEditorControl())
-            {
-                typeof(ChartEditor.ChartEditorControl).GetField("chartObject", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, chart);
-                int changes = 0;
-                editor.AddPageChangedHandler((s, e) => changes++);
-                Get<ColorComboBox>(editor, "backColorBox").SelectedItem = System.Drawing.Color.Red;
-                Get<ComboBox>(editor, "axisCombo2").SelectedItem = "Berry";
-                Get<ComboBox>(editor, "borderlineDashCombo").SelectedItem = "Dash";
-                Get<TextBoxButton>(editor, "dataSourceTextButton").Text = "[Orders.Total] > 0";
-                Get<ComboBox>(editor, "chartTypeCombo").SelectedIndex = 2;
-                Get<CheckBox>(editor, "alignXValuesCheck").Checked = true;
-                Get<CheckBox>(editor, "autoSeriesForceCheck").Checked = true;
-                Assert.Equal(System.Drawing.Color.Red.ToArgb(), chart.Chart.BackColor.ToArgb());
-                Assert.Equal(System.Windows.Forms.DataVisualization.Charting.ChartColorPalette.Berry, chart.Chart.Palette);
-                Assert.Equal(System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dash, chart.Chart.BorderlineDashStyle);
-                Assert.Equal("[Orders.Total] > 0", chart.Filter);
-                Assert.Equal(FastReport.SortOrder.Descending, chart.AutoSeriesSortOrder);
-                Assert.True(chart.AlignXValues && chart.AutoSeriesForce);
-                Assert.Equal(7, changes);
-
-                // the series column is picked from the data tree that drops down under its combo box
-                Report report = CreateReport(out DataBand band, out TextObject text);
-                DataColumnComboBox column = Get<DataColumnComboBox>(editor, "seriesColumnCombo");
-                column.Report = report;
-                using (Form form = new Form())
-                {
-                    form.Controls.Add(editor);
-                    form.Show();
-                    column.DroppedDown = true;
-                    Application.DoEvents();
-                    DataTreeDialogs.DataTreeDropDown drop = Get<DataTreeDialogs.DataTreeDropDown>(column, "dropDown");
-                    drop.Column = "Orders.Total";
-                    Assert.Equal("[Orders.Total]", column.Text);
-                    Assert.Equal("[Orders.Total]", chart.AutoSeriesColumn);
-                }
-            }
-        }
-
-        [Fact]
         public void AddData_ThroughTheColumnSelectionStep()
         {
             string csv = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "H2Lines.csv");

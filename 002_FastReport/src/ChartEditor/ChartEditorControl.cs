@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using FastReport.Controls;
+using FastReport.DataVisualization.Charting;
+using FastReport.Utils;
 
 namespace ChartEditor
 {
@@ -33,6 +35,13 @@ namespace ChartEditor
         private System.Windows.Forms.TabPage stripLinesTabPage;
         private System.Windows.Forms.Label titleBorderWidthLabel;
         private System.Windows.Forms.CheckBox titleDockedInsideCheck;
+        private System.Windows.Forms.Label seriesItemLabel;
+        private System.Windows.Forms.ComboBox seriesItemCombo;
+        private System.Windows.Forms.Label seriesChartTypeLabel;
+        private System.Windows.Forms.ComboBox seriesChartTypeCombo;
+        private System.Windows.Forms.Label seriesItemColorLabel;
+        private ColorComboBox seriesItemColorBox;
+        private System.Windows.Forms.Button seriesNewButton;
 
         // control, event, handler: the pieces' handlers joined to the controls they read
         private static readonly string[] eventTable = new string[]
@@ -175,6 +184,10 @@ namespace ChartEditor
             "legendHeightTrackBar", "ValueChanged", "OnRotationChanged",
             "legendWidthTrackBar", "ValueChanged", "OnPerspectiveChanged",
             "stripLinesListBox", "DrawItem", "DrawTemplateItem",
+            "seriesItemCombo", "SelectedIndexChanged", "OnSeriesItemChanged",
+            "seriesChartTypeCombo", "SelectedIndexChanged", "OnSeriesChartTypeChanged",
+            "seriesItemColorBox", "ColorSelected", "OnSeriesItemColorChanged",
+            "seriesNewButton", "Click", "OnNewSeriesClicked",
         };
 
         // the page a control goes on, by the start of its name; the rest go on the general page
@@ -275,7 +288,61 @@ namespace ChartEditor
                 MethodInfo handler = GetType().GetMethod(eventTable[i + 2], BindingFlags.NonPublic | BindingFlags.Instance, null, args, null);
                 e.AddEventHandler(control, Delegate.CreateDelegate(e.EventHandlerType, this, handler));
             }
+            seriesItemLabel.Text = Res.Get("Chart,Series,Series");
+            seriesChartTypeLabel.Text = Res.Get("Chart,Series,ChartType");
+            seriesChartTypeCombo.Items.AddRange(Enum.GetNames(typeof(SeriesChartType)));
+            seriesItemColorLabel.Text = Res.Get("Chart,Series,Color");
+            seriesNewButton.Text = Res.Get("Chart,Series,Add");
             Size = new System.Drawing.Size(560, 420);
+        }
+
+        private Series SelectedSeries
+        {
+            get { return seriesItemCombo.SelectedIndex < 0 ? null : GetNativeChart().Series[seriesItemCombo.SelectedIndex]; }
+        }
+
+        /// <summary>
+        /// Lists the chart's series and selects the first.
+        /// </summary>
+        public void LoadSeriesList()
+        {
+            seriesItemCombo.Items.Clear();
+            foreach (Series series in GetNativeChart().Series)
+                seriesItemCombo.Items.Add(series.Name);
+            if (seriesItemCombo.Items.Count > 0)
+                seriesItemCombo.SelectedIndex = 0;
+        }
+
+        private void OnSeriesItemChanged(object sender, EventArgs e)
+        {
+            isUpdating = true;
+            seriesChartTypeCombo.SelectedIndex = (int)SelectedSeries.ChartType;
+            seriesItemColorBox.Color = SelectedSeries.Color;
+            isUpdating = false;
+        }
+
+        private void OnSeriesChartTypeChanged(object sender, EventArgs e)
+        {
+            if (isUpdating || SelectedSeries == null)
+                return;
+            SelectedSeries.ChartType = (SeriesChartType)seriesChartTypeCombo.SelectedIndex;
+            OnChanged();
+        }
+
+        private void OnSeriesItemColorChanged(object sender, EventArgs e)
+        {
+            if (isUpdating || SelectedSeries == null)
+                return;
+            SelectedSeries.Color = seriesItemColorBox.Color;
+            OnChanged();
+        }
+
+        private void OnNewSeriesClicked(object sender, EventArgs e)
+        {
+            Chart.AddSeries(SeriesChartType.Column);
+            LoadSeriesList();
+            seriesItemCombo.SelectedIndex = seriesItemCombo.Items.Count - 1;
+            OnChanged();
         }
     }
 }

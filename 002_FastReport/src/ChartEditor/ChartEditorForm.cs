@@ -19,15 +19,16 @@ namespace ChartEditor
         public static bool Edit(ComponentBase obj)
         {
             MSChartObject chart = (MSChartObject)obj;
-            MSChartObject saved = new MSChartObject();
-            saved.Assign(chart);
+            MSChartObject saved = (MSChartObject)chart.Clone();
             using (ChartEditorForm form = new ChartEditorForm())
             {
                 form.editor.Chart = chart;
+                form.editor.LoadChartAreaList();
+                form.editor.LoadSeriesList();
                 if (form.ShowDialog() == DialogResult.OK)
                     return true;
             }
-            chart.Assign(saved);
+            chart.AssignAll(saved);
             return false;
         }
 

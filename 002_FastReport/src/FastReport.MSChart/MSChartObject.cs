@@ -1,8 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
-using System.Windows.Forms.DataVisualization.Charting;
+using FastReport.DataVisualization.Charting;
 using FastReport.Data;
+using FastReport.Utils;
 
 namespace FastReport.MSChart
 {
@@ -60,15 +63,12 @@ namespace FastReport.MSChart
 
         /// <summary>
         /// Gets or sets the chart's own settings, as the chart serializer writes them (base64).
-        /// Empty where the platform's chart has no serializer (Mono).
         /// </summary>
         [Browsable(false)]
         public string ChartData
         {
             get
             {
-                if (Chart.Serializer == null)
-                    return "";
                 using (MemoryStream stream = new MemoryStream())
                 {
                     Chart.Serializer.Save(stream);
@@ -77,7 +77,7 @@ namespace FastReport.MSChart
             }
             set
             {
-                if (Chart.Serializer == null || String.IsNullOrEmpty(value))
+                if (String.IsNullOrEmpty(value))
                     return;
                 using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(value)))
                     Chart.Serializer.Load(stream);
@@ -97,6 +97,57 @@ namespace FastReport.MSChart
             if (Report != null)
                 result.CreateUniqueName();
             return result;
+        }
+
+        /// <summary>
+        /// Fills the series' points from the rows of the data source that pass the filter.
+        /// </summary>
+        public void GetData()
+        {
+            if (DataSource == null)
+                return;
+            foreach (MSChartSeries series in Series)
+                series.ClearValues();
+            DataSource.Init(Filter);
+            while (DataSource.HasMoreRows)
+            {
+                foreach (MSChartSeries series in Series)
+                    series.AddValue(Report.Calc(series.XValue), Report.Calc(series.YValue1));
+                DataSource.Next();
+            }
+        }
+
+        /// <summary>
+        /// Draws a placeholder of the chart: its back colour, border line and titles' text, and the object's border.
+        /// </summary>
+        public override void Draw(FRPaintEventArgs e)
+        {
+            Graphics g = e.Graphics;
+            RectangleF rect = new RectangleF(AbsLeft * e.ScaleX, AbsTop * e.ScaleY, Width * e.ScaleX, Height * e.ScaleY);
+            if (Chart.BackColor.A != 0)
+                g.FillRectangle(e.Cache.GetBrush(Chart.BackColor), rect);
+            if (Chart.BorderlineDashStyle != ChartDashStyle.NotSet && Chart.BorderlineWidth > 0)
+            {
+                DashStyle dash = (DashStyle)Enum.Parse(typeof(DashStyle), Chart.BorderlineDashStyle.ToString());
+                Pen pen = e.Cache.GetPen(Chart.BorderlineColor, Chart.BorderlineWidth * e.ScaleX, dash);
+                g.DrawRectangle(pen, rect.Left, rect.Top, rect.Width, rect.Height);
+            }
+            float top = rect.Top;
+            foreach (Title title in Chart.Titles)
+            {
+                if (!title.Visible || String.IsNullOrEmpty(title.Text))
+                    continue;
+                using (Font font = new Font(title.Font.FontFamily, title.Font.Size * e.ScaleY, title.Font.Style))
+                using (StringFormat format = new StringFormat())
+                {
+                    string align = title.Alignment.ToString();
+                    format.Alignment = align.EndsWith("Left") ? StringAlignment.Near : align.EndsWith("Right") ? StringAlignment.Far : StringAlignment.Center;
+                    RectangleF textRect = new RectangleF(rect.Left, top, rect.Width, font.GetHeight(g));
+                    g.DrawString(title.Text, font, e.Cache.GetBrush(title.ForeColor), textRect, format);
+                    top += textRect.Height;
+                }
+            }
+            ObjectPainter.DrawBorder(Border, rect, e);
         }
 
         /// <inheritdoc/>

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using System.Windows.Forms.DataVisualization.Charting;
+using FastReport.DataVisualization.Charting;
 
 namespace FastReport.MSChart
 {

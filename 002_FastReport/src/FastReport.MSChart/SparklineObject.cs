@@ -1,4 +1,4 @@
-using System.Windows.Forms.DataVisualization.Charting;
+using FastReport.DataVisualization.Charting;
 
 namespace FastReport.MSChart
 {
@@ -8,10 +8,13 @@ namespace FastReport.MSChart
     public class SparklineObject : MSChartObject
     {
         /// <summary>
-        /// Adds the line series of a new sparkline.
+        /// Adds the chart area, without axes, and the line series of a new sparkline.
         /// </summary>
         public override void OnBeforeInsert(int flags)
         {
+            ChartArea area = Chart.ChartAreas.Add("Default");
+            area.AxisX.Enabled = AxisEnabled.False;
+            area.AxisY.Enabled = AxisEnabled.False;
             AddSeries(SeriesChartType.Line);
         }
 

@@ -108,10 +108,21 @@ namespace FastReport
             get { return new RectangleF(AbsLeft, AbsTop, Width, Height); }
         }
 
+        private DockStyle dock;
+
         /// <summary>
-        /// Gets or sets how the object is docked in its parent.
+        /// Gets or sets how the object is docked in its parent; Fill sizes it to the parent.
         /// </summary>
-        public DockStyle Dock { get; set; }
+        public DockStyle Dock
+        {
+            get { return dock; }
+            set
+            {
+                dock = value;
+                if (dock == DockStyle.Fill && Parent is ComponentBase)
+                    Bounds = new RectangleF(0, 0, ((ComponentBase)Parent).Width, ((ComponentBase)Parent).Height);
+            }
+        }
 
         /// <summary>
         /// Gets or sets the parent edges the object keeps its distance to.

@@ -1007,6 +1007,8 @@ namespace FastReport
                         ((TextObjectBase)copy).Text = CalcText((TextObjectBase)obj);
                     if (copy is PictureObject && ((PictureObject)copy).IsDataColumn)
                         LoadPicture((PictureObject)copy);
+                    if (copy is MSChart.MSChartObject)
+                        ((MSChart.MSChartObject)copy).GetData();
                     if (copy is TextObject && (copy.CanGrow || copy.CanShrink))
                     {
                         TextObject t = (TextObject)copy;

@@ -131,7 +131,7 @@ namespace ReportExport {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void WriteTitle(System.Windows.Forms.DataVisualization.Charting.Title title, string spc) {
+        void WriteTitle(FastReport.DataVisualization.Charting.Title title, string spc) {
             writer.WriteLine(spc + "<TFRObject>");
             writer.WriteLine(spc + "<Border>");
             writer.WriteLine(spc + "    <All>" + ValueFormatter.ColorToName(title.BorderColor) + "</All>");
@@ -171,7 +171,7 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteLegend() {
-            System.Windows.Forms.DataVisualization.Charting.Legend legend = (component as FastReport.MSChart.MSChartObject).Chart.Legends[0];
+            FastReport.DataVisualization.Charting.Legend legend = (component as FastReport.MSChart.MSChartObject).Chart.Legends[0];
             writer.WriteLine("    <Legend>");
             writer.WriteLine("        <Enabled>" + ValueFormatter.BoolToLowerString(legend.Enabled) + "</Enabled>");
             writer.WriteLine("        <Pos>" + ValueFormatter.DockingAlignmentToString(legend.Docking, legend.Alignment) + "</Pos>");
@@ -181,7 +181,7 @@ namespace ReportExport {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void WriteGrid(System.Windows.Forms.DataVisualization.Charting.Grid grid) {
+        void WriteGrid(FastReport.DataVisualization.Charting.Grid grid) {
             writer.WriteLine("                <ShowGrid>" + ValueFormatter.BoolToLowerString(grid.Enabled) + "</ShowGrid>");
             writer.WriteLine("            <TFRObject>");
             writer.WriteLine("                <DashStyle>" + ValueFormatter.ChartDashStyleToString(grid.LineDashStyle) + "</DashStyle>");
@@ -191,7 +191,7 @@ namespace ReportExport {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void WriteAxis(System.Windows.Forms.DataVisualization.Charting.Axis axis) {
+        void WriteAxis(FastReport.DataVisualization.Charting.Axis axis) {
             writer.WriteLine("        <Axis>");
             writer.WriteLine("            <Enabled>" + ValueFormatter.AxisEnabledToString(axis.Enabled) + "</Enabled>");
             writer.WriteLine("            <Title>");
@@ -234,7 +234,7 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteGraphTitle() {
-            System.Windows.Forms.DataVisualization.Charting.Title title = (component as FastReport.MSChart.MSChartObject).Chart.Titles[0];
+            FastReport.DataVisualization.Charting.Title title = (component as FastReport.MSChart.MSChartObject).Chart.Titles[0];
             writer.WriteLine("    <GraphTitle>");
             writer.WriteLine("        <Caption>" + ReplaceString(title.Text) + "</Caption>");
             WriteTitle(title, "        ");

@@ -6,7 +6,7 @@ using System.Drawing.Design;
 using FastReport;
 using FastReport.Data;
 using FastReport.Utils;
-using System.Windows.Forms.DataVisualization.Charting;
+using FastReport.DataVisualization.Charting;
 using FastReport.Design;
 using FastReport.Editor;
 

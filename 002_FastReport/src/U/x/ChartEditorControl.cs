@@ -9,7 +9,7 @@ using FastReport.Design;
 using System.Windows.Forms;
 using FastReport.Controls;
 using FastReport.MSChart;
-using System.Windows.Forms.DataVisualization.Charting;
+using FastReport.DataVisualization.Charting;
 
 namespace ChartEditor
 {
@@ -383,7 +383,7 @@ namespace ChartEditor
 
     public void SetActivePageIndex(int value) => this.pageControl.ActivePageIndex = value;
 
-    private System.Windows.Forms.DataVisualization.Charting.Chart GetNativeChart() => this.chartObject.Chart;
+    private FastReport.DataVisualization.Charting.Chart GetNativeChart() => this.chartObject.Chart;
 
     private FastReport.Report Report => this.chartObject.Report;
 

@@ -13,7 +13,7 @@ using System.IO;
 using FastReport.MSChart;
 using FastReport.Map;
 using FastReport.Matrix;
-using System.Windows.Forms.DataVisualization.Charting;
+using FastReport.DataVisualization.Charting;
 using FastReport.Table;
 using System.Linq;
 using System.Windows.Forms;
@@ -669,13 +669,13 @@ namespace FastReport.Import.StimulSoft
                 title.Font = ConvertFont(node["Font"].InnerText);
             ChartArea sArea = new ChartArea("Area");
             chart.Chart.ChartAreas.Add(sArea);
-            sArea.AxisX = new System.Windows.Forms.DataVisualization.Charting.Axis();
+            sArea.AxisX = new FastReport.DataVisualization.Charting.Axis();
             sArea.AxisX.IsMarginVisible = false;
-            sArea.AxisY = new System.Windows.Forms.DataVisualization.Charting.Axis();
+            sArea.AxisY = new FastReport.DataVisualization.Charting.Axis();
             sArea.AxisY.IsMarginVisible = false;
-            sArea.AxisX2 = new System.Windows.Forms.DataVisualization.Charting.Axis();
-            sArea.AxisY2 = new System.Windows.Forms.DataVisualization.Charting.Axis();
-            sArea.Area3DStyle.LightStyle = System.Windows.Forms.DataVisualization.Charting.LightStyle.None;
+            sArea.AxisX2 = new FastReport.DataVisualization.Charting.Axis();
+            sArea.AxisY2 = new FastReport.DataVisualization.Charting.Axis();
+            sArea.Area3DStyle.LightStyle = FastReport.DataVisualization.Charting.LightStyle.None;
 
             if (node["Appearance"] != null)
             {
@@ -1542,7 +1542,7 @@ namespace FastReport.Import.StimulSoft
         #endregion
 
         #region ANOTHER
-        private void ProcessAxis(System.Windows.Forms.DataVisualization.Charting.Axis a, XmlNode node)
+        private void ProcessAxis(FastReport.DataVisualization.Charting.Axis a, XmlNode node)
         {
             if (node["Color"] != null)
                 a.LineColor = UnitsConverter.ConvertColor(node["Color"].InnerText);

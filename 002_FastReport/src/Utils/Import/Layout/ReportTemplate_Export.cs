@@ -1,5 +1,5 @@
 using FastReport;
-using System.Windows.Forms.DataVisualization.Charting;
+using FastReport.DataVisualization.Charting;
 using Localization4;
 using System;
 using System.Drawing;

@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 using FastReport;
 using FastReport.Utils;
 using FastReport.Data;
-using System.Windows.Forms.DataVisualization.Charting;
+using FastReport.DataVisualization.Charting;
 using ChartPropertyEditor;
 
 namespace ChartEditor
@@ -80,9 +80,9 @@ namespace ChartEditor
         [MethodImpl(MethodImplOptions.NoInlining)]
         void LoadChartFromStream(Stream stream)
         {
-            using (System.Windows.Forms.DataVisualization.Charting.Chart chart1 = new System.Windows.Forms.DataVisualization.Charting.Chart())
+            using (FastReport.DataVisualization.Charting.Chart chart1 = new FastReport.DataVisualization.Charting.Chart())
             {
-                chart1.Serializer.Content = System.Windows.Forms.DataVisualization.Charting.SerializationContents.All;
+                chart1.Serializer.Content = FastReport.DataVisualization.Charting.SerializationContents.All;
                 chart1.Serializer.Load(stream);
                 ChartPropertyPanelBuilder.CopyChart(GetNativeChart(), chart1);
             }
@@ -130,7 +130,7 @@ namespace ChartEditor
                 dlg.Filter = Res.Get(Localization4.StringTable.GetString(56688));
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    GetNativeChart().Serializer.Content = System.Windows.Forms.DataVisualization.Charting.SerializationContents.All;
+                    GetNativeChart().Serializer.Content = FastReport.DataVisualization.Charting.SerializationContents.All;
                     GetNativeChart().Serializer.Save(dlg.FileName);
                 }
             }
@@ -153,14 +153,14 @@ namespace ChartEditor
         void OnBackGradientChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            GetNativeChart().BackGradientStyle = (System.Windows.Forms.DataVisualization.Charting.GradientStyle)backGradientCombo.SelectedIndex;
+            GetNativeChart().BackGradientStyle = (FastReport.DataVisualization.Charting.GradientStyle)backGradientCombo.SelectedIndex;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         void OnBackHatchChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            GetNativeChart().BackHatchStyle = (System.Windows.Forms.DataVisualization.Charting.ChartHatchStyle)axisLabelStyleCombo.SelectedIndex;
+            GetNativeChart().BackHatchStyle = (FastReport.DataVisualization.Charting.ChartHatchStyle)axisLabelStyleCombo.SelectedIndex;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -181,7 +181,7 @@ namespace ChartEditor
         void OnBorderlineDashChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            GetNativeChart().BorderlineDashStyle = (System.Windows.Forms.DataVisualization.Charting.ChartDashStyle)borderlineDashCombo.SelectedIndex;
+            GetNativeChart().BorderlineDashStyle = (FastReport.DataVisualization.Charting.ChartDashStyle)borderlineDashCombo.SelectedIndex;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -195,7 +195,7 @@ namespace ChartEditor
         void OnPaletteChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            GetNativeChart().Palette = (System.Windows.Forms.DataVisualization.Charting.ChartColorPalette)axisCombo2.SelectedIndex;
+            GetNativeChart().Palette = (FastReport.DataVisualization.Charting.ChartColorPalette)axisCombo2.SelectedIndex;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -222,14 +222,14 @@ namespace ChartEditor
         void OnAreaBackGradientChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            GetSelectedChartArea().BackGradientStyle = (System.Windows.Forms.DataVisualization.Charting.GradientStyle)areaBackGradientCombo.SelectedIndex;
+            GetSelectedChartArea().BackGradientStyle = (FastReport.DataVisualization.Charting.GradientStyle)areaBackGradientCombo.SelectedIndex;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         void OnAreaBackHatchChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            GetSelectedChartArea().BackHatchStyle = (System.Windows.Forms.DataVisualization.Charting.ChartHatchStyle)areaHatchCombo.SelectedIndex;
+            GetSelectedChartArea().BackHatchStyle = (FastReport.DataVisualization.Charting.ChartHatchStyle)areaHatchCombo.SelectedIndex;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -243,7 +243,7 @@ namespace ChartEditor
         void OnAreaBorderDashChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            GetSelectedChartArea().BorderDashStyle = (System.Windows.Forms.DataVisualization.Charting.ChartDashStyle)areaBorderDashCombo.SelectedIndex;
+            GetSelectedChartArea().BorderDashStyle = (FastReport.DataVisualization.Charting.ChartDashStyle)areaBorderDashCombo.SelectedIndex;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -343,7 +343,7 @@ namespace ChartEditor
         void OnLightStyleChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            GetSelectedChartArea().Area3DStyle.LightStyle = (System.Windows.Forms.DataVisualization.Charting.LightStyle)legendPositionCombo.SelectedIndex;
+            GetSelectedChartArea().Area3DStyle.LightStyle = (FastReport.DataVisualization.Charting.LightStyle)legendPositionCombo.SelectedIndex;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -413,7 +413,7 @@ namespace ChartEditor
         void OnIntervalTypeChanged(object a, EventArgs b)
         {
             if (isUpdating) return;
-            Axis.IntervalType = (System.Windows.Forms.DataVisualization.Charting.DateTimeIntervalType)axisIntervalTypeCombo.SelectedIndex;
+            Axis.IntervalType = (FastReport.DataVisualization.Charting.DateTimeIntervalType)axisIntervalTypeCombo.SelectedIndex;
             OnChanged();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using FastReport.Utils;
-using System.Windows.Forms.DataVisualization.Charting;
+using FastReport.DataVisualization.Charting;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,0 +1,45 @@
+// Stands in for FastReport.DataVisualization (FastReport's copy of MS Chart), which can't be had here.
+namespace FastReport.DataVisualization.Charting
+{
+    /// <summary>
+    /// Specifies the kinds of series a chart draws.
+    /// </summary>
+    public enum SeriesChartType
+    {
+        Point,
+        FastPoint,
+        Bubble,
+        Line,
+        Spline,
+        StepLine,
+        FastLine,
+        Bar,
+        StackedBar,
+        StackedBar100,
+        Column,
+        StackedColumn,
+        StackedColumn100,
+        Area,
+        SplineArea,
+        StackedArea,
+        StackedArea100,
+        Pie,
+        Doughnut,
+        Stock,
+        Candlestick,
+        Range,
+        SplineRange,
+        RangeBar,
+        RangeColumn,
+        Radar,
+        Polar,
+        ErrorBar,
+        BoxPlot,
+        Renko,
+        ThreeLineBreak,
+        Kagi,
+        PointAndFigure,
+        Funnel,
+        Pyramid
+    }
+}
