@@ -1032,6 +1032,8 @@ namespace FastReport
                         CalcCheckBox((CheckBoxObject)copy);
                     if (copy is Gauge.GaugeObject && !String.IsNullOrEmpty(((Gauge.GaugeObject)copy).Expression))
                         ((Gauge.GaugeObject)copy).Value = Convert.ToDouble(Calc(((Gauge.GaugeObject)copy).Expression));
+                    if (copy is MSChart.MSChartObject)
+                        ((MSChart.MSChartObject)copy).GetData();
                     if (copy is TextObject && (copy.CanGrow || copy.CanShrink))
                     {
                         TextObject t = (TextObject)copy;
