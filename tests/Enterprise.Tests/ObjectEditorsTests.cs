@@ -290,6 +290,61 @@ namespace Enterprise.Tests
             File.Delete(file);
         }
 
+        [Fact]
+        public void MapSourceDialog_OkWithoutFile_ShowsItsMessage()
+        {
+            FastReport.Map.MapObject map = new FastReport.Map.MapObject();
+            Place(map);
+            string message = null;
+            Edit<MapLayerEditor.MapLayersDialog>(map, form =>
+            {
+                OnOpen<MapDialogs.MapSourceDialog>(dialog =>
+                {
+                    Timer timer = new Timer { Interval = 50 };
+                    timer.Tick += delegate
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        if (box == null)
+                            return;
+                        timer.Dispose();
+                        message = box.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(f => f.FieldType == typeof(string))
+                            .Select(f => (string)f.GetValue(box)).First(t => t != null && t != box.Text);
+                        box.Close();
+                    };
+                    timer.Start();
+                    Field<Button>(dialog, "btnOk").PerformClick();
+                }, "btnCancel");
+                Field<Button>(form, "btnAdd").PerformClick();
+            });
+            Assert.Equal("Choose a shapefile.", message);
+            Assert.Equal(0, map.Layers.Count);
+        }
+
+        [Fact]
+        public void BarcodeEditor_VCardCaptionsStandOverTheBoxesOfTheirFields()
+        {
+            BarcodeObject barcode = new BarcodeObject { Barcode = new BarcodeQR() };
+            Place(barcode);
+            string[][] typed = { new[] { "First Name", "Ann" }, new[] { "Last Name", "Lee" }, new[] { "Title", "Dr" }, new[] { "Company", "Acme" },
+                new[] { "Website", "https://lee.org" }, new[] { "Email Personal", "ann@lee.org" }, new[] { "Email Business", "ann@acme.com" },
+                new[] { "Mobile Phone", "+4917" }, new[] { "Personal Phone", "+4930" }, new[] { "Business Phone", "+4930123" },
+                new[] { "Street", "Main St 5" }, new[] { "Zip Code", "10115" }, new[] { "City", "Berlin" }, new[] { "Country", "Germany" } };
+            Assert.True(Edit<FastReport.Forms.BarcodeEditorForm>(barcode, form =>
+            {
+                FastReport.Controls.PageControlPage page = Field<FastReport.Controls.PageControlPage>(form, "ComplexDataPage");
+                Field<FastReport.Controls.PageControl>(form, "MainPages").ActivePage = page;
+                foreach (string[] field in typed)
+                {
+                    Label caption = page.Controls.OfType<Label>().Single(l => l.Text == field[0]);
+                    page.Controls.OfType<TextBox>().Where(b => b.Top > caption.Top && Math.Abs(b.Left - caption.Left) < 10)
+                        .OrderBy(b => b.Top).First().Text = field[1];
+                }
+            }));
+            Assert.Equal("BEGIN:VCARD\nVERSION:3.0\nN:Lee;Ann\nFN:Ann Lee\nTITLE:Dr\nORG:Acme\nURL:https://lee.org\nEMAIL;TYPE=INTERNET:ann@lee.org" +
+                "\nEMAIL;TYPE=WORK:ann@acme.com\nTEL;TYPE=CELL:+4917\nTEL;TYPE=HOME:+4930\nTEL;TYPE=WORK:+4930123" +
+                "\nADR:;;Main St 5;Berlin;;10115;Germany\nEND:VCARD", barcode.Text);
+        }
+
         private static bool ObjectEditorsCancel(FastReport.Map.MapObject map)
         {
             Timer timer = new Timer();

@@ -272,6 +272,33 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void MrtWithCsvSourceSavedAsFrxOpensAgain()
+        {
+            string mrt = WriteMrt();
+            string folder = Path.GetDirectoryName(mrt);
+            FastReport.Utils.Config.Folder = folder;
+            string frx = Path.Combine(folder, "saved.frx");
+            using (FastReport.Design.StandardDesigner.DesignerForm form = new FastReport.Design.StandardDesigner.DesignerForm())
+            {
+                form.Designer.Report = new Report();
+                form.Show();
+                Application.DoEvents();
+                using (AnswerDialogs(mrt, "*.mrt"))
+                    form.Designer.cmdOpen.Invoke();
+                using (AnswerDialogs(frx, "*.frx"))
+                    form.Designer.cmdSaveAs.Invoke();
+                form.Designer.Modified = false;
+                form.Close();
+            }
+            Report report = new Report();
+            report.Load(frx);
+            DataBand data = report.AllObjects.OfType<DataBand>().First();
+            Assert.IsType<TableDataSource>(data.DataSource);
+            Assert.Same(report.Dictionary.Connections[0].Tables[0], data.DataSource);
+            Assert.Equal("People", data.DataSource.Name);
+        }
+
+        [Fact]
         public void DesignerOpensMrtAndSavesAsFr3AndDump()
         {
             string mrt = WriteMrt();

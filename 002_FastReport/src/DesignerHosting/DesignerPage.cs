@@ -300,6 +300,12 @@ namespace DesignerHosting
             ReportComponentBase obj = FindObjectAt(p);
             if (obj != null)
             {
+                if (Designer.FormatPainter && Designer.SelectedObjects.Count == 1 && Designer.SelectedObjects[0] is ReportComponentBase source && source != obj)
+                {
+                    obj.AssignFormat(source);
+                    Designer.FormatPainter = false;
+                    Designer.SetModified(view, "Change");
+                }
                 if (add || !Designer.SelectedObjects.Contains(obj))
                     Select(obj, add);
                 mode = Mode.Move;

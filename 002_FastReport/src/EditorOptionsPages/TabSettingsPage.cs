@@ -94,6 +94,7 @@ namespace EditorOptionsPages
         public void ApplyLocalization()
         {
             FastReport.Utils.MyRes res = new FastReport.Utils.MyRes("QtYIqpNo2S2Dlsl9s4M.Languages.ELmWFdieWfrwi2EV5bM");
+            this.Text = FastReport.Utils.Res.Get("Tabs.EditorControl");
             this.GeneralTab.Text = FastReport.Utils.Res.Get("Tabs.EditorControl");
             this.chkEnable.Text = FastReport.Utils.Res.Get("Common.Enabled");
             this.chkUseSpaces.Text = res.Get("UseSpaces");

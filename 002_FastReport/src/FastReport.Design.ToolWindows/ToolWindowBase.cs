@@ -67,6 +67,16 @@ namespace FastReport.Design.ToolWindows
             return item;
         }
 
+        /// <summary>
+        /// Shows the window; a window that stands on a tab brings its tab to the front.
+        /// </summary>
+        public new void Show()
+        {
+            base.Show();
+            if (Parent is System.Windows.Forms.TabPage page)
+                ((System.Windows.Forms.TabControl)page.Parent).SelectedTab = page;
+        }
+
         /// <inheritdoc/>
         public override void UpdateUIStyle()
         {

@@ -133,6 +133,7 @@ namespace FastReport.Design
                 tabs.Dock = DockStyle.Fill;
                 form.Controls.Add(tabs);
                 List<FastReport.Forms.DesignerOptionsPage> pages = new List<FastReport.Forms.DesignerOptionsPage>();
+                System.Drawing.Size size = System.Drawing.Size.Empty;
                 foreach (IDesignerPlugin plugin in System.Linq.Enumerable.Concat(Plugins, pagesPanel.Plugins))
                 {
                     FastReport.Forms.DesignerOptionsPage page = plugin.GetOptionsPage();
@@ -140,6 +141,7 @@ namespace FastReport.Design
                         continue;
                     page.Init();
                     pages.Add(page);
+                    size = new System.Drawing.Size(Math.Max(size.Width, page.ClientSize.Width), Math.Max(size.Height, page.ClientSize.Height));
                     TabPage tab = new TabPage(page.Text);
                     foreach (Control c in new System.Collections.ArrayList(page.Controls))
                         tab.Controls.Add(c);
@@ -151,6 +153,8 @@ namespace FastReport.Design
                 ok.Dock = DockStyle.Bottom;
                 form.Controls.Add(ok);
                 form.AcceptButton = ok;
+                form.ClientSize = new System.Drawing.Size(size.Width + tabs.Width - tabs.DisplayRectangle.Width,
+                    size.Height + tabs.Height - tabs.DisplayRectangle.Height + ok.Height);
                 form.Text = Res.Get("Designer,Menu,Tools,Options");
                 form.StartPosition = FormStartPosition.CenterParent;
                 DialogResult result = form.ShowDialog();

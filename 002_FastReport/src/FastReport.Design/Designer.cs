@@ -161,7 +161,10 @@ namespace FastReport.Design
             if (lockCount > 0)
                 lockCount--;
             if (lockCount == 0)
+            {
                 Plugins.Unlock();
+                pagesPanel?.Plugins.Unlock();
+            }
         }
 
         /// <summary>

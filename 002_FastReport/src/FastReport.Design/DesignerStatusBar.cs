@@ -67,6 +67,7 @@ namespace FastReport.Design
         /// <inheritdoc/>
         public void Unlock()
         {
+            SelectionChanged();
         }
 
         /// <inheritdoc/>

@@ -12,38 +12,38 @@ namespace FastReport
         public string Name;
         /// <summary>Last name.</summary>
         public string Contact;
-        /// <summary>Mobile phone.</summary>
-        public string Info1;
-        /// <summary>Organization.</summary>
-        public string Info2;
-        /// <summary>Region.</summary>
-        public string Info3;
-        /// <summary>E-mail.</summary>
-        public string Email;
-        /// <summary>Work phone.</summary>
-        public string Phone;
-        /// <summary>Zip code.</summary>
-        public string ZipCode;
         /// <summary>Title.</summary>
-        public string Receiver;
+        public string Info1;
+        /// <summary>Company.</summary>
+        public string Info2;
         /// <summary>Web site.</summary>
+        public string Info3;
+        /// <summary>Personal e-mail.</summary>
+        public string Email;
+        /// <summary>Business e-mail.</summary>
+        public string Phone;
+        /// <summary>Mobile phone.</summary>
+        public string ZipCode;
+        /// <summary>Personal phone.</summary>
+        public string Receiver;
+        /// <summary>Business phone.</summary>
         public string Website;
-        /// <summary>House number.</summary>
-        public string HouseNumber;
         /// <summary>Street.</summary>
+        public string HouseNumber;
+        /// <summary>Zip code.</summary>
         public string Street;
-        /// <summary>Country.</summary>
-        public string Country;
         /// <summary>City.</summary>
+        public string Country;
+        /// <summary>Country.</summary>
         public string City;
 
         /// <inheritdoc/>
         public override string Serialize()
         {
             return "BEGIN:VCARD\nVERSION:3.0\nN:" + Contact + ";" + Name + "\nFN:" + Name + " " + Contact +
-                "\nTITLE:" + Receiver + "\nORG:" + Info2 + "\nURL:" + Website + "\nEMAIL;TYPE=INTERNET:" + Email +
-                "\nTEL;TYPE=CELL:" + Info1 + "\nTEL;TYPE=WORK:" + Phone + "\nADR:;;" + Street + " " + HouseNumber +
-                ";" + City + ";" + Info3 + ";" + ZipCode + ";" + Country + "\nEND:VCARD";
+                "\nTITLE:" + Info1 + "\nORG:" + Info2 + "\nURL:" + Info3 + "\nEMAIL;TYPE=INTERNET:" + Email +
+                "\nEMAIL;TYPE=WORK:" + Phone + "\nTEL;TYPE=CELL:" + ZipCode + "\nTEL;TYPE=HOME:" + Receiver +
+                "\nTEL;TYPE=WORK:" + Website + "\nADR:;;" + HouseNumber + ";" + Country + ";;" + Street + ";" + City + "\nEND:VCARD";
         }
 
         /// <inheritdoc/>
@@ -59,20 +59,19 @@ namespace FastReport
                 switch (line.Substring(0, i))
                 {
                     case "N": Contact = parts[0]; Name = parts.Length > 1 ? parts[1] : ""; break;
-                    case "TITLE": Receiver = value; break;
+                    case "TITLE": Info1 = value; break;
                     case "ORG": Info2 = value; break;
-                    case "URL": Website = value; break;
+                    case "URL": Info3 = value; break;
                     case "EMAIL;TYPE=INTERNET": Email = value; break;
-                    case "TEL;TYPE=CELL": Info1 = value; break;
-                    case "TEL;TYPE=WORK": Phone = value; break;
+                    case "EMAIL;TYPE=WORK": Phone = value; break;
+                    case "TEL;TYPE=CELL": ZipCode = value; break;
+                    case "TEL;TYPE=HOME": Receiver = value; break;
+                    case "TEL;TYPE=WORK": Website = value; break;
                     case "ADR":
-                        int space = parts[2].LastIndexOf(' ');
-                        Street = space < 0 ? parts[2] : parts[2].Substring(0, space);
-                        HouseNumber = space < 0 ? "" : parts[2].Substring(space + 1);
-                        City = parts[3];
-                        Info3 = parts[4];
-                        ZipCode = parts[5];
-                        Country = parts[6];
+                        HouseNumber = parts[2];
+                        Country = parts[3];
+                        Street = parts[5];
+                        City = parts[6];
                         break;
                 }
             }

@@ -16,13 +16,22 @@ namespace FastReport
         private Report report;
 
         /// <summary>
-        /// Gets or sets the object name.
+        /// Gets or sets the object name. In the designer, a name that another object of the report holds is refused.
         /// </summary>
         [MergableProperty(false)]
         public virtual string Name
         {
             get { return name; }
-            set { name = value ?? ""; }
+            set
+            {
+                if (!String.IsNullOrEmpty(value) && value != name && Parent != null && IsDesigning)
+                {
+                    foreach (Base obj in Report.AllObjects)
+                        if (obj != this && obj.Name == value)
+                            throw new System.Data.DuplicateNameException(String.Format(Res.Get("Messages,Validator,DuplicateName"), value));
+                }
+                name = value ?? "";
+            }
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace FastReport
         protected override void CreateItems(ToolStripItemCollection items)
         {
             DataSourceBase root = FindRootDataSource();
-            foreach (Base b in Obj.Report.Dictionary.DataSources)
+            foreach (Base b in Obj.Report.Dictionary.AllObjects)
             {
                 DataSourceBase ds = b as DataSourceBase;
                 if (ds == null || !ds.Enabled || (root != null && ds != root))

@@ -443,7 +443,14 @@ namespace FastReport
                 Compile(new List<string>() { expr });
                 method = expressions[expr];
             }
-            return method.Invoke(scriptHost.GetScriptInstance(), null);
+            try
+            {
+                return method.Invoke(scriptHost.GetScriptInstance(), null);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
         }
 
         private static int FindClose(string text, int open, string openBracket, string closeBracket)

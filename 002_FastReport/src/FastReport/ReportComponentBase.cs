@@ -131,6 +131,15 @@ namespace FastReport
         }
 
         /// <summary>
+        /// Copies the format of another object: its border and fill.
+        /// </summary>
+        public virtual void AssignFormat(ReportComponentBase source)
+        {
+            Border = source.Border.Clone();
+            Fill = source.Fill.Clone();
+        }
+
+        /// <summary>
         /// Initializes the object.
         /// </summary>
         public ReportComponentBase()

@@ -136,6 +136,19 @@ namespace FastReport
                 Font = style.Font;
         }
 
+        /// <inheritdoc/>
+        public override void AssignFormat(ReportComponentBase source)
+        {
+            base.AssignFormat(source);
+            TextObject text = source as TextObject;
+            if (text == null)
+                return;
+            Font = text.Font;
+            TextFill = text.TextFill.Clone();
+            HorzAlign = text.HorzAlign;
+            VertAlign = text.VertAlign;
+        }
+
         /// <summary>
         /// Initializes the object.
         /// </summary>

@@ -55,6 +55,7 @@ namespace OfcPGoNlXL6hllJvW9Q
         /// <inheritdoc/>
         public virtual void Unlock()
         {
+            UpdateContent();
         }
 
         /// <inheritdoc/>

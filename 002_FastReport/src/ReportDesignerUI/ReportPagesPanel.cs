@@ -1028,6 +1028,7 @@ namespace ReportDesignerUI
             {
                 if (e is CompilerException)
                 {
+                    designer.MessagesWindow.AddMessage(e.Message, -1, -1);
                     designer.MessagesWindow.Show();
                 }
                 else

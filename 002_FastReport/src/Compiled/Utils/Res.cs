@@ -548,7 +548,7 @@ namespace FastReport.Utils
             XmlItem parent = doc.Root;
             foreach (string item in items)
             {
-                int index = parent.Find(item);
+                int index = parent.Find(XmlConvert.EncodeName(item));
                 if (index == -1) return null;
                 parent = parent[index];
             }

@@ -103,6 +103,7 @@ namespace ReportDesigner.Options
     private void Localize()
     {
       FastReport.Utils.MyRes res = new FastReport.Utils.MyRes("Designer,Forms,GridSnapOptions");
+      Text = res.Get("");
       GeneralTab.Text = res.Get("General");
       MiscTab.Text = res.Get("Misc");
       UnitsGroupBox.Text = res.Get("Units");

@@ -53,6 +53,7 @@ namespace DesignerOptions
     private void Localize()
     {
       FastReport.Utils.MyRes res = new FastReport.Utils.MyRes("Designer,ToolWindow,Options");
+      this.Text = res.Get("");
       this.GeneralTab.Text = res.Get("");
 
       this.label8.Text = res.Get("WindowStyle");

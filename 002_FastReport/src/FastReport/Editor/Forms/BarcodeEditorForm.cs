@@ -28,9 +28,9 @@ namespace FastReport.Forms
                 {
                     Name = NameBox.Text,
                     Contact = ContactBox.Text,
-                    Info1 = MobileBox.Text,
-                    Info2 = OrganizationNameBox.Text,
-                    Info3 = RegionBox.Text,
+                    Info1 = OrganizationNameBox.Text,
+                    Info2 = RegionBox.Text,
+                    Info3 = CityBox.Text,
                     Email = EmailBox.Text,
                     Phone = PhoneBox.Text,
                     ZipCode = ZipCodeBox.Text,
@@ -39,7 +39,7 @@ namespace FastReport.Forms
                     HouseNumber = HouseNumberBox.Text,
                     Street = StreetBox.Text,
                     Country = CountryBox.Text,
-                    City = CityBox.Text
+                    City = MobileBox.Text
                 };
                 result = addressData.Serialize();
             }
@@ -340,10 +340,10 @@ namespace FastReport.Forms
             if (data.StartsWith("BEGIN:VCARD"))
             {
                 AddressQrData d = new AddressQrData(); d.Deserialize(data);
-                NameBox.Text = d.Name; ContactBox.Text = d.Contact; MobileBox.Text = d.Info1; OrganizationNameBox.Text = d.Info2;
-                RegionBox.Text = d.Info3; EmailBox.Text = d.Email; PhoneBox.Text = d.Phone; ZipCodeBox.Text = d.ZipCode;
+                NameBox.Text = d.Name; ContactBox.Text = d.Contact; OrganizationNameBox.Text = d.Info1; RegionBox.Text = d.Info2;
+                CityBox.Text = d.Info3; EmailBox.Text = d.Email; PhoneBox.Text = d.Phone; ZipCodeBox.Text = d.ZipCode;
                 ReceiverBox.Text = d.Receiver; WebsiteBox.Text = d.Website; HouseNumberBox.Text = d.HouseNumber;
-                StreetBox.Text = d.Street; CountryBox.Text = d.Country; CityBox.Text = d.City;
+                StreetBox.Text = d.Street; CountryBox.Text = d.Country; MobileBox.Text = d.City;
                 MainPages.ActivePage = ComplexDataPage;
             }
             else if (data.StartsWith("MATMSG:"))

@@ -326,7 +326,6 @@ namespace FastReport.Import.StimulSoft
                     {
                         SubreportObject subreport = ComponentsFactory.CreateSubreportObject("SubReport" + node["Name"].InnerText, band);
                         ReportPage subc = ComponentsFactory.CreateReportPage(this.Report);
-                        subc.SetName("SubReport" + node["Name"].InnerText);
                         subreport.Bounds = bounds;
                         subc.PaperWidth = (float)subreport.Bounds.Width / Units.Millimeters;
                         subc.PaperHeight = (float)subreport.Bounds.Height / Units.Millimeters;
@@ -1418,12 +1417,12 @@ namespace FastReport.Import.StimulSoft
                         conString.CsvFile = item["PathData"].InnerText;
                         conString.Codepage = UnitsConverter.ConvertInt(item["CodePage"].InnerText);
                         conString.Separator = item["Separator"].InnerText;
-                        csv.Name = item["Name"].InnerText;
                         csv.Alias = item["Alias"].InnerText;
                         csv.ConnectionString =conString.ToString();
                         csv.CreateAllTables();
                         csv.Enabled = true;
                         Report.Dictionary.Connections.Add(csv);
+                        csv.CreateUniqueName();
                         foreach (TableDataSource txt_source in csv.Tables)
                         {
                             txt_source.Enabled = true;
