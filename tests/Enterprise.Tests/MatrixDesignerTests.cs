@@ -162,6 +162,21 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void AdvMatrix_PreparesWhileItsReportIsOpenInTheDesigner()
+        {
+            AdvMatrixObject m = Adv();
+            m.Parent = report.AllObjects.OfType<ReportTitleBand>().First();
+            foreach (Base obj in m.AllObjects)
+                obj.CreateUniqueName();
+            DataTable table = ((TableDataSource)report.Dictionary.DataSources[0]).Table;
+            table.Rows.Add("East", 2022, 6);
+            table.Rows.Add("West", 2022, 4);
+            Assert.True(report.Prepare());
+            TableResult result = report.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single();
+            Assert.Equal("6", result[1, 1].Text);
+        }
+
+        [Fact]
         public void AdvMatrix_HeaderDialog_SetsTheDescriptorOnOk()
         {
             AdvMatrixObject m = Adv();

@@ -26,9 +26,12 @@ namespace FastReport
             {
                 if (!String.IsNullOrEmpty(value) && value != name && Parent != null && IsDesigning)
                 {
-                    foreach (Base obj in Report.AllObjects)
-                        if (obj != this && obj.Name == value)
-                            throw new System.Data.DuplicateNameException(String.Format(Res.Get("Messages,Validator,DuplicateName"), value));
+                    // only an object of the report's pages is refused; the engine's copies are not among them
+                    ObjectCollection all = Report.AllObjects;
+                    if (all.Contains(this))
+                        foreach (Base obj in all)
+                            if (obj != this && obj.Name == value)
+                                throw new System.Data.DuplicateNameException(String.Format(Res.Get("Messages,Validator,DuplicateName"), value));
                 }
                 name = value ?? "";
             }
