@@ -60,8 +60,8 @@ namespace FastReport.Forms
 
             FastReport.Utils.MyRes res = new FastReport.Utils.MyRes("Export,ODF");
             gbRTF.Text = res.Get("Options");
-            cbPictures.Text = res.Get("Wysiwyg");
-            cbPageBreaks.Text = res.Get("PageBreaks");
+            cbPictures.Text = res.Get("Wysiwyg,1");
+            cbPageBreaks.Text = res.Get("PageBreaks,1");
             cbExportLocale.Text = res.Get("ExportLocale");
 
             res = new FastReport.Utils.MyRes("Export,PDF");
