@@ -155,6 +155,42 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Preview_WideWindowShowsTheWholeCenteredPage()
+        {
+            string csv = ReportEngineTests.TempFile(".csv");
+            try
+            {
+                Report report = ReportEngineTests.SalesReport(csv, 0);
+                report.Prepare();
+                using (PreviewForm form = new PreviewForm(report))
+                {
+                    form.Show();
+                    form.Size = new Size(1800, 900);
+                    Application.DoEvents();
+                    Control canvas = AllControls(form).First(c => c.GetType().Name == "DoubleBufferedPanel");
+                    // the page is centered in the view: the canvas it is drawn on must reach its right edge
+                    int pageWidth = (int)Math.Round(report.PreparedPages.GetPage(0).PaperWidth * Units.Millimeters);
+                    Assert.True(canvas.Parent.ClientSize.Width > 2 * pageWidth);
+                    Assert.True(canvas.Width >= (canvas.Parent.ClientSize.Width - 20 + pageWidth) / 2);
+                }
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in AllControls(c))
+                    yield return child;
+            }
+        }
+
+        [Fact]
         public void Preview_ExportMenuListsExports()
         {
             using (PreviewControl preview = new PreviewControl())

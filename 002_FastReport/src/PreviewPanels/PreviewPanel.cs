@@ -102,7 +102,11 @@ namespace PreviewPanels
                 outline.Nodes.Add(String.Format(Res.Get("Misc,PageN"), i + 1)).Tag = i + 1;
             }
             layout.ArrangeRows(Math.Max(view.ClientSize.Width - 20, 100), new Point(10, 10));
-            canvas.Size = layout.GetContentSize(new Point(10, 10));
+            // the pages are centered in the view: the canvas reaches their right edge, or they are cut at the content width
+            Size size = layout.GetContentSize(new Point(10, 10));
+            for (int i = 0; i < GetPageCount(); i++)
+                size.Width = Math.Max(size.Width, layout.GetItemBounds(i).Right + 10);
+            canvas.Size = size;
             canvas.Invalidate();
         }
 
