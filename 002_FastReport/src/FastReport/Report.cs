@@ -170,6 +170,7 @@ namespace FastReport
         public override void Clear()
         {
             base.Clear();
+            Name = "";
             Dictionary.Clear();
             Styles.Clear();
             ReportInfo = new ReportInfo();
