@@ -54,6 +54,10 @@ namespace Enterprise.Tests
             File.WriteAllBytes(path, Export(new Excel97Export()));
             try
             {
+                // a file without a mini FAT names none in its header (ENDOFCHAIN), else readers refuse it
+                byte[] header = File.ReadAllBytes(path);
+                Assert.Equal(0, System.BitConverter.ToInt32(header, 64));
+                Assert.Equal(-2, System.BitConverter.ToInt32(header, 60));
                 CompoundFile file;
                 using (FileStream fs = File.OpenRead(path))
                     file = new CompoundFile(fs);

@@ -114,6 +114,8 @@ namespace Enterprise.Tests
                 texts = string.Join(" ", layers.Descendants(w + "t").Select(t => t.Value));
                 Assert.Contains("Sales, page 2 of 2", texts);
                 Assert.Contains("bold", texts);
+                // the rich text's runs keep the spaces between their words
+                Assert.Contains(layers.Descendants(w + "t"), t => t.Value == "Rich " && (string)t.Attribute(XNamespace.Xml + "space") == "preserve");
 
                 // the paragraphs layout: the cells' texts as paragraphs, a section for each page
                 XElement paragraphs = DocxParts(new Word2007Export() { ParagraphBased = true }, report)[1].Root.Element(w + "body");

@@ -106,7 +106,7 @@ namespace CompoundDocument
       this.WriteInt32(this.directoryStartSector);
       this.SkipBytes(4);
       this.WriteUInt32(this.miniStreamCutoff);
-      this.WriteInt32(this.miniFatStartSector);
+      this.WriteInt32(this.miniFatSectorCount == 0U ? -2 : this.miniFatStartSector);
       this.WriteUInt32(this.miniFatSectorCount);
       this.WriteInt32(this.difatStartSector);
       this.WriteUInt32(this.difatSectorCount);

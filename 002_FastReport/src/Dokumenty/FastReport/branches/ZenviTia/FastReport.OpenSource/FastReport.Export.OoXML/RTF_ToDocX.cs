@@ -122,7 +122,7 @@ namespace FastReport.Export.OoXML
       sb.Append("<w:szCs w:val=\"" + Px2IntTwips(run.format.font_size) + "\"/>");            
       sb.Append("</w:rPr>");
 
-      sb.Append("<w:t>").Append(Convert2wmlString(run.text)).Append("</w:t>");
+      sb.Append("<w:t xml:space=\"preserve\">").Append(Convert2wmlString(run.text)).Append("</w:t>");
       sb.Append("</w:r>");
     }
 
