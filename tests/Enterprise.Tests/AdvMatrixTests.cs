@@ -186,6 +186,12 @@ namespace Enterprise.Tests
             Assert.Same(m[1, 0], parent.GetTableCell());
             Assert.Equal(2, m[1, 0].ColSpan);
             Assert.Same(m[2, 1], m.Data.Columns.Descriptor.Items[0].Items[1].GetTableCell());
+            // the data cells move down with their rows; the inserted header shows its own text
+            Assert.Equal(new[] { "", "[Sum([Sales.Amount])]", "[Sum([Sales.Amount])]", "[Sum([Sales.Amount])]" }, Row(m, 2));
+            Assert.Equal("All years", m[2, 1].Text);
+            Assert.True(m.Report.Prepare());
+            TableResult t = m.Report.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single();
+            Assert.Equal(new[] { "A", "15", "7", "22", "22" }, Row(t, 2));
             HeaderDescriptorTools.HeaderDescriptorExtensions.PromoteChildren(parent);
             m.BuildTemplate();
             Assert.Equal(new[] { 3, 4 }, new[] { m.RowCount, m.ColumnCount });

@@ -137,6 +137,14 @@ namespace Enterprise.Tests
             ContextMenuStrip tag = data.GetSmartTag().Show(form, new System.Drawing.Point(10, 10));
             tag.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Sales.Year").PerformClick();
             Assert.Equal("[Count([Sales.Year])]", data.Text);
+            ClickMenu(data, "Data Function", "Percent of Row Total");
+            Assert.Equal("[GetPercentOfRowTotal(Count([Sales.Year]))]", data.Text);
+            // a cleared data cell gets the column's sum
+            data.Text = "";
+            m.UpdateCells(false);
+            tag = data.GetSmartTag().Show(form, new System.Drawing.Point(10, 10));
+            tag.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Sales.Amount").PerformClick();
+            Assert.Equal("[Sum([Sales.Amount])]", data.Text);
 
             HeaderDescriptor year = m.Data.Columns.Descriptor.Items[0];
             ClickMenu(year.GetTableCell(), "Sort Button");

@@ -47,7 +47,7 @@ namespace Enterprise.Tests
               <ClientRectangle>12,0,2,2</ClientRectangle><Image>{PNG}</Image><Name>Image1</Name><Stretch>True</Stretch>
             </Image1>
             <CrossTab1 Ref=""20"" type=""Stimulsoft.Report.CrossTab.StiCrossTab"" isKey=""true"">
-              <ClientRectangle>0,1,6,1.5</ClientRectangle><Name>CrossTab1</Name>
+              <ClientRectangle>0,1,6,1.5</ClientRectangle><DataSourceName>People</DataSourceName><Name>CrossTab1</Name>
               <Components isList=""true"" count=""4"">
               <CrossTab1_RowTotal1 Ref=""0"" type=""Stimulsoft.Report.CrossTab.StiCrossRowTotal"" isKey=""true""><ClientRectangle>0,1,2,0.5</ClientRectangle><Conditions isList=""true"" count=""0"" /><Name>CrossTab1_RowTotal1</Name><Guid>rt1</Guid><Text>All people</Text></CrossTab1_RowTotal1>
               <CrossTab1_Row1 Ref=""0"" type=""Stimulsoft.Report.CrossTab.StiCrossRow"" isKey=""true""><ClientRectangle>0,0.5,2,0.5</ClientRectangle><Conditions isList=""true"" count=""0"" /><Name>CrossTab1_Row1</Name><ShowTotal>True</ShowTotal><Text>{People.Name}</Text><TotalGuid>rt1</TotalGuid><Value>{People.Name}</Value></CrossTab1_Row1>
@@ -269,6 +269,17 @@ namespace Enterprise.Tests
             float[] widths = table.Element("Columns").Elements("Column").Select(c => float.Parse(c.Element("Width").Value.Replace("mm", ""), CultureInfo.InvariantCulture)).ToArray();
             Assert.Equal(30, widths[0], 2);
             Assert.Equal(50, widths[1], 2);
+        }
+
+        [Fact]
+        public void MrtCrossTabPreparesFromItsCsvSource()
+        {
+            Report report = ImportMrt();
+            Assert.True(report.Prepare());
+            TableResult t = report.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single(r => r.Name == "CrossTab1");
+            Assert.Equal(new[] { "", "Oslo", "Rome" }, Enumerable.Range(0, 3).Select(c => t[c, 0].Text));
+            Assert.Equal(new[] { "Ann", "1", "" }, Enumerable.Range(0, 3).Select(c => t[c, 1].Text));
+            Assert.Equal(new[] { "All people", "1", "1" }, Enumerable.Range(0, 3).Select(c => t[c, 3].Text));
         }
 
         [Fact]

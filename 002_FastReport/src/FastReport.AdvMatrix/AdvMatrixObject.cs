@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using AdvMatrixDescriptors;
 using AdvMatrixHeaders;
@@ -110,7 +111,9 @@ namespace FastReport.AdvMatrix
 
         /// <summary>
         /// Lays the template out after the header descriptors: the corner, a column per column
-        /// header leaf and a row per row header leaf, and ties each descriptor to its cell.
+        /// header leaf and a row per row header leaf, and ties each descriptor to its cell. A cell
+        /// laid out before moves with its descriptor's column and row (a header inserted beside,
+        /// above or below one gets a copy of that one's cell).
         /// </summary>
         public void BuildTemplate()
         {
@@ -118,8 +121,29 @@ namespace FastReport.AdvMatrix
             int cornerHeight = Data.Columns.Size;
             Data.Columns.Descriptor.Matrix = this;
             Data.Rows.Descriptor.Matrix = this;
-            ColumnCount = cornerWidth + DescriptorTraversal.BuildIndex(Data.Columns.Descriptor, 0, 0, (d, c, r, b) => { }) + 1;
-            RowCount = cornerHeight + DescriptorTraversal.BuildDepth(Data.Rows.Descriptor, 0, 0, (d, c, r, b) => { }) + 1;
+            // the cells as laid out before, with their columns' widths and rows' heights
+            int oldColumns = ColumnCount;
+            int oldRows = RowCount;
+            TableCell[,] cells = new TableCell[oldColumns, oldRows];
+            float[] sizes = new float[oldColumns + oldRows];
+            Dictionary<ComponentBase, int> index = new Dictionary<ComponentBase, int>();
+            for (int c = 0; c < oldColumns; c++)
+            {
+                index[Columns[c]] = c;
+                sizes[c] = Columns[c].Width;
+                for (int r = 0; r < oldRows; r++)
+                    cells[c, r] = this[c, r];
+            }
+            for (int r = 0; r < oldRows; r++)
+            {
+                index[Rows[r]] = r;
+                sizes[oldColumns + r] = Rows[r].Height;
+            }
+            List<Tuple<HeaderDescriptor, int, int>> placed = new List<Tuple<HeaderDescriptor, int, int>>();
+            Action<HeaderDescriptor, int, int, bool> place = (d, c, r, isColumn) => placed.Add(Tuple.Create(d, c, r));
+            ColumnCount = DescriptorTraversal.BuildIndex(Data.Columns.Descriptor, cornerWidth, 0, place) + 1;
+            RowCount = DescriptorTraversal.BuildDepth(Data.Rows.Descriptor, 0, cornerHeight, place) + 1;
+            MoveCells(cells, sizes, index, placed);
 
             Action<HeaderDescriptor, int, int, bool> bind = (d, c, r, isColumn) =>
             {
@@ -143,6 +167,77 @@ namespace FastReport.AdvMatrix
             DescriptorTraversal.BuildIndex(Data.Columns.Descriptor, cornerWidth, 0, bind);
             DescriptorTraversal.BuildDepth(Data.Rows.Descriptor, 0, cornerHeight, bind);
             ApplyMatrixStyle();
+        }
+
+        // puts the cells laid out before where the descriptors now are: a descriptor's own cell at its place, any other
+        // place gets the cell of the old column and row of the descriptors now over it (a copy where that one is taken),
+        // else the cell that stood there; a header inserted beside another gets a copy of that one's cell with its own text
+        private void MoveCells(TableCell[,] cells, float[] sizes, Dictionary<ComponentBase, int> index, List<Tuple<HeaderDescriptor, int, int>> placed)
+        {
+            int oldColumns = cells.GetLength(0);
+            int[] fromColumn = new int[ColumnCount];
+            int[] fromRow = new int[RowCount];
+            for (int i = 0; i < fromColumn.Length; i++)
+                fromColumn[i] = -1;
+            for (int i = 0; i < fromRow.Length; i++)
+                fromRow[i] = -1;
+            TableCell[,] target = new TableCell[ColumnCount, RowCount];
+            HashSet<TableCell> used = new HashSet<TableCell>();
+            foreach (Tuple<HeaderDescriptor, int, int> p in placed)
+            {
+                int c, r;
+                HeaderDescriptor d = p.Item1;
+                if (d.GetTableColumn() == null || d.GetTableRow() == null || !index.TryGetValue(d.GetTableColumn(), out c) || !index.TryGetValue(d.GetTableRow(), out r))
+                    continue;
+                fromColumn[p.Item2] = c;
+                fromRow[p.Item3] = r;
+                if (d.GetTableCell() != null && used.Add(cells[c, r]))
+                    target[p.Item2, p.Item3] = cells[c, r];
+            }
+            for (int pass = 0; pass < 2; pass++)
+                for (int c = 0; c < ColumnCount; c++)
+                    for (int r = 0; r < RowCount; r++)
+                    {
+                        bool mapped = fromColumn[c] >= 0 && fromRow[r] >= 0;
+                        if (target[c, r] != null || mapped != (pass == 0))
+                            continue;
+                        TableCell source = mapped ? cells[fromColumn[c], fromRow[r]] : c < oldColumns && r < cells.GetLength(1) ? cells[c, r] : null;
+                        if (source != null && used.Add(source))
+                            target[c, r] = source;
+                        else
+                        {
+                            target[c, r] = new TableCell();
+                            if (mapped)
+                                target[c, r].Assign(source);
+                        }
+                    }
+            foreach (Tuple<HeaderDescriptor, int, int> p in placed)
+                if (p.Item1.GetTableCell() == null && fromColumn[p.Item2] >= 0 && fromRow[p.Item3] >= 0)
+                    target[p.Item2, p.Item3].Text = p.Item1.DisplayText;
+            bool moved = false;
+            for (int c = 0; c < ColumnCount; c++)
+                for (int r = 0; r < RowCount; r++)
+                    moved |= target[c, r] != this[c, r];
+            if (!moved)
+                return;
+            foreach (TableRow row in Rows)
+                while (row.Count > 0)
+                    row.RemoveChild(row[row.Count - 1]);
+            for (int r = 0; r < RowCount; r++)
+            {
+                if (fromRow[r] >= 0)
+                    Rows[r].Height = sizes[oldColumns + fromRow[r]];
+                for (int c = 0; c < ColumnCount; c++)
+                    Rows[r].AddChild(target[c, r]);
+            }
+            for (int c = 0; c < ColumnCount; c++)
+            {
+                if (fromColumn[c] >= 0)
+                    Columns[c].Width = sizes[fromColumn[c]];
+                for (int r = 0; r < RowCount; r++)
+                    if (target[c, r].Name == "" && Report != null)
+                        target[c, r].CreateUniqueName();
+            }
         }
 
         /// <summary>

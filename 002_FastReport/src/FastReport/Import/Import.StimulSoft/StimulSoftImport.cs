@@ -221,6 +221,8 @@ namespace FastReport.Import.StimulSoft
             MatrixObject m = ComponentsFactory.CreateMatrixObject(node["Name"].InnerText, band);
             m.AutoSize = false;
             ProcessObject(m, node);
+            if (node["DataSourceName"] != null)
+                m.DataSource = Report.GetDataSource(node["DataSourceName"].InnerText);
             if (offset)
                 ApplyOffset(m, band);
 
@@ -1417,6 +1419,7 @@ namespace FastReport.Import.StimulSoft
                         conString.CsvFile = item["PathData"].InnerText;
                         conString.Codepage = UnitsConverter.ConvertInt(item["CodePage"].InnerText);
                         conString.Separator = item["Separator"].InnerText;
+                        conString.FieldNamesInFirstString = true;
                         csv.Alias = item["Alias"].InnerText;
                         csv.ConnectionString =conString.ToString();
                         csv.CreateAllTables();
