@@ -102,5 +102,25 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "A", "15", "7", "22" }, Row(t, 3));
             Assert.Equal(new[] { "Total", "16", "39", "55" }, Row(t, 4));
         }
+
+        [Fact]
+        public void ClassicMatrixRowHeaderWithPageBreakStartsEachValueOnANewPage()
+        {
+            MatrixObject m = new MatrixObject { Name = "Matrix1" };
+            Report report = SalesReport(m);
+            m.DataSource = report.GetDataSource("Sales");
+            m.Data.Columns.Add(new MatrixHeaderDescriptor("[Sales.Year]"));
+            m.Data.Rows.Add(new MatrixHeaderDescriptor("[Sales.Region]") { PageBreak = true });
+            m.Data.Cells.Add(new MatrixCellDescriptor("[Sales.Amount]", MatrixAggregateFunction.Sum));
+            m.BuildTemplate();
+            Assert.True(report.Prepare());
+            Assert.Equal(3, report.PreparedPages.Count);
+            // each page repeats the column headers
+            TableResult t = report.PreparedPages.GetPage(1).AllObjects.OfType<TableResult>().Single();
+            Assert.Equal(new[] { "", "2020", "2021", "Total" }, Row(t, 0));
+            Assert.Equal(new[] { "B", "1", "2", "3" }, Row(t, 1));
+            t = report.PreparedPages.GetPage(2).AllObjects.OfType<TableResult>().Single();
+            Assert.Equal(new[] { "Total", "16", "39", "55" }, Row(t, 2));
+        }
     }
 }

@@ -308,7 +308,7 @@ namespace FastReport.Matrix
                 }
             }
 
-            TableResult result = new TableResult(this) { Left = Left, Top = Top };
+            TableResult result = new TableResult(this) { Left = Left, Top = Top, FixedRows = top };
             for (int c = 0; c < left; c++)
                 for (int r = 0; r < top; r++)
                     GetResultCell(result, c, r).RunTimeAssign(this[c, r], false);

@@ -973,10 +973,54 @@ namespace FastReport
 
         private void AddBand(BandBase output)
         {
+            BandBase rest = BreakTable(output);
             output.Left = curX;
             output.Top = curY;
             curPage.Bands.Add(output);
             curY += output.Height;
+            if (rest != null)
+            {
+                NewPage();
+                AddBand(rest);
+            }
+        }
+
+        /// <summary>
+        /// Cuts the rows of a printed table from the first one with a page break on (a matrix header's "Start New Page")
+        /// off the band and returns them in a copy of the band, printed on the next page under the table's header rows.
+        /// </summary>
+        private BandBase BreakTable(BandBase output)
+        {
+            foreach (ReportComponentBase obj in output.Objects)
+            {
+                Table.TableBase table = obj as Table.TableBase;
+                for (int i = table == null ? 0 : Math.Max(table.FixedRows, 1); table != null && i < table.RowCount; i++)
+                {
+                    if (!table.Rows[i].PageBreak)
+                        continue;
+                    int keep = table.RepeatHeaders ? table.FixedRows : 0;
+                    Table.TableBase part = (Table.TableBase)table.Clone();
+                    for (int r = i - 1; r >= keep; r--)
+                        part.Rows.RemoveAt(r);
+                    part.Rows[keep].PageBreak = false;
+                    part.Top = 0;
+                    float height = table.Height;
+                    while (table.RowCount > i)
+                        table.Rows.RemoveAt(i);
+                    foreach (Table.TableRow row in table.Rows)
+                        for (int c = 0; c < row.Count; c++)
+                            row[c].RowSpan = Math.Min(row[c].RowSpan, i - row.Index);
+                    output.Height = Math.Max(output.Height - height + table.Height, table.Bottom);
+                    BandBase rest = (BandBase)Activator.CreateInstance(output.GetType());
+                    rest.SetReport(this);
+                    rest.Assign(output);
+                    rest.Name = output.Name;
+                    rest.Objects.Add(part);
+                    rest.Height = part.Height;
+                    return rest;
+                }
+            }
+            return null;
         }
 
         private void RunSubreports(BandBase band, BandBase output)
