@@ -15,24 +15,8 @@ namespace Enterprise.Tests
         // Sales: A 2020 10+5, A 2021 7, B 2020 1, B 2021 2, C 2021 30
         private static AdvMatrixObject Build(System.Action<AdvMatrixObject> setup = null)
         {
-            Report report = new Report();
-            DataTable table = new DataTable("Sales");
-            table.Columns.Add("Region", typeof(string));
-            table.Columns.Add("Year", typeof(int));
-            table.Columns.Add("Amount", typeof(int));
-            foreach (object[] row in new[] { new object[] { "A", 2020, 10 }, new object[] { "B", 2021, 2 }, new object[] { "A", 2021, 7 },
-                new object[] { "C", 2021, 30 }, new object[] { "A", 2020, 5 }, new object[] { "B", 2020, 1 } })
-                table.Rows.Add(row);
-            TableDataSource ds = new TableDataSource { Name = "Sales", Table = table };
-            ds.InitSchema();
-            report.Dictionary.DataSources.Add(ds);
-
-            ReportPage page = new ReportPage { Name = "Page1" };
-            report.Pages.Add(page);
-            page.ReportTitle = new ReportTitleBand { Name = "ReportTitle1", Height = 100 };
             AdvMatrixObject m = new AdvMatrixObject { Name = "Matrix1" };
-            page.ReportTitle.Objects.Add(m);
-            m.DataSource = ds;
+            m.DataSource = MatrixEngineTests.SalesReport(m).GetDataSource("Sales");
             m.Data.Columns.Descriptor.Add(new HeaderDescriptor("[Sales.Year]"));
             m.Data.Columns.Descriptor.Add(new HeaderDescriptor { DisplayText = "Total" });
             m.Data.Rows.Descriptor.Add(new HeaderDescriptor("[Sales.Region]"));

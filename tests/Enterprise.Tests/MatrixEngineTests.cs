@@ -13,7 +13,7 @@ namespace Enterprise.Tests
     public class MatrixEngineTests
     {
         // Sales: A 2020 10+5, A 2021 7, B 2020 1, B 2021 2, C 2021 30
-        private static Report SalesReport(ReportComponentBase matrix)
+        internal static Report SalesReport(ReportComponentBase matrix)
         {
             Report report = new Report();
             DataTable table = new DataTable("Sales");
