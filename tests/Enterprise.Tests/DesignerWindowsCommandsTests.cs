@@ -73,6 +73,8 @@ namespace Enterprise.Tests
             report.Dictionary.DataSources.Add(sales);
             Designer.SetModified(null, "AddData");
             Designer.Modified = false;
+            report.Name = "SalesReport";
+            Designer.ShowStatus("1; 2", "3; 4", "Title", "");
             TreeView reportTree = Designer.ReportTreeWindow.Controls.OfType<TreeView>().First();
             TreeView dataTree = Designer.GetDictionaryWindow().Controls.OfType<TreeView>().First();
             Assert.Contains(Nodes(reportTree.Nodes), n => n.Text == "Title");
@@ -84,6 +86,26 @@ namespace Enterprise.Tests
             Assert.DoesNotContain(Nodes(dataTree.Nodes), n => n.Text == "Sales");
             PropertyGrid grid = Designer.PropertiesWindow.Controls.OfType<PropertyGrid>().First(g => g.Visible);
             Assert.Same(report.Pages[0], grid.SelectedObject);
+            Assert.Equal("", report.Name);
+            StatusStrip status = Designer.Controls.OfType<FastReport.Design.DesignerStatusBar>().First();
+            Assert.Equal("", status.Items[0].Text + status.Items[1].Text);
+        }
+
+        [Fact]
+        public void Paste_GivesThePastedTableAndItsCellsNamesUniqueInTheReport()
+        {
+            FastReport.Table.TableObject table = new FastReport.Table.TableObject { Name = "Table1" };
+            Data.Objects.Add(table);
+            table.ColumnCount = 2;
+            table.RowCount = 1;
+            Designer.SelectedObjects.Clear();
+            Designer.SelectedObjects.Add(table);
+            Designer.cmdCopy.Invoke();
+            Designer.cmdPaste.Invoke();
+            List<string> names = report.AllObjects.Cast<Base>().Select(o => o.Name).ToList();
+            Assert.Equal(2, report.AllObjects.OfType<FastReport.Table.TableObject>().Count());
+            Assert.Equal(names.Count, names.Distinct().Count());
+            Assert.True(report.Prepare());
         }
 
         [Fact]

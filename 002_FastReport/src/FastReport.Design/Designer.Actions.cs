@@ -259,6 +259,8 @@ namespace FastReport.Design
                         copy.SetReport(report);
                         copy.Parent = target;
                         copy.CreateUniqueName();
+                        foreach (Base child in copy.AllObjects)
+                            child.CreateUniqueName();
                         SelectedObjects.Add(copy);
                     }
             }

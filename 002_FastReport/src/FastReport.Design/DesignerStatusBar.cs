@@ -67,6 +67,8 @@ namespace FastReport.Design
         /// <inheritdoc/>
         public void Unlock()
         {
+            // the location and size of the previous report's objects go until the mouse moves over the new one
+            UpdateLocationAndSize("", "", "");
             SelectionChanged();
         }
 

@@ -177,6 +177,13 @@ namespace FastReport
             ScriptLanguage = Language.CSharp;
             ReferencedAssemblies = new string[] { "System.dll", "System.Drawing.dll", "System.Windows.Forms.dll", "System.Data.dll", "System.Xml.dll" };
             FileName = "";
+            // the report's own settings, so that a loaded or new report keeps none of the previous one's
+            Name = "";
+            Alias = "";
+            DoublePass = false;
+            UseFileCache = false;
+            StartReportEvent = "";
+            FinishReportEvent = "";
         }
 
         /// <inheritdoc/>
