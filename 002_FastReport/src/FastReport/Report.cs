@@ -170,7 +170,6 @@ namespace FastReport
         public override void Clear()
         {
             base.Clear();
-            Name = "";
             Dictionary.Clear();
             Styles.Clear();
             ReportInfo = new ReportInfo();
