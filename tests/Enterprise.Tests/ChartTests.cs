@@ -25,16 +25,7 @@ namespace Enterprise.Tests
         {
             File.WriteAllText(csv, "Name;Amount\r\nAnn;10\r\nBob;5\r\nCid;7\r\n");
             Report report = new Report();
-            CsvConnectionStringBuilder builder = new CsvConnectionStringBuilder();
-            builder.CsvFile = csv;
-            builder.FieldNamesInFirstString = true;
-            CsvDataConnection connection = new CsvDataConnection();
-            connection.Name = "Connection1";
-            connection.ConnectionString = builder.ToString();
-            report.Dictionary.Connections.Add(connection);
-            connection.CreateAllTables();
-            TableDataSource sales = (TableDataSource)connection.Tables[0];
-            sales.Name = "Sales";
+            TableDataSource sales = ReportEngineTests.AddSales(report, csv);
             ReportPage page = new ReportPage() { Name = "Page1" };
             report.Pages.Add(page);
             page.ReportTitle = new ReportTitleBand() { Name = "ReportTitle1", Height = 300 };

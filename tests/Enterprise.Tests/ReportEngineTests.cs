@@ -18,16 +18,7 @@ namespace Enterprise.Tests
                 text += "North;Pori;Row" + i + ";1\r\n";
             File.WriteAllText(csv, text);
             Report report = new Report();
-            CsvConnectionStringBuilder builder = new CsvConnectionStringBuilder();
-            builder.CsvFile = csv;
-            builder.FieldNamesInFirstString = true;
-            CsvDataConnection connection = new CsvDataConnection();
-            connection.Name = "Connection1";
-            connection.ConnectionString = builder.ToString();
-            report.Dictionary.Connections.Add(connection);
-            connection.CreateAllTables();
-            TableDataSource sales = (TableDataSource)connection.Tables[0];
-            sales.Name = "Sales";
+            TableDataSource sales = AddSales(report, csv);
 
             ReportPage page = new ReportPage();
             page.Name = "Page1";
@@ -49,6 +40,22 @@ namespace Enterprise.Tests
             page.Bands.Add(region);
             report.Dictionary.Totals.Add(new Total() { Name = "RegionTotal", Expression = "[Sales.Amount]", Evaluator = data, PrintOn = region.GroupFooter });
             return report;
+        }
+
+        // the CSV file's table as the report's data source "Sales", through a CSV connection
+        internal static TableDataSource AddSales(Report report, string csv)
+        {
+            CsvConnectionStringBuilder builder = new CsvConnectionStringBuilder();
+            builder.CsvFile = csv;
+            builder.FieldNamesInFirstString = true;
+            CsvDataConnection connection = new CsvDataConnection();
+            connection.Name = "Connection1";
+            connection.ConnectionString = builder.ToString();
+            report.Dictionary.Connections.Add(connection);
+            connection.CreateAllTables();
+            TableDataSource sales = (TableDataSource)connection.Tables[0];
+            sales.Name = "Sales";
+            return sales;
         }
 
         internal static List<string> Texts(ReportPage page)
