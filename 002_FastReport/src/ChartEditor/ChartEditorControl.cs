@@ -121,8 +121,8 @@ namespace ChartEditor
             "chartTypeCombo", "SelectedIndexChanged", "OnSeriesSortOrderChanged",
             "alignXValuesCheck", "CheckedChanged", "OnAlignXValuesChanged",
             "stripLinesListBox", "SelectedIndexChanged", "OnTemplateSelected",
-            "seriesAddButton", "Click", "OnOpenChartClick",
-            "seriesRemoveButton", "Click", "OnSaveChartClick",
+            "customLabelAddButton", "Click", "OnOpenChartClick",
+            "customLabelRemoveButton", "Click", "OnSaveChartClick",
             "backColorBox", "ColorSelected", "OnBackColorChanged",
             "backSecondaryColorBox", "ColorSelected", "OnBackSecondaryColorChanged",
             "backGradientCombo", "SelectedIndexChanged", "OnBackGradientChanged",
@@ -173,8 +173,8 @@ namespace ChartEditor
             "axisTitleFontBox", "ButtonClick", "OnTitleFontClick",
             "axisTitleColorBox", "ColorSelected", "OnTitleForeColorChanged2",
             "customLabelList", "SelectedIndexChanged", "OnCustomLabelsChanged",
-            "customLabelAddButton", "Click", "OnAddCustomLabel",
-            "customLabelRemoveButton", "Click", "OnRemoveCustomLabel",
+            "seriesAddButton", "Click", "OnAddCustomLabel",
+            "seriesRemoveButton", "Click", "OnRemoveCustomLabel",
             "customLabelTextBox", "TextChanged", "OnCustomLabelTextChanged",
             "customLabelFromUpDown", "ValueChanged", "OnCustomLabelFromChanged",
             "customLabelToUpDown", "ValueChanged", "OnCustomLabelToChanged",
@@ -190,13 +190,62 @@ namespace ChartEditor
             "seriesNewButton", "Click", "OnNewSeriesClicked",
         };
 
-        // the page a control goes on, by the start of its name; the rest go on the general page
-        private static readonly string[] pagePrefixes = new string[]
+        // each container's controls top to bottom, "label+control" side by side in a row; tab controls list their pages
+        private static readonly string[] layout = new string[]
         {
-            "legend", "legendPage", "title", "titlePage", "grid", "gridPage", "tick", "gridPage", "labelMode", "gridPage",
-            "showMinor", "gridPage", "enableLog", "gridPage", "axis", "axesPage", "customLabel", "axesPage2", "strip", "axesPage2",
-            "series", "seriesPage", "autoSeries", "seriesPage", "xColumn", "seriesPage", "dataSource", "seriesPage",
-            "chartType", "seriesPage", "alignX", "seriesPage"
+            "generalPage", "valueFieldLabel+dataSourceCombo dataSourceLabel+dataSourceTextButton seriesSeparatorLine " +
+                "seriesFieldLabel+seriesColumnCombo xDataLabel+autoSeriesColorCombo seriesTypeLabel+chartTypeCombo alignXValuesCheck autoSeriesForceCheck",
+            "seriesPage", "stripLineLabel stripLinesListBox customLabelAddButton+customLabelRemoveButton tickLabel+backColorBox " +
+                "offsetLabel+backSecondaryColorBox markLabel+backGradientCombo intervalLabel+axisLabelStyleCombo gridLabel+axisColorCombo " +
+                "gridStyleLabel+borderlineDashCombo tickMarkStyleLabel+axisWidthUpDown axisLabel+borderSkinCombo axisTitleLabel+axisCombo2 " +
+                "seriesItemLabel+seriesItemCombo seriesChartTypeLabel+seriesChartTypeCombo seriesItemColorLabel+seriesItemColorBox seriesNewButton",
+            "axesPage", "axisIndexLabel+axisCombo customLabelMoveDownButton customLabelMoveUpButton axisTabControl",
+            "axisTabControl", "axisGeneralTabPage axisLabelsTabPage seriesGeneralTabPage seriesPointsTabPage axisGridTabPage axisTickTabPage stripLinesTabPage",
+            "axisGeneralTabPage", "axisEnabledCheck axisMarginCheck axisLogarithmicCheck axisReversedCheck " +
+                "seriesXFormatLabel+axisIntervalUpDown+axisIntervalTypeCombo tickSeparatorLine gridColorLabel+axisLineColorBox " +
+                "gridLineStyleLabel+axisLineDashCombo gridIntervalLabel+axisLineWidthUpDown axisInterlacedCheck customLabelFontSizeLabel+customLabelTextColorCombo",
+            "axisLabelsTabPage", "axisLabelEnabledCheck customLabelValueFormatLabel+axisLabelFormatBox seriesLabelPositionLabel+axisLabelFontBox " +
+                "seriesLabelFormatLabel+axisLabelColorBox seriesLabelColorLabel+axisLabelAngleUpDown",
+            "seriesGeneralTabPage", "seriesTitleFontLabel+axisTitleBox seriesTooltipPositionLabel+axisTitleFontBox seriesTooltipLabel+axisTitleColorBox",
+            "seriesPointsTabPage", "customLabelList seriesAddButton+seriesRemoveButton customLabelPanel",
+            "customLabelPanel", "seriesValueLabel+customLabelTextBox seriesXValueLabel+customLabelFromUpDown seriesYValueLabel+customLabelToUpDown " +
+                "seriesValueFormatLabel+customLabelRowUpDown seriesLineLabel+customLabelForeColorBox seriesFillLabel+customLabelMarkColorBox " +
+                "seriesMarkerLabel+customLabelMarkCombo",
+            "axisGridTabPage", "gridTypeLabel+gridTypeCombo enableLogScaleCheckBox tickIntervalLabel+gridLineColorBox tickLengthLabel+gridLineDashCombo " +
+                "tickSizeLabel+gridLineWidthUpDown2",
+            "axisTickTabPage", "tickMarkWidthLabel+labelModeCombo showMinorGridCheckBox tickMarkAlignLabel+tickMarkAlignCombo axisMarkLabel+tickMarkWidthUpDown " +
+                "tickMarkSizeLabel+gridBorderColorCombo tickLabelStyleLabel+tickGridDashCombo tickMarkTypeLabel+gridLineWidthUpDown",
+            "stripLinesTabPage", "stripLineList stripLineAddButton+stripLineRemoveButton stripLineTabs",
+            "stripLineTabs", "customLabelGeneralTabPage customLabelFontTabPage",
+            "customLabelGeneralTabPage", "seriesTooltipFormatLabel+stripIntervalUpDown+customLabelAlignCombo " +
+                "customLabelBackLabel+customLabelWidthUpDown+customLabelAngleCombo customLabelBorderLabel+stripLineWidthUpDown+customLabelFormatCombo " +
+                "customLabelBorderStyleLabel+customLabelBorderColorCombo customLabelIntervalLabel+customLabelBackColorCombo customLabelTextColorLabel+stripGradientCombo " +
+                "customLabelWidthLabel+stripHatchCombo customLabelLineLabel+customLabelColorCombo customLabelAnchorLabel+stripBorderDashCombo " +
+                "customLabelSpacingLabel+customLabelOffsetUpDown",
+            "customLabelFontTabPage", "customLabelValueLabel+customLabelTextBox2 customLabelTextBoxLabel+stripFontBox customLabelTextLabel+customLabelValueColorCombo " +
+                "customLabelFormatStyleLabel+customLabelFormatStyleCombo customLabelFormatLabel+customLabelValueCombo customLabelFormatFieldLabel+customLabelFormatFieldCombo",
+            "axesPage2", "chartAreaLabel+chartAreaCombo customLabelColorLabel+areaBackColorBox customLabelStyleLabel+areaBackSecondaryColorBox " +
+                "customLabelMarkLabel+areaBackGradientCombo customLabelAngleLabel+areaHatchCombo customLabelToLabel+areaBorderColorBox " +
+                "chartAreaDockLabel+areaBorderDashCombo customLabelFromLabel+areaBorderWidthUpDown customLabelPositionLabel+areaShadowColorBox " +
+                "customLabelFontLabel+areaShadowOffsetUpDown",
+            "gridPage", "area3DEnableCheck transparencyLabel+areaInclinationUpDown+inclinationTrack legendTextLabel2+areaRotationUpDown+legendHeightTrackBar " +
+                "legendSizeLabel+areaPerspectiveUpDown+legendWidthTrackBar seriesSizeLabel+areaWallWidthUpDown seriesBorderLabel+areaPointDepthUpDown " +
+                "legendPositionLabel+legendPositionCombo area3DStyleLabel+areaClusteredCheck",
+            "legendPage", "legendEnabledCheck legendTabControl",
+            "legendTabControl", "legendGeneralTabPage legendItemsTabPage",
+            "legendGeneralTabPage", "legendTitleLabel+customLabelListCombo legendNameLabel+legendDockPanel legendDockedInsideCheck",
+            "legendItemsTabPage", "legendShadowLabel+legendBackColorBox legendFontLabel+legendBackSecondaryColorBox legendColorLabel+legendAlignCombo " +
+                "legendTextLabel+legendHatchCombo legendBorderLabel+legendBorderColorBox legendDockLabel+legendBorderDashCombo " +
+                "legendSpacingLabel+legendBorderWidthUpDown legendMarginLabel+legendBackColorCombo legendAlignLabel+legendMarginUpDown " +
+                "titleLabel+legendFontBox titleTextLabel+legendForeColorBox",
+            "titlePage", "showBorderCheckBox titleTabControl",
+            "titleTabControl", "titleGeneralTabPage titleDetailsTabPage",
+            "titleGeneralTabPage", "titleFontLabel+seriesNameTextBox seriesStyleLabel+seriesStyleCombo seriesLabel+seriesCombo " +
+                "titleFontNameLabel+titleDockPanel titleDockedInsideCheck",
+            "titleDetailsTabPage", "titleOffsetLabel+titleBackColorBox titleShadowLabel+titleBackSecondaryColorBox titleBackLabel+titleBackGradientCombo " +
+                "titleBorderWidthLabel+titleAlignCombo titleBorderLabel+titleBorderColorBox titleDockLabel+titleBorderDashCombo " +
+                "titleFontStyleLabel+titleBorderWidthUpDown titleFontSizeLabel+titleBackColorCombo titleDockSideLabel+titleOffsetUpDown " +
+                "titleCaptionLabel+titleCaptionButton titleAlignLabel+titleCaptionColorCombo",
         };
 
         private FieldInfo[] GetControlFields()
@@ -205,12 +254,26 @@ namespace ChartEditor
                 f => typeof(Control).IsAssignableFrom(f.FieldType));
         }
 
-        private PageControlPage GetPage(string name)
+        // the docking buttons around a box, each at its position (tag: docking * 3 + alignment; docking Top, Right, Bottom, Left)
+        private static Panel CreateDockPanel(Button[] buttons, EventHandler click)
         {
-            for (int i = 0; i < pagePrefixes.Length; i += 2)
-                if (name.StartsWith(pagePrefixes[i]))
-                    return (PageControlPage)GetType().GetField(pagePrefixes[i + 1], BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
-            return generalPage;
+            Panel panel = new Panel();
+            panel.Size = new System.Drawing.Size(110, 110);
+            Panel box = new Panel();
+            box.BorderStyle = BorderStyle.FixedSingle;
+            box.SetBounds(24, 24, 62, 62);
+            panel.Controls.Add(box);
+            for (int i = 0; i < 12; i++)
+            {
+                int side = i / 3, pos = 1 + i % 3;
+                int x = side == 0 || side == 2 ? pos : side == 1 ? 4 : 0;
+                int y = side == 1 || side == 3 ? pos : side == 0 ? 0 : 4;
+                buttons[i].SetBounds(x * 22, y * 22, 20, 20);
+                buttons[i].Tag = i;
+                buttons[i].Click += click;
+                panel.Controls.Add(buttons[i]);
+            }
+            return panel;
         }
 
         /// <summary>
@@ -232,23 +295,58 @@ namespace ChartEditor
             foreach (PageControlPage page in new PageControlPage[] { generalPage, seriesPage, axesPage, axesPage2, gridPage, legendPage, titlePage })
             {
                 page.Dock = DockStyle.Fill;
+                pageControl.Controls.Add(page);
+            }
+            System.Collections.Generic.Dictionary<string, Control> controls = new System.Collections.Generic.Dictionary<string, Control>();
+            foreach (FieldInfo f in fields)
+                controls[f.Name] = (Control)f.GetValue(this);
+            controls["legendDockPanel"] = CreateDockPanel(new Button[] { legendPositionButton1, legendPositionButton2, legendColorButton,
+                legendClearButton, legendMoveDownButton, legendPositionButton6, legendBorderButton, legendFontButton, legendEditButton,
+                legendPositionButton10, legendMoveUpButton, legendAddButton }, OnLegendDockingButtonClicked);
+            controls["titleDockPanel"] = CreateDockPanel(new Button[] { titleEditButton, titleClearButton, titleMoveDownButton, titleAddButton,
+                titlePositionButton5, titleColorButton, titlePositionButton7, titleMoveUpButton, titlePositionButton9,
+                titleMarkerButton, titleBorderButton, titleFontButton }, OnTitleDockingButtonClicked);
+            for (int i = 0; i < layout.Length; i += 2)
+            {
+                Control container = controls[layout[i]];
+                if (container is TabControl)
+                {
+                    foreach (string name in layout[i + 1].Split(' '))
+                        container.Controls.Add(controls[name]);
+                    container.Size = container == stripLineTabs ? new System.Drawing.Size(440, 235) : new System.Drawing.Size(470, 360);
+                    continue;
+                }
                 FlowLayoutPanel panel = new FlowLayoutPanel();
-                panel.Dock = DockStyle.Fill;
                 panel.FlowDirection = FlowDirection.TopDown;
                 panel.WrapContents = false;
                 panel.AutoScroll = true;
-                page.Controls.Add(panel);
-                pageControl.Controls.Add(page);
+                panel.Dock = DockStyle.Fill;
+                container.Controls.Add(panel);
+                foreach (string item in layout[i + 1].Split(' '))
+                {
+                    string[] names = item.Split('+');
+                    FlowLayoutPanel row = new FlowLayoutPanel();
+                    row.AutoSize = true;
+                    row.Margin = Padding.Empty;
+                    foreach (string name in names)
+                    {
+                        Control c = controls[name];
+                        if (c is Label && names.Length > 1)
+                        {
+                            c.Size = new System.Drawing.Size(120, 23);
+                            ((Label)c).TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+                        }
+                        else if (c is Label || c is Button || c is CheckBox)
+                            c.AutoSize = true;
+                        else if (!(c is Panel || c is TabControl))
+                            c.Size = new System.Drawing.Size(names.Length > 2 ? 108 : 220, c is TextBoxButton ? 21 : c.Height);
+                        row.Controls.Add(c);
+                    }
+                    panel.Controls.Add(names.Length > 1 ? row : controls[item]);
+                }
             }
-            foreach (FieldInfo f in fields)
+            foreach (Control c in controls.Values)
             {
-                Control c = (Control)f.GetValue(this);
-                if (c is PageControl || c is PageControlPage || c is TabControl || c is TabPage)
-                    continue;
-                if (c is Label)
-                    c.AutoSize = true;
-                else
-                    c.Width = 220;
                 if (c is ComboBox && !(c is DataColumnComboBox))
                     ((ComboBox)c).DropDownStyle = ComboBoxStyle.DropDownList;
                 if (c is NumericUpDown)
@@ -261,25 +359,16 @@ namespace ChartEditor
                     ((TrackBar)c).Minimum = -180;
                     ((TrackBar)c).Maximum = 180;
                 }
-                GetPage(f.Name).Controls[0].Controls.Add(c);
             }
+            customLabelPanel.Size = new System.Drawing.Size(440, 210);
+            customLabelList.Height = stripLineList.Height = 60;
             stripLinesListBox.DrawMode = DrawMode.OwnerDrawFixed;
-            stripLinesListBox.Height = 120;
-
-            // the docking buttons: their tags are the position (docking * 3 + alignment)
-            Button[] legendButtons = new Button[] { legendPositionButton1, legendPositionButton2, legendColorButton, legendClearButton,
-                legendMoveDownButton, legendPositionButton6, legendBorderButton, legendFontButton, legendEditButton,
-                legendPositionButton10, legendMoveUpButton, legendAddButton };
-            Button[] titleButtons = new Button[] { titleEditButton, titleClearButton, titleMoveDownButton, titleAddButton,
-                titlePositionButton5, titleColorButton, titlePositionButton7, titleMoveUpButton, titlePositionButton9,
-                titleMarkerButton, titleBorderButton, titleFontButton };
-            for (int i = 0; i < 12; i++)
-            {
-                legendButtons[i].Tag = i;
-                legendButtons[i].Click += OnLegendDockingButtonClicked;
-                titleButtons[i].Tag = i;
-                titleButtons[i].Click += OnTitleDockingButtonClicked;
-            }
+            stripLinesListBox.Size = new System.Drawing.Size(220, 120);
+            seriesXFormatLabel.Text = Res.Get("Chart,AxisGeneral,Interval");
+            customLabelValueFormatLabel.Text = Res.Get("Chart,AxisLabels,Format");
+            seriesTooltipFormatLabel.Text = Res.Get("Chart,StripLines,Interval");
+            seriesAddButton.Text = stripLineAddButton.Text = Res.Get("Buttons,Add");
+            seriesRemoveButton.Text = stripLineRemoveButton.Text = Res.Get("Buttons,Delete");
             for (int i = 0; i < eventTable.Length; i += 3)
             {
                 object control = GetType().GetField(eventTable[i], BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
@@ -293,7 +382,7 @@ namespace ChartEditor
             seriesChartTypeCombo.Items.AddRange(Enum.GetNames(typeof(SeriesChartType)));
             seriesItemColorLabel.Text = Res.Get("Chart,Series,Color");
             seriesNewButton.Text = Res.Get("Chart,Series,Add");
-            Size = new System.Drawing.Size(560, 420);
+            Size = new System.Drawing.Size(620, 500);
         }
 
         private Series SelectedSeries

@@ -45,11 +45,11 @@ namespace ChartEditor
         public ChartEditorForm()
         {
             FormBorderStyle = FormBorderStyle.Sizable;
-            ClientSize = new System.Drawing.Size(560, 460);
-            editor.SetBounds(0, 0, 560, 420);
+            ClientSize = new System.Drawing.Size(620, 540);
+            editor.SetBounds(0, 0, 620, 500);
             editor.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            btnOk.Location = new System.Drawing.Point(396, 428);
-            btnCancel.Location = new System.Drawing.Point(477, 428);
+            btnOk.Location = new System.Drawing.Point(456, 508);
+            btnCancel.Location = new System.Drawing.Point(537, 508);
             btnOk.Anchor = btnCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             Controls.Add(editor);
         }

@@ -265,6 +265,7 @@ namespace DesignerHosting
             obj.Height = obj is LineObject ? 0 : obj is TextObject ? Units.Centimeters * 0.5f : Units.Centimeters * 2;
             obj.Parent = band;
             obj.CreateUniqueName();
+            obj.OnBeforeInsert(0);
             if (obj is TextObject)
                 (obj as TextObject).Text = text ?? obj.Name;
             band.FixHeight();

@@ -58,7 +58,7 @@ namespace FastReport.Controls
                 e.Graphics.FillRectangle(brush, box);
             e.Graphics.DrawRectangle(Pens.Gray, box);
             if (ShowColorName)
-                TextRenderer.DrawText(e.Graphics, color.Name, e.Font, new Point(box.Right + 4, e.Bounds.Y + 1), e.ForeColor);
+                TextRenderer.DrawText(e.Graphics, color.IsEmpty ? "" : color.Name, e.Font, new Point(box.Right + 4, e.Bounds.Y + 1), e.ForeColor);
         }
 
         /// <summary>

@@ -1,11 +1,15 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace FastReport.Data
 {
     /// <summary>
-    /// A connection to a CSV file: one table named after the file, string fields.
+    /// A connection to a CSV file: one table named after the file; a column whose every value is a number is numeric, the others are strings.
     /// </summary>
     public class CsvDataConnection : DataConnectionBase
     {
@@ -15,26 +19,39 @@ namespace FastReport.Data
             CsvConnectionStringBuilder builder = new CsvConnectionStringBuilder(ConnectionString);
             string[] lines = File.ReadAllLines(builder.CsvFile, Encoding.GetEncoding(builder.Codepage));
             DataTable table = new DataTable(Path.GetFileNameWithoutExtension(builder.CsvFile));
-            int start = 0;
+            List<string[]> rows = new List<string[]>();
+            for (int i = builder.FieldNamesInFirstString ? 1 : 0; i < lines.Length; i++)
+            {
+                if (lines[i].Length != 0)
+                    rows.Add(Split(lines[i], builder));
+            }
             if (lines.Length > 0)
             {
                 string[] first = Split(lines[0], builder);
                 for (int i = 0; i < first.Length; i++)
-                    table.Columns.Add(builder.FieldNamesInFirstString ? first[i] : "Field" + (i + 1).ToString(), typeof(string));
-                if (builder.FieldNamesInFirstString)
-                    start = 1;
+                    table.Columns.Add(builder.FieldNamesInFirstString ? first[i] : "Field" + (i + 1).ToString(), GetColumnType(rows, i));
             }
-            for (int i = start; i < lines.Length; i++)
+            foreach (string[] fields in rows)
             {
-                if (lines[i].Length == 0)
-                    continue;
-                string[] fields = Split(lines[i], builder);
                 DataRow row = table.NewRow();
                 for (int j = 0; j < fields.Length && j < table.Columns.Count; j++)
-                    row[j] = fields[j];
+                    row[j] = Convert.ChangeType(fields[j], table.Columns[j].DataType, CultureInfo.InvariantCulture);
                 table.Rows.Add(row);
             }
             dataSet.Tables.Add(table);
+        }
+
+        // a column whose every value is a whole number is Int32, one whose every value is a number is Decimal, else String
+        private static Type GetColumnType(List<string[]> rows, int index)
+        {
+            List<string> values = rows.Where(r => index < r.Length).Select(r => r[index]).ToList();
+            if (values.Count == 0)
+                return typeof(string);
+            if (values.All(v => int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out _)))
+                return typeof(int);
+            if (values.All(v => decimal.TryParse(v, NumberStyles.Number & ~NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _)))
+                return typeof(decimal);
+            return typeof(string);
         }
 
         private static string[] Split(string line, CsvConnectionStringBuilder builder)

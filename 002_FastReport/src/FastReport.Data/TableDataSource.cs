@@ -62,14 +62,19 @@ namespace FastReport.Data
             }
         }
 
-        /// <inheritdoc/>
+        /// <summary>
+        /// Returns the value of the named column in the current row, as the column's data type.
+        /// </summary>
         public override object GetValue(string column)
         {
             DataRow row = CurrentRow as DataRow;
             Column c = Columns.FindByAlias(column) ?? Columns.FindByName(column);
             if (row == null || c == null)
                 return null;
-            return row[c.Name];
+            object value = row[c.Name];
+            if (value is System.DBNull || c.DataType == null || c.DataType.IsInstanceOfType(value))
+                return value;
+            return System.Convert.ChangeType(value, c.DataType, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

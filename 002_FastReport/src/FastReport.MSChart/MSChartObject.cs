@@ -100,6 +100,17 @@ namespace FastReport.MSChart
         }
 
         /// <summary>
+        /// Gives a new chart what the chart's code reads first: one area, legend, title and column series.
+        /// </summary>
+        public override void OnBeforeInsert(int flags)
+        {
+            Chart.ChartAreas.Add("Default");
+            Chart.Legends.Add("Default");
+            Chart.Titles.Add(new Title());
+            AddSeries(SeriesChartType.Column);
+        }
+
+        /// <summary>
         /// Fills the series' points from the rows of the data source that pass the filter.
         /// </summary>
         public void GetData()

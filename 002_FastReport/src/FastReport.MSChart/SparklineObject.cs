@@ -8,14 +8,15 @@ namespace FastReport.MSChart
     public class SparklineObject : MSChartObject
     {
         /// <summary>
-        /// Adds the chart area, without axes, and the line series of a new sparkline.
+        /// Adds the chart area, without axes, the hidden legend, the title and the line series of a new sparkline.
         /// </summary>
         public override void OnBeforeInsert(int flags)
         {
-            ChartArea area = Chart.ChartAreas.Add("Default");
-            area.AxisX.Enabled = AxisEnabled.False;
-            area.AxisY.Enabled = AxisEnabled.False;
-            AddSeries(SeriesChartType.Line);
+            base.OnBeforeInsert(flags);
+            Chart.ChartAreas[0].AxisX.Enabled = AxisEnabled.False;
+            Chart.ChartAreas[0].AxisY.Enabled = AxisEnabled.False;
+            Chart.Legends[0].Enabled = false;
+            Chart.Series[0].ChartType = SeriesChartType.Line;
         }
 
         /// <summary>

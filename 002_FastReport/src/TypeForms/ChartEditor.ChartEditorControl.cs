@@ -342,7 +342,9 @@ namespace ChartEditor
             {
                 chartAreaCombo.Items.Add(area.Name);
             }
-            chartAreaCombo.SelectedIndex = 0;
+            axesPage.Enabled = axesPage2.Enabled = gridPage.Enabled = chartAreaCombo.Items.Count > 0;
+            if (chartAreaCombo.Items.Count > 0)
+                chartAreaCombo.SelectedIndex = 0;
         }
 
         private void LoadAxisList()

@@ -526,6 +526,7 @@ namespace FastReport.Import.StimulSoft
         private void ProcessSparkline(BandBase band, XmlNode node, bool offset)
         {
             SparklineObject spank = ComponentsFactory.CreateSparklineObject(node["Name"].InnerText, band);
+            spank.OnBeforeInsert(0);
             ProcessObject(spank, node);
             if (offset)
                 ApplyOffset(spank, band);
@@ -740,6 +741,8 @@ namespace FastReport.Import.StimulSoft
                     c.YValue1 = RemoveHttp(serie["AgrumentDataColumn"].InnerText);
 
             }
+            if (chart.Series.Count == 0)
+                chart.AddSeries(SeriesChartType.Column);
 
         }
         #endregion
