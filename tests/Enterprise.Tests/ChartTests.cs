@@ -91,6 +91,25 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ChartEditor_OpensOnAChartWithNoSettings()
+        {
+            Report report = new Report();
+            report.LoadFromString("<Report><ReportPage Name=\"Page1\"><ReportTitleBand Name=\"ReportTitle1\" Height=\"300\">" +
+                "<MSChartObject Name=\"Chart1\" Width=\"400\" Height=\"250\"/></ReportTitleBand></ReportPage></Report>");
+            Timer timer = new Timer() { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form form = Application.OpenForms.OfType<ChartEditor.ChartEditorForm>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Dispose();
+                Get<Button>(form, "btnOk").PerformClick();
+            };
+            timer.Start();
+            Assert.True(ChartEditor.ChartEditorForm.Edit(report.FindObject("Chart1") as MSChartObject));
+        }
+
+        [Fact]
         public void SavedChart_ReloadsWithItsSeriesAreaLegendAndTitle()
         {
             string csv = ReportEngineTests.TempFile(".csv");

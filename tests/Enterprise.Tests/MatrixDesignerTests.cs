@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using DesignerHosting;
 using AdvMatrixDialogs;
 using FastReport;
@@ -167,6 +168,20 @@ namespace Enterprise.Tests
             menu.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "Reset Style").PerformClick();
             Assert.Equal("", m.Style);
             Assert.True(((SolidFill)m[0, 0].Fill).IsTransparent);
+        }
+
+        [Fact]
+        public void AdvMatrix_SparklineFromTheCellMenu_SavesWholeInTheManagedTableDump()
+        {
+            AdvMatrixObject m = Adv();
+            ClickMenu(m[1, 1], "Insert", "Sparkline");
+            string file = Path.Combine(folder, "dump.xml");
+            using (ReportImportSaveTests.AnswerDialogs(file, "*.xml"))
+                new ReportExport.ReportDumpPlugin().SaveReport(report, file);
+            XElement chart = XDocument.Load(file).Descendants("MSChart").Single();
+            Assert.Equal("Line", chart.Element("ChartType").Value);
+            Assert.Equal("false", chart.Element("Legend").Element("Enabled").Value);
+            Assert.NotNull(chart.Element("GraphTitle"));
         }
 
         [Fact]

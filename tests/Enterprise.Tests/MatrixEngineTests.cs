@@ -1,4 +1,5 @@
 using System.Data;
+using System.IO;
 using System.Linq;
 using AdvMatrixHeaders;
 using FastReport;
@@ -121,6 +122,76 @@ namespace Enterprise.Tests
             Assert.Equal(new[] { "B", "1", "2", "3" }, Row(t, 1));
             t = report.PreparedPages.GetPage(2).AllObjects.OfType<TableResult>().Single();
             Assert.Equal(new[] { "Total", "16", "39", "55" }, Row(t, 2));
+        }
+        // the CSV file as "Sales" through the CSV connection: a Matrix summing the amounts, an AdvMatrix with their percent of the row total
+        private static Report CsvSalesReport(string csv, string text)
+        {
+            File.WriteAllText(csv, text);
+            Report report = new Report();
+            TableDataSource sales = ReportEngineTests.AddSales(report, csv);
+            ReportPage page = new ReportPage { Name = "Page1" };
+            report.Pages.Add(page);
+            page.ReportTitle = new ReportTitleBand { Name = "ReportTitle1", Height = 200 };
+            MatrixObject m = new MatrixObject { Name = "Matrix1", DataSource = sales };
+            page.ReportTitle.Objects.Add(m);
+            m.Data.Columns.Add(new MatrixHeaderDescriptor("[Sales.Year]"));
+            m.Data.Rows.Add(new MatrixHeaderDescriptor("[Sales.Region]"));
+            m.Data.Cells.Add(new MatrixCellDescriptor("[Sales.Amount]", MatrixAggregateFunction.Sum));
+            m.BuildTemplate();
+            AdvMatrixObject a = new AdvMatrixObject { Name = "Matrix2", Top = 100, DataSource = sales };
+            page.ReportTitle.Objects.Add(a);
+            a.Data.Columns.Descriptor.Add(new HeaderDescriptor("[Sales.Year]"));
+            a.Data.Columns.Descriptor.Add(new HeaderDescriptor { DisplayText = "Total" });
+            a.Data.Rows.Descriptor.Add(new HeaderDescriptor("[Sales.Region]"));
+            a.BuildTemplate();
+            a[1, 1].Text = "[GetPercentOfRowTotal(Sum([Sales.Amount]))]";
+            a[2, 1].Text = "[GetRowTotal(Sum([Sales.Amount]))]";
+            return report;
+        }
+
+        private static TableResult Result(Report report, string name)
+        {
+            return report.PreparedPages.GetPage(0).AllObjects.OfType<TableResult>().Single(t => t.Name == name);
+        }
+
+        [Fact]
+        public void MatrixAndAdvMatrixOverCsvFile_AddTheAmounts()
+        {
+            string csv = ReportEngineTests.TempFile(".csv");
+            try
+            {
+                Report report = CsvSalesReport(csv, "Region;Year;Amount\r\nEast;2022;120\r\nEast;2022;30\r\nEast;2023;50\r\nWest;2022;80\r\n");
+                Assert.True(report.Prepare());
+                Assert.Equal(new[] { "East", "150", "50", "200" }, Row(Result(report, "Matrix1"), 1));
+                TableResult t = Result(report, "Matrix2");
+                Assert.Equal(0.75, double.Parse(t[1, 1].Text), 6);
+                Assert.Equal("200", t[3, 1].Text);
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
+
+        [Fact]
+        public void CsvColumnTypedInTheFrx_IsReadAsItsType()
+        {
+            string csv = ReportEngineTests.TempFile(".csv");
+            try
+            {
+                // a blank amount leaves the file's column text; the .frx makes it Int32
+                string frx = CsvSalesReport(csv, "Region;Year;Amount\r\nEast;2022;120\r\nEast;2022;\r\nEast;2022;30\r\n").SaveToString();
+                string column = "<Column Name=\"Amount\" DataType=\"System.String\"/>";
+                Assert.Contains(column, frx);
+                Report report = new Report();
+                report.LoadFromString(frx.Replace(column, "<Column Name=\"Amount\" DataType=\"System.Int32\"/>"));
+                Assert.True(report.Prepare());
+                Assert.Equal(new[] { "East", "150", "150" }, Row(Result(report, "Matrix1"), 1));
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
         }
     }
 }

@@ -118,7 +118,7 @@ namespace Enterprise.Tests
         }
 
         // answers the file dialog (file type containing typePart, then the file name) and message boxes (Yes)
-        private static System.Windows.Forms.Timer AnswerDialogs(string file, string typePart)
+        internal static System.Windows.Forms.Timer AnswerDialogs(string file, string typePart)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>

@@ -442,7 +442,7 @@ namespace FastReport
             {
                 string inner = expr.Substring(1, expr.Length - 2);
                 if (IsReference(inner))
-                    return GetValue(inner.Trim());
+                    return GetTypedValue(inner.Trim());
             }
             MethodInfo method;
             if (!expressions.TryGetValue(expr, out method))
