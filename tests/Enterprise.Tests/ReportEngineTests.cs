@@ -144,7 +144,7 @@ namespace Enterprise.Tests
                 Assert.DoesNotContain("#Eve", texts);
                 Assert.Contains(RegisteredObjects.Functions, m => m.Name == "ToWords");
                 Assert.Contains("Total 5", texts);
-                Assert.Equal(1m, report.Calc("[Sales.Amount] == \"7\" ? 1m : 7m"));
+                Assert.Equal(1m, report.Calc("[Sales.Amount] == 7 ? 1m : 7m"));
             }
             finally
             {

@@ -325,9 +325,7 @@ namespace ChartEditor
                 foreach (string item in layout[i + 1].Split(' '))
                 {
                     string[] names = item.Split('+');
-                    FlowLayoutPanel row = new FlowLayoutPanel();
-                    row.AutoSize = true;
-                    row.Margin = Padding.Empty;
+                    Control row = names.Length > 1 ? new FlowLayoutPanel() { AutoSize = true, Margin = Padding.Empty } : (Control)panel;
                     foreach (string name in names)
                     {
                         Control c = controls[name];
@@ -342,7 +340,8 @@ namespace ChartEditor
                             c.Size = new System.Drawing.Size(names.Length > 2 ? 108 : 220, c is TextBoxButton ? 21 : c.Height);
                         row.Controls.Add(c);
                     }
-                    panel.Controls.Add(names.Length > 1 ? row : controls[item]);
+                    if (row != panel)
+                        panel.Controls.Add(row);
                 }
             }
             foreach (Control c in controls.Values)
