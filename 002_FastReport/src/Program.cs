@@ -9,7 +9,8 @@ namespace FastReport
     public static class Program
     {
         /// <summary>
-        /// Creates a report, loads the .frx file named on the command line if any, and opens the designer.
+        /// Creates a report, loads the .frx file named on the command line if any (else, when the designer's option says
+        /// so, the last report opened), and opens the designer.
         /// </summary>
         [STAThread]
         public static void Main(string[] args)
@@ -18,6 +19,18 @@ namespace FastReport
             Report report = new Report();
             if (args.Length > 0)
                 report.Load(args[0]);
+            else
+            {
+                // "Open the last report at start": the newest file of the recent list that still exists
+                DesignerEnvironment.DesignerSettings.Restore();
+                if (DesignerEnvironment.DesignerSettings.RestoreOnStart)
+                    foreach (string file in FastReport.Utils.Config.Root.FindItem("Designer").FindItem("RecentFiles").GetProp("Files").Split('\r'))
+                        if (file != "" && System.IO.File.Exists(file))
+                        {
+                            report.Load(file);
+                            break;
+                        }
+            }
             report.Design();
         }
     }

@@ -78,5 +78,15 @@ namespace FastReport.Controls
             Highlight(true);
             base.OnAfterSelect(e);
         }
+
+        /// <inheritdoc/>
+        protected override void OnItemDrag(ItemDragEventArgs e)
+        {
+            // Mono selects the pressed node only after the drag has started: the dragged node becomes the selection now
+            TreeNode node = e.Item as TreeNode;
+            if (node != null && !selectedNodes.Contains(node))
+                SelectedNode = node;
+            base.OnItemDrag(e);
+        }
     }
 }

@@ -6,6 +6,7 @@ namespace FastReport.Data
     /// <summary>
     /// The base of data sources: a column whose nested columns are the data's columns.
     /// </summary>
+    [TypeConverter(typeof(DataSourceConverter))]
     public abstract partial class DataSourceBase : Column
     {
         /// <inheritdoc/>

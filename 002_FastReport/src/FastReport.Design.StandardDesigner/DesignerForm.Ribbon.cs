@@ -19,6 +19,9 @@ namespace FastReport.Design.StandardDesigner
         private ButtonItem inchesItem;
         private ButtonItem hundredthsOfInchItem;
         private RibbonBar reportBar;
+        private ButtonItem zoomPageWidthItem;
+        private ButtonItem zoomWholePageItem;
+        private ButtonItem zoom100Item;
 
         private void AddImageItem(BaseItem item, int imageIndex, string description, EventHandler handler)
         {
@@ -145,7 +148,7 @@ namespace FastReport.Design.StandardDesigner
             ribbonBarAlign = AddBar(ribbonPanelTools, extraButtonAY = new ButtonItem(), extraButtonAZ = new ButtonItem(), extraButtonBA = new ButtonItem(),
                 extraButtonBB = new ButtonItem(), extraButtonBC = new ButtonItem());
 
-            // View: grid and guides, tool windows, units
+            // View: grid and guides, tool windows, units, zoom
             ribbonPanelExtra = new RibbonPanel();
             editTab = AddTab(ribbonPanelExtra);
             ribbonBarCheck = AddBar(ribbonPanelExtra, checkButtonA = new ButtonItem(), checkButtonB = new ButtonItem(), checkButtonC = new ButtonItem(),
@@ -156,6 +159,11 @@ namespace FastReport.Design.StandardDesigner
             alignBar = AddBar(ribbonPanelExtra, extraButtonAK = new ButtonItem());
             foreach (ButtonItem b in new ButtonItem[] { extraButtonAL = new ButtonItem(), centimetersItem = new ButtonItem(), inchesItem = new ButtonItem(), hundredthsOfInchItem = new ButtonItem() })
                 extraButtonAK.SubItems.Add(b);
+            RibbonBar zoomBar = AddBar(ribbonPanelExtra, zoomPageWidthItem = new ButtonItem(), zoomWholePageItem = new ButtonItem(), zoom100Item = new ButtonItem());
+            zoomBar.Text = Res.Get("Designer,Menu,View,Zoom");
+            AddItemWithClick(zoomPageWidthItem, "Designer,Menu,View,ZoomPageWidth", (s, e) => Designer.GetPagesPanel().ZoomPageWidth2());
+            AddItemWithClick(zoomWholePageItem, "Designer,Menu,View,ZoomWholePage", (s, e) => Designer.GetPagesPanel().ZoomWholePage2());
+            AddItemWithClick(zoom100Item, "Designer,Menu,View,Zoom100", (s, e) => Designer.GetPagesPanel().Zoom = 1);
             foreach (ButtonItem b in new ButtonItem[] { checkButtonA, checkButtonB, checkButtonC, pageButtonA, pageButtonB, pageButtonC, insertButtonF })
                 b.AutoCheckOnClick = b == checkButtonA || b == checkButtonB || b == checkButtonC;
 

@@ -12,6 +12,19 @@ namespace FastReport.Design
 
         static ObjectEditors()
         {
+            Register(typeof(TextObject), obj =>
+            {
+                TextObject text = (TextObject)obj;
+                using (XcXHj5ZhjCa9OHMTUgp.BracketExpressionEditor form = new XcXHj5ZhjCa9OHMTUgp.BracketExpressionEditor(text.Report))
+                {
+                    form.ExpressionText = text.Text;
+                    form.Brackets = text.Brackets;
+                    if (form.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                        return false;
+                    text.Text = form.ExpressionText;
+                    return true;
+                }
+            });
             Register(typeof(FastReport.Barcode.BarcodeObject), obj =>
             {
                 FastReport.Barcode.BarcodeObject barcode = (FastReport.Barcode.BarcodeObject)obj;

@@ -29,6 +29,7 @@ namespace FastReport.MSChart
         /// <summary>
         /// Gets or sets the data source of the series' values.
         /// </summary>
+        [Editor(typeof(DataSourceEditors.DataSourceEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public DataSourceBase DataSource { get; set; }
 
         /// <summary>

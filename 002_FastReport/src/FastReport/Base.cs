@@ -16,7 +16,7 @@ namespace FastReport
         private Report report;
 
         /// <summary>
-        /// Gets or sets the object name. In the designer, a name that another object of the report holds is refused.
+        /// Gets or sets the object name. In the designer, a name that another object of the report or its dictionary holds is refused.
         /// </summary>
         [MergableProperty(false)]
         public virtual string Name
@@ -26,11 +26,12 @@ namespace FastReport
             {
                 if (!String.IsNullOrEmpty(value) && value != name && Parent != null && IsDesigning)
                 {
-                    // only an object of the report's pages is refused; the engine's copies are not among them
+                    // only an object of the report's pages is refused; the engine's copies are not among them.
+                    // A name of the dictionary is refused too: the report file resolves references by name
                     ObjectCollection all = Report.AllObjects;
                     if (all.Contains(this))
                         foreach (Base obj in all)
-                            if (obj != this && obj.Name == value)
+                            if (obj != this && obj.Name == value || obj == this && Report.Dictionary.FindByName(value) != null)
                                 throw new System.Data.DuplicateNameException(String.Format(Res.Get("Messages,Validator,DuplicateName"), value));
                 }
                 name = value ?? "";
