@@ -135,6 +135,20 @@ namespace Enterprise.Tests
         private static T Field<T>(object obj, string name) => (T)obj.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
 
         [Fact]
+        public void ViewZoomItems_FitThePageToTheViewAndRestore100()
+        {
+            ReportPage page = (ReportPage)report.Pages[0];
+            DesignerPage view = FindView(form);
+            float zoom = Designer.ZoomDpi;
+            Field<ButtonItem>(form, "zoomPageWidthItem").PerformClick();
+            Assert.InRange(page.Width * Designer.ZoomDpi, view.ClientSize.Width - 21, view.ClientSize.Width - 19);
+            Field<ButtonItem>(form, "zoomWholePageItem").PerformClick();
+            Assert.InRange(page.PaperHeight * Units.Millimeters * Designer.ZoomDpi, 1, view.ClientSize.Height - 19);
+            Field<ButtonItem>(form, "zoom100Item").PerformClick();
+            Assert.Equal(zoom, Designer.ZoomDpi);
+        }
+
+        [Fact]
         public void GridAndSnapPage_SavesItsSettings_ThatTheDesignerRestoresAndFollows()
         {
             DesignerPage view = FindView(form);

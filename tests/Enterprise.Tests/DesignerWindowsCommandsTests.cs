@@ -130,6 +130,15 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Rename_RefusesANameTheDictionaryHolds()
+        {
+            report.Dictionary.DataSources.Add(new TableDataSource { Name = "fruits" });
+            TextObject title = (TextObject)report.FindObject("Title");
+            Assert.Throws<DuplicateNameException>(() => title.Name = "fruits");
+            Assert.Equal("Title", title.Name);
+        }
+
+        [Fact]
         public void Options_OpensWithEachPageWholeAndEachTabCaptioned()
         {
             List<string> captions = new List<string>();

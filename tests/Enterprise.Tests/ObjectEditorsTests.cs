@@ -141,6 +141,30 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void TextEditor_InsertsADataItemInBrackets_AndOkWritesTheText()
+        {
+            string csv = ReportEngineTests.TempFile(".csv");
+            try
+            {
+                Report report = ReportEngineTests.SalesReport(csv, 0);
+                TextObject text = (TextObject)report.FindObject("NameText");
+                Assert.True(Edit<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>(text, form =>
+                {
+                    form.ExpressionText = "";
+                    Field<FastReport.Controls.DataTreeView>(form, "tvData").SelectedItem = "Sales.Amount";
+                    form.InsertSelectedItem();
+                }));
+                Assert.Equal("[Sales.Amount]", text.Text);
+                report.Prepare();
+                Assert.Contains("10", ReportEngineTests.Texts(report.PreparedPages.GetPage(0)));
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
+
+        [Fact]
         public void SvgEditor_LoadsFileAndCuts()
         {
             string file = Path.Combine(Path.GetTempPath(), "ObjectEditorsTests.svg");
