@@ -170,9 +170,19 @@ namespace Enterprise.Tests
             Item<CheckBoxItem>("checkBoxC").PerformClick();
             Assert.Null(page.PageHeader);
 
-            // a double-click opens the editor registered for the object's type
+            // a double-click opens the object's editor: the text's, closed by OK
             TextObject text = Insert<TextObject>(10, 5);
-            ObjectEditors.Register(typeof(TextObject), obj => { ((TextObject)obj).Text = "Edited"; return true; });
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog editor = Application.OpenForms.OfType<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>().FirstOrDefault(f => f.Visible);
+                if (editor == null)
+                    return;
+                timer.Dispose();
+                editor.ExpressionText = "Edited";
+                editor.btnOk.PerformClick();
+            };
+            timer.Start();
             Designer.Modified = false;
             typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(View, new object[] { new MouseEventArgs(MouseButtons.Left, 2, View.Offset.X + (int)text.Left + 5, View.Offset.Y + (int)(Data.Top + text.Top) + 5, 0) });
