@@ -51,7 +51,7 @@ namespace Enterprise.Tests
 
         private T Insert<T>(float x, float y) where T : ReportComponentBase
         {
-            ButtonItem button = Item<RibbonBar>("insertBar").Items.OfType<ButtonItem>().First(b => b.Name == "Insert" + typeof(T).Name);
+            ButtonItem button = Item<RibbonBar>("insertBar").Items.Cast<BaseItem>().SelectMany(c => c.SubItems.OfType<ButtonItem>()).First(b => b.Name == "Insert" + typeof(T).Name);
             button.PerformClick();
             Drag(x, Data.Top + y, x, Data.Top + y);
             return (T)Designer.SelectedObjects[0];

@@ -249,15 +249,20 @@ namespace DesignerHosting
         {
             ObjectInfo info = Designer.InsertionObject;
             Designer.InsertionObject = null;
-            InsertObject(info.Object, p, null);
+            ReportComponentBase obj = InsertObject(info.Object, p, null);
+            if (obj != null && DesignerEnvironment.DesignerSettings.EditAfterInsert && ObjectEditors.HasEditor(obj) && ObjectEditors.Invoke(obj))
+            {
+                Designer.SetModified(view, "Change");
+                UpdateLayout();
+            }
         }
 
         // puts a new object of the type on the band at the point; a text object shows the text, or its name
-        private void InsertObject(Type type, PointF p, string text)
+        private ReportComponentBase InsertObject(Type type, PointF p, string text)
         {
             BandBase band = FindBandAt(p.Y);
             if (band == null)
-                return;
+                return null;
             ReportComponentBase obj = Activator.CreateInstance(type) as ReportComponentBase;
             obj.Left = Snap(Math.Max(0, p.X));
             obj.Top = Snap(Math.Max(0, p.Y - band.Top));
@@ -265,6 +270,7 @@ namespace DesignerHosting
             obj.Height = obj is LineObject ? 0 : obj is TextObject ? Units.Centimeters * 0.5f : Units.Centimeters * 2;
             obj.Parent = band;
             obj.CreateUniqueName();
+            obj.OnBeforeInsert(0);
             if (obj is TextObject)
                 (obj as TextObject).Text = text ?? obj.Name;
             band.FixHeight();
@@ -273,6 +279,7 @@ namespace DesignerHosting
             Designer.SetModified(view, "Insert");
             Designer.SelectionChanged(null);
             UpdateLayout();
+            return obj;
         }
 
         /// <inheritdoc/>

@@ -110,6 +110,14 @@ namespace FastReport.AdvMatrix
         }
 
         /// <summary>
+        /// Gives a new matrix its template: the corner, a column and a row.
+        /// </summary>
+        public override void OnBeforeInsert(int flags)
+        {
+            BuildTemplate();
+        }
+
+        /// <summary>
         /// Lays the template out after the header descriptors: the corner, a column per column
         /// header leaf and a row per row header leaf, and ties each descriptor to its cell. A cell
         /// laid out before moves with its descriptor's column and row (a header inserted beside,

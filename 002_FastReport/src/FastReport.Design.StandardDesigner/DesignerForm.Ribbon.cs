@@ -104,15 +104,28 @@ namespace FastReport.Design.StandardDesigner
                 dialogButtonG = new ButtonItem());
             helpBar = AddBar(ribbonPanelMain, miscProvider = new MiscProviders.MiscProvider(), miscButton = new ButtonItem());
             editBar = AddBar(ribbonPanelMain, imageButtonA = new ButtonItem(), dataButtonA = new ButtonItem(), imageButtonB = new ButtonItem());
+            // the insert buttons stand three to a column; the dialog controls (shown instead of the report objects
+            // on a dialog page) in columns of their own
+            ItemContainer column = null;
+            bool columnOfControls = false;
             foreach (ObjectInfo info in RegisteredObjects.Objects)
             {
                 if (!typeof(ReportComponentBase).IsAssignableFrom(info.Object))
                     continue;
                 ObjectInfo current = info;
-                ButtonItem button = Add(insertBar.Items, new ButtonItem());
+                bool control = typeof(FastReport.Dialog.DialogControl).IsAssignableFrom(info.Object);
+                if (column == null || column.SubItems.Count == 3 || control != columnOfControls)
+                {
+                    column = Add(insertBar.Items, new ItemContainer());
+                    column.LayoutOrientation = eOrientation.Vertical;
+                    columnOfControls = control;
+                }
+                ButtonItem button = Add(column.SubItems, new ButtonItem());
                 button.Name = "Insert" + info.Object.Name;
                 button.Text = Res.Get("Objects," + info.Object.Name.Replace("Object", ""));
                 button.Image = UIUtils.GetImage(this, info.ImageIndex);
+                button.ButtonStyle = eButtonStyle.ImageAndText;
+                button.Tag = info;
                 button.Click += (s, e) => Designer.InsertionObject = current;
             }
 

@@ -4,7 +4,7 @@ using FastReport.Utils;
 namespace FastReport.Design.Toolbars
 {
     /// <summary>
-    /// The objects toolbar: a button for each registered report object; the next click on the page inserts it.
+    /// The objects toolbar: a button for each registered report object and dialog control; the next click on the page inserts it.
     /// </summary>
     public class DrawingToolbar : DesignerToolbarBase
     {
@@ -14,7 +14,10 @@ namespace FastReport.Design.Toolbars
             base.UpdateContent();
             foreach (BaseItem item in Items)
             {
-                (item as ButtonItem).Enabled = Designer.ActivePage is ReportPage;
+                // the dialog controls show with a dialog page active, the report objects with any other page
+                bool control = typeof(FastReport.Dialog.DialogControl).IsAssignableFrom((item.Tag as ObjectInfo).Object);
+                item.Visible = control == (Designer.ActivePage is FastReport.Dialog.DialogPage);
+                (item as ButtonItem).Enabled = control ? item.Visible : Designer.ActivePage is ReportPage;
                 (item as ButtonItem).Checked = Designer.InsertionObject == item.Tag;
             }
         }

@@ -68,6 +68,14 @@ namespace FastReport.Matrix
         }
 
         /// <summary>
+        /// Gives a new matrix its template: the corner, a column header, a row header and a data cell.
+        /// </summary>
+        public override void OnBeforeInsert(int flags)
+        {
+            BuildTemplate();
+        }
+
+        /// <summary>
         /// Lays out the table from the descriptors: column headers in the top rows, row headers in the
         /// left columns, the data cells after them and the first headers' totals at the end; each
         /// descriptor gets its template column, row and cell (copied from its former template cell).

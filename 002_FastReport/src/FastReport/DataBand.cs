@@ -29,9 +29,9 @@ namespace FastReport
         public string Filter { get; set; } = "";
 
         /// <summary>
-        /// Gets or sets the number of rows printed when there is no data source.
+        /// Gets or sets the number of rows printed when there is no data source (one by default).
         /// </summary>
-        public int RowCount { get; set; }
+        public int RowCount { get; set; } = 1;
 
         /// <summary>
         /// Gets or sets the maximum number of rows printed (0 = all).

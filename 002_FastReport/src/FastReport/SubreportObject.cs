@@ -18,6 +18,19 @@ namespace FastReport
         public bool PrintOnParent { get; set; }
 
         /// <summary>
+        /// Gives a new subreport its own page, with a data band, at the end of the report.
+        /// </summary>
+        public override void OnBeforeInsert(int flags)
+        {
+            ReportPage = new ReportPage();
+            Report.Pages.Add(ReportPage);
+            ReportPage.CreateUniqueName();
+            DataBand data = new DataBand() { Height = Utils.Units.Centimeters * 0.75f };
+            data.Parent = ReportPage;
+            data.CreateUniqueName();
+        }
+
+        /// <summary>
         /// Initializes the object.
         /// </summary>
         public SubreportObject()

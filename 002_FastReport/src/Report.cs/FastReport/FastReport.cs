@@ -1,4 +1,6 @@
 using System.Runtime.CompilerServices;
+using FastReport.DevComponents.DotNetBar;
+using FastReport.Utils;
 
 namespace FastReport.Design.StandardDesigner;
 
@@ -256,6 +258,15 @@ public partial class DesignerForm
 		sizeButtonE.Enabled = Designer.cmdNewDialog.Enabled;
 		sizeButtonF.Enabled = Designer.cmdDeletePage.Enabled;
 		sizeButtonG.Enabled = Designer.cmdPageSetup.Enabled;
+		foreach (BaseItem column in insertBar.Items)
+		{
+			foreach (BaseItem item in column.SubItems)
+			{
+				bool control = typeof(FastReport.Dialog.DialogControl).IsAssignableFrom((item.Tag as ObjectInfo).Object);
+				item.Visible = control == (Designer.ActivePage is FastReport.Dialog.DialogPage);
+				item.Enabled = control ? item.Visible : Designer.ActivePage is ReportPage;
+			}
+		}
 		bool enabled = Designer.cmdInsertBand.Enabled;
 		sizeButtonH.Enabled = enabled;
 		sizeButtonI.Enabled = enabled;
