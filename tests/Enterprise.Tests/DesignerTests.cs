@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +10,7 @@ using FastReport;
 using FastReport.Design;
 using FastReport.Design.StandardDesigner;
 using FastReport.DevComponents.DotNetBar;
+using FastReport.Dialog;
 using FastReport.Utils;
 using Xunit;
 
@@ -32,7 +35,9 @@ namespace Enterprise.Tests
 
         private DesignerPage View => (DesignerPage)Find(form, "DesignerPage");
 
-        private DataBand Data => report.AllObjects.OfType<DataBand>().First();
+        private DataBand Data => Designer.Report.AllObjects.OfType<DataBand>().First();
+
+        private IEnumerable<ButtonItem> InsertButtons => Item<RibbonBar>("insertBar").Items.Cast<BaseItem>().SelectMany(c => c.SubItems.OfType<ButtonItem>());
 
         private static void Mouse(Control c, string handler, int x, int y)
         {
@@ -51,8 +56,7 @@ namespace Enterprise.Tests
 
         private T Insert<T>(float x, float y) where T : ReportComponentBase
         {
-            ButtonItem button = Item<RibbonBar>("insertBar").Items.Cast<BaseItem>().SelectMany(c => c.SubItems.OfType<ButtonItem>()).First(b => b.Name == "Insert" + typeof(T).Name);
-            button.PerformClick();
+            InsertButtons.First(b => b.Name == "Insert" + typeof(T).Name).PerformClick();
             Drag(x, Data.Top + y, x, Data.Top + y);
             return (T)Designer.SelectedObjects[0];
         }
@@ -72,6 +76,83 @@ namespace Enterprise.Tests
             Item<ButtonItem>("insertButtonB").PerformClick();
             Assert.Equal(3, Data.Objects.Count);
             Assert.False(Designer.cmdRedo.Enabled);
+        }
+
+        [Fact]
+        public void InsertEachRegisteredObject_PreparesAfterSaveAndLoad()
+        {
+            List<ButtonItem> buttons = InsertButtons.Where(b => b.Visible).ToList();
+            Assert.Equal(RegisteredObjects.Objects.Where(i => typeof(ReportComponentBase).IsAssignableFrom(i.Object) && !typeof(DialogControl).IsAssignableFrom(i.Object))
+                .Select(i => "Insert" + i.Object.Name), buttons.Select(b => b.Name));
+            foreach (ButtonItem button in buttons)
+            {
+                Designer.Modified = false;
+                Designer.cmdNew.Invoke();
+                button.PerformClick();
+                Drag(10, Data.Top + 5, 10, Data.Top + 5);
+                ReportComponentBase obj = (ReportComponentBase)Designer.SelectedObjects[0];
+                if (obj is FastReport.Table.TableBase)
+                    Assert.NotEmpty(obj.AllObjects.OfType<FastReport.Table.TableCell>());
+                Report loaded = new Report();
+                loaded.LoadFromString(Designer.Report.SaveToString());
+                Assert.True(loaded.Prepare(), obj.Name);
+                // one page, the object on it; a subreport prints the band of its own page in its place
+                Assert.Equal(1, loaded.PreparedPages.Count);
+                string printed = obj is SubreportObject ? ((SubreportObject)obj).ReportPage.Bands[0].Name : obj.Name;
+                Assert.Contains(printed, loaded.PreparedPages.GetPage(0).AllObjects.Cast<Base>().Select(o => o.Name));
+            }
+        }
+
+        [Fact]
+        public void DialogPage_ControlsInsertedByClick_MoveDeleteAndPrintWhatIsTyped()
+        {
+            Designer.cmdNewDialog.Invoke();
+            DialogPage dialog = report.Pages.OfType<DialogPage>().Single();
+            Control editor = Find(form, "DialogEditor");
+            Assert.False(InsertButtons.Single(b => b.Name == "InsertTextObject").Visible);
+            InsertButtons.Single(b => b.Name == "InsertTextBoxControl").PerformClick();
+            Mouse(editor, "OnMouseDown", 60, 60);
+            TextBoxControl box = (TextBoxControl)Designer.SelectedObjects.Single();
+            Assert.Equal("TextBox1", box.Name);
+            Assert.Contains(box, dialog.Controls.Cast<Base>());
+            Assert.Same(dialog.Form, box.Control.Parent);
+
+            // a drag moves it; a label clicked in and Delete removes it
+            Point location = box.Location;
+            Mouse(editor, "OnMouseDown", 62, 62);
+            Mouse(editor, "OnMouseMove", 72, 67);
+            Mouse(editor, "OnMouseUp", 72, 67);
+            Assert.Equal(new Point(location.X + 10, location.Y + 5), box.Location);
+            InsertButtons.Single(b => b.Name == "InsertLabelControl").PerformClick();
+            Mouse(editor, "OnMouseDown", 60, 120);
+            LabelControl label = (LabelControl)Designer.SelectedObjects.Single();
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { new KeyEventArgs(Keys.Delete) });
+            Assert.DoesNotContain(label, dialog.Controls.Cast<Base>());
+            Assert.Null(label.Control.Parent);
+
+            ((TabStrip)Find(form, "TabStrip")).SelectedTabIndex = 1;
+            Insert<TextObject>(10, 5).Text = "[TextBox1.Text]";
+            Report loaded = new Report();
+            loaded.LoadFromString(report.SaveToString());
+            DialogPageTests.AnswerDialog(loaded, d => d.Form.Controls.OfType<TextBox>().Single().Text = "Ann", "OK");
+            Assert.True(loaded.Prepare());
+            Assert.Contains("Ann", ReportEngineTests.Texts(loaded.PreparedPages.GetPage(0)));
+        }
+
+        [Fact]
+        public void EditAfterInsert_OpensTheEditorOfTheInsertedObject()
+        {
+            DesignerEnvironment.DesignerSettings.EditAfterInsert = true;
+            try
+            {
+                ObjectEditorsTests.OnOpen<FastReport.Forms.BarcodeEditorForm>(f => ObjectEditorsTests.Field<TextBox>(f, "DataBox").Text = "ABC-123", "btnOk");
+                Assert.Equal("ABC-123", Insert<FastReport.Barcode.BarcodeObject>(10, 5).Text);
+                Assert.True(Designer.Modified);
+            }
+            finally
+            {
+                DesignerEnvironment.DesignerSettings.EditAfterInsert = false;
+            }
         }
 
         [Fact]

@@ -66,7 +66,7 @@ namespace Enterprise.Tests
         }
 
         // the user's part: when the dialog shows, types into its controls and clicks the button with the given text
-        private static void AnswerDialog(Report report, Action<DialogPage> type, string button)
+        internal static void AnswerDialog(Report report, Action<DialogPage> type, string button)
         {
             DialogPage dialog = report.Pages.OfType<DialogPage>().Single();
             dialog.Form.Shown += (s, e) =>

@@ -13,7 +13,7 @@ namespace Enterprise.Tests
 {
     public class ObjectEditorsTests
     {
-        private static T Field<T>(object obj, string name)
+        internal static T Field<T>(object obj, string name)
         {
             for (Type t = obj.GetType(); t != null; t = t.BaseType)
             {
@@ -42,7 +42,7 @@ namespace Enterprise.Tests
         }
 
         // when the form opens, fill runs in it, then its OK button is clicked
-        private static void OnOpen<TForm>(Action<TForm> fill, string ok) where TForm : Form
+        internal static void OnOpen<TForm>(Action<TForm> fill, string ok) where TForm : Form
         {
             Timer timer = new Timer();
             timer.Interval = 50;
