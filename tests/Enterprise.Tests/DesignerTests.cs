@@ -92,7 +92,7 @@ namespace Enterprise.Tests
                 Drag(10, Data.Top + 5, 10, Data.Top + 5);
                 ReportComponentBase obj = (ReportComponentBase)Designer.SelectedObjects[0];
                 if (obj is FastReport.Table.TableBase)
-                    Assert.NotEmpty(obj.AllObjects.OfType<FastReport.Table.TableCell>());
+                    Assert.True(obj.AllObjects.OfType<FastReport.Table.TableCell>().Any(), obj.Name);
                 Report loaded = new Report();
                 loaded.LoadFromString(Designer.Report.SaveToString());
                 Assert.True(loaded.Prepare(), obj.Name);

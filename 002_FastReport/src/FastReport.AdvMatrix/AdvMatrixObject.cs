@@ -110,10 +110,12 @@ namespace FastReport.AdvMatrix
         }
 
         /// <summary>
-        /// Gives a new matrix its template: the corner, a column and a row.
+        /// Gives a new matrix its template: the corner, a blank column header, a blank row header and a data cell.
         /// </summary>
         public override void OnBeforeInsert(int flags)
         {
+            Data.Columns.Descriptor.Add();
+            Data.Rows.Descriptor.Add();
             BuildTemplate();
         }
 
