@@ -110,6 +110,16 @@ namespace FastReport.AdvMatrix
         }
 
         /// <summary>
+        /// Gives a new matrix its template: the corner, a blank column header, a blank row header and a data cell.
+        /// </summary>
+        public override void OnBeforeInsert(int flags)
+        {
+            Data.Columns.Descriptor.Add();
+            Data.Rows.Descriptor.Add();
+            BuildTemplate();
+        }
+
+        /// <summary>
         /// Lays the template out after the header descriptors: the corner, a column per column
         /// header leaf and a row per row header leaf, and ties each descriptor to its cell. A cell
         /// laid out before moves with its descriptor's column and row (a header inserted beside,
