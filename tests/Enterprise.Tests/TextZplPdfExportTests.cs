@@ -191,6 +191,46 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void PdfExport_DefaultOptionsDrawBarcodeBarsWithTheirModuleWidths()
+        {
+            string contents = Contents(Run(report => Export(new PDFExport(), report, Encoding.GetEncoding(28591)),
+                report => ((ReportPage)report.Pages[0]).PageHeader.Objects.Add(new FastReport.Barcode.BarcodeObject() { Name = "Code", Left = 400, Height = 40, Text = "AB12" })));
+            // Code 128 set B of "AB12": start, A, B, 1, 2, check character 19, stop; 1.25 px (0.9375 pt) a module
+            string pattern = "211214" + "111323" + "131123" + "123221" + "223211" + "221132" + "2331112";
+            MatchCollection bars = Regex.Matches(contents, @"0 0 0 rg ([\d.]+) [\d.]+ ([\d.]+) [\d.]+ re f");
+            Assert.Equal((pattern.Length + 1) / 2, bars.Count);
+            float left = float.Parse(bars[0].Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+            for (int i = 0, modules = 0; i < pattern.Length; modules += pattern[i] - '0', i++)
+            {
+                if (i % 2 != 0)
+                    continue;
+                Match bar = bars[i / 2];
+                Assert.Equal(modules * 0.9375, float.Parse(bar.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - left, 1);
+                Assert.Equal((pattern[i] - '0') * 0.9375, float.Parse(bar.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture), 2);
+            }
+        }
+
+        [Fact]
+        public void PdfExport_DrawsTheWatermarkTextOverOrUnderThePage()
+        {
+            foreach (bool onTop in new[] { true, false })
+            {
+                string pdf = Run(report => Export(new PDFExport() { EmbeddingFonts = false }, report, Encoding.GetEncoding(28591)), report =>
+                {
+                    Watermark watermark = ((ReportPage)report.Pages[0]).Watermark;
+                    watermark.Enabled = true;
+                    watermark.Text = "DRAFT";
+                    watermark.ShowTextOnTop = onTop;
+                });
+                string contents = Contents(pdf);
+                // turned up the page's diagonal, the default text fill's alpha (40) as its opacity, over the texts or under them
+                Assert.Matches(@"q /GS40 gs\nq 0\.5878 0\.809 -0\.809 0\.5878 [\d.]+ [\d.-]+ cm .*BT /F\d+ 60 Tf .*\n1 0 0 1 [\d.]+ [\d.]+ Tm \(DRAFT\) Tj\nET Q\nQ", contents);
+                Assert.Equal(onTop, contents.IndexOf("(DRAFT) Tj") > contents.IndexOf("(1. Ann: 10) Tj"));
+                Assert.Contains("/ExtGState << /GS40 << /ca 0.16 >> >>", pdf);
+            }
+        }
+
+        [Fact]
         public void PdfExport_SignsWithACertificate()
         {
             string dir = Path.Combine(Path.GetTempPath(), "PdfSign_" + Guid.NewGuid().ToString("N"));

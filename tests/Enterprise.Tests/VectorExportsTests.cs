@@ -124,6 +124,27 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Ppml_WatermarkOnTopWritesNoPageSizedFill()
+        {
+            string csv = ReportEngineTests.TempFile(".csv");
+            Report sales = ReportEngineTests.SalesReport(csv, 0);
+            ((ReportPage)sales.Pages[0]).Watermark.Enabled = true;
+            ((ReportPage)sales.Pages[0]).Watermark.Text = "DRAFT";
+            sales.Prepare();
+            File.Delete(csv);
+            string ps;
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new PPMLExport().Export(sales, stream);
+                ps = XDocument.Parse(Encoding.UTF8.GetString(stream.ToArray()).TrimStart('\uFEFF')).Descendants().Single(e => e.Name.LocalName == "INTERNAL_DATA").Value;
+            }
+            // the watermark's text after the page's texts, and no filled rectangle as high as the page hiding them
+            Assert.True(ps.IndexOf("(DRAFT ) show") > ps.IndexOf("(1. Ann: 10 ) show"));
+            foreach (Match fill in Regex.Matches(ps, @"[\d.-]+ ([\d.-]+) moveto\r?\n[\d.-]+ ([\d.-]+) lineto\r?\n.*\r?\n.*closepath\r?\n[\d. ]+setrgbcolor fill"))
+                Assert.True(float.Parse(fill.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture) - float.Parse(fill.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) < 800);
+        }
+
+        [Fact]
         public void Hpgl_StartsWithInitAndHoldsPenMovesAndLabels_AllPagesInOneFile()
         {
             string plot = Run(new HpglExport() { HasMultipleFiles = false });

@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using FastReport.Barcode;
 using FastReport.Forms;
 using FastReport.Utils;
 
@@ -184,6 +185,106 @@ namespace FastReport.Export.Pdf
             public SortedDictionary<ushort, char> Used = new SortedDictionary<ushort, char>();
         }
 
+        // the surface a barcode draws on: its bars and modules become filled rectangles of the page, its text a text of the page
+        private class BarcodeCanvas : IGraphics, IDisposable
+        {
+            private PDFExport export;
+            private Bitmap bitmap = new Bitmap(1, 1);
+
+            public Graphics Graphics { get; private set; }
+
+            public SmoothingMode SmoothingMode
+            {
+                get { return Graphics.SmoothingMode; }
+                set { Graphics.SmoothingMode = value; }
+            }
+
+            // the rectangle in page pixels, through the transform set by ScaleTransform and TranslateTransform
+            private RectangleF Transform(float x, float y, float width, float height)
+            {
+                PointF[] p = { new PointF(x, y), new PointF(x + width, y + height) };
+                using (System.Drawing.Drawing2D.Matrix m = Graphics.Transform)
+                    m.TransformPoints(p);
+                return RectangleF.FromLTRB(p[0].X, p[0].Y, p[1].X, p[1].Y);
+            }
+
+            public IGraphicsState Save()
+            {
+                return new GdiGraphics(Graphics).Save();
+            }
+
+            public void Restore(IGraphicsState state)
+            {
+                new GdiGraphics(Graphics).Restore(state);
+            }
+
+            public void ScaleTransform(float sx, float sy)
+            {
+                Graphics.ScaleTransform(sx, sy);
+            }
+
+            public void TranslateTransform(float dx, float dy)
+            {
+                Graphics.TranslateTransform(dx, dy);
+            }
+
+            public void FillRectangle(Brush brush, RectangleF rect)
+            {
+                FillRectangle(brush, rect.X, rect.Y, rect.Width, rect.Height);
+            }
+
+            public void FillRectangle(Brush brush, float x, float y, float width, float height)
+            {
+                export.content.Append(export.ColorOp(((SolidBrush)brush).Color, false)).Append(export.Rect(Transform(x, y, width, height))).Append("f\n");
+            }
+
+            public void DrawRectangle(Pen pen, float x, float y, float width, float height)
+            {
+                DrawLines(pen, new PointF[] { new PointF(x, y), new PointF(x + width, y), new PointF(x + width, y + height), new PointF(x, y + height), new PointF(x, y) });
+            }
+
+            // the pen's color and width and the points' path
+            private string Stroke(Pen pen, PointF[] points)
+            {
+                StringBuilder path = new StringBuilder(export.ColorOp(pen.Color, true) + F(pen.Width * 0.75f) + " w ");
+                for (int i = 0; i < points.Length; i++)
+                {
+                    RectangleF p = Transform(points[i].X, points[i].Y, 0, 0);
+                    path.Append(export.P(p.X, p.Y)).Append(i == 0 ? "m " : "l ");
+                }
+                return path.ToString();
+            }
+
+            public void FillAndDrawPolygon(Pen pen, Brush brush, PointF[] points)
+            {
+                export.content.Append(export.ColorOp(((SolidBrush)brush).Color, false)).Append(Stroke(pen, points)).Append("h B\n");
+            }
+
+            public void DrawLines(Pen pen, PointF[] points)
+            {
+                export.content.Append(Stroke(pen, points)).Append("S\n");
+            }
+
+            public void DrawString(string text, Font font, Brush brush, RectangleF layoutRectangle)
+            {
+                RectangleF r = Transform(layoutRectangle.X, layoutRectangle.Y, layoutRectangle.Width, layoutRectangle.Height);
+                using (TextObject t = new TextObject() { Text = text, Font = font, TextFill = new SolidFill(((SolidBrush)brush).Color), Padding = new System.Windows.Forms.Padding(0) })
+                    export.AddText(t, r);
+            }
+
+            public void Dispose()
+            {
+                Graphics.Dispose();
+                bitmap.Dispose();
+            }
+
+            public BarcodeCanvas(PDFExport export)
+            {
+                this.export = export;
+                Graphics = Graphics.FromImage(bitmap);
+            }
+        }
+
         private const int SignatureSize = 8192;
         private static readonly byte[] Padding = { 0x28, 0xBF, 0x4E, 0x5E, 0x4E, 0x75, 0x8A, 0x41, 0x64, 0x00, 0x4E, 0x56, 0xFF, 0xFA, 0x01, 0x08,
             0x2E, 0x2E, 0x00, 0xB6, 0xD0, 0x68, 0x3E, 0x80, 0x2F, 0x0C, 0xA9, 0xFE, 0x64, 0x53, 0x69, 0x7A };
@@ -194,6 +295,7 @@ namespace FastReport.Export.Pdf
         private List<int> pages;
         private Dictionary<string, FontEntry> fonts;
         private StringBuilder xobjects;
+        private StringBuilder extGStates;
         private List<string> outlines;
         private byte[] fileId;
         private byte[] key;
@@ -717,6 +819,9 @@ namespace FastReport.Export.Pdf
                 System.Runtime.InteropServices.Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
                 bmp.UnlockBits(data);
                 string dict = "/Type /XObject /Subtype /Image /Width " + bmp.Width + " /Height " + bmp.Height + " /BitsPerComponent 8";
+                byte[] alpha = Alpha(image);
+                if (alpha != null)
+                    dict += " /SMask " + Ref(WriteStream(0, dict + " /ColorSpace /DeviceGray /Matte " + (gray ? "[1]" : "[1 1 1]"), alpha, true));
                 int n;
                 if (JpegCompression)
                 {
@@ -734,11 +839,36 @@ namespace FastReport.Export.Pdf
             }
         }
 
+        // the alpha of each pixel of a picture that has transparent pixels, else null
+        private static byte[] Alpha(Image image)
+        {
+            if (!Image.IsAlphaPixelFormat(image.PixelFormat))
+                return null;
+            using (Bitmap bmp = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    g.DrawImage(image, 0, 0, image.Width, image.Height);
+                BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+                byte[] pixels = new byte[data.Stride * bmp.Height];
+                System.Runtime.InteropServices.Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
+                bmp.UnlockBits(data);
+                byte[] alpha = new byte[bmp.Width * bmp.Height];
+                bool transparent = false;
+                for (int i = 0; i < alpha.Length; i++)
+                {
+                    alpha[i] = pixels[i / bmp.Width * data.Stride + i % bmp.Width * 4 + 3];
+                    transparent |= alpha[i] < 255;
+                }
+                return transparent ? alpha : null;
+            }
+        }
+
         // draws the object as a picture: for pictures and objects that have no vector form here (barcodes, SVG...)
         private void AddObjectImage(ReportComponentBase c, RectangleF r)
         {
             float scale = PrintOptimized ? 300f / 96 : 1;
-            using (Bitmap bmp = new Bitmap(Math.Max(1, (int)Math.Ceiling(r.Width * scale)), Math.Max(1, (int)Math.Ceiling(r.Height * scale))))
+            // a pixel more at the right and bottom: objects draw their frames on the far edges of their bounds too
+            using (Bitmap bmp = new Bitmap((int)Math.Ceiling((Math.Max(0, r.Width) + 1) * scale), (int)Math.Ceiling((Math.Max(0, r.Height) + 1) * scale)))
             {
                 using (Graphics g = Graphics.FromImage(bmp))
                 using (GraphicCache cache = new GraphicCache())
@@ -747,7 +877,24 @@ namespace FastReport.Export.Pdf
                     g.TranslateTransform(-r.Left * scale, -r.Top * scale);
                     c.Draw(new FRPaintEventArgs(g, scale, scale, cache));
                 }
-                AddImage(bmp, r);
+                AddImage(bmp, new RectangleF(r.Left, r.Top, bmp.Width / scale, bmp.Height / scale));
+            }
+        }
+
+        // draws the barcode's bars in the page, so they keep their widths; one that can't be encoded draws as a picture with the reason
+        private void AddBarcode(BarcodeObject barcode, RectangleF r)
+        {
+            int length = content.Length;
+            try
+            {
+                barcode.UpdateAutoSize();
+                using (BarcodeCanvas canvas = new BarcodeCanvas(this))
+                    barcode.Barcode.DrawBarcode(canvas, barcode.AbsBounds);
+            }
+            catch (Exception)
+            {
+                content.Length = length;
+                AddObjectImage(barcode, r);
             }
         }
 
@@ -959,6 +1106,11 @@ namespace FastReport.Export.Pdf
             }
             else if (c.GetType() == typeof(ReportComponentBase) || c is BandBase)
                 AddFill(c.Fill, r);
+            else if (c is BarcodeObject && !String.IsNullOrEmpty(((BarcodeObject)c).Text))
+            {
+                AddFill(c.Fill, r);
+                AddBarcode((BarcodeObject)c, r);
+            }
             else
                 AddObjectImage(c, r);
             AddBorder(c.Border, r);
@@ -974,6 +1126,7 @@ namespace FastReport.Export.Pdf
             pages = new List<int>();
             fonts = new Dictionary<string, FontEntry>();
             xobjects = new StringBuilder();
+            extGStates = new StringBuilder();
             outlines = new List<string>();
             key = null;
             fileId = MD5Hash(Encoding.UTF8.GetBytes(Guid.NewGuid().ToString() + DateTime.Now.Ticks));
@@ -999,8 +1152,10 @@ namespace FastReport.Export.Pdf
             pageHeight = height * 0.75f;
             originX = page.LeftMargin * Units.Millimeters;
             originY = page.TopMargin * Units.Millimeters;
+            RectangleF paper = new RectangleF(-originX, -originY, width, height);
             if (Background)
-                AddFill(page.Fill, new RectangleF(-originX, -originY, width, height));
+                AddFill(page.Fill, paper);
+            AddWatermark(page, paper, false);
             foreach (Base obj in page.AllObjects)
             {
                 ReportComponentBase c = obj as ReportComponentBase;
@@ -1010,12 +1165,48 @@ namespace FastReport.Export.Pdf
                 if (Outline && c.Bookmark != "")
                     outlines.Add(pages.Count + "\n" + Y(c.AbsTop) + "\n" + c.Bookmark);
             }
-            AddBorder(page.Border, new RectangleF(-originX, -originY, width, height));
+            AddBorder(page.Border, paper);
+            AddWatermark(page, paper, true);
             int contents = WriteStream(0, "", WinAnsi.GetBytes(content.ToString()), true);
             string box = "[0 0 " + F(width * 0.75f) + " " + F(pageHeight) + "]";
             pages.Add(WriteObject(0, "<< /Type /Page /Parent 2 0 R /MediaBox " + box + (PdfCompliance == PdfStandard.PdfX_4 ? " /TrimBox " + box : "") +
                 " /Resources " + Ref(resources) + " /Contents " + Ref(contents) +
                 (signatureField != 0 && pages.Count == 0 ? " /Annots [" + Ref(signatureField) + "]" : "") + " >>"));
+        }
+
+        // the page's watermark, its picture and its text: those on top of the objects, or those under them
+        private void AddWatermark(ReportPage page, RectangleF paper, bool onTop)
+        {
+            Watermark watermark = page.Watermark;
+            if (!watermark.Enabled)
+                return;
+            if (watermark.Image != null && watermark.ShowImageOnTop == onTop)
+            {
+                using (Bitmap bmp = new Bitmap((int)paper.Width, (int)paper.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(bmp))
+                    using (GraphicCache cache = new GraphicCache())
+                        watermark.DrawImage(new FRPaintEventArgs(g, 1, 1, cache), new RectangleF(0, 0, bmp.Width, bmp.Height), page.Report, true);
+                    AddImage(bmp, paper);
+                }
+            }
+            TextObject text = watermark.GetTextObject();
+            if (text == null || watermark.ShowTextOnTop != onTop)
+                return;
+            if (watermark.TextRotation == WatermarkTextRotation.Vertical)
+                text.Angle = 270;
+            else if (watermark.TextRotation == WatermarkTextRotation.ForwardDiagonal)
+                text.Angle = 360 - (int)(Math.Atan(paper.Height / paper.Width) * 180 / Math.PI);
+            else if (watermark.TextRotation == WatermarkTextRotation.BackwardDiagonal)
+                text.Angle = (int)(Math.Atan(paper.Height / paper.Width) * 180 / Math.PI);
+            // the text fill's alpha as the opacity of an ExtGState
+            int alpha = ExportUtils.GetFillColor(text.TextFill).A;
+            string state = "/GS" + alpha;
+            if (!extGStates.ToString().Contains(state + " "))
+                extGStates.Append(state + " << /ca " + F(alpha / 255f) + " >> ");
+            content.Append("q " + state + " gs\n");
+            AddText(text, paper);
+            content.Append("Q\n");
         }
 
         private void WriteFont(FontEntry font)
@@ -1115,7 +1306,7 @@ namespace FastReport.Export.Pdf
             StringBuilder fontList = new StringBuilder();
             foreach (FontEntry font in fonts.Values)
                 fontList.Append("/" + font.Name + " " + Ref(font.Number) + " ");
-            WriteObject(resources, "<< /ProcSet [/PDF /Text /ImageB /ImageC] /Font << " + fontList + ">> /XObject << " + xobjects + ">> >>");
+            WriteObject(resources, "<< /ProcSet [/PDF /Text /ImageB /ImageC] /Font << " + fontList + ">> /XObject << " + xobjects + ">> /ExtGState << " + extGStates + ">> >>");
             StringBuilder kids = new StringBuilder();
             foreach (int page in pages)
                 kids.Append(Ref(page)).Append(" ");

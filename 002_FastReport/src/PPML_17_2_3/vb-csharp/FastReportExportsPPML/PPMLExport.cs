@@ -168,8 +168,8 @@ namespace FastReport.Export.Ppml
 
                 using (PictureObject picture = new PictureObject())
                 {
-                    picture.Left = page.LeftMargin;
-                    picture.Top = page.TopMargin;
+                    picture.Left = -x;
+                    picture.Top = -y;
                     picture.Width = ExportUtils.GetPageWidth(page) * Units.Millimeters;
                     picture.Height = ExportUtils.GetPageHeight(page) * Units.Millimeters;
                     picture.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Normal;
@@ -196,8 +196,8 @@ namespace FastReport.Export.Ppml
                 {
                     text.HorzAlign = HorzAlign.Center;
                     text.VertAlign = VertAlign.Center;
-                    text.Left = page.LeftMargin;
-                    text.Top = page.TopMargin;
+                    text.Left = -x;
+                    text.Top = -y;
                     text.Width = ExportUtils.GetPageWidth(page) * Units.Millimeters;
                     text.Height = ExportUtils.GetPageHeight(page) * Units.Millimeters;
                     text.Text = page.Watermark.Text;
@@ -582,8 +582,8 @@ namespace FastReport.Export.Ppml
         void get_Colors(TextObject t, out string val)
         {
             t.FillColor = ExportUtils.GetColor(t.Fill);
-            if (t.FillColor.Name == "ffffffff")
-                val = "00ffffff";
+            if (t.FillColor.Name == "ffffffff" || t.FillColor.A == 0)
+                val = "none";
             else
                 val = ExportUtils.GetHtmlColor(t.FillColor);
         }
