@@ -819,7 +819,7 @@ namespace FastReport.Export.Pdf
                 System.Runtime.InteropServices.Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
                 bmp.UnlockBits(data);
                 string dict = "/Type /XObject /Subtype /Image /Width " + bmp.Width + " /Height " + bmp.Height + " /BitsPerComponent 8";
-                byte[] alpha = Alpha(image);
+                byte[] alpha = Transparency ? Alpha(image) : null;
                 if (alpha != null)
                     dict += " /SMask " + Ref(WriteStream(0, dict + " /ColorSpace /DeviceGray /Matte " + (gray ? "[1]" : "[1 1 1]"), alpha, true));
                 int n;
@@ -837,6 +837,12 @@ namespace FastReport.Export.Pdf
                 content.Append("q ").Append(F(r.Width * 0.75f)).Append(" 0 0 ").Append(F(r.Height * 0.75f)).Append(" ").Append(X(r.Left)).Append(" ")
                     .Append(Y(r.Bottom)).Append(" cm /Im").Append(n).Append(" Do Q\n");
             }
+        }
+
+        // PDF/A-1 allows no transparency
+        private bool Transparency
+        {
+            get { return PdfCompliance != PdfStandard.PdfA_1a && PdfCompliance != PdfStandard.PdfA_1b; }
         }
 
         // the alpha of each pixel of a picture that has transparent pixels, else null
@@ -1200,7 +1206,7 @@ namespace FastReport.Export.Pdf
             else if (watermark.TextRotation == WatermarkTextRotation.BackwardDiagonal)
                 text.Angle = (int)(Math.Atan(paper.Height / paper.Width) * 180 / Math.PI);
             // the text fill's alpha as the opacity of an ExtGState
-            int alpha = ExportUtils.GetFillColor(text.TextFill).A;
+            int alpha = Transparency ? ExportUtils.GetFillColor(text.TextFill).A : 255;
             string state = "/GS" + alpha;
             if (!extGStates.ToString().Contains(state + " "))
                 extGStates.Append(state + " << /ca " + F(alpha / 255f) + " >> ");

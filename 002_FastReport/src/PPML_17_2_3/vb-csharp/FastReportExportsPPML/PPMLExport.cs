@@ -597,8 +597,8 @@ namespace FastReport.Export.Ppml
         {
             t.FillColor = ExportUtils.GetColor(t.Fill);
             border = ExportUtils.GetHtmlColor(t.Border.Color);
-            if (t.FillColor.Name == "ffffffff")
-                val = "00ffffff";
+            if (t.FillColor.Name == "ffffffff" || t.FillColor.A == 0)
+                val = "none";
             else
                 val = ExportUtils.GetHtmlColor(t.FillColor);
 
