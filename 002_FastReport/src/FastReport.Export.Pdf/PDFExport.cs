@@ -186,18 +186,9 @@ namespace FastReport.Export.Pdf
         }
 
         // the surface a barcode draws on: its bars and modules become filled rectangles of the page, its text a text of the page
-        private class BarcodeCanvas : IGraphics, IDisposable
+        private class BarcodeCanvas : GdiGraphics, IDisposable
         {
             private PDFExport export;
-            private Bitmap bitmap = new Bitmap(1, 1);
-
-            public Graphics Graphics { get; private set; }
-
-            public SmoothingMode SmoothingMode
-            {
-                get { return Graphics.SmoothingMode; }
-                set { Graphics.SmoothingMode = value; }
-            }
 
             // the rectangle in page pixels, through the transform set by ScaleTransform and TranslateTransform
             private RectangleF Transform(float x, float y, float width, float height)
@@ -208,37 +199,17 @@ namespace FastReport.Export.Pdf
                 return RectangleF.FromLTRB(p[0].X, p[0].Y, p[1].X, p[1].Y);
             }
 
-            public IGraphicsState Save()
-            {
-                return new GdiGraphics(Graphics).Save();
-            }
-
-            public void Restore(IGraphicsState state)
-            {
-                new GdiGraphics(Graphics).Restore(state);
-            }
-
-            public void ScaleTransform(float sx, float sy)
-            {
-                Graphics.ScaleTransform(sx, sy);
-            }
-
-            public void TranslateTransform(float dx, float dy)
-            {
-                Graphics.TranslateTransform(dx, dy);
-            }
-
-            public void FillRectangle(Brush brush, RectangleF rect)
+            public override void FillRectangle(Brush brush, RectangleF rect)
             {
                 FillRectangle(brush, rect.X, rect.Y, rect.Width, rect.Height);
             }
 
-            public void FillRectangle(Brush brush, float x, float y, float width, float height)
+            public override void FillRectangle(Brush brush, float x, float y, float width, float height)
             {
                 export.content.Append(export.ColorOp(((SolidBrush)brush).Color, false)).Append(export.Rect(Transform(x, y, width, height))).Append("f\n");
             }
 
-            public void DrawRectangle(Pen pen, float x, float y, float width, float height)
+            public override void DrawRectangle(Pen pen, float x, float y, float width, float height)
             {
                 DrawLines(pen, new PointF[] { new PointF(x, y), new PointF(x + width, y), new PointF(x + width, y + height), new PointF(x, y + height), new PointF(x, y) });
             }
@@ -255,17 +226,17 @@ namespace FastReport.Export.Pdf
                 return path.ToString();
             }
 
-            public void FillAndDrawPolygon(Pen pen, Brush brush, PointF[] points)
+            public override void FillAndDrawPolygon(Pen pen, Brush brush, PointF[] points)
             {
                 export.content.Append(export.ColorOp(((SolidBrush)brush).Color, false)).Append(Stroke(pen, points)).Append("h B\n");
             }
 
-            public void DrawLines(Pen pen, PointF[] points)
+            public override void DrawLines(Pen pen, PointF[] points)
             {
                 export.content.Append(Stroke(pen, points)).Append("S\n");
             }
 
-            public void DrawString(string text, Font font, Brush brush, RectangleF layoutRectangle)
+            public override void DrawString(string text, Font font, Brush brush, RectangleF layoutRectangle)
             {
                 RectangleF r = Transform(layoutRectangle.X, layoutRectangle.Y, layoutRectangle.Width, layoutRectangle.Height);
                 using (TextObject t = new TextObject() { Text = text, Font = font, TextFill = new SolidFill(((SolidBrush)brush).Color), Padding = new System.Windows.Forms.Padding(0) })
@@ -275,13 +246,12 @@ namespace FastReport.Export.Pdf
             public void Dispose()
             {
                 Graphics.Dispose();
-                bitmap.Dispose();
             }
 
-            public BarcodeCanvas(PDFExport export)
+            // the transforms are kept by the graphics of a one-pixel bitmap
+            public BarcodeCanvas(PDFExport export) : base(Graphics.FromImage(new Bitmap(1, 1)))
             {
                 this.export = export;
-                Graphics = Graphics.FromImage(bitmap);
             }
         }
 

@@ -48,38 +48,38 @@ namespace FastReport.Utils
         }
 
         /// <inheritdoc/>
-        public void FillRectangle(Brush brush, RectangleF rect)
+        public virtual void FillRectangle(Brush brush, RectangleF rect)
         {
             Graphics.FillRectangle(brush, rect);
         }
 
         /// <inheritdoc/>
-        public void DrawRectangle(Pen pen, float x, float y, float width, float height)
+        public virtual void DrawRectangle(Pen pen, float x, float y, float width, float height)
         {
             Graphics.DrawRectangle(pen, x, y, width, height);
         }
 
         /// <inheritdoc/>
-        public void FillAndDrawPolygon(Pen pen, Brush brush, PointF[] points)
+        public virtual void FillAndDrawPolygon(Pen pen, Brush brush, PointF[] points)
         {
             Graphics.FillPolygon(brush, points);
             Graphics.DrawPolygon(pen, points);
         }
 
         /// <inheritdoc/>
-        public void DrawLines(Pen pen, PointF[] points)
+        public virtual void DrawLines(Pen pen, PointF[] points)
         {
             Graphics.DrawLines(pen, points);
         }
 
         /// <inheritdoc/>
-        public void FillRectangle(Brush brush, float x, float y, float width, float height)
+        public virtual void FillRectangle(Brush brush, float x, float y, float width, float height)
         {
             Graphics.FillRectangle(brush, x, y, width, height);
         }
 
         /// <inheritdoc/>
-        public void DrawString(string text, Font font, Brush brush, RectangleF layoutRectangle)
+        public virtual void DrawString(string text, Font font, Brush brush, RectangleF layoutRectangle)
         {
             Graphics.DrawString(text, font, brush, layoutRectangle);
         }
