@@ -117,12 +117,15 @@ namespace Enterprise.Tests
 
             Edit(band, "DataSource", c => ((DataTreeView)c).SelectedNode = Find(((DataTreeView)c).Nodes, n => n.Tag is DataSourceBase));
             Assert.Same(report.GetDataSource("Orders"), band.DataSource);
-            // the Properties window shows the data source by its name; a chart's DataSource has the same editor
+            // the Properties window shows the data source by its name; a chart's and a matrix's DataSource have the same editor
             Assert.Equal("Orders", TypeDescriptor.GetProperties(band)["DataSource"].Converter.ConvertToString(band.DataSource));
-            FastReport.MSChart.MSChartObject chart = new FastReport.MSChart.MSChartObject { Name = "Chart1" };
-            band.AddChild(chart);
-            Edit(chart, "DataSource", c => ((DataTreeView)c).SelectedNode = Find(((DataTreeView)c).Nodes, n => n.Tag is DataSourceBase));
-            Assert.Same(report.GetDataSource("Orders"), chart.DataSource);
+            foreach (ReportComponentBase obj in new ReportComponentBase[] { new FastReport.MSChart.MSChartObject { Name = "Chart1" },
+                new FastReport.Matrix.MatrixObject { Name = "Matrix1" }, new FastReport.AdvMatrix.AdvMatrixObject { Name = "Matrix2" } })
+            {
+                band.AddChild(obj);
+                Edit(obj, "DataSource", c => ((DataTreeView)c).SelectedNode = Find(((DataTreeView)c).Nodes, n => n.Tag is DataSourceBase));
+                Assert.Same(report.GetDataSource("Orders"), TypeDescriptor.GetProperties(obj)["DataSource"].GetValue(obj));
+            }
 
             Column column = report.GetDataSource("Orders").Columns[0];
             Edit(column, "DataType", c => ((ListBox)c).SelectedItem = typeof(decimal));

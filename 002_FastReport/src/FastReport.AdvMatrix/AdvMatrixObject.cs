@@ -32,6 +32,7 @@ namespace FastReport.AdvMatrix
         /// Gets or sets the data source.
         /// </summary>
         [Category("Data")]
+        [Editor(typeof(DataSourceEditors.DataSourceEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public DataSourceBase DataSource { get; set; }
 
         /// <summary>

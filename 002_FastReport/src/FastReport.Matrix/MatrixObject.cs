@@ -23,6 +23,7 @@ namespace FastReport.Matrix
         /// <summary>
         /// Gets or sets the data source.
         /// </summary>
+        [Editor(typeof(DataSourceEditors.DataSourceEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public DataSourceBase DataSource { get; set; }
 
         /// <summary>
