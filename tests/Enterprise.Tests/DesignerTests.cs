@@ -156,6 +156,15 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void AdvMatrixFromTheRibbon_HeaderEditSetsTheHeader()
+        {
+            FastReport.AdvMatrix.AdvMatrixObject matrix = Insert<FastReport.AdvMatrix.AdvMatrixObject>(10, 5);
+            ObjectEditorsTests.OnOpen<AdvMatrixDialogs.HeaderDescriptorDialog>(f => ObjectEditorsTests.Field<Control>(f, "cbxExpression").Text = "[Sales.Year]", "btnOk");
+            matrix.HandleCellDoubleClick(matrix[1, 0]);
+            Assert.Equal("[Sales.Year]", matrix.Data.Columns.Descriptor.Items[0].Expression);
+        }
+
+        [Fact]
         public void SelectMoveResizeAlignDelete_ByMouseAndRibbon()
         {
             TextObject text1 = Insert<TextObject>(10, 5);

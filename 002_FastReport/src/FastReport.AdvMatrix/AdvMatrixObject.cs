@@ -117,7 +117,7 @@ namespace FastReport.AdvMatrix
         {
             Data.Columns.Descriptor.Add();
             Data.Rows.Descriptor.Add();
-            BuildTemplate();
+            UpdateCells(true);
         }
 
         /// <summary>
