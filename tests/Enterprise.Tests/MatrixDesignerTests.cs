@@ -101,6 +101,11 @@ namespace Enterprise.Tests
             ClickMenu(m.Data.Rows[0].TemplateCell, "Delete");
             Assert.Equal(0, m.Data.Rows.Count);
 
+            // Edit writes the data cell's text, the expression it prints
+            ObjectEditorsTests.OnOpen<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>(f => f.ExpressionText = "[Sales.Region]", "btnOk");
+            ClickMenu(cell.TemplateCell, "Edit");
+            Assert.Equal("[Sales.Region]", cell.Expression);
+
             // the smart tag of the data cell binds another column
             ContextMenuStrip tag = cell.TemplateCell.GetSmartTag().Show(form, new System.Drawing.Point(10, 10));
             tag.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Sales.Year").PerformClick();

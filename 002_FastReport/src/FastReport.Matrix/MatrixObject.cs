@@ -160,6 +160,17 @@ namespace FastReport.Matrix
         }
 
         /// <inheritdoc/>
+        public override void HandleCellDoubleClick(TableCell cell)
+        {
+            base.HandleCellDoubleClick(cell);
+            // the text written in a header's or a data cell's template is the expression it prints
+            MatrixDescriptorKind kind;
+            MatrixDescriptor descriptor = FindDescriptor(cell, out kind);
+            if (descriptor != null && descriptor.TemplateCell == cell)
+                descriptor.Expression = cell.Text;
+        }
+
+        /// <inheritdoc/>
         public override SmartTagBase GetCellSmartTag(TableCell cell)
         {
             MatrixDescriptorKind kind;
