@@ -23,6 +23,7 @@ namespace FastReport.Matrix
         /// <summary>
         /// Gets or sets the data source.
         /// </summary>
+        [Editor(typeof(DataSourceEditors.DataSourceEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public DataSourceBase DataSource { get; set; }
 
         /// <summary>
@@ -156,6 +157,17 @@ namespace FastReport.Matrix
             if (kind == MatrixDescriptorKind.Cells)
                 return new MatrixMenus.MatrixCellContextMenu(this, kind, descriptor);
             return new MatrixHeaderMenus.MatrixHeaderContextMenu(this, kind, descriptor);
+        }
+
+        /// <inheritdoc/>
+        public override void HandleCellDoubleClick(TableCell cell)
+        {
+            base.HandleCellDoubleClick(cell);
+            // the text written in a header's or a data cell's template is the expression it prints
+            MatrixDescriptorKind kind;
+            MatrixDescriptor descriptor = FindDescriptor(cell, out kind);
+            if (descriptor != null && descriptor.TemplateCell == cell)
+                descriptor.Expression = cell.Text;
         }
 
         /// <inheritdoc/>
