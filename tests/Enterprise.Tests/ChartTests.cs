@@ -96,16 +96,7 @@ namespace Enterprise.Tests
             Report report = new Report();
             report.LoadFromString("<Report><ReportPage Name=\"Page1\"><ReportTitleBand Name=\"ReportTitle1\" Height=\"300\">" +
                 "<MSChartObject Name=\"Chart1\" Width=\"400\" Height=\"250\"/></ReportTitleBand></ReportPage></Report>");
-            Timer timer = new Timer() { Interval = 50 };
-            timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.OfType<ChartEditor.ChartEditorForm>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Dispose();
-                Get<Button>(form, "btnOk").PerformClick();
-            };
-            timer.Start();
+            ObjectEditorsTests.OnOpen<ChartEditor.ChartEditorForm>(form => { }, "btnOk");
             Assert.True(ChartEditor.ChartEditorForm.Edit(report.FindObject("Chart1") as MSChartObject));
         }
 
