@@ -45,6 +45,7 @@ namespace FastReport.DevComponents.DotNetBar
         {
             base.ApplyState();
             box.Text = Text;
+            box.Size = box.PreferredSize;
             box.Enabled = Enabled;
         }
     }

@@ -5,9 +5,15 @@ using System.Windows.Forms;
 
 namespace FastReport.DevComponents.DotNetBar
 {
-    /// <summary>The panel of a ribbon tab: lays its ribbon bars out left to right.</summary>
+    /// <summary>The panel of a ribbon tab: lays its ribbon bars out left to right, scrolling where they don't fit.</summary>
     public class RibbonPanel : Panel
     {
+        /// <summary>Creates an empty panel.</summary>
+        public RibbonPanel()
+        {
+            AutoScroll = true;
+        }
+
         public override Size GetPreferredSize(Size proposedSize)
         {
             int width = 0;
@@ -18,7 +24,7 @@ namespace FastReport.DevComponents.DotNetBar
                 width += size.Width;
                 height = Math.Max(height, size.Height);
             }
-            return new Size(width, height + Padding.Vertical);
+            return new Size(width, height + Padding.Vertical + SystemInformation.HorizontalScrollBarHeight);
         }
 
         protected override void OnControlAdded(ControlEventArgs e)
@@ -30,15 +36,16 @@ namespace FastReport.DevComponents.DotNetBar
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
-            int x = Padding.Left;
+            int x = Padding.Left + AutoScrollPosition.X;
             foreach (Control c in Controls)
             {
                 if (!(c is RibbonBar))
                     continue;
                 int width = c.GetPreferredSize(Size.Empty).Width;
-                c.Bounds = new Rectangle(x, Padding.Top, width, ClientSize.Height - Padding.Vertical);
+                c.Bounds = new Rectangle(x, Padding.Top, width, DisplayRectangle.Height - Padding.Vertical);
                 x += width;
             }
+            AutoScrollMinSize = new Size(x - AutoScrollPosition.X + Padding.Right, 0);
         }
     }
 }

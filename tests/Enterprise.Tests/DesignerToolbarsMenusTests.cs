@@ -149,6 +149,35 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void RibbonAtTheDesignersSize_EveryItemComesIntoReach_AndBandBoxesReadTheirNames()
+        {
+            form.WindowState = FormWindowState.Normal;
+            form.Size = new System.Drawing.Size(1000, 740);
+            RibbonControl ribbon = Field<RibbonControl>(form, "ribbonControl");
+            foreach (RibbonTabItem tab in ribbon.Items.OfType<RibbonTabItem>())
+            {
+                tab.PerformClick();
+                Application.DoEvents();
+                RibbonPanel panel = tab.Panel;
+                System.Drawing.Rectangle reach = System.Drawing.Rectangle.Intersect(panel.RectangleToScreen(panel.ClientRectangle), form.RectangleToScreen(form.ClientRectangle));
+                foreach (ToolStrip strip in Strips(panel))
+                {
+                    // the panel's scroll bar brings the item to its left edge
+                    panel.AutoScrollPosition = new System.Drawing.Point(panel.PointToClient(strip.PointToScreen(System.Drawing.Point.Empty)).X - panel.AutoScrollPosition.X, 0);
+                    Assert.True(reach.Contains(strip.RectangleToScreen(strip.ClientRectangle)), tab.Text + ": " + strip.Items[0].Text);
+                }
+            }
+            // the Bands group's check boxes show their captions
+            CheckBox[] boxes = Strips(Field<RibbonPanel>(form, "ribbonPanelSecondary")).Select(s => s.Items[0]).OfType<ToolStripControlHost>()
+                .Select(h => h.Control).OfType<CheckBox>().ToArray();
+            Assert.Equal(new[] { "Report Title", "Page Header", "Column Header", "Report Summary", "Page Footer", "Column Footer", "Overlay" }, boxes.Select(b => b.Text));
+            Assert.All(boxes, b => Assert.True(b.Width >= TextRenderer.MeasureText(b.Text, b.Font).Width, b.Text));
+        }
+
+        private static System.Collections.Generic.IEnumerable<ToolStrip> Strips(Control c) =>
+            c is ToolStrip strip ? new[] { strip } : c.Controls.Cast<Control>().SelectMany(Strips);
+
+        [Fact]
         public void GridAndSnapPage_SavesItsSettings_ThatTheDesignerRestoresAndFollows()
         {
             DesignerPage view = FindView(form);
