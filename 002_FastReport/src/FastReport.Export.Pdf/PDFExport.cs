@@ -1055,6 +1055,15 @@ namespace FastReport.Export.Pdf
         {
             if (c is RichObject)
                 c = ((RichObject)c).ToTextObject();
+            if (c is CellularTextObject)
+            {
+                foreach (FastReport.Table.TableRow row in ((CellularTextObject)c).GetTable().Rows)
+                {
+                    for (int i = 0; i < row.Count; i++)
+                        AddObject(row[i]);
+                }
+                return;
+            }
             RectangleF r = c.AbsBounds;
             if (c is LineObject)
             {

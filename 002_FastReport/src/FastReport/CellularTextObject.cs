@@ -1,3 +1,5 @@
+using FastReport.Table;
+
 namespace FastReport
 {
     /// <summary>
@@ -14,6 +16,18 @@ namespace FastReport
         /// Gets or sets the height of a cell, in pixels; 0 makes it fit the font.
         /// </summary>
         public float CellHeight { get; set; }
+
+        /// <summary>
+        /// Draws the cells of <see cref="GetTable"/>, one character of the text in each, as the exports do.
+        /// </summary>
+        public override void Draw(FRPaintEventArgs e)
+        {
+            foreach (TableRow row in GetTable().Rows)
+            {
+                for (int i = 0; i < row.Count; i++)
+                    row[i].Draw(e);
+            }
+        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="CellularTextObject"/> class.
