@@ -131,6 +131,50 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void ZipCodeDrawsTheSegmentsOfItsDigits()
+        {
+            ZipCodeObject zip = new ZipCodeObject();
+            Report report = ReportWith(zip);
+            string[] digits = { "257", "0268", "0378", "1235", "01356", "34567" };
+            // the middles of the nine segments, in segment widths and half heights
+            float[,] middles = { { 0.5f, 0 }, { 0, 0.5f }, { 1, 0.5f }, { 0.5f, 1 }, { 0, 1.5f }, { 1, 1.5f }, { 0.5f, 2 }, { 0.5f, 0.5f }, { 0.5f, 1.5f } };
+            float origin = 10 * Units.Millimeters + 10;
+            using (Bitmap bmp = DrawPrepared(report))
+            {
+                for (int i = 0; i < digits.Length; i++)
+                {
+                    float left = origin + i * zip.Spacing;
+                    float top = origin + zip.SegmentHeight / 4;
+                    StringBuilder on = new StringBuilder();
+                    for (int s = 0; s < 9; s++)
+                    {
+                        if (bmp.GetPixel((int)(left + middles[s, 0] * zip.SegmentWidth), (int)(top + middles[s, 1] * zip.SegmentHeight / 2)).R < 100)
+                            on.Append(s);
+                    }
+                    Assert.Equal(digits[i], on.ToString());
+                    Assert.True(bmp.GetPixel((int)(left + zip.SegmentWidth / 2), (int)(origin + 2)).R < 100, "marker " + i);
+                }
+            }
+        }
+
+        [Fact]
+        public void CellularTextDrawsAndExportsItsCells()
+        {
+            CellularTextObject text = new CellularTextObject() { Text = "HELLO" };
+            Report report = ReportWith(text);
+            text.Height = 20;
+            int origin = (int)System.Math.Round(10 * Units.Millimeters + 10);
+            using (Bitmap bmp = DrawPrepared(report))
+            {
+                for (int i = 0; i <= 5; i++)
+                    Assert.True(bmp.GetPixel(origin + i * 20, origin + 10).R < 100, "cell line " + i);
+                Assert.True(bmp.GetPixel(origin + 6 * 20, origin + 10).R > 200);
+            }
+            string pdf = TextZplPdfExportTests.Contents(TextZplPdfExportTests.Export(new PDFExport() { EmbeddingFonts = false }, report, Encoding.GetEncoding(28591)));
+            Assert.Matches(@"\(H\) Tj[\s\S]*\(E\) Tj[\s\S]*\(L\) Tj[\s\S]*\(L\) Tj[\s\S]*\(O\) Tj", pdf);
+        }
+
+        [Fact]
         public void TextWithAngleIsDrawnAndExportedTurned()
         {
             TextObject text = new TextObject() { Text = "WWWWW", Angle = 90, HorzAlign = HorzAlign.Center, VertAlign = VertAlign.Center };
