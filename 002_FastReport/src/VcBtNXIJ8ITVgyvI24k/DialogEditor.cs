@@ -131,7 +131,8 @@ namespace VcBtNXIJ8ITVgyvI24k
             if (info != null && typeof(DialogControl).IsAssignableFrom(info.Object))
             {
                 Designer.InsertionObject = null;
-                InsertControl(info.Object, target, p);
+                if (new Rectangle(Point.Empty, page.Form.ClientSize).Contains(p))
+                    InsertControl(info.Object, target, p);
                 return;
             }
             Designer.SelectedObjects.Clear();
