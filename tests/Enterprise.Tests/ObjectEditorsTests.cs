@@ -165,6 +165,35 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void TextEditor_OkLeavesALiteralBracketOfATextWithOtherBrackets()
+        {
+            string csv = ReportEngineTests.TempFile(".csv");
+            try
+            {
+                Report report = ReportEngineTests.SalesReport(csv, 0);
+                TextObject text = (TextObject)report.FindObject("NameText");
+                text.Brackets = "<,>";
+                text.Text = "Qty [kg]: <Sales.Amount>";
+                Assert.True(Edit<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>(text, form => { }));
+                Assert.Equal("Qty [kg]: <Sales.Amount>", text.Text);
+                report.Prepare();
+                Assert.Contains("Qty [kg]: 10", ReportEngineTests.Texts(report.PreparedPages.GetPage(0)));
+
+                // a data item inserted takes the object's brackets
+                Assert.True(Edit<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>(text, form =>
+                {
+                    Field<FastReport.Controls.DataTreeView>(form, "tvData").SelectedItem = "Sales.Name";
+                    form.InsertSelectedItem();
+                }));
+                Assert.StartsWith("<Sales.Name>", text.Text);
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
+
+        [Fact]
         public void SvgEditor_LoadsFileAndCuts()
         {
             string file = Path.Combine(Path.GetTempPath(), "ObjectEditorsTests.svg");

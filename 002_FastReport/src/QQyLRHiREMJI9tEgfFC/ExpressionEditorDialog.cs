@@ -24,12 +24,18 @@ namespace QQyLRHiREMJI9tEgfFC
         }
 
         /// <summary>
+        /// Gets or sets the brackets the inserted data items take, as "open,close".
+        /// </summary>
+        public string Brackets { get; set; } = "[,]";
+
+        /// <summary>
         /// Inserts the selected data item, in brackets, at the caret.
         /// </summary>
         public void InsertSelectedItem()
         {
+            string[] b = Brackets.Split(',');
             if (tvData.SelectedItem != "")
-                tbText.SelectedText = "[" + tvData.SelectedItem + "]";
+                tbText.SelectedText = b[0] + tvData.SelectedItem + b[1];
         }
 
         /// <inheritdoc/>
