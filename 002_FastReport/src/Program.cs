@@ -27,7 +27,7 @@ namespace FastReport
                     foreach (string file in FastReport.Utils.Config.Root.FindItem("Designer").FindItem("RecentFiles").GetProp("Files").Split('\r'))
                         if (file != "" && System.IO.File.Exists(file))
                         {
-                            report.Load(file);
+                            FastReport.Utils.Config.DesignerSettings.DesignerLoaded += (s, e) => report.Designer.LoadReport(file, false);
                             break;
                         }
             }

@@ -130,6 +130,12 @@ namespace Enterprise.Tests
             Assert.DoesNotContain(label, dialog.Controls.Cast<Base>());
             Assert.Null(label.Control.Parent);
 
+            // a click beside the form inserts nothing
+            int count = dialog.Controls.Count;
+            InsertButtons.Single(b => b.Name == "InsertButtonControl").PerformClick();
+            Mouse(editor, "OnMouseDown", dialog.Form.Width + 60, 60);
+            Assert.Equal(count, dialog.Controls.Count);
+
             ((TabStrip)Find(form, "TabStrip")).SelectedTabIndex = 1;
             Insert<TextObject>(10, 5).Text = "[TextBox1.Text]";
             Report loaded = new Report();
@@ -221,6 +227,25 @@ namespace Enterprise.Tests
             Designer.cmdOpen.LoadFile(file, true);
             Assert.Equal("Hello", report.AllObjects.OfType<TextObject>().Single().Text);
             Assert.Same(report.Pages[0], Designer.ActivePage);
+        }
+
+        [Fact]
+        public void FailedOpen_LeavesANewReportInTheViews_WhereEditingGoesOn()
+        {
+            Insert<TextObject>(10, 5);
+            Designer.Modified = false;
+            string file = Path.Combine(folder, "damaged.frx");
+            File.WriteAllText(file, "plain text");
+            string message = null;
+            DesignerWindowsCommandsTests.OnMessageBox(m => message = m);
+            Assert.False(Designer.cmdOpen.LoadFile(file, false));
+            Assert.StartsWith("Could not load the report", message);
+
+            // the view shows the new report's page: a text inserted there is the report's and prints
+            Assert.Same(report.Pages[0], Designer.ActivePage);
+            Insert<TextObject>(10, 5).Text = "After";
+            Assert.Equal("After", report.AllObjects.OfType<TextObject>().Single().Text);
+            Assert.True(report.Prepare());
         }
 
         [Fact]

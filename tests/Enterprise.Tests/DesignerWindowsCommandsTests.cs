@@ -47,7 +47,7 @@ namespace Enterprise.Tests
         }
 
         // when a message box opens, hands its text on and closes it
-        private static void OnMessageBox(Action<string> message)
+        internal static void OnMessageBox(Action<string> message)
         {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate

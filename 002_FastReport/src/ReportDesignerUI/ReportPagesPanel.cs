@@ -775,6 +775,7 @@ namespace ReportDesignerUI
                     result = false;
 
                     report.FileName = oldFileName;
+                    NewReport(false);
 
                     if (!reThrowException)
                         FRMessageBox.Error(String.Format(Res.Get("Messages,LoadError") + "\r\n\r\n" + e.Message, s));
