@@ -160,7 +160,9 @@ namespace Enterprise.Tests
             string csv = ReportEngineTests.TempFile(".csv");
             try
             {
-                Report report = CsvSalesReport(csv, "Region;Year;Amount\r\nEast;2022;120\r\nEast;2022;30\r\nEast;2023;50\r\nWest;2022;80\r\n");
+                // a row without an amount leaves the column numeric and counts as nothing
+                Report report = CsvSalesReport(csv, "Region;Year;Amount\r\nEast;2022;120\r\nEast;2022;\r\nEast;2022;30\r\nEast;2023;50\r\nWest;2022;80\r\n");
+                Assert.Equal(typeof(int), report.GetDataSource("Sales").Columns.FindByName("Amount").DataType);
                 Assert.True(report.Prepare());
                 Assert.Equal(new[] { "East", "150", "50", "200" }, Row(Result(report, "Matrix1"), 1));
                 TableResult t = Result(report, "Matrix2");
@@ -179,9 +181,9 @@ namespace Enterprise.Tests
             string csv = ReportEngineTests.TempFile(".csv");
             try
             {
-                // a blank amount leaves the file's column text; the .frx makes it Int32
-                string frx = CsvSalesReport(csv, "Region;Year;Amount\r\nEast;2022;120\r\nEast;2022;\r\nEast;2022;30\r\n").SaveToString();
-                string column = "<Column Name=\"Amount\" DataType=\"System.String\"/>";
+                // a fraction makes the file's column Decimal; the .frx makes it Int32
+                string frx = CsvSalesReport(csv, "Region;Year;Amount\r\nEast;2022;120\r\nEast;2022;30.4\r\n").SaveToString();
+                string column = "<Column Name=\"Amount\" DataType=\"System.Decimal\"/>";
                 Assert.Contains(column, frx);
                 Report report = new Report();
                 report.LoadFromString(frx.Replace(column, "<Column Name=\"Amount\" DataType=\"System.Int32\"/>"));

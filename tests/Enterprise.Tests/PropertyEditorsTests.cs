@@ -307,7 +307,7 @@ namespace Enterprise.Tests
         public void AddData_ThroughTheColumnSelectionStep()
         {
             string csv = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "H2Lines.csv");
-            System.IO.File.WriteAllText(csv, "Id;Qty;Price\r\n1;2;3.5\r\n");
+            System.IO.File.WriteAllText(csv, "Id,Qty,Price\r\n1,2,3.5\r\n");
             try
             {
                 Report report = new Report();
@@ -320,6 +320,7 @@ namespace Enterprise.Tests
                     {
                         c.Controls.OfType<ComboBox>().First().SelectedIndex = 1;
                         c.FileName = csv;
+                        c.Controls.OfType<TextBox>().Single(t => t.Visible && t.Text == ";").Text = ",";
                     });
                     Get<Button>(f, "newConnectionButton").PerformClick();
                     Assert.Equal("H2Lines", f.DataSource.Alias);

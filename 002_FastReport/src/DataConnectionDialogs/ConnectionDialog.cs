@@ -15,6 +15,8 @@ namespace DataConnectionDialogs
         private readonly Report report;
         private readonly ComboBox cbxType = new ComboBox();
         private readonly TextBox tbFile = new TextBox();
+        private readonly Label lblSeparator = new Label();
+        private readonly TextBox tbSeparator = new TextBox();
 
         /// <summary>
         /// Gets the connection made.
@@ -54,6 +56,7 @@ namespace DataConnectionDialogs
                 CsvConnectionStringBuilder builder = new CsvConnectionStringBuilder();
                 builder.CsvFile = tbFile.Text;
                 builder.FieldNamesInFirstString = true;
+                builder.Separator = tbSeparator.Text;
                 Connection = new CsvDataConnection();
                 Connection.ConnectionString = builder.ToString();
             }
@@ -67,6 +70,7 @@ namespace DataConnectionDialogs
         {
             base.Localize();
             Text = Res.Get("Forms,ConnectionEditor");
+            lblSeparator.Text = Res.Get("Forms,ConnectionEditor,Separator");
         }
 
         /// <summary>
@@ -78,8 +82,12 @@ namespace DataConnectionDialogs
             ClientSize = new System.Drawing.Size(360, 100);
             cbxType.DropDownStyle = ComboBoxStyle.DropDownList;
             cbxType.Items.AddRange(new object[] { "XML", "CSV" });
-            cbxType.SelectedIndex = 0;
             cbxType.SetBounds(8, 8, 100, 21);
+            cbxType.SelectedIndexChanged += (s, e) => lblSeparator.Visible = tbSeparator.Visible = cbxType.SelectedIndex == 1;
+            cbxType.SelectedIndex = 0;
+            lblSeparator.SetBounds(124, 11, 100, 17);
+            tbSeparator.SetBounds(228, 8, 40, 21);
+            tbSeparator.Text = new CsvConnectionStringBuilder().Separator;
             tbFile.SetBounds(8, 36, 300, 21);
             Button btnBrowse = new Button();
             btnBrowse.Text = "...";
@@ -88,7 +96,7 @@ namespace DataConnectionDialogs
             btnOk.Location = new System.Drawing.Point(196, 68);
             btnCancel.Location = new System.Drawing.Point(277, 68);
             btnOk.Click += BtnOk_Click;
-            Controls.AddRange(new Control[] { cbxType, tbFile, btnBrowse });
+            Controls.AddRange(new Control[] { cbxType, lblSeparator, tbSeparator, tbFile, btnBrowse });
         }
     }
 }

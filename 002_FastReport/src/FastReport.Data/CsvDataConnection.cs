@@ -9,7 +9,7 @@ using System.Text;
 namespace FastReport.Data
 {
     /// <summary>
-    /// A connection to a CSV file: one table named after the file; a column whose every value is a number is numeric, the others are strings.
+    /// A connection to a CSV file: one table named after the file; a column whose every value is a number is numeric (an empty field is null there), the others are strings.
     /// </summary>
     public class CsvDataConnection : DataConnectionBase
     {
@@ -35,16 +35,17 @@ namespace FastReport.Data
             {
                 DataRow row = table.NewRow();
                 for (int j = 0; j < fields.Length && j < table.Columns.Count; j++)
-                    row[j] = Convert.ChangeType(fields[j], table.Columns[j].DataType, CultureInfo.InvariantCulture);
+                    row[j] = fields[j].Length == 0 && table.Columns[j].DataType != typeof(string) ? DBNull.Value :
+                        Convert.ChangeType(fields[j], table.Columns[j].DataType, CultureInfo.InvariantCulture);
                 table.Rows.Add(row);
             }
             dataSet.Tables.Add(table);
         }
 
-        // a column whose every value is a whole number is Int32, one whose every value is a number is Decimal, else String
+        // a column whose every value is a whole number is Int32, one whose every value is a number is Decimal, else String; empty fields don't count
         private static Type GetColumnType(List<string[]> rows, int index)
         {
-            List<string> values = rows.Where(r => index < r.Length).Select(r => r[index]).ToList();
+            List<string> values = rows.Where(r => index < r.Length && r[index].Length != 0).Select(r => r[index]).ToList();
             if (values.Count == 0)
                 return typeof(string);
             if (values.All(v => int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out _)))
