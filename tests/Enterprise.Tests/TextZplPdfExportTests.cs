@@ -197,7 +197,7 @@ namespace Enterprise.Tests
                 report => ((ReportPage)report.Pages[0]).PageHeader.Objects.Add(new FastReport.Barcode.BarcodeObject() { Name = "Code", Left = 400, Height = 40, Text = "AB12" })));
             // Code 128 set B of "AB12": start, A, B, 1, 2, check character 19, stop; 1.25 px (0.9375 pt) a module
             string pattern = "211214" + "111323" + "131123" + "123221" + "223211" + "221132" + "2331112";
-            MatchCollection bars = Regex.Matches(contents, @"0 0 0 rg ([\d.]+) [\d.]+ ([\d.]+) [\d.]+ re f");
+            MatchCollection bars = Regex.Matches(Regex.Match(contents, @"0 0 0 rg ((?:[\d.]+ ){4}re )+f").Value, @"([\d.]+) [\d.]+ ([\d.]+) [\d.]+ re ");
             Assert.Equal((pattern.Length + 1) / 2, bars.Count);
             float left = float.Parse(bars[0].Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
             for (int i = 0, modules = 0; i < pattern.Length; modules += pattern[i] - '0', i++)
@@ -206,8 +206,21 @@ namespace Enterprise.Tests
                     continue;
                 Match bar = bars[i / 2];
                 Assert.Equal(modules * 0.9375, float.Parse(bar.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - left, 1);
-                Assert.Equal((pattern[i] - '0') * 0.9375, float.Parse(bar.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture), 2);
+                Assert.Equal((pattern[i] - '0') * 0.9375, float.Parse(bar.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture), 0.011);
             }
+        }
+
+        [Fact]
+        public void PdfExport_DefaultOptionsDrawQRModulesThatMeet()
+        {
+            string contents = Contents(Run(report => Export(new PDFExport(), report, Encoding.GetEncoding(28591)),
+                report => ((ReportPage)report.Pages[0]).PageHeader.Objects.Add(new FastReport.Barcode.BarcodeObject() { Name = "QR", Left = 400, Width = 200, Height = 200,
+                    Text = "AB12", Barcode = new FastReport.Barcode.BarcodeQR() { QuietZone = false } })));
+            // 21 x 21 modules of 9.52 px in one path: each module's far edge is its neighbour's near edge, so 22 column and 22 row boundaries
+            List<decimal[]> modules = Regex.Matches(Regex.Match(contents, @"0 0 0 rg ((?:[\d.]+ ){4}re )+f").Value, @"([\d.]+) ([\d.]+) ([\d.]+) ([\d.]+) re ").Cast<Match>()
+                .Select(m => Enumerable.Range(1, 4).Select(i => decimal.Parse(m.Groups[i].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToList();
+            Assert.Equal(22, modules.Select(r => r[0]).Concat(modules.Select(r => r[0] + r[2])).Distinct().Count());
+            Assert.Equal(22, modules.Select(r => r[1]).Concat(modules.Select(r => r[1] + r[3])).Distinct().Count());
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
@@ -189,6 +190,9 @@ namespace FastReport.Export.Pdf
         private class BarcodeCanvas : GdiGraphics, IDisposable
         {
             private PDFExport export;
+            // the content's length after the last filled rectangle, and its colour
+            private int filledEnd = -1;
+            private string filledColor;
 
             // the rectangle in page pixels, through the transform set by ScaleTransform and TranslateTransform
             private RectangleF Transform(float x, float y, float width, float height)
@@ -206,7 +210,15 @@ namespace FastReport.Export.Pdf
 
             public override void FillRectangle(Brush brush, float x, float y, float width, float height)
             {
-                export.content.Append(export.ColorOp(((SolidBrush)brush).Color, false)).Append(export.Rect(Transform(x, y, width, height))).Append("f\n");
+                // bars and modules of one colour in one path, filled at once, so that no seam shows where they meet
+                string color = export.ColorOp(((SolidBrush)brush).Color, false);
+                if (export.content.Length == filledEnd && color == filledColor)
+                    export.content.Length -= 2;
+                else
+                    export.content.Append(color);
+                export.content.Append(export.Rect(Transform(x, y, width, height))).Append("f\n");
+                filledEnd = export.content.Length;
+                filledColor = color;
             }
 
             public override void DrawRectangle(Pen pen, float x, float y, float width, float height)
@@ -646,7 +658,10 @@ namespace FastReport.Export.Pdf
 
         private string Rect(RectangleF r)
         {
-            return X(r.Left) + " " + Y(r.Bottom) + " " + F(r.Width * 0.75f) + " " + F(r.Height * 0.75f) + " re ";
+            // the width and height between the rounded edges, so that adjacent rectangles meet
+            double left = Math.Round((originX + r.Left) * 0.75f, 2), bottom = Math.Round(pageHeight - (originY + r.Bottom) * 0.75f, 2);
+            return X(r.Left) + " " + Y(r.Bottom) + " " + ExportUtils.FloatToString(Math.Round((originX + r.Right) * 0.75f, 2) - left) + " " +
+                ExportUtils.FloatToString(Math.Round(pageHeight - (originY + r.Top) * 0.75f, 2) - bottom) + " re ";
         }
 
         private string ColorOp(Color c, bool stroke)
@@ -1163,7 +1178,17 @@ namespace FastReport.Export.Pdf
                     using (Graphics g = Graphics.FromImage(bmp))
                     using (GraphicCache cache = new GraphicCache())
                         watermark.DrawImage(new FRPaintEventArgs(g, 1, 1, cache), new RectangleF(0, 0, bmp.Width, bmp.Height), page.Report, true);
-                    AddImage(bmp, paper);
+                    // PDF/A-1 has no soft mask: only the part of the page that the picture covers, so the page shows around it
+                    byte[] opacity = Transparency ? null : Alpha(bmp);
+                    int[] covered = opacity == null ? null : Enumerable.Range(0, opacity.Length).Where(i => opacity[i] > 0).ToArray();
+                    if (covered == null)
+                        AddImage(bmp, paper);
+                    else if (covered.Length > 0)
+                    {
+                        Rectangle part = Rectangle.FromLTRB(covered.Min(i => i % bmp.Width), covered[0] / bmp.Width, covered.Max(i => i % bmp.Width) + 1, covered.Last() / bmp.Width + 1);
+                        using (Bitmap picture = bmp.Clone(part, bmp.PixelFormat))
+                            AddImage(picture, new RectangleF(paper.X + part.X, paper.Y + part.Y, part.Width, part.Height));
+                    }
                 }
             }
             TextObject text = watermark.GetTextObject();
