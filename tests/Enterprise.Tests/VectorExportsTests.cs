@@ -145,6 +145,28 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void PostScript_WritesTheWatermarkPictureIntoTheFileOverThePage()
+        {
+            string csv = ReportEngineTests.TempFile(".csv");
+            Report sales = ReportEngineTests.SalesReport(csv, 0);
+            ((ReportPage)sales.Pages[0]).Watermark.Enabled = true;
+            ((ReportPage)sales.Pages[0]).Watermark.Image = new Bitmap(40, 20);
+            sales.Prepare();
+            File.Delete(csv);
+            string ps;
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new PSExport().Export(sales, stream);
+                ps = Encoding.UTF8.GetString(stream.ToArray());
+            }
+            // the A4 page's picture at the page's origin, its JPEG data defined in the file and no file read
+            Match picture = Regex.Match(ps, @"gsave\r\n0 0[.\d]* translate 595 842 scale 793 1122 8 \[793 0 0 -1122 0 1122\] (\w+) /DCTDecode filter");
+            Assert.True(picture.Success);
+            Assert.Matches("/" + picture.Groups[1].Value + @" <ffd8ff[0-9a-f]+ffd9> def", ps);
+            Assert.DoesNotContain("(r) file", ps);
+        }
+
+        [Fact]
         public void Hpgl_StartsWithInitAndHoldsPenMovesAndLabels_AllPagesInOneFile()
         {
             string plot = Run(new HpglExport() { HasMultipleFiles = false });

@@ -249,8 +249,8 @@ namespace FastReport.Export.PS
             {
                 using (var pictureFill = new PictureObject())
                 {
-                    pictureFill.Left = page.LeftMargin;
-                    pictureFill.Top = page.TopMargin;
+                    pictureFill.Left = -_left;
+                    pictureFill.Top = -_top;
                     pictureFill.Width = ExportUtils.GetPageWidth(page) * Units.Millimeters;
                     pictureFill.Height = ExportUtils.GetPageHeight(page) * Units.Millimeters;
                     pictureFill.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Normal;
@@ -266,7 +266,10 @@ namespace FastReport.Export.PS
                     pictureFill.Fill = new SolidFill(Color.Transparent);
                     pictureFill.FillColor = Color.Transparent;
 
-                    SaveImage(_poscr, pictureFill);
+                    if (_saveImagesSeparately)
+                        SaveImage(_poscr, pictureFill);
+                    else
+                        ExportImage(_poscr, pictureFill);
                 }
             }
         }
@@ -279,8 +282,8 @@ namespace FastReport.Export.PS
                 {
                     textFill.HorzAlign = HorzAlign.Center;
                     textFill.VertAlign = VertAlign.Center;
-                    textFill.Left = page.LeftMargin;
-                    textFill.Top = page.TopMargin;
+                    textFill.Left = -_left;
+                    textFill.Top = -_top;
                     textFill.Width = ExportUtils.GetPageWidth(page) * Units.Millimeters;
                     textFill.Height = ExportUtils.GetPageHeight(page) * Units.Millimeters;
                     textFill.Text = page.Watermark.Text;
