@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace FastReport
@@ -17,20 +18,18 @@ namespace FastReport
         {
             Application.EnableVisualStyles();
             Report report = new Report();
-            if (args.Length > 0)
-                report.Load(args[0]);
-            else
+            string file = args.Length > 0 ? args[0] : null;
+            if (file == null)
             {
                 // "Open the last report at start": the newest file of the recent list that still exists
                 DesignerEnvironment.DesignerSettings.Restore();
                 if (DesignerEnvironment.DesignerSettings.RestoreOnStart)
-                    foreach (string file in FastReport.Utils.Config.Root.FindItem("Designer").FindItem("RecentFiles").GetProp("Files").Split('\r'))
-                        if (file != "" && System.IO.File.Exists(file))
-                        {
-                            FastReport.Utils.Config.DesignerSettings.DesignerLoaded += (s, e) => report.Designer.LoadReport(file, false);
-                            break;
-                        }
+                    file = FastReport.Utils.Config.Root.FindItem("Designer").FindItem("RecentFiles").GetProp("Files").Split('\r')
+                        .FirstOrDefault(f => f != "" && System.IO.File.Exists(f));
             }
+            // loaded as File > Open loads it, so a file that doesn't load shows its message and the designer starts
+            if (file != null)
+                FastReport.Utils.Config.DesignerSettings.DesignerLoaded += (s, e) => report.Designer.LoadReport(file, false);
             report.Design();
         }
     }
