@@ -33,6 +33,14 @@ namespace FastReport.DevComponents.DotNetBar
             PerformLayout();
         }
 
+        // shown again, the panel's scroll bar starts at the left: the bars follow it
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            AutoScrollPosition = Point.Empty;
+            PerformLayout();
+        }
+
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
