@@ -660,7 +660,7 @@ namespace FastReport.Export.Pdf
         {
             // the width and height between the rounded edges, so that adjacent rectangles meet
             double left = Math.Round((originX + r.Left) * 0.75f, 2), bottom = Math.Round(pageHeight - (originY + r.Bottom) * 0.75f, 2);
-            return X(r.Left) + " " + Y(r.Bottom) + " " + ExportUtils.FloatToString(Math.Round((originX + r.Right) * 0.75f, 2) - left) + " " +
+            return ExportUtils.FloatToString(left) + " " + ExportUtils.FloatToString(bottom) + " " + ExportUtils.FloatToString(Math.Round((originX + r.Right) * 0.75f, 2) - left) + " " +
                 ExportUtils.FloatToString(Math.Round(pageHeight - (originY + r.Top) * 0.75f, 2) - bottom) + " re ";
         }
 
