@@ -284,6 +284,10 @@ namespace Enterprise.Tests
             Assert.NotNull(page.ReportSummary);
             Item<CheckBoxItem>("checkBoxC").PerformClick();
             Assert.Null(page.PageHeader);
+            // the overlay band is named and has its height, as the other bands
+            Item<CheckBoxItem>("checkBoxF").PerformClick();
+            Assert.Equal("Overlay1", page.Overlay.Name);
+            Assert.Equal(Units.Centimeters, page.Overlay.Height);
 
             // a double-click opens the object's editor: the text's, closed by OK
             TextObject text = Insert<TextObject>(10, 5);

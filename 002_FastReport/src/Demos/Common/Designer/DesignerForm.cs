@@ -37,6 +37,7 @@ namespace FastReport.Design.StandardDesigner
             if ((sender as CheckBoxItem).Checked)
             {
                 page.Overlay = new OverlayBand();
+                GetActiveView().InitializeBand(page.Overlay);
                 GetActiveView().SelectObject(page.Overlay);
             }
             else
