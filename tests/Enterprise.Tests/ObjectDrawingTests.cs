@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using FastReport;
@@ -172,6 +173,20 @@ namespace Enterprise.Tests
             }
             string pdf = TextZplPdfExportTests.Contents(TextZplPdfExportTests.Export(new PDFExport() { EmbeddingFonts = false }, report, Encoding.GetEncoding(28591)));
             Assert.Matches(@"\(H\) Tj[\s\S]*\(E\) Tj[\s\S]*\(L\) Tj[\s\S]*\(L\) Tj[\s\S]*\(O\) Tj", pdf);
+        }
+
+        [Fact]
+        public void CellularTextDrawsTheCellsOfItsBoxOnly()
+        {
+            // as inserted: 94.5 x 18.9, its text its name; one row of five cells, nothing below the box
+            CellularTextObject text = new CellularTextObject() { Text = "CellularText1" };
+            Report report = ReportWith(text);
+            text.Bounds = new RectangleF(10, 10, 94.5f, 18.9f);
+            FastReport.Table.TableBase table = text.GetTable();
+            Assert.Equal(1, table.RowCount);
+            Assert.Equal("Cellu", string.Concat(Enumerable.Range(0, table.ColumnCount).Select(x => table[x, 0].Text)));
+            using (Bitmap bmp = DrawPrepared(report))
+                Assert.InRange(Ink(bmp, out int count).Bottom, 0, 10 * Units.Millimeters + 10 + 18.9f + 2);
         }
 
         [Fact]

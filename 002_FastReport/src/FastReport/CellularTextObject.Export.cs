@@ -6,7 +6,7 @@ namespace FastReport
     public partial class CellularTextObject
     {
         /// <summary>
-        /// Returns a table, placed where the object is, holding one character of the text in each cell, row by row.
+        /// Returns a table, placed where the object is, holding one character of the text in each cell, row by row, in the cells that the object's box holds.
         /// </summary>
         public TableBase GetTable()
         {
@@ -14,7 +14,7 @@ namespace FastReport
             float cellHeight = CellHeight > 0 ? CellHeight : Height;
             string text = Text ?? "";
             int columns = Math.Max(1, (int)(Width / cellWidth));
-            int rows = Math.Max(1, (text.Length + columns - 1) / columns);
+            int rows = Math.Max(1, (int)(Height / cellHeight));
             TableBase table = new TableBase();
             table.Left = AbsLeft;
             table.Top = AbsTop;
@@ -24,7 +24,7 @@ namespace FastReport
                 table.Columns[x].Width = cellWidth;
             for (int y = 0; y < rows; y++)
                 table.Rows[y].Height = cellHeight;
-            for (int i = 0; i < text.Length; i++)
+            for (int i = 0; i < Math.Min(text.Length, columns * rows); i++)
             {
                 TableCell cell = table[i % columns, i / columns];
                 cell.Text = text[i].ToString();
