@@ -95,5 +95,28 @@ namespace Enterprise.Tests
                 }
             }
         }
+
+        [Fact]
+        public void EmptyText_PrintsTheNoDataTextAndNoBars()
+        {
+            BarcodeObject barcode;
+            PointF origin;
+            using (Bitmap bmp = PrepareAndDraw(report => ((DataBand)report.FindObject("Data1")).Objects.Add(
+                new BarcodeObject() { Name = "Code", Left = 250, Width = 100, Height = 20, Text = "", AutoSize = false, NoDataText = "n/a" }), out barcode, out origin))
+            {
+                // the prepared copy keeps the empty text instead of a new barcode's default
+                Assert.Equal("", barcode.Text);
+                int red = 0;
+                for (float x = origin.X; x < origin.X + barcode.Width; x += 0.5f)
+                    for (float y = origin.Y; y < origin.Y + barcode.Height; y += 0.5f)
+                    {
+                        Assert.False(IsDark(bmp, x, y), "bar at " + x + "," + y);
+                        Color c = bmp.GetPixel((int)(x * Scale), (int)(y * Scale));
+                        if (c.R > 150 && c.G < 100)
+                            red++;
+                    }
+                Assert.True(red > 0);
+            }
+        }
     }
 }

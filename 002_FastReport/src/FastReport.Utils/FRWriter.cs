@@ -132,7 +132,8 @@ namespace FastReport.Utils
         }
 
         /// <summary>
-        /// Writes the public properties of an object that differ from those of the diff object.
+        /// Writes the public properties of an object that differ from those of the diff object (with no diff object,
+        /// an empty string too, so that a copy keeps it).
         /// Properties marked DesignerSerializationVisibility.Hidden are skipped; those marked Content
         /// are written with their own properties, prefixed by the property name.
         /// </summary>
@@ -181,7 +182,7 @@ namespace FastReport.Utils
                 else if (Converter.CanConvert(p.PropertyType))
                 {
                     string s = Converter.ToString(value);
-                    if (s != Converter.ToString(diffValue))
+                    if (s != Converter.ToString(diffValue) || (diff == null && value is string))
                         curItem.SetProp(prefix + p.Name, s);
                 }
             }
