@@ -39,6 +39,7 @@ namespace DevExpress.Utils.Design {
 				return result;
 			if(@object == null)
 				@object = root;
+			visitedObjects.Add(@object);
 			foreach (object item in TypeDescriptor.GetProperties(@object)) {
 				PropertyDescriptor pd = item as PropertyDescriptor;
 				string location = string.IsNullOrEmpty(path) ? pd.Name : path + "." + pd.Name;
@@ -48,13 +49,12 @@ namespace DevExpress.Utils.Design {
 					AddAppearanceInfo(new AppearanceInfo(appearanceObject, location, depthLevel), result);
 				}
 				else if(pd.Name.Contains("Appearance") || typeof(BaseAppearanceCollection).IsAssignableFrom(pd.PropertyType) || depthLevel > 0) {
-					List<AppearanceInfo> nestedProperties = RetrieveAppearances(root, GetPropertyValue(pd, @object), depthLevel - 1, location);
+					List<AppearanceInfo> nestedProperties = RetrieveAppearances(root, GetPropertyValue(pd, @object), depthLevel - 1, location, visitedObjects);
 					foreach (AppearanceInfo itemInfo in nestedProperties) {
 						AddAppearanceInfo(itemInfo, result);
 					}
 				}
 			}
-			visitedObjects.Add(@object);
 			return result;
 		}
 		static object GetPropertyValue(PropertyDescriptor pd, object @object) {
