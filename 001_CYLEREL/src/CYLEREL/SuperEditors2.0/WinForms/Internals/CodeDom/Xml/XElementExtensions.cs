@@ -44,7 +44,7 @@ namespace DevExpress.Utils.Design {
 		public static XAttribute GetAttribute(this XElement @this, string xName) {
 			if(@this == null)
 				return null;
-			return @this.Attribute(@this.GetRootNamespace() + xName);
+			return @this.Attribute(xName);
 		}
 		public static string GetAttributeValue(this XElement @this, string xName) {
 			var attribute = @this.GetAttribute(xName);
