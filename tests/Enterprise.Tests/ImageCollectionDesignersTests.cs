@@ -125,6 +125,32 @@ namespace Enterprise.Tests {
 		}
 	
 		[Fact]
+		public void SvgImagesOfOneNameImportedFromTwoFoldersGetUniqueNames() {
+			string dir = NewProjectFolder();
+			foreach(string folder in new[] { "a", "b" }) {
+				Directory.CreateDirectory(Path.Combine(dir, folder));
+				File.WriteAllText(Path.Combine(dir, folder, "add.svg"), Svg);
+			}
+			using(var writer = new ResXResourceWriter(Path.Combine(dir, "Properties", "Resources.resx")))
+				writer.AddResource(new ResXDataNode("home", new ResXFileRef(Path.Combine(dir, "a", "add.svg"), typeof(SvgImage).AssemblyQualifiedName)));
+			var ui = new DrivingUIService();
+			string[] names = null;
+			using(var surface = Program.CreateSurface(dir, ui)) {
+				var host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				var collection = (SvgImageCollection)host.CreateComponent(typeof(SvgImageCollection), "svgImageCollection1");
+				var actions = (SvgImageCollectionDesignerActionList)((SvgImageCollectionDesigner)host.GetDesigner(collection)).ActionLists[0];
+				ui.Drive = form => {
+					WhenFileDialogOpens(Path.Combine(dir, "a", "add.svg"), Path.Combine(dir, "b", "add.svg"));
+					Find<Button>(form).First(x => x.Text == "Import...").PerformClick();
+					names = Find<ListBox>(form).Single().Items.Cast<string>().ToArray();
+					return DialogResult.Cancel;
+				};
+				actions.LoadFromProjectResources();
+			}
+			Assert.Equal(new[] { "add", "add1", "home" }, names);
+		}
+
+		[Fact]
 		public void SerializerAddsEachKindOfSvgImageToInitializeComponent() {
 			string dir = NewProjectFolder();
 			File.WriteAllText(Path.Combine(dir, "add.svg"), Svg);

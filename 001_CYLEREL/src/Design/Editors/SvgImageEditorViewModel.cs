@@ -256,11 +256,12 @@ namespace DevExpress.Utils.Design {
 		string GetUniqueFileName(string fileName) {
 			int number = 0;
 			string t = fileName;
-			foreach(var item in Items) {
-				if(string.Equals(item, fileName)) {
-					number++;
-					fileName = t + number;
-				}
+			Dictionary<string, ImportedResourceInfo> imported = null;
+			if(SelectedResource != null)
+				importedResources.TryGetValue(SelectedResource, out imported);
+			while(Items.Contains(fileName) || (imported != null && imported.ContainsKey(fileName))) {
+				number++;
+				fileName = t + number;
 			}
 			return fileName;
 		}
