@@ -131,7 +131,7 @@ namespace Stubs.CloudServer
                 Json(response, new JObject { ["defaultSubscription"] = "ws-main" });
             else if (path == "api/manage/v1/Subscriptions")
                 Json(response, new JObject { ["subscriptions"] = workspaces, ["count"] = workspaces.Count, ["skip"] = 0, ["take"] = workspaces.Count });
-            else if (parts[0] == "download" || parts[0] == "data_connections")
+            else if (parts[0] == "download")
                 Download(response, Find(parts[1]));
             else if (path.StartsWith("api/rp/v1/"))
                 HandleFiles(parts, method, request, response, body);

@@ -53,7 +53,7 @@ namespace App.Reporting.Cloud
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public BinaryResponse jbNnho4cttm(string name)
 		{
-			var strace_name = "data_connections/" + name;
+			var strace_name = StringTable.J1xn0ktl0sW(261562) + name;
 			return CloudClientBase.ReadBinaryResponse(CreateRequest(strace_name, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(261598)));
 		}
 
