@@ -30,6 +30,7 @@ namespace Stubs.CloudServer
         private readonly Dictionary<string, JObject> dataSources = new Dictionary<string, JObject>();
         private readonly Dictionary<string, string> codes = new Dictionary<string, string>();
         private readonly HashSet<string> tokens = new HashSet<string>();
+        private readonly Dictionary<string, string> sessions = new Dictionary<string, string>();
         private readonly HashSet<string> storageCodes = new HashSet<string>();
         private readonly Dictionary<string, byte[]> storedFiles = new Dictionary<string, byte[]>();
         private readonly JArray workspaces = new JArray();
@@ -166,12 +167,14 @@ namespace Stubs.CloudServer
                 long now = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds;
                 string access = Token(new JObject { ["sub"] = "user-1", ["email"] = "user@example.com", ["preferred_username"] = "user", ["name"] = "Cloud User" });
                 string refresh = NewId();
+                string id = Token(new JObject { ["iat"] = now, ["exp"] = now + 3600, ["scope"] = new JArray("offline_access", "openid", "email", "profile") });
                 tokens.Add(access);
                 tokens.Add(refresh);
+                sessions[id] = access;
                 Json(response, new JObject
                 {
                     ["access_token"] = access,
-                    ["id_token"] = Token(new JObject { ["iat"] = now, ["exp"] = now + 3600, ["scope"] = new JArray("offline_access", "openid", "email", "profile") }),
+                    ["id_token"] = id,
                     ["token_type"] = "Bearer",
                     ["expires_in"] = 3600,
                     ["refresh_token"] = refresh
@@ -179,7 +182,9 @@ namespace Stubs.CloudServer
             }
             else if (step == "end-session")
             {
-                tokens.Remove(request.QueryString["id_token_hint"]);
+                string access;
+                if (sessions.TryGetValue(request.QueryString["id_token_hint"] ?? "", out access))
+                    tokens.Remove(access);
                 response.Redirect(request.QueryString["post_log_out_redirect_uri"]);
             }
             else

@@ -840,7 +840,7 @@ namespace FastReport.Auth
                 StringBuilder sb = new StringBuilder(1024);
                 sb.Append($"{GetActiveHost()}{Settings.EndSessionEndpoint}")
                     .Append('?')
-                    .Append("id_token_hint=").Append(Uri.EscapeDataString(User.GetAccessToken()))
+                    .Append("id_token_hint=").Append(Uri.EscapeDataString(User.GetIdToken()))
                     .Append("&post_log_out_redirect_uri=").Append(Uri.EscapeDataString(redirectURI));
                 return sb.ToString();
             }
