@@ -356,7 +356,7 @@ namespace ChartPropertyEditor
           else
             ChartPropertyPanelBuilder.AddComboBox("PieDrawingStyle", true, "Concave;Default;SoftEdge;Flat");
           ChartPropertyPanelBuilder.AddLabel(myRes.Get("PieLineColor"));
-          ChartPropertyPanelBuilder.AddComboBox("PieLineColor", true, "Concave;Default;SoftEdge;Flat");
+          ChartPropertyPanelBuilder.AddColorComboBox("PieLineColor");
           ChartPropertyPanelBuilder.AddLabel(myRes.Get("Line,DrawSide"));
           ChartPropertyPanelBuilder.AddComboBox("PieLabelStyle", true, "Inside;Outside;Disabled");
           break;
@@ -374,12 +374,12 @@ namespace ChartPropertyEditor
           if (series.ChartType == SeriesChartType.Kagi || series.ChartType == SeriesChartType.PointAndFigure)
           {
             ChartPropertyPanelBuilder.AddLabel(myRes.Get("NewLinesColor"));
-            ChartPropertyPanelBuilder.AddComboBox("NewLinesColor", false, "10.0;15.0;20.0;25.0;30.0;50.0");
+            ChartPropertyPanelBuilder.AddColorComboBox("NewLinesColor");
           }
           if (series.ChartType == SeriesChartType.Renko || series.ChartType == SeriesChartType.PointAndFigure)
           {
             ChartPropertyPanelBuilder.AddLabel(myRes.Get("PriceDownColor"));
-            ChartPropertyPanelBuilder.AddComboBox("PriceDownColor", false, "10.0;15.0;20.0;25.0;30.0;50.0");
+            ChartPropertyPanelBuilder.AddColorComboBox("PriceDownColor");
           }
           if (series.ChartType == SeriesChartType.ThreeLineBreak)
           {
