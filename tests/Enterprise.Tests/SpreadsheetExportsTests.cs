@@ -101,6 +101,40 @@ namespace Enterprise.Tests
             }
         }
 
+        [Fact]
+        public void Excel97_FatSectorsPast109AreListedInDifatSectors()
+        {
+            // an 8 MB stream needs 124 FAT sectors: 109 listed in the header, the rest in a DIFAT sector
+            CompoundFile file = new CompoundFile();
+            DirectoryEntry book = new DirectoryEntry("Workbook", DirectoryEntry.ObjectKind.Stream);
+            Export.Excel.Biff8.BiffExportStream stream = new Export.Excel.Biff8.BiffExportStream(file, book);
+            byte[] data = new byte[8000000];
+            new System.Random(1).NextBytes(data);
+            stream.Write(data, 0, data.Length);
+            stream.WriteToFile();
+            file.Save();
+            byte[] raw;
+            using (MemoryStream ms = new MemoryStream())
+            {
+                file.ExportTo(ms);
+                raw = ms.ToArray();
+            }
+            System.Array.Resize(ref raw, raw.Length + 512);
+            System.Func<int, int> at = offset => System.BitConverter.ToInt32(raw, offset);
+            List<int> fatSectors = Enumerable.Range(0, 109).Select(i => at(76 + i * 4)).ToList();
+            int difat = at(68);
+            for (int k = 0; k < at(72); k++, difat = at(512 + difat * 512 + 508))
+                fatSectors.AddRange(Enumerable.Range(0, 127).Select(i => at(512 + difat * 512 + i * 4)));
+            Assert.Equal(-2, difat);
+            Assert.Equal(at(44), fatSectors.Count(s => s >= 0));
+            System.Func<int, int> next = sector => at(512 + fatSectors[sector / 128] * 512 + sector % 128 * 4);
+            Assert.All(fatSectors.Where(s => s >= 0), s => Assert.Equal(-3, next(s)));
+            MemoryStream read = new MemoryStream();
+            for (int sector = (int)book.StartSector; sector >= 0; sector = next(sector))
+                read.Write(raw, 512 + sector * 512, 512);
+            Assert.Equal(data, read.ToArray().Take(data.Length).ToArray());
+        }
+
         private static XDocument Part(ZipArchive zip, string name)
         {
             using (Stream stream = zip.GetEntry(name).Open())

@@ -143,21 +143,22 @@ namespace CompoundDocument
           this.WriteInt32(value);
         }
       }
-      int difatEntriesPerSector = this.SectorSize() / 4;
+      int difatEntriesPerSector = this.SectorSize() / 4 - 1;
       int difatSector = this.difatStartSector;
       for (int index = 0; (long) index < (long) this.difatSectorCount; ++index)
       {
         this.Position = (long) this.GetSectorOffset(difatSector);
         for (int entry = 0; entry < difatEntriesPerSector; ++entry)
         {
-          int difatIndex = index * entriesPerSector + entry;
+          int difatIndex = 109 + index * difatEntriesPerSector + entry;
           int value = -1;
           if ((long) difatIndex < (long) this.fatSectorCount)
-            value = difatIndex >= 109 ? (int) this.extraDifat[difatIndex - 109] : this.headerDifat[difatIndex];
+            value = (int) this.extraDifat[difatIndex - 109];
           this.WriteInt32(value);
         }
-        if (index + 1 != (long) this.difatSectorCount)
-          difatSector = this.AppendFatSector(difatSector);
+        int nextDifatSector = index + 1 != (long) this.difatSectorCount ? this.fat.IndexOf((object) -4, difatSector + 1) : -2;
+        this.WriteInt32(nextDifatSector);
+        difatSector = nextDifatSector;
       }
     }
 
@@ -291,7 +292,17 @@ namespace CompoundDocument
         int fatSector = this.fat.IndexOf((object) -1);
         this.fat[fatSector] = (object) -3;
         if (this.fatSectorCount >= 109U)
+        {
+          if ((this.fatSectorCount - 109U) % (uint) (this.SectorSize() / 4 - 1) == 0U)
+          {
+            int difatSector = this.fat.IndexOf((object) -1);
+            this.fat[difatSector] = (object) -4;
+            if (this.difatSectorCount == 0U)
+              this.difatStartSector = difatSector;
+            ++this.difatSectorCount;
+          }
           this.extraDifat.Add((object) fatSector);
+        }
         else
           this.headerDifat[(int) this.fatSectorCount] = fatSector;
         ++this.fatSectorCount;
