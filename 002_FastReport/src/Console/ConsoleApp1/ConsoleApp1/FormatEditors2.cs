@@ -649,7 +649,7 @@ namespace FormatEditors2
       cbxPercentDecimalSeparator.Items.AddRange((object[]) items1);
       string[] items2 = {
    ",",
-   "Misc, Space",
+   " ",
    Res.Get("Misc,None")
   };
       cbxCurrencyGroupSeparator.Items.AddRange((object[]) items2);
