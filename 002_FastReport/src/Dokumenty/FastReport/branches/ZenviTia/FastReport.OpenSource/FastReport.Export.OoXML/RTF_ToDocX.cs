@@ -149,11 +149,6 @@ namespace FastReport.Export.OoXML
       
       sb.Append("<w:pPr><w:jc w:val=\"").Append(Out2XmlString(align)).Append("\"/>");
 
-      if (paragraph.format.first_line_indent > 0)
-      {
-        sb.Append("<w:ind w:firstLine =\"").Append(Px2IntTwips(paragraph.format.first_line_indent)).Append("\"/>");
-      }
-
       var space_before = paragraph.format.space_before + pading.Top;
       var space_after = paragraph.format.space_after + pading.Bottom;
 
@@ -186,9 +181,13 @@ namespace FastReport.Export.OoXML
           break;
       }
       sb.Append("/>");
-      if ((pading.Right + pading.Left) != 0)
+      if ((pading.Right + pading.Left) != 0 || paragraph.format.first_line_indent > 0)
       {
         sb.Append("<w:ind");
+        if (paragraph.format.first_line_indent > 0)
+        {
+          sb.Append(" w:firstLine=\"").Append(Px2IntTwips(paragraph.format.first_line_indent)).Append("\"");
+        }
         if (pading.Right != 0)
         {
           sb.Append(" w:right=\"" + Px2IntTwips(pading.Right) + "\"");
