@@ -152,6 +152,13 @@ namespace Enterprise.Tests
                 list.SelectedItem = page2;
             });
             Assert.Same(page2, sub.ReportPage);
+
+            // with two subreports selected the property grid passes both in an array
+            SubreportObject sub2 = new SubreportObject { Name = "Subreport2" };
+            band.AddChild(sub2);
+            PropertyDescriptor subPage = TypeDescriptor.GetProperties(sub)["ReportPage"];
+            Host both = new Host { Instance = new object[] { sub, sub2 }, PropertyDescriptor = subPage, Drive = c => ((ListBox)c).SelectedItem = page2 };
+            Assert.Same(page2, ((UITypeEditor)subPage.GetEditor(typeof(UITypeEditor))).EditValue(both, both, null));
         }
 
         [Fact]

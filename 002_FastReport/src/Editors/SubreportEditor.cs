@@ -51,14 +51,22 @@ namespace SubreportEditors
       {
         service = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
         SubreportObject ss = context.Instance as SubreportObject;
+        object[] selected = context.Instance as object[] ?? new object[] { ss };
+        if (ss == null)
+          ss = Array.Find(selected, o => o is SubreportObject) as SubreportObject;
+        if (ss == null)
+          return Value;
         ComponentReferencePickers.ComponentReferencePicker ccList = new ComponentReferencePickers.ComponentReferencePicker();
         ccList.FillComponents(ss.Report, context.PropertyDescriptor.PropertyType, null);
-        SubreportObject Obj = ss;
-        while (Obj != null) 
+        foreach (object o in selected)
         {
-          if (ccList.Items.Contains(Obj.Page))
-            ccList.Items.Remove(Obj.Page);
-          Obj = (Obj.Page as ReportPage).Subreport;
+          SubreportObject Obj = o as SubreportObject;
+          while (Obj != null) 
+          {
+            if (ccList.Items.Contains(Obj.Page))
+              ccList.Items.Remove(Obj.Page);
+            Obj = (Obj.Page as ReportPage).Subreport;
+          }
         }
         if (Value != null)
           ccList.SelectedIndex = ccList.Items.IndexOf(Value);
@@ -69,7 +77,7 @@ namespace SubreportEditors
         size = ccList.Size;
         ReportPage res = ccList.GetSelectedComponent() as ReportPage;
         if(res == null)
-          res = ss.ReportPage;
+          return Value;
         return res;
       }
 
