@@ -229,10 +229,10 @@ namespace Biff8CellFormats
                 retVal = 4;
                 break;
             case LineStyle.DashDot:
-                retVal = (line_.Width <= 3) ? 10 : 11;
+                retVal = (line_.Width <= 3) ? 9 : 10;
                 break;
             case LineStyle.DashDotDot:
-                retVal = (line_.Width <= 3) ? 12 : 13;
+                retVal = (line_.Width <= 3) ? 11 : 12;
                 break;
             case LineStyle.Double:
                 retVal = 6;
