@@ -88,7 +88,18 @@ namespace ExportStyles
             get
             {
                 return (Font == null ? "" : Font.ToString()) + TextColor + FillColor + Fill.GetType().Name + Border.Lines + Border.Color + Border.Width + Border.Style +
-                    Format.GetType().Name + HorzAlign + VertAlign + Angle + Padding + WordWrap + RightToLeft + FirstTabOffset + FontWidthRatio + ForceJustify + LineHeight + Underlines;
+                    FormatKey + HorzAlign + VertAlign + Angle + Padding + WordWrap + RightToLeft + FirstTabOffset + FontWidthRatio + ForceJustify + LineHeight + Underlines;
+            }
+        }
+
+        private string FormatKey
+        {
+            get
+            {
+                string result = Format.GetType().Name;
+                foreach (System.Reflection.PropertyInfo property in Format.GetType().GetProperties())
+                    result += ";" + property.GetValue(Format, null);
+                return result;
             }
         }
 
