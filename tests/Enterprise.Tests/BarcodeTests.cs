@@ -118,5 +118,27 @@ namespace Enterprise.Tests
                 Assert.True(red > 0);
             }
         }
+
+        [Fact]
+        public void Code128_TextOutsideCodeSetB_PrintsTheReasonInsteadOfBars()
+        {
+            BarcodeObject barcode;
+            PointF origin;
+            using (Bitmap bmp = PrepareAndDraw(report => ((DataBand)report.FindObject("Data1")).Objects.Add(
+                new BarcodeObject() { Name = "Code", Left = 250, Width = 100, Height = 20, Text = "Caf\u00e9", AutoSize = false }), out barcode, out origin))
+            {
+                // the accented letter has no code in set B: the object says so in red instead of encoding something else
+                Assert.Throws<FormatException>(() => barcode.Barcode.GetPattern());
+                int red = 0;
+                for (float x = origin.X; x < origin.X + barcode.Width; x += 0.5f)
+                    for (float y = origin.Y; y < origin.Y + barcode.Height; y += 0.5f)
+                    {
+                        Color c = bmp.GetPixel((int)(x * Scale), (int)(y * Scale));
+                        if (c.R > 150 && c.G < 100)
+                            red++;
+                    }
+                Assert.True(red > 0);
+            }
+        }
     }
 }

@@ -37,7 +37,9 @@ namespace FastReport.Barcode
             int sum = 104;
             for (int i = 0; i < Text.Length; i++)
             {
-                int value = Math.Max(0, Math.Min(94, Text[i] - 32));
+                int value = Text[i] - 32;
+                if (value < 0 || value > 95)
+                    throw new FormatException("The character at position " + i + " cannot be encoded in code set B.");
                 result.Append(patterns[value]);
                 sum += (i + 1) * value;
             }

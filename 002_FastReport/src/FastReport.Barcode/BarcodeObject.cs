@@ -101,7 +101,14 @@ namespace FastReport.Barcode
         /// </summary>
         public override void Draw(FRPaintEventArgs e)
         {
-            UpdateAutoSize();
+            try
+            {
+                UpdateAutoSize();
+            }
+            catch (FormatException)
+            {
+                // drawn below with the reason the data can't be encoded
+            }
             base.Draw(e);
             GdiGraphics g = new GdiGraphics(e.Graphics);
             IGraphicsState state = g.Save();

@@ -1120,7 +1120,14 @@ namespace FastReport
                 barcode.Text = Convert.ToString(Calc(barcode.Expression));
             else if (barcode.AllowExpressions)
                 barcode.Text = CalcText(new TextObject() { Text = barcode.Text, AllowExpressions = true, Brackets = barcode.Brackets });
-            barcode.UpdateAutoSize();
+            try
+            {
+                barcode.UpdateAutoSize();
+            }
+            catch (FormatException)
+            {
+                // drawn with the reason the data can't be encoded
+            }
         }
 
         /// <summary>
