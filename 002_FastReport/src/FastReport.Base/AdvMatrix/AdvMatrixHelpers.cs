@@ -27,7 +27,7 @@ namespace TopNMatrixHelpers
                     if (topNGroup.Count > topNGroup.Descriptor.TopN.Count)
                         // if the number of headers is greater than the specified one, then add auxiliary headers
                         // and correct styles
-                        i = addToolsMethod(topNGroup, isColumn);
+                        i = addToolsMethod(topNGroup, isColumn) - 1;
                 }
                 foreach (HeaderNode item in topNGroup)
                     // apply topN for child headers also
