@@ -68,7 +68,7 @@ namespace DataTreeDialogs
     #region Private Methods
     private void tree_AfterSelect(object sender, TreeViewEventArgs e)
     {
-      if (tree.SelectedItemType == FastReport.Controls.DataTreeSelectedItemType.DataColumn || tree.SelectedItem != "")
+      if (tree.SelectedItemType == FastReport.Controls.DataTreeSelectedItemType.DataColumn || (e.Node != null && e.Node.Tag == null))
       {
         Close();
         onItemChosen?.Invoke(this, EventArgs.Empty);
