@@ -512,7 +512,7 @@ namespace FastReport.Design.ExportPlugins.FR3
       swFR3.Write(" RightMargin=\"" + a.RightMargin.ToString() + "\"");
       swFR3.Write(" TopMargin=\"" + a.TopMargin.ToString() + "\"");
       swFR3.Write(" BottomMargin=\"" + a.BottomMargin.ToString() + "\"");
-      swFR3.Write(" Columns=\"" + a.Columns.Width.ToString() + "\"");
+      swFR3.Write(" Columns=\"" + a.Columns.Count.ToString() + "\"");
       swFR3.Write(" ColumnWidth=\"" + "0" + "\"");
       swFR3.Write(" ColumnPositions=\"" + "0" + "\"");
       swFR3.Write(" Orientation=\"" + "0" + "\"");
