@@ -145,9 +145,10 @@ namespace FastReport.Cloud.StorageClient.Dropbox
 
         private void btnOk_Click(object sender, EventArgs e)
         {
+            if (!SaveExportParameters())
+                return;
             this.Cursor = Cursors.WaitCursor;
 
-            if (string.IsNullOrEmpty(client.AccessToken))
             {
                 if (!string.IsNullOrEmpty(txtProxyServer.Text)) 
                 {
@@ -163,6 +164,9 @@ namespace FastReport.Cloud.StorageClient.Dropbox
                     }
                     client.ProxySettings = new CloudProxySettings(ProxyType.Http, txtProxyServer.Text, port, txtProxyUsername.Text, txtProxyPassword.Text);
                 }
+            }
+            if (string.IsNullOrEmpty(client.AccessToken))
+            {
                 ApplicationInfoForm form = new ApplicationInfoForm();
                 form.ShowDialog();
                 client.AccessToken = form.AccessToken;
@@ -185,14 +189,15 @@ namespace FastReport.Cloud.StorageClient.Dropbox
                 try
                 {
                     client.SaveReport(report, exports[cbFormat.SelectedIndex]);
+                    isSavedReport = true;
                 }
-                catch (Utils.CloudStorageException ex)
+                catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message, Res.Get("Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 
-            this.DialogResult = DialogResult.OK;
+            this.DialogResult = isSavedReport ? DialogResult.OK : DialogResult.Cancel;
             this.Close();
         }
 

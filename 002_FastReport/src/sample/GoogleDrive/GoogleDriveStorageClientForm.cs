@@ -148,13 +148,14 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
 				try
 				{
 					client.SaveReport(Report, Exports[cbFileType.SelectedIndex]);
+					flag = true;
 				}
-				catch (CloudStorageException ex)
+				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message, Res.Get(StringTable.GetString(192022)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			}
-			DialogResult = DialogResult.OK;
+			DialogResult = flag ? DialogResult.OK : DialogResult.Cancel;
 			Close();
         }
 
