@@ -63,6 +63,8 @@ namespace FastReport.Cloud.StorageClient.Ftp
         /// <inheritdoc/>
         protected override void btnOk_Click(object sender, EventArgs e)
         {
+            if (!Done())
+                return;
             Cursor = Cursors.WaitCursor;
             FtpStorageClient client = new FtpStorageClient(tbFtpServer.Text, tbFtpUsername.Text, tbFtpPassword.Text);
             client.ProxySettings = GetProxySettings();

@@ -118,6 +118,8 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void btnOk_Click(object sender, EventArgs e)
 		{
+			if (!Done())
+				return;
 			Cursor = Cursors.WaitCursor;
 			if (!client.IsUserAuthorized || string.IsNullOrEmpty(client.AccessToken))
 			{

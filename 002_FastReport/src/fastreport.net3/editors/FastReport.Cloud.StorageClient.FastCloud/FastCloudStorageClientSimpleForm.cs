@@ -167,6 +167,11 @@ namespace FastReport.Cloud.StorageClient.FastCloud
         /// </summary>
         void btnOk_Click(object sender, EventArgs e)
         {
+            if (!string.IsNullOrEmpty(tbProxyHost.Text) && !IsNumberInt(tbPoxyPort.Text))
+            {
+                FRMessageBox.Error(Res.Get("Cloud,ImportExport,FastCloud,SettingsErrors,MustInt"));
+                return;
+            }
             // All actions will be processed with waiting cursor
             this.Cursor = Cursors.WaitCursor;
             // Make proxy settings from settings manager
