@@ -17,7 +17,8 @@ namespace FastReport.Data
                 foreach (DataRow row in connection.GetSchema("Tables").Rows)
                 {
                     string name = row["TABLE_NAME"].ToString();
-                    new SqlDataAdapter("select * from [" + name + "]", connection).Fill(dataSet, name);
+                    string schema = row["TABLE_SCHEMA"].ToString();
+                    new SqlDataAdapter("select * from [" + schema + "].[" + name + "]", connection).Fill(dataSet, name);
                 }
             }
         }
