@@ -98,6 +98,7 @@ namespace FastReport.Editor
             int value = dragged.Orientation == IndentOrientation.TopLeft ? e.X - RulerStart : RulerStart + RulerWidth - e.X;
             dragged.Indent = Math.Max(0, Math.Min(RulerWidth, value));
             Invalidate();
+            OnChange(this);
         }
 
         /// <inheritdoc/>
