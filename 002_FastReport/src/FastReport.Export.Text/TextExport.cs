@@ -365,11 +365,12 @@ namespace FastReport.Export.Text
         /// <inheritdoc/>
         protected override void Finish()
         {
+            string body = output.ToString().Substring(GetSequences(true).Length);
             output.Append(GetSequences(false));
             byte[] bytes = Encoding.GetBytes(output.ToString());
             Stream.Write(bytes, 0, bytes.Length);
             if (PrintAfterExport)
-                Print(output.ToString());
+                Print(body);
         }
 
         private void Print(string text)
