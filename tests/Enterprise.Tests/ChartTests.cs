@@ -163,5 +163,17 @@ namespace Enterprise.Tests
                 File.Delete(csv);
             }
         }
+
+        [Fact]
+        public void DeletedSeries_TakesItsChartSeriesAlong()
+        {
+            MSChartObject chart = new MSChartObject();
+            MSChartSeries first = chart.AddSeries(SeriesChartType.Column);
+            MSChartSeries second = chart.AddSeries(SeriesChartType.Line);
+            first.Delete();
+            Assert.Equal(1, chart.Chart.Series.Count);
+            Assert.Same(second, chart.Series[0]);
+            Assert.Equal(SeriesChartType.Line, second.SeriesSettings.ChartType);
+        }
     }
 }

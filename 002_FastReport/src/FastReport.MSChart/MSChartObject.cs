@@ -184,7 +184,10 @@ namespace FastReport.MSChart
         /// <inheritdoc/>
         public override void RemoveChild(Base child)
         {
+            int index = Series.IndexOf(child);
             Series.Remove(child);
+            if (index >= 0 && index < Chart.Series.Count)
+                Chart.Series.RemoveAt(index);
         }
 
         /// <summary>
