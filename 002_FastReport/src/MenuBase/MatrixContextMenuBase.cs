@@ -123,6 +123,7 @@ namespace MenuBase
             if (mergeCellsItem.Checked)
             {
                 System.Drawing.Rectangle rect = matrix.GetSelection();
+                topLeftCell = matrix[rect.X, rect.Y];
                 for (int x = 0; x < rect.Width; x++)
                 {
                     for (int y = 0; y < rect.Height; y++)

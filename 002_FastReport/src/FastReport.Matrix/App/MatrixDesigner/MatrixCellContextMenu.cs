@@ -135,6 +135,7 @@ namespace App.MatrixDesigner
       if (mergeItem.Checked)
       {
         Rectangle r = matrix.GetSelection();
+        cell = matrix[r.X, r.Y];
         for (int x = 0; x < r.Width; x++)
         {
           for (int y = 0; y < r.Height; y++)
