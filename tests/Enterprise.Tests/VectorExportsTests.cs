@@ -180,6 +180,24 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Hpgl_StreamExportAfterAFileExport_StillWritesThePlot()
+        {
+            string file = ReportEngineTests.TempFile(".plt");
+            HpglExport export = new HpglExport();
+            try
+            {
+                export.Export(Prepared(), file);
+            }
+            finally
+            {
+                File.Delete(file);
+                File.Delete(Path.Combine(Path.GetDirectoryName(file), Path.GetFileNameWithoutExtension(file) + "1.plt"));
+            }
+            export.FileName = "";
+            Assert.StartsWith("IN;", Run(export));
+        }
+
+        [Fact]
         public void LaTeX_DocumentWithTextsAndMacrosOfMatchingArity()
         {
             string tex = Run(new LaTeXExport());

@@ -627,6 +627,7 @@ namespace FastReport.Export.Ppml
             }
             else
             {
+                directory = null;
                 basefilename = "*";
             }
             

@@ -227,6 +227,7 @@ namespace FastReport.Export.Hpgl
             }
             else
             {
+                directory = null;
                 fileNameWithoutExtension = "out";
             }
         }

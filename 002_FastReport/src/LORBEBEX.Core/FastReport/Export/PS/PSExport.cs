@@ -693,6 +693,7 @@ namespace FastReport.Export.PS
             }
             else
             {
+                _filePath = null;
                 _fileName = Localization4.StringTable.GetString(299186);
             }
 
