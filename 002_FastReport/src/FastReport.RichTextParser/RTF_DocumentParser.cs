@@ -228,7 +228,14 @@ namespace FastReport.RichTextParser
                         continue;
                     }
                     if (!state.skip)
-                        text.Append(encoding.GetString(new byte[] { b }));
+                    {
+                        bytes.Add(b);
+                        if (!(i + 3 < rtf.Length && rtf[i] == '\\' && rtf[i + 1] == '\''))
+                        {
+                            text.Append(encoding.GetString(bytes.ToArray()));
+                            bytes.Clear();
+                        }
+                    }
                     continue;
                 }
                 if (c == '{' || c == '}')
