@@ -23,6 +23,7 @@ namespace FastReport.SVG
             {
                 svgString = value;
                 SvgDocument = String.IsNullOrEmpty(value) ? null : SvgDocument.FromSvg<SvgDocument>(value);
+                SVGGrayscale = null;
             }
         }
 
@@ -75,7 +76,15 @@ namespace FastReport.SVG
         /// </summary>
         public System.Drawing.Image GetImage()
         {
-            return SvgDocument == null ? null : SvgDocument.Draw();
+            if (SvgDocument == null)
+                return null;
+            if (Grayscale)
+            {
+                if (SVGGrayscale == null)
+                    SVGGrayscale = GetSVGGrayscale();
+                return SVGGrayscale.Draw();
+            }
+            return SvgDocument.Draw();
         }
 
         /// <summary>
