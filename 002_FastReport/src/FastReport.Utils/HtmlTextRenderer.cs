@@ -194,7 +194,15 @@ namespace FastReport.Utils
                                 style.Color = ParseColor(color.Groups[1].Value, style.Color);
                             Match face = Regex.Match(attrs, "face=\"([^\"]*)\"");
                             if (face.Success)
-                                style.Font = new FontFamily(face.Groups[1].Value);
+                            {
+                                try
+                                {
+                                    style.Font = new FontFamily(face.Groups[1].Value);
+                                }
+                                catch (ArgumentException)
+                                {
+                                }
+                            }
                             Match size = Regex.Match(attrs, "size=\"([0-9.]+)\"");
                             if (size.Success)
                                 style.Size = float.Parse(size.Groups[1].Value, CultureInfo.InvariantCulture);
