@@ -96,7 +96,7 @@ namespace FastReport.SVG
             using (System.Drawing.Image image = GetImage())
             {
                 if (image != null)
-                    ObjectPainter.DrawPicture(this, image, ObjectPainter.Scale(AbsBounds, e), e.Graphics);
+                    ObjectPainter.DrawPicture(this, image, ObjectPainter.Scale(AbsBounds, e), e.Graphics, e.ScaleX, e.ScaleY);
             }
         }
 

@@ -55,7 +55,7 @@ namespace FastReport.Utils
                     g.FillRectangle(brush, rect);
             }
             if (obj is PictureObject && ((PictureObject)obj).Image != null)
-                DrawPicture((PictureObject)obj, rect, g);
+                DrawPicture((PictureObject)obj, ((PictureObject)obj).Image, rect, g, e.ScaleX, e.ScaleY);
             if (obj is TextObject)
                 DrawText((TextObject)obj, rect, e);
             DrawBorder(obj.Border, rect, e);
@@ -116,6 +116,11 @@ namespace FastReport.Utils
         /// </summary>
         internal static void DrawPicture(PictureObjectBase picture, Image image, RectangleF rect, Graphics g)
         {
+            DrawPicture(picture, image, rect, g, 1, 1);
+        }
+
+        internal static void DrawPicture(PictureObjectBase picture, Image image, RectangleF rect, Graphics g, float scaleX, float scaleY)
+        {
             RectangleF dest = rect;
             if (picture.SizeMode == PictureBoxSizeMode.Zoom)
             {
@@ -123,9 +128,9 @@ namespace FastReport.Utils
                 dest = new RectangleF(rect.Left + (rect.Width - image.Width * k) / 2, rect.Top + (rect.Height - image.Height * k) / 2, image.Width * k, image.Height * k);
             }
             else if (picture.SizeMode == PictureBoxSizeMode.Normal || picture.SizeMode == PictureBoxSizeMode.AutoSize)
-                dest = new RectangleF(rect.Left, rect.Top, image.Width, image.Height);
+                dest = new RectangleF(rect.Left, rect.Top, image.Width * scaleX, image.Height * scaleY);
             else if (picture.SizeMode == PictureBoxSizeMode.CenterImage)
-                dest = new RectangleF(rect.Left + (rect.Width - image.Width) / 2, rect.Top + (rect.Height - image.Height) / 2, image.Width, image.Height);
+                dest = new RectangleF(rect.Left + (rect.Width - image.Width * scaleX) / 2, rect.Top + (rect.Height - image.Height * scaleY) / 2, image.Width * scaleX, image.Height * scaleY);
             GraphicsState state = g.Save();
             g.SetClip(rect);
             g.DrawImage(image, dest);
