@@ -26,7 +26,8 @@ namespace FastReport.Utils
             if (stream == null)
                 return null;
             using (stream)
-                return new Bitmap(stream);
+            using (Bitmap source = new Bitmap(stream))
+                return new Bitmap(source);
         }
     }
 }
