@@ -48,6 +48,57 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void Excel97_MergedCellOverRowsAndColumnsHasOneRecordPerCell()
+        {
+            Report report = new Report();
+            ReportPage page = new ReportPage() { Name = "Page1" };
+            report.Pages.Add(page);
+            page.ReportTitle = new ReportTitleBand() { Name = "Title", Height = 100 };
+            // "Big" covers two columns (edges 0, 100, 200) and two rows (edges 0, 20, 40)
+            page.ReportTitle.Objects.Add(new TextObject() { Name = "Big", Width = 200, Height = 40, Text = "Big" });
+            page.ReportTitle.Objects.Add(new TextObject() { Name = "A", Top = 40, Width = 100, Height = 20, Text = "A" });
+            page.ReportTitle.Objects.Add(new TextObject() { Name = "B", Left = 100, Top = 40, Width = 100, Height = 20, Text = "B" });
+            page.ReportTitle.Objects.Add(new TextObject() { Name = "C", Left = 200, Width = 100, Height = 20, Text = "C" });
+            page.ReportTitle.Objects.Add(new TextObject() { Name = "D", Left = 200, Top = 20, Width = 100, Height = 20, Text = "D" });
+            report.Prepare();
+            string path = Path.Combine(Path.GetTempPath(), "SpreadsheetExportsTests_" + System.Guid.NewGuid().ToString("N") + ".xls");
+            using (FileStream fs = File.Create(path))
+                new Excel97Export().Export(report, fs);
+            try
+            {
+                CompoundFile file;
+                using (FileStream fs = File.OpenRead(path))
+                    file = new CompoundFile(fs);
+                file.Load();
+                file.SeekToSector(file.directoryStartSector);
+                DirectoryEntry book = new DirectoryEntry();
+                new DirectoryEntry().ReadFrom(file);
+                book.ReadFrom(file);
+                StreamHelper s = new Export.Excel.Biff8.BiffExportStream(file, book);
+                // each cell of the sheet (row, column) written by one record: BLANK, MULBLANK, LABELSST, NUMBER or RK
+                List<int> cells = new List<int>();
+                while (s.Position + 4 <= s.Length)
+                {
+                    ushort type = s.ReadUInt16();
+                    long next = s.ReadUInt16() + s.Position;
+                    if (type == 0xBE || type == 0x201 || type == 0xFD || type == 0x203 || type == 0x27E)
+                    {
+                        int row = s.ReadUInt16(), column = s.ReadUInt16();
+                        s.Position = next - 2;
+                        cells.AddRange(Enumerable.Range(column, type == 0xBE ? s.ReadUInt16() - column + 1 : 1).Select(c => row << 16 | c));
+                    }
+                    s.Position = next;
+                }
+                Assert.Contains(1 << 16 | 1, cells);
+                Assert.Equal(cells.Count, cells.Distinct().Count());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void Excel97_WorkbookStreamOfCompoundFileHoldsSheetAndSharedStrings()
         {
             string path = Path.Combine(Path.GetTempPath(), "SpreadsheetExportsTests_" + System.Guid.NewGuid().ToString("N") + ".xls");

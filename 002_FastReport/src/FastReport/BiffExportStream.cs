@@ -56,7 +56,7 @@ namespace Export.Excel.Biff8
             int index = start;
             int distance = GetColorDistance(vetor[index], color);
 
-            for (int i = start + 1; i < vetor.Length; i++)
+            for (int i = start + 1; i < MaxColors; i++)
             {
                 int newDistance = GetColorDistance(vetor[i], color);
 
@@ -594,7 +594,7 @@ namespace Export.Excel.Biff8
                                     sheet.Hyperlinks.Add(link);
                                 }
                             }
-                            else
+                            else if (colspan == 1)
                             {
                                 BlankRecord blank = new BlankRecord(j, i, position);
                                 row.Add(blank);
@@ -631,7 +631,7 @@ namespace Export.Excel.Biff8
 
                             if (colspan > 1)
                             {
-                                if (component.GetSpanCounter() == 0 && component.IsValueCell())
+                                if (component.GetSpanCounter() == 0)
                                 {
                                     mulBlank = new MulBlankRecord(j, (ushort)(i + 1), (ushort)(i + colspan - 1), position);
                                 }
