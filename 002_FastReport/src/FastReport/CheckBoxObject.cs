@@ -59,10 +59,13 @@ namespace FastReport
         public string Expression { get; set; } = "";
 
         /// <summary>
-        /// Draws the fill, the border, the box (a square in the middle of the object) and the symbol of its state.
+        /// Draws the fill, the border, the box (a square in the middle of the object) and the symbol of its state,
+        /// unless the box is unchecked and HideIfUnchecked is set.
         /// </summary>
         public override void Draw(FRPaintEventArgs e)
         {
+            if (!Checked && HideIfUnchecked)
+                return;
             base.Draw(e);
             RectangleF rect = ObjectPainter.Scale(AbsBounds, e);
             float size = Math.Min(rect.Width, rect.Height);
