@@ -274,6 +274,7 @@ namespace PreviewUI
       if (emailExport.ShowDialog() == DialogResult.OK)
       {
         Config.SaveSettings();
+        DateTime startTime = DateTime.Now;
         try
         {
           emailExport.SendEmail(new Report[1]
@@ -281,13 +282,13 @@ namespace PreviewUI
             Report
           });
           if (Config.ReportSettings.ShowPerformance)
-            Preview.WritePerformance(string.Format(Res.Get("\r\n\r\nExport finished: {0}"), new object[0]));
+            Preview.WritePerformance(string.Format(Res.Get("Messages,ExportFinished"), new object[] { (DateTime.Now - startTime).TotalMilliseconds }));
         }
         catch (Exception ex)
         {
           FRMessageBox.Error(ex.Message);
           if (Config.ReportSettings.ShowPerformance)
-            Preview.WritePerformance(string.Format(Res.Get("\r\n\r\nExport failed: {0}"), new object[0]));
+            Preview.WritePerformance(string.Format(Res.Get("\r\n\r\nExport failed: {0}"), new object[] { ex.Message }));
         }
       }
     }
