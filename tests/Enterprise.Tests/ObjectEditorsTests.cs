@@ -141,6 +141,33 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void BarcodeEditor_SwissBillAmountIsEncodedAsTyped()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
+                BarcodeObject barcode = new BarcodeObject { Barcode = new BarcodeQR() };
+                Place(barcode);
+                Assert.True(Edit<FastReport.Forms.BarcodeEditorForm>(barcode, form =>
+                {
+                    Field<FastReport.Controls.PageControl>(form, "MainPages").ActivePage = Field<FastReport.Controls.PageControlPage>(form, "SepaPage");
+                    Field<TextBox>(form, "IbanBox").Text = "CH44 3199 9123 0008 8901 2";
+                    Field<ComboBox>(form, "SepaTypeCombo").SelectedIndex = 0;
+                    Field<TextBox>(form, "CreditorNameBox").Text = "Robert";
+                    Field<ComboBox>(form, "ReferenceTypeCombo").SelectedIndex = 2;
+                    Field<ComboBox>(form, "CurrencyCombo").SelectedIndex = 1;
+                    Field<TextBox>(form, "AmountBox").Text = "12.50";
+                }));
+                Assert.Contains("\r\n12.50\r\nCHF\r\n", barcode.Text);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void TextEditor_InsertsADataItemInBrackets_AndOkWritesTheText()
         {
             string csv = ReportEngineTests.TempFile(".csv");

@@ -6,6 +6,7 @@ using FastReport.Code;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using FastReport.Data;
 
 namespace FastReport.Forms
@@ -303,7 +304,7 @@ namespace FastReport.Forms
                 decimal decimalAmount = new decimal();
                 System.Nullable<decimal> amount = null;
                
-                Decimal.TryParse(AmountBox.Text.Replace('.', ','), out decimalAmount);
+                Decimal.TryParse(AmountBox.Text.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture, out decimalAmount);
                 if (decimalAmount != decimal.Zero)
                 {
                     amount = decimalAmount;
