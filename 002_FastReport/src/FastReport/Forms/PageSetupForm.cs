@@ -163,9 +163,9 @@ namespace PageSetupDialogs
             tbColPositions.Text = s;
 
             cbDuplex.Items.Add(res.Get("Default"));
-            cbDuplex.Items.Add(res.Get("Duplex"));
-            cbDuplex.Items.Add(res.Get("Horizontal"));
+            cbDuplex.Items.Add(res.Get("Simplex"));
             cbDuplex.Items.Add(res.Get("Vertical"));
+            cbDuplex.Items.Add(res.Get("Horizontal"));
             cbDuplex.SelectedIndex = page.Duplex == Duplex.Default ? 0 : (int)page.Duplex;
 
             chExtraWidth.Checked = page.ExtraDesignWidth;
