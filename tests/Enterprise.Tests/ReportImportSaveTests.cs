@@ -152,6 +152,20 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void MrtTableWithTwoDataRowsGetsOneSubreport()
+        {
+            string mrt = WriteMrt();
+            File.WriteAllText(mrt, File.ReadAllText(mrt).Replace("</Table1_Cell4>", "</Table1_Cell4>" +
+                "<Table1_Cell5 Ref=\"14\" type=\"TableCell\" isKey=\"true\"><ClientRectangle>0,1.6,3,0.8</ClientRectangle><Conditions isList=\"true\" count=\"0\" /><JoinCells isList=\"true\" count=\"0\" /><Name>Table1_Cell5</Name><Text>{People.Name}</Text></Table1_Cell5>" +
+                "<Table1_Cell6 Ref=\"15\" type=\"TableCell\" isKey=\"true\"><ClientRectangle>3,1.6,5,0.8</ClientRectangle><Conditions isList=\"true\" count=\"0\" /><JoinCells isList=\"true\" count=\"0\" /><Name>Table1_Cell6</Name><Text>{People.City}</Text></Table1_Cell6>"));
+            Report report = new Report();
+            new StimulSoftImport().LoadReport(report, mrt);
+            SubreportObject sub = report.AllObjects.OfType<SubreportObject>().Single();
+            TableObject table = (TableObject)sub.ReportPage.Bands[0].ChildObjects[0];
+            Assert.Equal(2, table.RowCount);
+        }
+
+        [Fact]
         public void MrtImportBuildsPagesBandsObjectsAndData()
         {
             Report report = ImportMrt();

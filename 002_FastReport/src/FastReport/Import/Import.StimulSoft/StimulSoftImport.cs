@@ -324,7 +324,7 @@ namespace FastReport.Import.StimulSoft
             {
                 if (j % columns == 0)
                 {
-                    if (table.Rows.Count == fixedRows)
+                    if (dataBand == null && table.Rows.Count == fixedRows)
                     {
                         SubreportObject subreport = ComponentsFactory.CreateSubreportObject("SubReport" + node["Name"].InnerText, band);
                         ReportPage subc = ComponentsFactory.CreateReportPage(this.Report);
@@ -992,7 +992,7 @@ namespace FastReport.Import.StimulSoft
             int result = 0;
             foreach (int position in positions)
             {
-                if (position % columns == positions[0])
+                if (position / columns == positions[0] / columns)
                     result++;
             }
             return result;
@@ -1002,7 +1002,7 @@ namespace FastReport.Import.StimulSoft
             int result = 0;
             foreach (int position in positions)
             {
-                if (position < columns)
+                if (position % columns == positions[0] % columns)
                     result++;
             }
             return result;
