@@ -717,7 +717,8 @@ namespace FastReport
             foreach (Base obj in AllObjects)
             {
                 if (obj is TextObjectBase && ((TextObjectBase)obj).Text.Contains("TotalPages") ||
-                    obj is TextObjectBase && ((TextObjectBase)obj).Text.Contains("PageNofM"))
+                    obj is TextObjectBase && ((TextObjectBase)obj).Text.Contains("PageNofM") ||
+                    obj is TextObjectBase && ((TextObjectBase)obj).Text.Contains("IsLastPage"))
                     return true;
             }
             return false;
