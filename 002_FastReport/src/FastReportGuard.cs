@@ -168,7 +168,7 @@ namespace CloudAuth
       return CloudTemplateStore.Publish(r);
     }
 
-    public static Stream OpenTemplateStream() => BrowseTemplates(EditMode.Save)?.GetStream();
+    public static Stream OpenTemplateStream() => BrowseTemplates(EditMode.Open)?.GetStream();
 
     public static void SaveTemplate(Report r) => BrowseTemplates(EditMode.Save, r);
 
