@@ -83,7 +83,7 @@ namespace FastReport.AdvMatrix
       AvgAggregate avg = aggr as AvgAggregate;
       if (avg != null && avg.value != null)
       {
-        this.value = (dynamic)this.value + (dynamic)avg.value;
+        this.value = this.value == null ? avg.value : (dynamic)this.value + (dynamic)avg.value;
         count += avg.count;
       }
     }
