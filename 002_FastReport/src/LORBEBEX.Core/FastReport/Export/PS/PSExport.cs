@@ -736,8 +736,8 @@ namespace FastReport.Export.PS
                     pagerectFill.Border = page.Border;
                     pagerectFill.Left = 0;
                     pagerectFill.Top = 0;
-                    pagerectFill.Width = ExportUtils.GetPageWidth(page) - page.LeftMargin - page.RightMargin;
-                    pagerectFill.Height = ExportUtils.GetPageHeight(page) - page.TopMargin - page.BottomMargin;
+                    pagerectFill.Width = (ExportUtils.GetPageWidth(page) - page.LeftMargin - page.RightMargin) * Units.Millimeters;
+                    pagerectFill.Height = (ExportUtils.GetPageHeight(page) - page.TopMargin - page.BottomMargin) * Units.Millimeters;
 
                     ExportTextObject(_poscr, pagerectFill, true);
                 }
