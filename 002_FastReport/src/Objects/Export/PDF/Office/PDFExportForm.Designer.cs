@@ -714,7 +714,7 @@ namespace FastReport.Forms
             // lblReason
             // 
             this.lblReason.AutoSize = true;
-            this.lblReason.Location = new System.Drawing.Point(9, 46);
+            this.lblReason.Location = new System.Drawing.Point(9, 74);
             this.lblReason.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lblReason.Name = "lblReason";
             this.lblReason.Size = new System.Drawing.Size(47, 13);
@@ -740,7 +740,7 @@ namespace FastReport.Forms
             // lblLocation
             // 
             this.lblLocation.AutoSize = true;
-            this.lblLocation.Location = new System.Drawing.Point(9, 74);
+            this.lblLocation.Location = new System.Drawing.Point(9, 46);
             this.lblLocation.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.lblLocation.Name = "lblLocation";
             this.lblLocation.Size = new System.Drawing.Size(43, 13);
