@@ -674,8 +674,8 @@ namespace FastReport.Export.Ppml
                     t.Border = page.Border;
                     t.Left = 0;
                     t.Top = 0;
-                    t.Width = ExportUtils.GetPageWidth(page) - page.LeftMargin - page.RightMargin;
-                    t.Height = ExportUtils.GetPageHeight(page) - page.TopMargin - page.BottomMargin;
+                    t.Width = (ExportUtils.GetPageWidth(page) - page.LeftMargin - page.RightMargin) * Units.Millimeters;
+                    t.Height = (ExportUtils.GetPageHeight(page) - page.TopMargin - page.BottomMargin) * Units.Millimeters;
 
                     ExportTextBoxOrCellular(PpmlFile, t, true);
                 }
