@@ -37,6 +37,13 @@ namespace Enterprise.Tests
             Assert.Equal(ColumnKind.Descending, order.GetColumnKind());
         }
 
+        [Fact]
+        public void WhereValueWithAndKeepsTheAnd()
+        {
+            SqlStatement s = Parse("select o.id from orders o where o.total > 10 and 50 > o.total");
+            Assert.Equal(new[] { "o.total > 10 and 50 > o.total" }, s.GetFilters().Select(f => (f + " " + f.Filter).Trim()));
+        }
+
         [Theory]
         [InlineData("=", "Equal")]
         [InlineData("<>", "NotEqual")]

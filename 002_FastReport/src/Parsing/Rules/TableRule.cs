@@ -85,7 +85,11 @@ namespace Parsing.Rules
               int saved = statement.Position;
               token = statement.Advance();
               if (this.ParseQualifiedName(statement, ref token) == null)
+              {
+                statement.Position = saved;
+                token = statement.CurrentToken();
                 continue;
+              }
               statement.Position = saved;
               token = statement.CurrentToken();
               break;
