@@ -169,7 +169,7 @@ namespace MatrixTableCells
                         Column column = FindColumn(cell.Report, item.Expression);
                         if (column != null)
                         {
-                            while (str.Contains(item.Expression))
+                            if (str.Contains(item.Expression))
                             {
                                 str = str.Replace(item.Expression, column.Alias);
                             }
