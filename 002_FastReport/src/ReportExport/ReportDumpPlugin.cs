@@ -195,7 +195,7 @@ namespace ReportExport {
             writer.WriteLine("        <Axis>");
             writer.WriteLine("            <Enabled>" + ValueFormatter.AxisEnabledToString(axis.Enabled) + "</Enabled>");
             writer.WriteLine("            <Title>");
-            writer.WriteLine("                <Caption>" + axis.Title + "</Caption>");
+            writer.WriteLine("                <Caption>" + ReplaceString(axis.Title) + "</Caption>");
             writer.WriteLine("            <TFRObject>");
             writer.WriteLine("                <FontStyle>" + ValueFormatter.FontStyleToString(axis.TitleFont.Style) + "</FontStyle>");
             writer.WriteLine("                <FontName>" + ValueFormatter.FontFamilyName(axis.TitleFont.FontFamily) + "</FontName>");
@@ -234,6 +234,9 @@ namespace ReportExport {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WriteGraphTitle() {
+            if ((component as FastReport.MSChart.MSChartObject).Chart.Titles.Count == 0) {
+                return;
+            }
             FastReport.DataVisualization.Charting.Title title = (component as FastReport.MSChart.MSChartObject).Chart.Titles[0];
             writer.WriteLine("    <GraphTitle>");
             writer.WriteLine("        <Caption>" + ReplaceString(title.Text) + "</Caption>");
@@ -363,7 +366,7 @@ namespace ReportExport {
             component = currentObj;
             writer.WriteLine("                <CanGrow>" + ValueFormatter.BoolToLowerString(cell.CanGrow) + "</CanGrow>");
             writer.WriteLine("                <CanShrink>" + ValueFormatter.BoolToLowerString(cell.CanShrink) + "</CanShrink>");
-            writer.WriteLine("                <Text>" + cell.Text + "</Text>");
+            writer.WriteLine("                <Text>" + ReplaceString(cell.Text) + "</Text>");
             writer.WriteLine("            </Function>");
             writer.WriteLine("        </Cells>");
             writer.WriteLine("        <Totals>");
@@ -376,7 +379,7 @@ namespace ReportExport {
             component = currentObj;
             writer.WriteLine("                    <CanGrow>" + ValueFormatter.BoolToLowerString(cell.CanGrow) + "</CanGrow>");
             writer.WriteLine("                    <CanShrink>" + ValueFormatter.BoolToLowerString(cell.CanShrink) + "</CanShrink>");
-            writer.WriteLine("                    <Text>" + cell.Text + "</Text>");
+            writer.WriteLine("                    <Text>" + ReplaceString(cell.Text) + "</Text>");
             writer.WriteLine("                </Function>");
             writer.WriteLine("            </Total>");
             writer.WriteLine("        </Totals>");
@@ -410,7 +413,7 @@ namespace ReportExport {
             component = currentObj;
             writer.WriteLine("                <CanGrow>" + ValueFormatter.BoolToLowerString(cell.CanGrow) + "</CanGrow>");
             writer.WriteLine("                <CanShrink>" + ValueFormatter.BoolToLowerString(cell.CanShrink) + "</CanShrink>");
-            writer.WriteLine("                <Text>" + cell.Text + "</Text>");
+            writer.WriteLine("                <Text>" + ReplaceString(cell.Text) + "</Text>");
             writer.WriteLine("            </Function>");
             writer.WriteLine("        </Cells>");
             writer.WriteLine("        <Totals>");
@@ -423,7 +426,7 @@ namespace ReportExport {
             component = currentObj;
             writer.WriteLine("                    <CanGrow>" + ValueFormatter.BoolToLowerString(cell.CanGrow) + "</CanGrow>");
             writer.WriteLine("                    <CanShrink>" + ValueFormatter.BoolToLowerString(cell.CanShrink) + "</CanShrink>");
-            writer.WriteLine("                    <Text>" + cell.Text + "</Text>");
+            writer.WriteLine("                    <Text>" + ReplaceString(cell.Text) + "</Text>");
             writer.WriteLine("                </Function>");
             writer.WriteLine("            </Total>");
             writer.WriteLine("        </Totals>");
@@ -461,7 +464,7 @@ namespace ReportExport {
             component = currentObj;
             writer.WriteLine("                    <CanGrow>" + ValueFormatter.BoolToLowerString(cell.CanGrow) + "</CanGrow>");
             writer.WriteLine("                    <CanShrink>" + ValueFormatter.BoolToLowerString(cell.CanShrink) + "</CanShrink>");
-            writer.WriteLine("                    <Text>" + cell.Text + "</Text>");
+            writer.WriteLine("                    <Text>" + ReplaceString(cell.Text) + "</Text>");
             writer.WriteLine("                </Function>");
             writer.WriteLine("            </Total>");
             writer.WriteLine("                </Col>");
@@ -637,8 +640,8 @@ namespace ReportExport {
                 parent = bnd;
                 WriteObjects();
             }
-            string first = printOn.Contains(FastReport.PrintOn.FirstPage.ToString()).ToString().ToLower();
-            string last = printOn.Contains(FastReport.PrintOn.LastPage.ToString()).ToString().ToLower();
+            string first = (printOn != "" && !printOn.Contains(FastReport.PrintOn.FirstPage.ToString())).ToString().ToLower();
+            string last = (printOn != "" && !printOn.Contains(FastReport.PrintOn.LastPage.ToString())).ToString().ToLower();
             writer.WriteLine("        <Height>" + height + "</Height>");
             writer.WriteLine("        <NoFirstPage>" + first + "</NoFirstPage>");
             writer.WriteLine("        <NoLastPage>" + last + "</NoLastPage>");
@@ -665,8 +668,8 @@ namespace ReportExport {
             if (bnd != null) {
                 writer.WriteLine("        <Height>" + ValueFormatter.FormatFloatAsMillimeters(bnd.Height) + "</Height>");
                 string printOn = bnd.PrintOn.ToString();
-                bool first = printOn.Contains(FastReport.PrintOn.FirstPage.ToString());
-                bool last = printOn.Contains(FastReport.PrintOn.LastPage.ToString());
+                bool first = !printOn.Contains(FastReport.PrintOn.FirstPage.ToString());
+                bool last = !printOn.Contains(FastReport.PrintOn.LastPage.ToString());
                 writer.WriteLine("        <NoFirstPage>" + first.ToString().ToLower() + "</NoFirstPage>");
                 writer.WriteLine("        <NoLastPage>" + last.ToString().ToLower() + "</NoLastPage>");
                 parent = bnd;
