@@ -111,7 +111,7 @@ namespace FastReport.Design.ToolWindows
             DragDropEffects effect = DragDropEffects.Move;
             foreach (Base obj in Designer.SelectedObjects)
             {
-                if (!(obj is ComponentBase) || (!obj.IsAncestor && !obj.HasFlag(Flags.CanChangeParent)))
+                if (!(obj is ComponentBase) || obj.IsAncestor || !obj.HasFlag(Flags.CanChangeParent))
                 {
                     effect = DragDropEffects.None;
                     break;
