@@ -239,6 +239,15 @@ namespace Enterprise.Tests
             Assert.Equal(10f, svg.SvgDocument.Width.Value);
             Assert.Equal(20f, svg.SvgDocument.Height.Value);
 
+            // a picture opened anew stays when the cut dialog is cancelled
+            Assert.True(Edit<SvgImageEditor.SvgImageEditorForm>(svg, form =>
+            {
+                form.Svg.SetSVGByPath(file);
+                OnOpen<SvgImageEditor.SvgEditorDialog>(cut => { }, "btnCancel");
+                Field<ToolStripButton>(form, "btnCrop").PerformClick();
+            }));
+            Assert.Equal(40f, svg.SvgDocument.Width.Value);
+
             // the file page keeps the file's path
             Assert.True(Edit<SvgImageEditor.SvgImageEditorForm>(svg, form =>
             {

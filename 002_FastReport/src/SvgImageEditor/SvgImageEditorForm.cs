@@ -132,10 +132,6 @@ namespace SvgImageEditor
             this.svgObject.SVGString = cropImage.GetSvg().SVGString;
             this.UpdateImage(cropImage.GetSvg());
           }
-          else
-          {
-            RestoreOriginal();
-          }
         }
       }
     }
