@@ -108,6 +108,15 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void PaymentSlipWithAPaymentPeriodIsParsed()
+        {
+            Telemetry.Records.SegmentRecord slip = new Telemetry.Records.SegmentRecord();
+            slip.Deserialize("ST00012|Name=Shop|PaymPeriod=012024|Sum=1250");
+            Assert.Equal("Shop", slip.Segment01);
+            Assert.Equal("1250", slip.Segment06);
+        }
+
+        [Fact]
         public void BarcodeEditor_OkSetsTextFromPayloadAndReopensIt()
         {
             BarcodeObject barcode = new BarcodeObject { Barcode = new BarcodeQR() };

@@ -58,6 +58,8 @@ namespace Telemetry.Records
                 if (i < 0)
                     continue;
                 FieldInfo field = GetField(i + 1);
+                if (field == null)
+                    continue;
                 string value = part.Substring(eq + 1);
                 if (field.FieldType == typeof(DateTime))
                     field.SetValue(this, DateTime.ParseExact(value, "dd.MM.yyyy", CultureInfo.InvariantCulture));
