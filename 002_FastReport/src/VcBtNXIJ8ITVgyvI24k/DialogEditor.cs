@@ -68,6 +68,8 @@ namespace VcBtNXIJ8ITVgyvI24k
             for (int i = controls.Count - 1; i >= 0; i--)
             {
                 DialogControl c = controls[i] as DialogControl;
+                if (c == null)
+                    continue;
                 Rectangle r = GetBounds(c);
                 if (!c.Visible || r.Width <= 0 || r.Height <= 0)
                     continue;
