@@ -454,7 +454,7 @@ namespace SheetExport
         pageBreakZoom = 0;
         normalZoom = 0;
         if (rtl)
-            windowOptions ^= 2;
+            windowOptions |= 0x40;
     }
 
     /// <summary>
