@@ -96,7 +96,7 @@ namespace FastReport.Cloud.StorageClient.FastCloud
                 {
                     FRMessageBox.Error(Res.Get("Cloud,ImportExport,FastCloud,SettingsErrors,MustInt"));
                 }
-                else
+                else if (!string.IsNullOrEmpty(tbPoxyPort.Text))
                 {
                     port = Convert.ToInt32(tbPoxyPort.Text);
                 }
