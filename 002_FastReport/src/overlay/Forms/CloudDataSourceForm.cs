@@ -138,9 +138,9 @@ namespace FastReport.Forms
 
         private void OnItemClick(object sender, MouseEventArgs e)
         {
-            ListViewItem item = (sender as ListView).SelectedItems[0];
-            selectedDataSourceId = item.Tag.ToString();
-            btnOk.Enabled        = true;
+            ListView.SelectedListViewItemCollection items = (sender as ListView).SelectedItems;
+            selectedDataSourceId = items.Count > 0 ? items[0].Tag.ToString() : null;
+            btnOk.Enabled        = items.Count > 0;
         }
 
         private void OnOk(object sender, MouseEventArgs e)

@@ -515,7 +515,7 @@ namespace ReportBrowserDialogs
 
         private void listView_MouseClick(object sender, MouseEventArgs e)
         {
-            FileEntry selectedContent = listView.SelectedItems[0].Tag as FileEntry;
+            FileEntry selectedContent = listView.SelectedItems.Count > 0 ? listView.SelectedItems[0].Tag as FileEntry : null;
             SelectEntry(selectedContent);
         }
 
@@ -613,10 +613,15 @@ namespace ReportBrowserDialogs
                 {
                     MessageBox.Show(res.Get(StringTable.GetString(103324)),
                         res.Get(StringTable.GetString(103406)), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    ReportSession.SetWorkspace(previous);
-                    comboBox.Text = previous.Name;
-                    OpenWorkspace(ReportSession.GetWorkspace());
                 }
+                else
+                {
+                    MessageBox.Show(res.Get(StringTable.GetString(102976)),
+                        res.Get(StringTable.GetString(103052)), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                ReportSession.SetWorkspace(previous);
+                comboBox.Text = previous.Name;
+                OpenWorkspace(ReportSession.GetWorkspace());
             }
         }
 
