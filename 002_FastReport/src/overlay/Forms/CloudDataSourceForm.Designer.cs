@@ -22,7 +22,7 @@ namespace FastReport.Forms
             this.btnOk.Location  = new System.Drawing.Point(228, 315);
             this.btnOk.Size      = new System.Drawing.Size(64, 21);
             this.btnOk.Enabled   = false;
-            this.btnOk.MouseClick += OnOk;
+            this.btnOk.Click += (s, e) => OnOk(s, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             // 
             // btnCancel
             // 
