@@ -388,7 +388,7 @@ namespace PostScriptExport
         string str2 = this.ColorToRgb(color);
         if ((double) rotation == 0.0)
         {
-          str1 = StringTable.J1xn0ktl0sW(7108) + this.EscapeFontName(font.Name) + StringTable.J1xn0ktl0sW(307920) + this.FormatNumber((double) font.Size) + StringTable.J1xn0ktl0sW(307944) + this.FormatNumber((double) positions[index]) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height) + StringTable.J1xn0ktl0sW(307986) + str2 + StringTable.J1xn0ktl0sW(308006) + lines[index] + StringTable.J1xn0ktl0sW(308038);
+          str1 = StringTable.J1xn0ktl0sW(7108) + this.EscapeFontName(font.Name) + StringTable.J1xn0ktl0sW(307920) + this.FormatNumber((double) font.Size) + StringTable.J1xn0ktl0sW(307944) + this.FormatNumber((double) positions[index]) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height) + StringTable.J1xn0ktl0sW(307986) + str2 + StringTable.J1xn0ktl0sW(308006) + this.EscapeText(lines[index]) + StringTable.J1xn0ktl0sW(308038);
         }
         else
         {
@@ -409,7 +409,7 @@ namespace PostScriptExport
             str4 = this.FormatNumber((double) positions[index] - (double) positions[0]) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) num1) + StringTable.J1xn0ktl0sW(307986);
           }
           num1 -= font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f;
-          str1 = str3 + StringTable.J1xn0ktl0sW(7108) + this.EscapeFontName(font.Name) + StringTable.J1xn0ktl0sW(307920) + this.FormatNumber((double) font.Size) + StringTable.J1xn0ktl0sW(307944) + str4 + str2 + StringTable.J1xn0ktl0sW(308006) + lines[index] + StringTable.J1xn0ktl0sW(308038);
+          str1 = str3 + StringTable.J1xn0ktl0sW(7108) + this.EscapeFontName(font.Name) + StringTable.J1xn0ktl0sW(307920) + this.FormatNumber((double) font.Size) + StringTable.J1xn0ktl0sW(307944) + str4 + str2 + StringTable.J1xn0ktl0sW(308006) + this.EscapeText(lines[index]) + StringTable.J1xn0ktl0sW(308038);
           if (index == lines.Count - 1)
             str1 += StringTable.J1xn0ktl0sW(308142);
         }
@@ -970,6 +970,8 @@ namespace PostScriptExport
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private string EscapeFontName(string name) => name.Replace(StringTable.J1xn0ktl0sW(5690), StringTable.J1xn0ktl0sW(35020));
+
+    private string EscapeText(string text) => text.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)");
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public PostScriptWriter(float pw, float ph)
