@@ -108,6 +108,15 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void PaymentSlipWithAPaymentPeriodIsParsed()
+        {
+            Telemetry.Records.SegmentRecord slip = new Telemetry.Records.SegmentRecord();
+            slip.Deserialize("ST00012|Name=Shop|PaymPeriod=012024|Sum=1250");
+            Assert.Equal("Shop", slip.Segment01);
+            Assert.Equal("1250", slip.Segment06);
+        }
+
+        [Fact]
         public void BarcodeEditor_OkSetsTextFromPayloadAndReopensIt()
         {
             BarcodeObject barcode = new BarcodeObject { Barcode = new BarcodeQR() };
@@ -138,6 +147,33 @@ namespace Enterprise.Tests
                 Field<TextBox>(form, "DataBox").Text = "ABC-123";
             }));
             Assert.Equal("ABC-123", linear.Text);
+        }
+
+        [Fact]
+        public void BarcodeEditor_SwissBillAmountIsEncodedAsTyped()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            try
+            {
+                BarcodeObject barcode = new BarcodeObject { Barcode = new BarcodeQR() };
+                Place(barcode);
+                Assert.True(Edit<FastReport.Forms.BarcodeEditorForm>(barcode, form =>
+                {
+                    Field<FastReport.Controls.PageControl>(form, "MainPages").ActivePage = Field<FastReport.Controls.PageControlPage>(form, "SepaPage");
+                    Field<TextBox>(form, "IbanBox").Text = "CH44 3199 9123 0008 8901 2";
+                    Field<ComboBox>(form, "SepaTypeCombo").SelectedIndex = 0;
+                    Field<TextBox>(form, "CreditorNameBox").Text = "Robert";
+                    Field<ComboBox>(form, "ReferenceTypeCombo").SelectedIndex = 2;
+                    Field<ComboBox>(form, "CurrencyCombo").SelectedIndex = 1;
+                    Field<TextBox>(form, "AmountBox").Text = "12.50";
+                }));
+                Assert.Contains("\r\n12.50\r\nCHF\r\n", barcode.Text);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -211,6 +247,15 @@ namespace Enterprise.Tests
             }));
             Assert.Equal(10f, svg.SvgDocument.Width.Value);
             Assert.Equal(20f, svg.SvgDocument.Height.Value);
+
+            // a picture opened anew stays when the cut dialog is cancelled
+            Assert.True(Edit<SvgImageEditor.SvgImageEditorForm>(svg, form =>
+            {
+                form.Svg.SetSVGByPath(file);
+                OnOpen<SvgImageEditor.SvgEditorDialog>(cut => { }, "btnCancel");
+                Field<ToolStripButton>(form, "btnCrop").PerformClick();
+            }));
+            Assert.Equal(40f, svg.SvgDocument.Width.Value);
 
             // the file page keeps the file's path
             Assert.True(Edit<SvgImageEditor.SvgImageEditorForm>(svg, form =>

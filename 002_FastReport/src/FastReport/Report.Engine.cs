@@ -717,7 +717,8 @@ namespace FastReport
             foreach (Base obj in AllObjects)
             {
                 if (obj is TextObjectBase && ((TextObjectBase)obj).Text.Contains("TotalPages") ||
-                    obj is TextObjectBase && ((TextObjectBase)obj).Text.Contains("PageNofM"))
+                    obj is TextObjectBase && ((TextObjectBase)obj).Text.Contains("PageNofM") ||
+                    obj is TextObjectBase && ((TextObjectBase)obj).Text.Contains("IsLastPage"))
                     return true;
             }
             return false;
@@ -1120,7 +1121,14 @@ namespace FastReport
                 barcode.Text = Convert.ToString(Calc(barcode.Expression));
             else if (barcode.AllowExpressions)
                 barcode.Text = CalcText(new TextObject() { Text = barcode.Text, AllowExpressions = true, Brackets = barcode.Brackets });
-            barcode.UpdateAutoSize();
+            try
+            {
+                barcode.UpdateAutoSize();
+            }
+            catch (FormatException)
+            {
+                // drawn with the reason the data can't be encoded
+            }
         }
 
         /// <summary>

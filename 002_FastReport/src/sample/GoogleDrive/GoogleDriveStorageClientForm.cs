@@ -118,6 +118,8 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void btnOk_Click(object sender, EventArgs e)
 		{
+			if (!Done())
+				return;
 			Cursor = Cursors.WaitCursor;
 			if (!client.IsUserAuthorized || string.IsNullOrEmpty(client.AccessToken))
 			{
@@ -148,13 +150,14 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
 				try
 				{
 					client.SaveReport(Report, Exports[cbFileType.SelectedIndex]);
+					flag = true;
 				}
-				catch (CloudStorageException ex)
+				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message, Res.Get(StringTable.GetString(192022)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			}
-			DialogResult = DialogResult.OK;
+			DialogResult = flag ? DialogResult.OK : DialogResult.Cancel;
 			Close();
         }
 
