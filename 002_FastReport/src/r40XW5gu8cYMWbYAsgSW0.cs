@@ -37,11 +37,11 @@ namespace PostScriptExport
     [MethodImpl(MethodImplOptions.NoInlining)]
     private bool IsRotatedVertically(float width, float height, float angle)
     {
-      float num1 = (float) Math.Sqrt(Math.Pow((double) width, 2.0) + Math.Pow((double) height, 2.0));
-      float num2 = (float) (Math.Asin((double) (height / num1)) / Math.PI * 180.0 * 2.0);
-      float num3 = (360f - num2 * 2f) / 2f;
-      float num4 = angle % 360f;
-      return (double) num4 > (double) num2 / 2.0 && (double) num4 < (double) num2 / 2.0 + (double) num3 || (double) num4 > (double) num2 * 1.5 + (double) num3 && (double) num4 < 360.0 - (double) num2 / 2.0;
+      float diagonal = (float) Math.Sqrt(Math.Pow(width, 2.0) + Math.Pow(height, 2.0));
+      float heightAngle = (float) (Math.Asin(height / diagonal) / Math.PI * 180.0 * 2.0);
+      float widthAngle = (360f - heightAngle * 2f) / 2f;
+      float normalizedAngle = angle % 360f;
+      return normalizedAngle > heightAngle / 2.0 && normalizedAngle < heightAngle / 2.0 + widthAngle || normalizedAngle > heightAngle * 1.5 + widthAngle && normalizedAngle < 360.0 - heightAngle / 2.0;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -60,47 +60,47 @@ namespace PostScriptExport
       float o2out,
       float angle)
     {
-      Graphics graphics = Graphics.FromImage((Image) new Bitmap(1, 1));
-      float num1 = x;
-      float num2 = y;
+      Graphics graphics = Graphics.FromImage(new Bitmap(1, 1));
+      float startX = x;
+      float startY = y;
       int count = brokenText.Count;
-      List<float> floatList = new List<float>();
-      using (Font font1 = new Font(font.FontFamily, font.Size * DrawUtils.ScreenDpiFX, font.Style))
+      List<float> positions = new List<float>();
+      using (Font screenFont = new Font(font.FontFamily, font.Size * DrawUtils.ScreenDpiFX, font.Style))
       {
-        foreach (string s in brokenText)
+        foreach (string line in brokenText)
         {
           if (HorzAlign == StringTable.J1xn0ktl0sW(145042))
-            floatList.Add(x + w / 2f - graphics.MeasureString(s, font1).Width / 2f * 0.75f);
+            positions.Add(x + w / 2f - graphics.MeasureString(line, screenFont).Width / 2f * 0.75f);
           else if (HorzAlign == StringTable.J1xn0ktl0sW(144028))
-            floatList.Add(x + w - graphics.MeasureString(s, font1).Width * 0.75f);
+            positions.Add(x + w - graphics.MeasureString(line, screenFont).Width * 0.75f);
           else if (HorzAlign == StringTable.J1xn0ktl0sW(21796))
-            floatList.Add(x);
+            positions.Add(x);
           else if (HorzAlign == StringTable.J1xn0ktl0sW(145058))
-            floatList.Add(x);
+            positions.Add(x);
         }
       }
       if (VertAlign == StringTable.J1xn0ktl0sW(145042))
       {
-        y = y - h / 2f + (float) font.Size / 2f;
+        y = y - h / 2f + font.Size / 2f;
         if (count > 1)
-          y -= (float) font.Size / 2f * (float) count;
+          y -= font.Size / 2f * count;
       }
       if (VertAlign == StringTable.J1xn0ktl0sW(21808))
-        y = y - h + (float) font.Size;
+        y = y - h + font.Size;
       if (VertAlign == StringTable.J1xn0ktl0sW(144042) && count > 1)
-        y -= (float) font.Size * (float) count;
-      if ((double) num2 - (double) h + (double) font.Size + (double) o2in > (double) y)
-        y = num2 - h + (float) font.Size + o2in;
-      if ((double) num2 - (double) o2out < (double) y)
-        y = num2 - o2out;
-      for (int index = 0; index < floatList.Count; ++index)
+        y -= font.Size * count;
+      if ((double) startY - h + font.Size + o2in > y)
+        y = startY - h + font.Size + o2in;
+      if ((double) startY - o2out < y)
+        y = startY - o2out;
+      for (int index = 0; index < positions.Count; ++index)
       {
-        if ((double) num1 + (double) o1in > (double) floatList[index])
-          floatList[index] = num1 + o1in;
-        if ((double) num1 + (double) w - (double) o1out < (double) floatList[index])
-          floatList[index] = num1 + w - o1out;
+        if ((double) startX + o1in > positions[index])
+          positions[index] = startX + o1in;
+        if ((double) startX + w - o1out < positions[index])
+          positions[index] = startX + w - o1out;
       }
-      return floatList;
+      return positions;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -112,29 +112,29 @@ namespace PostScriptExport
       out bool top,
       out bool bottom)
     {
-      string[] strArray = lines.Split(',', ' ');
-      bool flag = false;
+      string[] names = lines.Split(',', ' ');
+      bool all = false;
       none = false;
       left = false;
       right = false;
       top = false;
       bottom = false;
-      for (int index = 0; index < strArray.Length; ++index)
+      for (int index = 0; index < names.Length; ++index)
       {
-        if (strArray[index] == StringTable.J1xn0ktl0sW(127684))
-          flag = true;
-        if (strArray[index] == StringTable.J1xn0ktl0sW(75170))
+        if (names[index] == StringTable.J1xn0ktl0sW(127684))
+          all = true;
+        if (names[index] == StringTable.J1xn0ktl0sW(75170))
           none = true;
-        if (strArray[index] == StringTable.J1xn0ktl0sW(21796))
+        if (names[index] == StringTable.J1xn0ktl0sW(21796))
           left = true;
-        if (strArray[index] == StringTable.J1xn0ktl0sW(144028))
+        if (names[index] == StringTable.J1xn0ktl0sW(144028))
           right = true;
-        if (strArray[index] == StringTable.J1xn0ktl0sW(21808))
+        if (names[index] == StringTable.J1xn0ktl0sW(21808))
           top = true;
-        if (strArray[index] == StringTable.J1xn0ktl0sW(144042))
+        if (names[index] == StringTable.J1xn0ktl0sW(144042))
           bottom = true;
       }
-      return flag;
+      return all;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -156,116 +156,116 @@ namespace PostScriptExport
       string fillColor,
       float specialRotate)
     {
-      List<float> floatList1 = new List<float>();
-      List<float> floatList2 = new List<float>();
-      bool flag = this.IsRotatedVertically(w, h, specialRotate);
-      Graphics graphics = Graphics.FromImage((Image) new Bitmap(1, 1));
-      double num1 = (double) (360f - specialRotate % 360f) * Math.PI / 180.0;
-      float num2 = (float) Math.Sin(num1);
-      double num3 = Math.Cos(num1);
-      List<string> stringList = new List<string>();
-      string str2 = "";
-      foreach (string str1 in text.Split(' '))
+      List<float> xPositions = new List<float>();
+      List<float> yPositions = new List<float>();
+      bool isVertical = this.IsRotatedVertically(w, h, specialRotate);
+      Graphics graphics = Graphics.FromImage(new Bitmap(1, 1));
+      double radians = (360f - specialRotate % 360f) * Math.PI / 180.0;
+      float sin = (float) Math.Sin(radians);
+      double cos = Math.Cos(radians);
+      List<string> lines = new List<string>();
+      string currentLine = "";
+      foreach (string word in text.Split(' '))
       {
-        string str3 = str2;
-        using (Font font1 = new Font(font.FontFamily, font.Size * DrawUtils.ScreenDpiFX, font.Style))
+        string candidate = currentLine;
+        using (Font screenFont = new Font(font.FontFamily, font.Size * DrawUtils.ScreenDpiFX, font.Style))
         {
-          float limit = flag ? h : w;
-          if (graphics.MeasureString(str3 + str1, font1).Width * 0.93f > limit)
+          float limit = isVertical ? h : w;
+          if (graphics.MeasureString(candidate + word, screenFont).Width * 0.93f > limit)
           {
-            if (str2 != "")
-              stringList.Add(str2);
-            str2 = str1 + StringTable.J1xn0ktl0sW(5690);
+            if (currentLine != "")
+              lines.Add(currentLine);
+            currentLine = word + StringTable.J1xn0ktl0sW(5690);
             continue;
           }
-          str3 += str1;
-          if (str1.Contains(StringTable.J1xn0ktl0sW(17990)) || str1.Contains(StringTable.J1xn0ktl0sW(17984)))
+          candidate += word;
+          if (word.Contains(StringTable.J1xn0ktl0sW(17990)) || word.Contains(StringTable.J1xn0ktl0sW(17984)))
           {
-            int num4 = str3.IndexOf('\r') != -1 ? str3.IndexOf('\r') : str3.IndexOf('\n');
-            str2 = str3.Remove(num4);
-            stringList.Add(str2);
-            str2 = str3.Remove(0, num4).Replace(StringTable.J1xn0ktl0sW(17984), "").Replace(StringTable.J1xn0ktl0sW(17990), "") + StringTable.J1xn0ktl0sW(5690);
+            int breakIndex = candidate.IndexOf('\r') != -1 ? candidate.IndexOf('\r') : candidate.IndexOf('\n');
+            currentLine = candidate.Remove(breakIndex);
+            lines.Add(currentLine);
+            currentLine = candidate.Remove(0, breakIndex).Replace(StringTable.J1xn0ktl0sW(17984), "").Replace(StringTable.J1xn0ktl0sW(17990), "") + StringTable.J1xn0ktl0sW(5690);
             continue;
           }
-          str2 = str3 + StringTable.J1xn0ktl0sW(5690);
+          currentLine = candidate + StringTable.J1xn0ktl0sW(5690);
         }
       }
-      if (stringList.Count == 0)
-        stringList.Add(str2);
-      else if (stringList[stringList.Count - 1] != str2)
-        stringList.Add(str2);
-      float y1 = y;
-      int count = stringList.Count;
-      using (Font font2 = new Font(font.FontFamily, font.Size * DrawUtils.ScreenDpiFX, font.Style))
+      if (lines.Count == 0)
+        lines.Add(currentLine);
+      else if (lines[lines.Count - 1] != currentLine)
+        lines.Add(currentLine);
+      float startY = y;
+      int count = lines.Count;
+      using (Font screenFont = new Font(font.FontFamily, font.Size * DrawUtils.ScreenDpiFX, font.Style))
       {
-        foreach (string str in stringList)
+        foreach (string line in lines)
         {
-          SizeF sizeF = graphics.MeasureString(str, font2);
-          y = y1;
-          if (!flag)
+          SizeF lineSize = graphics.MeasureString(line, screenFont);
+          y = startY;
+          if (!isVertical)
           {
             if (HorzAlign == StringTable.J1xn0ktl0sW(145042))
             {
-              int num5 = 1;
-              if ((double) specialRotate > 180.0)
-                num5 = -1;
-              floatList1.Add(x + (w - sizeF.Width * (float) num3 + sizeF.Height * num2 * (float) num5) / 2f);
+              int direction = 1;
+              if (specialRotate > 180.0)
+                direction = -1;
+              xPositions.Add(x + (w - lineSize.Width * (float) cos + lineSize.Height * sin * direction) / 2f);
             }
-            else if (HorzAlign == StringTable.J1xn0ktl0sW(144028) || VertAlign == StringTable.J1xn0ktl0sW(21808) & flag)
-              floatList1.Add(x + w - graphics.MeasureString(str, font2).Width * 0.75f);
+            else if (HorzAlign == StringTable.J1xn0ktl0sW(144028) || VertAlign == StringTable.J1xn0ktl0sW(21808) & isVertical)
+              xPositions.Add(x + w - graphics.MeasureString(line, screenFont).Width * 0.75f);
             else if (HorzAlign == StringTable.J1xn0ktl0sW(21796))
-              floatList1.Add(x);
+              xPositions.Add(x);
             else if (HorzAlign == StringTable.J1xn0ktl0sW(145058))
-              floatList1.Add(x);
+              xPositions.Add(x);
           }
           else if (VertAlign == StringTable.J1xn0ktl0sW(145042))
           {
-            int num6 = 1;
-            if ((double) specialRotate > 180.0)
-              num6 = -1;
-            floatList1.Add(x + (w - sizeF.Width * (float) num3 + sizeF.Height * num2 * (float) num6) / 2f);
+            int direction = 1;
+            if (specialRotate > 180.0)
+              direction = -1;
+            xPositions.Add(x + (w - lineSize.Width * (float) cos + lineSize.Height * sin * direction) / 2f);
           }
-          else if (VertAlign == StringTable.J1xn0ktl0sW(21808) & flag)
-            floatList1.Add(x + w - graphics.MeasureString(str, font2).Height * 0.75f);
-          else if (VertAlign == StringTable.J1xn0ktl0sW(144042) & flag)
-            floatList1.Add(x);
+          else if (VertAlign == StringTable.J1xn0ktl0sW(21808) & isVertical)
+            xPositions.Add(x + w - graphics.MeasureString(line, screenFont).Height * 0.75f);
+          else if (VertAlign == StringTable.J1xn0ktl0sW(144042) & isVertical)
+            xPositions.Add(x);
           if (VertAlign == StringTable.J1xn0ktl0sW(145042))
           {
-            y = y + (float) font.Size / 2f + (h - sizeF.Height * 0.75f * (float) num3 - sizeF.Width * 0.75f * -num2) / 2f;
+            y = y + font.Size / 2f + (h - lineSize.Height * 0.75f * (float) cos - lineSize.Width * 0.75f * -sin) / 2f;
             if (count > 1)
-              y -= (float) font.Size / 2f * (float) count;
+              y -= font.Size / 2f * count;
           }
           if (VertAlign == StringTable.J1xn0ktl0sW(21808))
           {
-            y += (float) font.Size;
-            if (flag && (double) specialRotate % 360.0 >= 180.0)
+            y += font.Size;
+            if (isVertical && specialRotate % 360.0 >= 180.0)
               y += h;
           }
           if (VertAlign == StringTable.J1xn0ktl0sW(144042))
           {
-            y -= (float) font.Size / 2f * (float) count;
-            if (flag && (double) specialRotate % 360.0 >= 180.0)
+            y -= font.Size / 2f * count;
+            if (isVertical && specialRotate % 360.0 >= 180.0)
               y += h;
           }
-          floatList2.Add(y);
+          yPositions.Add(y);
         }
       }
       GlyphOutlines glyphOutlines = new GlyphOutlines(font);
-      for (int index1 = 0; index1 < stringList.Count; ++index1)
+      for (int lineIndex = 0; lineIndex < lines.Count; ++lineIndex)
       {
-        foreach (GlyphOutlines.TableRecord record in glyphOutlines.ShapeText(stringList[index1], false, font))
+        foreach (GlyphOutlines.TableRecord record in glyphOutlines.ShapeText(lines[lineIndex], false, font))
         {
           var glyphs = glyphOutlines.GetGlyphs(record);
-          float num7 = floatList2[index1];
+          float penY = yPositions[lineIndex];
           if (this.IsRotatedVertically(w, h, specialRotate))
-            num7 += (float) index1 * ((float) num3 * font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f);
-          float num8 = floatList1[index1] + (float) index1 * (num2 * font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f) + record.Offset;
+            penY += lineIndex * ((float) cos * font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f);
+          float penX = xPositions[lineIndex] + lineIndex * (sin * font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f) + record.Offset;
           foreach (var glyph in glyphs)
           {
             if (glyph.Path.PointCount == 0)
             {
-              num8 += (float) num3 * glyph.Width * 0.75f;
-              num7 += -num2 * glyph.Width * 0.75f;
+              penX += (float) cos * glyph.Width * 0.75f;
+              penY += -sin * glyph.Width * 0.75f;
             }
             else
             {
@@ -278,31 +278,31 @@ namespace PostScriptExport
               int i = 0;
               while (i < glyph.Path.PointCount)
               {
-                switch (pathTypes[i] & 7)
+                switch (pathTypes[i] & (int) PathPointType.PathTypeMask)
                 {
-                  case 0:
+                  case (int) PathPointType.Start:
                     if (i > 0)
                       this.ClosePath();
-                    this.MoveTo(num8 + pathPoints[i].X * 0.75f, num7 + pathPoints[i].Y * 0.75f);
+                    this.MoveTo(penX + pathPoints[i].X * 0.75f, penY + pathPoints[i].Y * 0.75f);
                     ++i;
                     continue;
-                  case 1:
-                    this.LineTo(num8 + pathPoints[i].X * 0.75f, num7 + pathPoints[i].Y * 0.75f);
+                  case (int) PathPointType.Line:
+                    this.LineTo(penX + pathPoints[i].X * 0.75f, penY + pathPoints[i].Y * 0.75f);
                     ++i;
                     continue;
-                  case 3:
-                    this.CurveTo(num8, num7, pathPoints[i], pathPoints[i + 1], pathPoints[i + 2]);
+                  case (int) PathPointType.Bezier:
+                    this.CurveTo(penX, penY, pathPoints[i], pathPoints[i + 1], pathPoints[i + 2]);
                     i += 3;
                     continue;
                   default:
-                    ++index1;
+                    ++lineIndex;
                     continue;
                 }
               }
               this.ClosePath();
               this.FillPath(textColor, fillColor);
-              num8 += (float) num3 * glyph.Width * 0.75f;
-              num7 += -num2 * glyph.Width * 0.75f;
+              penX += (float) cos * glyph.Width * 0.75f;
+              penY += -sin * glyph.Width * 0.75f;
             }
           }
         }
@@ -329,42 +329,42 @@ namespace PostScriptExport
       string fillColor,
       float specialRotate)
     {
-      float y1 = y;
-      Graphics graphics = Graphics.FromImage((Image) new Bitmap(1, 1));
-      List<string> stringList = new List<string>();
-      string str2 = "";
-      foreach (string str1 in text.Split(' '))
+      float textY = y;
+      Graphics graphics = Graphics.FromImage(new Bitmap(1, 1));
+      List<string> lines = new List<string>();
+      string currentLine = "";
+      foreach (string word in text.Split(' '))
       {
-        string str3 = str2 + str1;
-        using (Font font1 = new Font(font.FontFamily, font.Size * DrawUtils.ScreenDpiFX, font.Style))
+        string candidate = currentLine + word;
+        using (Font screenFont = new Font(font.FontFamily, font.Size * DrawUtils.ScreenDpiFX, font.Style))
         {
-          if (graphics.MeasureString(str3, font1).Width * 0.75f > w)
+          if (graphics.MeasureString(candidate, screenFont).Width * 0.75f > w)
           {
-            stringList.Add(str2);
-            str2 = str1 + StringTable.J1xn0ktl0sW(5690);
+            lines.Add(currentLine);
+            currentLine = word + StringTable.J1xn0ktl0sW(5690);
           }
-          else if (!str1.Contains(StringTable.J1xn0ktl0sW(17990)) && !str1.Contains(StringTable.J1xn0ktl0sW(17984)))
+          else if (!word.Contains(StringTable.J1xn0ktl0sW(17990)) && !word.Contains(StringTable.J1xn0ktl0sW(17984)))
           {
-            str2 = str3 + StringTable.J1xn0ktl0sW(5690);
+            currentLine = candidate + StringTable.J1xn0ktl0sW(5690);
           }
           else
           {
-            int num = str3.IndexOf('\r') != -1 ? str3.IndexOf('\r') : str3.IndexOf('\n');
-            str2 = str3.Remove(num);
-            stringList.Add(str2);
-            str2 = str3.Remove(0, num).Replace(StringTable.J1xn0ktl0sW(17984), "").Replace(StringTable.J1xn0ktl0sW(17990), "") + StringTable.J1xn0ktl0sW(5690);
+            int breakIndex = candidate.IndexOf('\r') != -1 ? candidate.IndexOf('\r') : candidate.IndexOf('\n');
+            currentLine = candidate.Remove(breakIndex);
+            lines.Add(currentLine);
+            currentLine = candidate.Remove(0, breakIndex).Replace(StringTable.J1xn0ktl0sW(17984), "").Replace(StringTable.J1xn0ktl0sW(17990), "") + StringTable.J1xn0ktl0sW(5690);
           }
         }
       }
-      if (stringList.Count == 0)
-        stringList.Add(str2);
-      else if (stringList[stringList.Count - 1] != str2)
-        stringList.Add(str2);
-      List<float> positions = this.ComputeTextPositions(x, ref y1, HorzAlign, VertAlign, w, h, font, stringList, o1in, o1out, o2in, o2out, angle);
+      if (lines.Count == 0)
+        lines.Add(currentLine);
+      else if (lines[lines.Count - 1] != currentLine)
+        lines.Add(currentLine);
+      List<float> positions = this.ComputeTextPositions(x, ref textY, HorzAlign, VertAlign, w, h, font, lines, o1in, o1out, o2in, o2out, angle);
       if (this.textInCurves)
-        this.WriteTextAsCurves(positions, y1, textColor, fillColor, font, w, h, stringList, specialRotate);
+        this.WriteTextAsCurves(positions, textY, textColor, fillColor, font, w, h, lines, specialRotate);
       else
-        this.WriteTextAsString(positions, y1, textColor, font, w, h, stringList, specialRotate);
+        this.WriteTextAsString(positions, textY, textColor, font, w, h, lines, specialRotate);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -378,42 +378,42 @@ namespace PostScriptExport
       List<string> lines,
       float rotation)
     {
-      bool flag = true;
-      string str1 = "";
-      string str3;
-      string str4;
-      float num1 = 0.0f;
+      bool isFirst = true;
+      string command = "";
+      string prefix;
+      string placement;
+      float lineOffset = 0.0f;
       for (int index = 0; index < lines.Count; ++index)
       {
-        string str2 = this.ColorToRgb(color);
-        if ((double) rotation == 0.0)
+        string rgb = this.ColorToRgb(color);
+        if (rotation == 0.0)
         {
-          str1 = StringTable.J1xn0ktl0sW(7108) + this.EscapeFontName(font.Name) + StringTable.J1xn0ktl0sW(307920) + this.FormatNumber((double) font.Size) + StringTable.J1xn0ktl0sW(307944) + this.FormatNumber((double) positions[index]) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height) + StringTable.J1xn0ktl0sW(307986) + str2 + StringTable.J1xn0ktl0sW(308006) + this.EscapeText(lines[index]) + StringTable.J1xn0ktl0sW(308038);
+          command = StringTable.J1xn0ktl0sW(7108) + this.EscapeFontName(font.Name) + StringTable.J1xn0ktl0sW(307920) + this.FormatNumber(font.Size) + StringTable.J1xn0ktl0sW(307944) + this.FormatNumber(positions[index]) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - height) + StringTable.J1xn0ktl0sW(307986) + rgb + StringTable.J1xn0ktl0sW(308006) + this.EscapeText(lines[index]) + StringTable.J1xn0ktl0sW(308038);
         }
         else
         {
-          if ((double) rotation <= 90.0)
+          if (rotation <= 90.0)
           {
             positions[index] += width / 2f;
             y -= height / 2f;
           }
-          if (flag)
+          if (isFirst)
           {
-            str3 = StringTable.J1xn0ktl0sW(308056);
-            flag = false;
-            str4 = this.FormatNumber((double) positions[index]) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height) + StringTable.J1xn0ktl0sW(308074) + (-rotation).ToString(CultureInfo.InvariantCulture) + StringTable.J1xn0ktl0sW(308122);
+            prefix = StringTable.J1xn0ktl0sW(308056);
+            isFirst = false;
+            placement = this.FormatNumber(positions[index]) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - height) + StringTable.J1xn0ktl0sW(308074) + (-rotation).ToString(CultureInfo.InvariantCulture) + StringTable.J1xn0ktl0sW(308122);
           }
           else
           {
-            str3 = "";
-            str4 = this.FormatNumber((double) positions[index] - (double) positions[0]) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) num1) + StringTable.J1xn0ktl0sW(307986);
+            prefix = "";
+            placement = this.FormatNumber((double) positions[index] - positions[0]) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber(lineOffset) + StringTable.J1xn0ktl0sW(307986);
           }
-          num1 -= font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f;
-          str1 = str3 + StringTable.J1xn0ktl0sW(7108) + this.EscapeFontName(font.Name) + StringTable.J1xn0ktl0sW(307920) + this.FormatNumber((double) font.Size) + StringTable.J1xn0ktl0sW(307944) + str4 + str2 + StringTable.J1xn0ktl0sW(308006) + this.EscapeText(lines[index]) + StringTable.J1xn0ktl0sW(308038);
+          lineOffset -= font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f;
+          command = prefix + StringTable.J1xn0ktl0sW(7108) + this.EscapeFontName(font.Name) + StringTable.J1xn0ktl0sW(307920) + this.FormatNumber(font.Size) + StringTable.J1xn0ktl0sW(307944) + placement + rgb + StringTable.J1xn0ktl0sW(308006) + this.EscapeText(lines[index]) + StringTable.J1xn0ktl0sW(308038);
           if (index == lines.Count - 1)
-            str1 += StringTable.J1xn0ktl0sW(308142);
+            command += StringTable.J1xn0ktl0sW(308142);
         }
-        this.output.Append(str1 + StringTable.J1xn0ktl0sW(17990));
+        this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
         y += font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f;
       }
     }
@@ -431,20 +431,20 @@ namespace PostScriptExport
       float rotation)
     {
       GlyphOutlines glyphOutlines = new GlyphOutlines(font);
-      float num1 = y + height;
-      for (int index1 = 0; index1 < lines.Count; ++index1)
+      float penY = y + height;
+      for (int lineIndex = 0; lineIndex < lines.Count; ++lineIndex)
       {
-        foreach (GlyphOutlines.TableRecord record in glyphOutlines.ShapeText(lines[index1], false, font))
+        foreach (GlyphOutlines.TableRecord record in glyphOutlines.ShapeText(lines[lineIndex], false, font))
         {
           var glyphs = glyphOutlines.GetGlyphs(record);
-          float num2 = positions[index1] + record.Offset;
-          if ((double) rotation == 0.0)
+          float penX = positions[lineIndex] + record.Offset;
+          if (rotation == 0.0)
           {
             foreach (var glyph in glyphs)
             {
               if (glyph.Path.PointCount == 0)
               {
-                num2 += glyph.Width * 0.75f;
+                penX += glyph.Width * 0.75f;
               }
               else
               {
@@ -453,33 +453,33 @@ namespace PostScriptExport
                 int i = 0;
                 while (i < glyph.Path.PointCount)
                 {
-                  switch (pathTypes[i] & 7)
+                  switch (pathTypes[i] & (int) PathPointType.PathTypeMask)
                   {
-                    case 0:
+                    case (int) PathPointType.Start:
                       if (i > 0)
                         this.ClosePath();
-                      this.MoveTo(num2 + pathPoints[i].X * 0.75f, num1 + pathPoints[i].Y * 0.75f);
+                      this.MoveTo(penX + pathPoints[i].X * 0.75f, penY + pathPoints[i].Y * 0.75f);
                       ++i;
                       continue;
-                    case 1:
-                      this.LineTo(num2 + pathPoints[i].X * 0.75f, num1 + pathPoints[i].Y * 0.75f);
+                    case (int) PathPointType.Line:
+                      this.LineTo(penX + pathPoints[i].X * 0.75f, penY + pathPoints[i].Y * 0.75f);
                       ++i;
                       continue;
-                    case 3:
-                      this.CurveTo(num2, num1, pathPoints[i], pathPoints[i + 1], pathPoints[i + 2]);
+                    case (int) PathPointType.Bezier:
+                      this.CurveTo(penX, penY, pathPoints[i], pathPoints[i + 1], pathPoints[i + 2]);
                       i += 3;
                       continue;
                     default:
-                      ++index1;
+                      ++lineIndex;
                       continue;
                   }
                 }
                 this.ClosePath();
                 this.FillPath(color, backColor);
-                num2 += glyph.Width * 0.75f;
+                penX += glyph.Width * 0.75f;
               }
             }
-            num1 += font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f;
+            penY += font.GetHeight() * DrawUtils.ScreenDpiFX * 0.75f;
           }
         }
       }
@@ -531,8 +531,8 @@ namespace PostScriptExport
       bool right = false;
       bool top = false;
       bool bottom = false;
-      bool flag1 = this.ParseBorderLines(borderLines, out none, out left, out right, out top, out bottom);
-      if (flag1 && (double) leftWidth == (double) topWidth && (double) topWidth == (double) rightWidth && (double) rightWidth == (double) bottomWidth && leftStyle == topStyle && topStyle == rightStyle && rightStyle == bottomStyle && bottomStyle == StringTable.J1xn0ktl0sW(46678) && leftColor == topColor && topColor == rightColor && rightColor == bottomColor)
+      bool all = this.ParseBorderLines(borderLines, out none, out left, out right, out top, out bottom);
+      if (all && leftWidth == topWidth && topWidth == rightWidth && rightWidth == bottomWidth && leftStyle == topStyle && topStyle == rightStyle && rightStyle == bottomStyle && bottomStyle == StringTable.J1xn0ktl0sW(46678) && leftColor == topColor && topColor == rightColor && rightColor == bottomColor)
       {
         this.WriteRectangle(x, y, width, height, borderColor, borderWidth, fillColor, false);
       }
@@ -540,7 +540,7 @@ namespace PostScriptExport
       {
         if (fillColor != StringTable.J1xn0ktl0sW(12268))
           this.WriteRectangle(x, y, width, height, borderColor, 0.0f, fillColor, false);
-        if (left | flag1)
+        if (left | all)
         {
           if (leftStyle == StringTable.J1xn0ktl0sW(46678))
             this.WriteLine(x, y, x, y + height, leftColor, leftWidth);
@@ -558,7 +558,7 @@ namespace PostScriptExport
             this.WriteLine(x - borderWidth * 2f, y - borderWidth * 2f, x - borderWidth * 2f, y + height + borderWidth * 2f, leftColor, leftWidth);
           }
         }
-        if (right | flag1)
+        if (right | all)
         {
           if (rightStyle == StringTable.J1xn0ktl0sW(46678))
             this.WriteLine(x + width, y, x + width, y + height, rightColor, rightWidth);
@@ -576,7 +576,7 @@ namespace PostScriptExport
             this.WriteLine(x + width + borderWidth * 2f, y - borderWidth * 2f, x + width + borderWidth * 2f, y + height + borderWidth * 2f, rightColor, rightWidth);
           }
         }
-        if (top | flag1)
+        if (top | all)
         {
           if (topStyle == StringTable.J1xn0ktl0sW(46678))
             this.WriteLine(x, y, x + width, y, topColor, topWidth);
@@ -594,7 +594,7 @@ namespace PostScriptExport
             this.WriteLine(x - borderWidth * 2f, y - borderWidth * 2f, x + width + borderWidth * 2f, y - borderWidth * 2f, topColor, topWidth);
           }
         }
-        if (bottom | flag1)
+        if (bottom | all)
         {
           if (bottomStyle == StringTable.J1xn0ktl0sW(46678))
             this.WriteLine(x, y + height, x + width, y + height, bottomColor, bottomWidth);
@@ -644,47 +644,41 @@ namespace PostScriptExport
       string boxColor,
       float curve,
       string textColor,
-      bool tmpclip)
+      bool rounded)
     {
-      if ((double) curve == 0.0 && textColor == StringTable.J1xn0ktl0sW(12268))
+      if (curve == 0.0 && textColor == StringTable.J1xn0ktl0sW(12268))
         return;
-      string str1;
       string fillText = "";
-      string str2 = "";
-      string str3 = StringTable.J1xn0ktl0sW(308164);
-      string str4 = StringTable.J1xn0ktl0sW(308142);
-      if ((double) curve == 0.0)
+      string strokeText = "";
+      string saveBeforeFill = StringTable.J1xn0ktl0sW(308164);
+      string restoreAfterFill = StringTable.J1xn0ktl0sW(308142);
+      if (curve == 0.0)
       {
-        str3 = "";
-        str4 = "";
+        saveBeforeFill = "";
+        restoreAfterFill = "";
       }
       else
-        str2 = this.ColorToRgb(boxColor) + StringTable.J1xn0ktl0sW(308180);
+        strokeText = this.ColorToRgb(boxColor) + StringTable.J1xn0ktl0sW(308180);
       if (textColor != StringTable.J1xn0ktl0sW(12268))
       {
-        str1 = this.ColorToRgb(textColor);
-        string str5 = str3;
-        string str6 = str1;
-        string str7 = StringTable.J1xn0ktl0sW(308210);
-        string str8 = str4;
-        fillText = str5 + str6 + str7 + str8;
+        fillText = saveBeforeFill + this.ColorToRgb(textColor) + StringTable.J1xn0ktl0sW(308210) + restoreAfterFill;
       }
-      string str10;
-      if (tmpclip)
+      string command;
+      if (rounded)
       {
-        string str11 = this.FormatNumber((double) x);
-        string str12 = this.FormatNumber((double) this.pageHeight - (double) y - (double) height);
-        string str13 = this.FormatNumber((double) x);
-        string str14 = this.FormatNumber((double) this.pageHeight - (double) y);
-        string str15 = this.FormatNumber((double) x + (double) width);
-        string str16 = this.FormatNumber((double) this.pageHeight - (double) y);
-        string str17 = this.FormatNumber((double) x + (double) width);
-        string str18 = this.FormatNumber((double) this.pageHeight - (double) y - (double) height);
-        str10 = this.FormatNumber((double) curve) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber((double) x + (double) width / 2.0) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height) + StringTable.J1xn0ktl0sW(307986) + str11 + StringTable.J1xn0ktl0sW(5690) + str12 + StringTable.J1xn0ktl0sW(5690) + str13 + StringTable.J1xn0ktl0sW(5690) + str14 + StringTable.J1xn0ktl0sW(308282) + str13 + StringTable.J1xn0ktl0sW(5690) + str14 + StringTable.J1xn0ktl0sW(5690) + str15 + StringTable.J1xn0ktl0sW(5690) + str16 + StringTable.J1xn0ktl0sW(308282) + str15 + StringTable.J1xn0ktl0sW(5690) + str16 + StringTable.J1xn0ktl0sW(5690) + str17 + StringTable.J1xn0ktl0sW(5690) + str18 + StringTable.J1xn0ktl0sW(308282) + str17 + StringTable.J1xn0ktl0sW(5690) + str18 + StringTable.J1xn0ktl0sW(5690) + str11 + StringTable.J1xn0ktl0sW(5690) + str12 + StringTable.J1xn0ktl0sW(308302) + fillText + str2 + StringTable.J1xn0ktl0sW(14758);
+        string bottomLeftX = this.FormatNumber(x);
+        string bottomLeftY = this.FormatNumber((double) this.pageHeight - y - height);
+        string topLeftX = this.FormatNumber(x);
+        string topLeftY = this.FormatNumber((double) this.pageHeight - y);
+        string topRightX = this.FormatNumber((double) x + width);
+        string topRightY = this.FormatNumber((double) this.pageHeight - y);
+        string bottomRightX = this.FormatNumber((double) x + width);
+        string bottomRightY = this.FormatNumber((double) this.pageHeight - y - height);
+        command = this.FormatNumber(curve) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber(x + width / 2.0) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - height) + StringTable.J1xn0ktl0sW(307986) + bottomLeftX + StringTable.J1xn0ktl0sW(5690) + bottomLeftY + StringTable.J1xn0ktl0sW(5690) + topLeftX + StringTable.J1xn0ktl0sW(5690) + topLeftY + StringTable.J1xn0ktl0sW(308282) + topLeftX + StringTable.J1xn0ktl0sW(5690) + topLeftY + StringTable.J1xn0ktl0sW(5690) + topRightX + StringTable.J1xn0ktl0sW(5690) + topRightY + StringTable.J1xn0ktl0sW(308282) + topRightX + StringTable.J1xn0ktl0sW(5690) + topRightY + StringTable.J1xn0ktl0sW(5690) + bottomRightX + StringTable.J1xn0ktl0sW(5690) + bottomRightY + StringTable.J1xn0ktl0sW(308282) + bottomRightX + StringTable.J1xn0ktl0sW(5690) + bottomRightY + StringTable.J1xn0ktl0sW(5690) + bottomLeftX + StringTable.J1xn0ktl0sW(5690) + bottomLeftY + StringTable.J1xn0ktl0sW(308302) + fillText + strokeText + StringTable.J1xn0ktl0sW(14758);
       }
       else
-        str10 = this.FormatNumber((double) curve) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber((double) x) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height) + StringTable.J1xn0ktl0sW(308342) + this.FormatNumber((double) x) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y) + StringTable.J1xn0ktl0sW(308378) + this.FormatNumber((double) x + (double) width) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y) + StringTable.J1xn0ktl0sW(308378) + this.FormatNumber((double) x + (double) width) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height) + StringTable.J1xn0ktl0sW(308400) + fillText + str2 + StringTable.J1xn0ktl0sW(14758);
-      this.output.Append(str10 + StringTable.J1xn0ktl0sW(17990));
+        command = this.FormatNumber(curve) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber(x) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - height) + StringTable.J1xn0ktl0sW(308342) + this.FormatNumber(x) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y) + StringTable.J1xn0ktl0sW(308378) + this.FormatNumber((double) x + width) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y) + StringTable.J1xn0ktl0sW(308378) + this.FormatNumber((double) x + width) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - height) + StringTable.J1xn0ktl0sW(308400) + fillText + strokeText + StringTable.J1xn0ktl0sW(14758);
+      this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -697,32 +691,26 @@ namespace PostScriptExport
       float curve,
       string textColor)
     {
-      if ((double) curve == 0.0 && textColor == StringTable.J1xn0ktl0sW(12268))
+      if (curve == 0.0 && textColor == StringTable.J1xn0ktl0sW(12268))
         return;
-      string str1;
-      string str2 = "";
-      string str3 = "";
-      string str4 = StringTable.J1xn0ktl0sW(308164);
-      string str5 = StringTable.J1xn0ktl0sW(308142);
-      if ((double) curve == 0.0)
+      string fillText = "";
+      string strokeText = "";
+      string saveBeforeFill = StringTable.J1xn0ktl0sW(308164);
+      string restoreAfterFill = StringTable.J1xn0ktl0sW(308142);
+      if (curve == 0.0)
       {
-        str4 = "";
-        str5 = "";
+        saveBeforeFill = "";
+        restoreAfterFill = "";
       }
       else
-        str3 = this.ColorToRgb(boxColor) + StringTable.J1xn0ktl0sW(308180);
+        strokeText = this.ColorToRgb(boxColor) + StringTable.J1xn0ktl0sW(308180);
       if (textColor != StringTable.J1xn0ktl0sW(12268))
       {
-        str1 = this.ColorToRgb(textColor);
-        string str6 = str4;
-        string str7 = str1;
-        string str8 = StringTable.J1xn0ktl0sW(308210);
-        string str9 = str5;
-        str2 = str6 + str7 + str8 + str9;
+        fillText = saveBeforeFill + this.ColorToRgb(textColor) + StringTable.J1xn0ktl0sW(308210) + restoreAfterFill;
       }
       // a new path: the unit circle scaled to the half width and height, the matrix restored before the path is painted
-      string str12 = this.FormatNumber((double) curve) + StringTable.J1xn0ktl0sW(308250) + "newpath matrix currentmatrix " + this.FormatNumber((double) x + (double) width / 2.0) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height / 2.0) + " translate " + this.FormatNumber((double) width / 2.0) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) height / 2.0) + " scale 0 0 1" + StringTable.J1xn0ktl0sW(308442) + "setmatrix " + str2 + str3 + StringTable.J1xn0ktl0sW(14758);
-      this.output.Append(str12 + StringTable.J1xn0ktl0sW(17990));
+      string command = this.FormatNumber(curve) + StringTable.J1xn0ktl0sW(308250) + "newpath matrix currentmatrix " + this.FormatNumber(x + width / 2.0) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - height / 2.0) + " translate " + this.FormatNumber(width / 2.0) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber(height / 2.0) + " scale 0 0 1" + StringTable.J1xn0ktl0sW(308442) + "setmatrix " + fillText + strokeText + StringTable.J1xn0ktl0sW(14758);
+      this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -735,35 +723,29 @@ namespace PostScriptExport
       float curve,
       string textColor)
     {
-      if ((double) curve == 0.0 && textColor == StringTable.J1xn0ktl0sW(12268))
+      if (curve == 0.0 && textColor == StringTable.J1xn0ktl0sW(12268))
         return;
-      float num1 = width + x;
-      float num2 = y;
-      float num3 = x + width / 2f;
-      float num4 = y;
-      string str1;
-      string str2 = "";
-      string str3 = "";
-      string str4 = StringTable.J1xn0ktl0sW(308164);
-      string str5 = StringTable.J1xn0ktl0sW(308142);
-      if ((double) curve == 0.0)
+      float rightX = width + x;
+      float boxTop = y;
+      float apexX = x + width / 2f;
+      float apexY = y;
+      string fillText = "";
+      string strokeText = "";
+      string saveBeforeFill = StringTable.J1xn0ktl0sW(308164);
+      string restoreAfterFill = StringTable.J1xn0ktl0sW(308142);
+      if (curve == 0.0)
       {
-        str4 = "";
-        str5 = "";
+        saveBeforeFill = "";
+        restoreAfterFill = "";
       }
       else
-        str3 = this.ColorToRgb(boxColor) + StringTable.J1xn0ktl0sW(308180);
+        strokeText = this.ColorToRgb(boxColor) + StringTable.J1xn0ktl0sW(308180);
       if (textColor != StringTable.J1xn0ktl0sW(12268))
       {
-        str1 = this.ColorToRgb(textColor);
-        string str6 = str4;
-        string str7 = str1;
-        string str8 = StringTable.J1xn0ktl0sW(308210);
-        string str9 = str5;
-        str2 = str6 + str7 + str8 + str9;
+        fillText = saveBeforeFill + this.ColorToRgb(textColor) + StringTable.J1xn0ktl0sW(308210) + restoreAfterFill;
       }
-      string str10 = this.FormatNumber((double) curve) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber((double) x) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) height) + StringTable.J1xn0ktl0sW(308342) + this.FormatNumber((double) num1) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) height - (double) num2) + StringTable.J1xn0ktl0sW(308378) + this.FormatNumber((double) num3) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) num4) + StringTable.J1xn0ktl0sW(308400) + str2 + str3 + StringTable.J1xn0ktl0sW(14758);
-      this.output.Append(str10 + StringTable.J1xn0ktl0sW(17990));
+      string command = this.FormatNumber(curve) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber(x) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - height) + StringTable.J1xn0ktl0sW(308342) + this.FormatNumber(rightX) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - height - boxTop) + StringTable.J1xn0ktl0sW(308378) + this.FormatNumber(apexX) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - apexY) + StringTable.J1xn0ktl0sW(308400) + fillText + strokeText + StringTable.J1xn0ktl0sW(14758);
+      this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -776,43 +758,37 @@ namespace PostScriptExport
       float curve,
       string textColor)
     {
-      float num1 = width / 2f + x;
-      float num2 = y;
-      float num3 = width + x;
-      float num4 = height / 2f + y;
-      float num5 = width / 2f + x;
-      float num6 = y;
-      float num7 = x;
-      float num8 = height / 2f + y;
-      string str1;
-      string str2 = "";
-      string str3 = "";
-      string str4 = StringTable.J1xn0ktl0sW(308164);
-      string str5 = StringTable.J1xn0ktl0sW(308142);
-      if ((double) curve == 0.0)
+      float bottomX = width / 2f + x;
+      float boxTop = y;
+      float rightX = width + x;
+      float rightY = height / 2f + y;
+      float topX = width / 2f + x;
+      float topY = y;
+      float leftX = x;
+      float leftY = height / 2f + y;
+      string fillText = "";
+      string strokeText = "";
+      string saveBeforeFill = StringTable.J1xn0ktl0sW(308164);
+      string restoreAfterFill = StringTable.J1xn0ktl0sW(308142);
+      if (curve == 0.0)
       {
-        str4 = "";
-        str5 = "";
+        saveBeforeFill = "";
+        restoreAfterFill = "";
       }
       else
-        str3 = this.ColorToRgb(boxColor) + StringTable.J1xn0ktl0sW(308180);
+        strokeText = this.ColorToRgb(boxColor) + StringTable.J1xn0ktl0sW(308180);
       if (textColor != StringTable.J1xn0ktl0sW(12268))
       {
-        str1 = this.ColorToRgb(textColor);
-        string str6 = str4;
-        string str7 = str1;
-        string str8 = StringTable.J1xn0ktl0sW(308210);
-        string str9 = str5;
-        str2 = str6 + str7 + str8 + str9;
+        fillText = saveBeforeFill + this.ColorToRgb(textColor) + StringTable.J1xn0ktl0sW(308210) + restoreAfterFill;
       }
-      string str10 = this.FormatNumber((double) curve) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber((double) num1) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) num2 - (double) height) + StringTable.J1xn0ktl0sW(308342) + this.FormatNumber((double) num3) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) num4) + StringTable.J1xn0ktl0sW(308378) + this.FormatNumber((double) num5) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) num6) + StringTable.J1xn0ktl0sW(308378) + this.FormatNumber((double) num7) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) num8) + StringTable.J1xn0ktl0sW(308400) + str2 + str3 + StringTable.J1xn0ktl0sW(14758);
-      this.output.Append(str10 + StringTable.J1xn0ktl0sW(17990));
+      string command = this.FormatNumber(curve) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber(bottomX) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - boxTop - height) + StringTable.J1xn0ktl0sW(308342) + this.FormatNumber(rightX) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - rightY) + StringTable.J1xn0ktl0sW(308378) + this.FormatNumber(topX) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - topY) + StringTable.J1xn0ktl0sW(308378) + this.FormatNumber(leftX) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - leftY) + StringTable.J1xn0ktl0sW(308400) + fillText + strokeText + StringTable.J1xn0ktl0sW(14758);
+      this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void WriteLine(float x1, float y1, float x2, float y2, string color, float lc)
+    public void WriteLine(float x1, float y1, float x2, float y2, string color, float lineWidth)
     {
-      this.SetLineWidth(lc);
+      this.SetLineWidth(lineWidth);
       this.MoveTo(x1, y1);
       this.LineTo(x2, y2);
       this.StrokeWithColor(color);
@@ -825,36 +801,36 @@ namespace PostScriptExport
       float x2,
       float y2,
       string color,
-      float lc,
+      float lineWidth,
       Dashes dash)
     {
-      string str1 = "";
-      string str2 = "";
-      string str3 = this.ColorToRgb(color);
-      string str4 = "";
+      string strokeText = "";
+      string widthAndDash = "";
+      string rgb = this.ColorToRgb(color);
+      string dashPattern = "";
       switch (dash)
       {
         case Dashes.Dash:
-          str4 = StringTable.J1xn0ktl0sW(308488);
+          dashPattern = StringTable.J1xn0ktl0sW(308488);
           break;
         case Dashes.Dot:
-          str4 = StringTable.J1xn0ktl0sW(308522);
+          dashPattern = StringTable.J1xn0ktl0sW(308522);
           break;
         case Dashes.DashDot:
-          str4 = StringTable.J1xn0ktl0sW(308556);
+          dashPattern = StringTable.J1xn0ktl0sW(308556);
           break;
         case Dashes.DashDotDot:
-          str4 = StringTable.J1xn0ktl0sW(308598);
+          dashPattern = StringTable.J1xn0ktl0sW(308598);
           break;
         case Dashes.Double:
-          str4 = "";
-          this.WriteLine(x1 + 10f, y1 + 10f, x2 + 10f, y2 + 10f, color, lc);
+          dashPattern = "";
+          this.WriteLine(x1 + 10f, y1 + 10f, x2 + 10f, y2 + 10f, color, lineWidth);
           break;
       }
-      str1 = str3 + StringTable.J1xn0ktl0sW(308180);
-      str2 = this.FormatNumber((double) lc) + StringTable.J1xn0ktl0sW(308250) + str4 + StringTable.J1xn0ktl0sW(5690);
-      string str5 = str2 + this.FormatNumber((double) x1) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y1) + StringTable.J1xn0ktl0sW(308342) + this.FormatNumber((double) x2) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y2) + StringTable.J1xn0ktl0sW(308378) + str1 + StringTable.J1xn0ktl0sW(308648);
-      this.output.Append(str5 + StringTable.J1xn0ktl0sW(17990));
+      strokeText = rgb + StringTable.J1xn0ktl0sW(308180);
+      widthAndDash = this.FormatNumber(lineWidth) + StringTable.J1xn0ktl0sW(308250) + dashPattern + StringTable.J1xn0ktl0sW(5690);
+      string command = widthAndDash + this.FormatNumber(x1) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y1) + StringTable.J1xn0ktl0sW(308342) + this.FormatNumber(x2) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y2) + StringTable.J1xn0ktl0sW(308378) + strokeText + StringTable.J1xn0ktl0sW(308648);
+      this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -866,40 +842,37 @@ namespace PostScriptExport
       PointF p3,
       PointF p4,
       string color,
-      float lc)
+      float lineWidth)
     {
-      string str1 = "";
-      string str3 = this.ColorToRgb(color);
-      string str4 = str1 + str3 + StringTable.J1xn0ktl0sW(308180);
-      string str5 = this.FormatNumber((double) lc) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber((double) x + (double) p1.X) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) p1.Y) + StringTable.J1xn0ktl0sW(308342) + this.FormatNumber((double) x + (double) p2.X) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) p2.Y) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) x + (double) p3.X) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) p3.Y) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) x + (double) p4.X) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) p4.Y) + StringTable.J1xn0ktl0sW(308692) + str4 + StringTable.J1xn0ktl0sW(14758);
-      this.output.Append(str5 + StringTable.J1xn0ktl0sW(17990));
+      string strokeText = this.ColorToRgb(color) + StringTable.J1xn0ktl0sW(308180);
+      string command = this.FormatNumber(lineWidth) + StringTable.J1xn0ktl0sW(308250) + this.FormatNumber((double) x + p1.X) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - p1.Y) + StringTable.J1xn0ktl0sW(308342) + this.FormatNumber((double) x + p2.X) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - p2.Y) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) x + p3.X) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - p3.Y) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) x + p4.X) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - p4.Y) + StringTable.J1xn0ktl0sW(308692) + strokeText + StringTable.J1xn0ktl0sW(14758);
+      this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void CurveTo(float x, float y, PointF p1, PointF p2, PointF p3)
     {
-      string str = this.FormatNumber((double) x + (double) p1.X * 0.75) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) p1.Y * 0.75) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) x + (double) p2.X * 0.75) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) p2.Y * 0.75) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) x + (double) p3.X * 0.75) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y - (double) p3.Y * 0.75) + StringTable.J1xn0ktl0sW(308692);
-      this.output.Append(str + StringTable.J1xn0ktl0sW(17990));
+      string command = this.FormatNumber(x + p1.X * 0.75) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - p1.Y * 0.75) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber(x + p2.X * 0.75) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - p2.Y * 0.75) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber(x + p3.X * 0.75) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y - p3.Y * 0.75) + StringTable.J1xn0ktl0sW(308692);
+      this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void LineTo(float x, float y)
     {
-      string str = this.FormatNumber((double) x) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y) + StringTable.J1xn0ktl0sW(308716);
-      this.output.Append(str);
+      this.output.Append(this.FormatNumber(x) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y) + StringTable.J1xn0ktl0sW(308716));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void SetLineWidth(float line)
+    private void SetLineWidth(float lineWidth)
     {
-      string str2 = this.FormatNumber((double) line) + StringTable.J1xn0ktl0sW(308250);
-      this.output.Append(str2 + StringTable.J1xn0ktl0sW(17990));
+      string command = this.FormatNumber(lineWidth) + StringTable.J1xn0ktl0sW(308250);
+      this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void MoveTo(float x, float y)
     {
-      this.output.Append(StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) x) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - (double) y) + StringTable.J1xn0ktl0sW(307986));
+      this.output.Append(StringTable.J1xn0ktl0sW(5690) + this.FormatNumber(x) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) this.pageHeight - y) + StringTable.J1xn0ktl0sW(307986));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -908,18 +881,16 @@ namespace PostScriptExport
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void FillPath(string color, string backColor)
     {
-      string str1 = this.ColorToRgb(color);
-      string str2 = "";
-      string str3 = this.ColorToRgb(color);
-      string str4 = str2 + str3 + StringTable.J1xn0ktl0sW(308210);
-      this.output.Append(str4 + str1 + StringTable.J1xn0ktl0sW(17990));
+      string rgb = this.ColorToRgb(color);
+      string fillText = this.ColorToRgb(color) + StringTable.J1xn0ktl0sW(308210);
+      this.output.Append(fillText + rgb + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void StrokeWithColor(string color)
     {
-      string str = this.ColorToRgb(color);
-      this.output.Append(StringTable.J1xn0ktl0sW(308056) + str + StringTable.J1xn0ktl0sW(308762));
+      string rgb = this.ColorToRgb(color);
+      this.output.Append(StringTable.J1xn0ktl0sW(308056) + rgb + StringTable.J1xn0ktl0sW(308762));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -930,27 +901,27 @@ namespace PostScriptExport
     {
       if (string.IsNullOrEmpty(imageData))
         return;
-      string str1 = this.FormatNumber((double) (int) w);
-      string str2 = this.FormatNumber((double) (int) h);
+      string pixelWidth = this.FormatNumber((int) w);
+      string pixelHeight = this.FormatNumber((int) h);
       w *= 0.75f;
       h *= 0.75f;
-      string str3 = this.FormatNumber((double) base_x);
-      string str4 = this.FormatNumber((double) (this.pageHeight - h - base_y));
-      string str5 = StringTable.J1xn0ktl0sW(308056) + str3 + StringTable.J1xn0ktl0sW(5690) + str4 + StringTable.J1xn0ktl0sW(308844) + this.FormatNumber(Math.Round((double) w)) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber(Math.Round((double) h)) + StringTable.J1xn0ktl0sW(308870) + str1 + StringTable.J1xn0ktl0sW(5690) + str2 + StringTable.J1xn0ktl0sW(308888) + str1 + StringTable.J1xn0ktl0sW(308900) + str2 + StringTable.J1xn0ktl0sW(308916) + str2 + StringTable.J1xn0ktl0sW(308926) + imageData + StringTable.J1xn0ktl0sW(6184) + imageSuffix + StringTable.J1xn0ktl0sW(308936);
-      this.output.Append(str5 + StringTable.J1xn0ktl0sW(17990));
+      string left = this.FormatNumber(base_x);
+      string bottom = this.FormatNumber(this.pageHeight - h - base_y);
+      string command = StringTable.J1xn0ktl0sW(308056) + left + StringTable.J1xn0ktl0sW(5690) + bottom + StringTable.J1xn0ktl0sW(308844) + this.FormatNumber(Math.Round((double) w)) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber(Math.Round((double) h)) + StringTable.J1xn0ktl0sW(308870) + pixelWidth + StringTable.J1xn0ktl0sW(5690) + pixelHeight + StringTable.J1xn0ktl0sW(308888) + pixelWidth + StringTable.J1xn0ktl0sW(308900) + pixelHeight + StringTable.J1xn0ktl0sW(308916) + pixelHeight + StringTable.J1xn0ktl0sW(308926) + imageData + StringTable.J1xn0ktl0sW(6184) + imageSuffix + StringTable.J1xn0ktl0sW(308936);
+      this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void WriteAnchor(string text, float base_x, float base_y, float w, float h)
     {
-      string str1 = this.FormatNumber((double) (int) w);
-      string str2 = this.FormatNumber((double) (int) h);
+      string pixelWidth = this.FormatNumber((int) w);
+      string pixelHeight = this.FormatNumber((int) h);
       w *= 0.75f;
       h *= 0.75f;
-      string str3 = this.FormatNumber((double) base_x);
-      string str4 = this.FormatNumber((double) (this.pageHeight - h - base_y));
-      string str5 = StringTable.J1xn0ktl0sW(308056) + str3 + StringTable.J1xn0ktl0sW(5690) + str4 + StringTable.J1xn0ktl0sW(308844) + this.FormatNumber(Math.Round((double) w)) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber(Math.Round((double) h)) + StringTable.J1xn0ktl0sW(308870) + str1 + StringTable.J1xn0ktl0sW(5690) + str2 + StringTable.J1xn0ktl0sW(308888) + str1 + StringTable.J1xn0ktl0sW(308900) + str2 + StringTable.J1xn0ktl0sW(308916) + str2 + StringTable.J1xn0ktl0sW(309054) + text + StringTable.J1xn0ktl0sW(309062);
-      this.output.Append(str5 + StringTable.J1xn0ktl0sW(17990));
+      string left = this.FormatNumber(base_x);
+      string bottom = this.FormatNumber(this.pageHeight - h - base_y);
+      string command = StringTable.J1xn0ktl0sW(308056) + left + StringTable.J1xn0ktl0sW(5690) + bottom + StringTable.J1xn0ktl0sW(308844) + this.FormatNumber(Math.Round((double) w)) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber(Math.Round((double) h)) + StringTable.J1xn0ktl0sW(308870) + pixelWidth + StringTable.J1xn0ktl0sW(5690) + pixelHeight + StringTable.J1xn0ktl0sW(308888) + pixelWidth + StringTable.J1xn0ktl0sW(308900) + pixelHeight + StringTable.J1xn0ktl0sW(308916) + pixelHeight + StringTable.J1xn0ktl0sW(309054) + text + StringTable.J1xn0ktl0sW(309062);
+      this.output.Append(command + StringTable.J1xn0ktl0sW(17990));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -963,7 +934,7 @@ namespace PostScriptExport
     public void SaveToStream(Stream stream) => stream.Write(Encoding.UTF8.GetBytes(this.output.ToString()), 0, Encoding.UTF8.GetBytes(this.output.ToString()).Length);
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private string ColorToRgb(string color) => this.FormatNumber((double) ColorTranslator.FromHtml(color).R / (double) byte.MaxValue) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) ColorTranslator.FromHtml(color).G / (double) byte.MaxValue) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) ColorTranslator.FromHtml(color).B / (double) byte.MaxValue);
+    private string ColorToRgb(string color) => this.FormatNumber((double) ColorTranslator.FromHtml(color).R / byte.MaxValue) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) ColorTranslator.FromHtml(color).G / byte.MaxValue) + StringTable.J1xn0ktl0sW(5690) + this.FormatNumber((double) ColorTranslator.FromHtml(color).B / byte.MaxValue);
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     private string FormatNumber(double value) => ExportUtils.FloatToString(value, 2);
