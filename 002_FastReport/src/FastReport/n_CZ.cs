@@ -23,38 +23,33 @@ namespace NumberToWords
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     protected override string ConvertGroup(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int caseFlags)
     {
-      long value1 = value;
-      long num1 = value1;
-      long num2 = 1000;
-      long num3 = num1 % num2;
-      if (num3 == 0L)
+      long groupValue = value % 1000L;
+      if (groupValue == 0L)
         return "";
       System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-      string str1 = HundredsWord(forms.Male, num3);
-      if (str1 != "")
-        stringBuilder.Append(str1);
-      string str2 = GetHundredsSeparator();
-      if (value1 < 1000L && str1 == "")
-          str2 = "";
-      long value2 = num3;
-      long num4 = 100;
-      long num5 = value2 % num4;
-      if (num5 < GetTeensLimit())
+      string hundredsText = HundredsWord(forms.Male, groupValue);
+      if (hundredsText != "")
+        stringBuilder.Append(hundredsText);
+      string separator = GetHundredsSeparator();
+      if (value < 1000L && hundredsText == "")
+          separator = "";
+      long lastTwoDigits = groupValue % 100L;
+      if (lastTwoDigits < GetTeensLimit())
       {
-        string str3 = caseFlags == 3 && num5 == 1 ? @"jeden" : UnitWord(forms.Male, num5);
-        if (str3 != "")
-          stringBuilder.Append(str2 + str3);
+        string unitsText = caseFlags == 3 && lastTwoDigits == 1 ? @"jeden" : UnitWord(forms.Male, lastTwoDigits);
+        if (unitsText != "")
+          stringBuilder.Append(separator + unitsText);
       }
       else
       {
-        string str3 = TensWord(forms.Male, num5 / 10L);
-        string str4 = caseFlags == 3 && num5 % 10L == 1L ? @"jeden" : UnitWord(forms.Male, num5 % 10L);
-        if (str3 != "" && str4 != "")
-          stringBuilder.Append(str2 + str3 + GetTensSeparator() + str4);
-        else if (str3 != "")
-          stringBuilder.Append(str2 + str3);
-        else if (str4 != "")
-          stringBuilder.Append(str2 + str4);
+        string tensText = TensWord(forms.Male, lastTwoDigits / 10L);
+        string unitsText = caseFlags == 3 && lastTwoDigits % 10L == 1L ? @"jeden" : UnitWord(forms.Male, lastTwoDigits % 10L);
+        if (tensText != "" && unitsText != "")
+          stringBuilder.Append(separator + tensText + GetTensSeparator() + unitsText);
+        else if (tensText != "")
+          stringBuilder.Append(separator + tensText);
+        else if (unitsText != "")
+          stringBuilder.Append(separator + unitsText);
       }
       if (caseFlags != 2)
         stringBuilder.Append(@" ");
