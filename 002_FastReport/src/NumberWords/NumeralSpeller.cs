@@ -80,52 +80,52 @@ namespace NumberWords {
         private static rrLdbcw9bngdECQ8kp6.DeclensionForms trillion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(true, Localization4.StringTable.J1xn0ktl0sW(219160), Localization4.StringTable.J1xn0ktl0sW(226450), Localization4.StringTable.J1xn0ktl0sW(226450));
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override string ConvertGroup(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int group) {
-            long num = value % 1000L;
-            if (num == 0) {
+            long digits = value % 1000L;
+            if (digits == 0) {
                 return "";
             }
 
             StringBuilder stringBuilder = new StringBuilder();
-            string text = HundredsWord(forms.Male, num);
-            if (text != "") {
-                stringBuilder.Append(text);
+            string hundredsText = HundredsWord(forms.Male, digits);
+            if (hundredsText != "") {
+                stringBuilder.Append(hundredsText);
             }
 
-            string text2 = GetHundredsSeparator();
-            if (value < 1000 && text == "") {
-                text2 = "";
+            string separator = GetHundredsSeparator();
+            if (value < 1000 && hundredsText == "") {
+                separator = "";
             }
 
-            num %= 100;
-            if (num < 20) {
-                stringBuilder.Append((num == 0 ? "" : text2) + UnitWord(forms.Male || value % 1000 != 1, num));
-            } else if (num > 70 && num < 80) {
-                stringBuilder.Append(text2 + seventies[num - 71]);
-            } else if (num > 90 && num < 100) {
-                stringBuilder.Append(text2 + nineties[num - 91]);
+            digits %= 100;
+            if (digits < 20) {
+                stringBuilder.Append((digits == 0 ? "" : separator) + UnitWord(forms.Male || value % 1000 != 1, digits));
+            } else if (digits > 70 && digits < 80) {
+                stringBuilder.Append(separator + seventies[digits - 71]);
+            } else if (digits > 90 && digits < 100) {
+                stringBuilder.Append(separator + nineties[digits - 91]);
             } else {
-                string text3 = TensWord(forms.Male, num / 10);
-                string text4 = UnitWord(true, num % 10);
-                if (text3 != "" && text4 != "") {
-                    string text5 = Localization4.StringTable.J1xn0ktl0sW(35020);
-                    if (num % 10 == 1 && num / 10 != 8) {
-                        text5 = Localization4.StringTable.J1xn0ktl0sW(225014);
+                string tensText = TensWord(forms.Male, digits / 10);
+                string unitsText = UnitWord(true, digits % 10);
+                if (tensText != "" && unitsText != "") {
+                    string tensSeparator = Localization4.StringTable.J1xn0ktl0sW(35020);
+                    if (digits % 10 == 1 && digits / 10 != 8) {
+                        tensSeparator = Localization4.StringTable.J1xn0ktl0sW(225014);
                     }
 
-                    stringBuilder.Append(text2 + text3 + text5 + text4);
-                } else if (text3 != "") {
-                    stringBuilder.Append(text2 + text3);
-                } else if (text4 != "") {
-                    stringBuilder.Append(text2 + text4);
+                    stringBuilder.Append(separator + tensText + tensSeparator + unitsText);
+                } else if (tensText != "") {
+                    stringBuilder.Append(separator + tensText);
+                } else if (unitsText != "") {
+                    stringBuilder.Append(separator + unitsText);
                 }
             }
 
             if (group == 1) {
-                if (num == 80) {
+                if (digits == 80) {
                     stringBuilder.Append(Localization4.StringTable.J1xn0ktl0sW(6670));
                 }
 
-                if (num == 0 && value % 1000 > 100) {
+                if (digits == 0 && value % 1000 > 100) {
                     stringBuilder.Append(Localization4.StringTable.J1xn0ktl0sW(6670));
                 }
             }
@@ -141,12 +141,12 @@ namespace NumberWords {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override string UnitWord(bool male, long value) {
-            string text = units[value];
+            string word = units[value];
             if (!male && value == 1) {
                 return Localization4.StringTable.J1xn0ktl0sW(225026);
             }
 
-            return text;
+            return word;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
