@@ -14,29 +14,28 @@ internal class RowBlockList : ArrayList
   [MethodImpl(MethodImplOptions.NoInlining)]
   internal void Read(StreamHelper stream)
   {
-    int num = (int) stream.Position;
+    int blockStart = (int) stream.Position;
     rowOffset = stream.ReadInt32();
     cellOffsets = stream.ReadUInt16Array(Count);
-    num -= rowOffset;
-    num += 20;
-    int num2 = 0;
-    num2 = 0;
-    while (num2 < cellOffsets.Length)
+    blockStart -= rowOffset;
+    blockStart += 20;
+    int blockIndex = 0;
+    while (blockIndex < cellOffsets.Length)
     {
-      num += cellOffsets[num2];
-      RowBlock rowBlock = this[num2++] as RowBlock;
-      int num3;
-      if (num2 < cellOffsets.Length)
+      blockStart += cellOffsets[blockIndex];
+      RowBlock rowBlock = this[blockIndex++] as RowBlock;
+      int blockEnd;
+      if (blockIndex < cellOffsets.Length)
       {
-        num3 = num + cellOffsets[num2];
+        blockEnd = blockStart + cellOffsets[blockIndex];
       }
       else
       {
-        num3 = int.MaxValue;
+        blockEnd = int.MaxValue;
       }
       foreach (RecordBase record in Rows)
       {
-        if (record.StartPosition >= num && record.StartPosition < num3)
+        if (record.StartPosition >= blockStart && record.StartPosition < blockEnd)
         {
           rowBlock.Add(record);
         }
@@ -47,36 +46,32 @@ internal class RowBlockList : ArrayList
   [MethodImpl(MethodImplOptions.NoInlining)]
   internal void Write2(StreamHelper stream)
   {
-    ushort num;
-    RowBlock rowBlock;
-    uint num2;
-    ushort num3;
-    foreach (object item in this)
+    RowBlock firstBlock;
+    ushort cellOffset;
+    foreach (RowBlock block in this)
     {
-      ((RowBlock) item).Write(stream);
+      block.Write(stream);
     }
-    foreach (object block in this)
+    foreach (RowBlock block in this)
     {
-      foreach (object record in (RowBlock) block)
+      foreach (RecordBase record in block)
       {
-        ((RecordBase) record).Write(stream);
+        record.Write(stream);
       }
     }
     stream.WriteUInt16(215);
-    num = (ushort) (4 + Count * 2);
-    stream.WriteUInt16(num);
-    rowBlock = this[0] as RowBlock;
-    num2 = (uint) (stream.Position + 16 - rowBlock.StreamPosition);
-    stream.WriteUInt32(num2);
-    num3 = (ushort) ((Count - 1) * 20);
+    stream.WriteUInt16((ushort) (4 + Count * 2));
+    firstBlock = this[0] as RowBlock;
+    stream.WriteUInt32((uint) (stream.Position + 16 - firstBlock.StreamPosition));
+    cellOffset = (ushort) ((Count - 1) * 20);
     foreach (RowBlock block in this)
     {
       if (block.Count != 0)
       {
-        stream.WriteUInt16(num3);
-        num3 = 0;
+        stream.WriteUInt16(cellOffset);
+        cellOffset = 0;
         foreach (RecordBase record in block)
-          num3 += record.RecordSize;
+          cellOffset += record.RecordSize;
       }
     }
   }
