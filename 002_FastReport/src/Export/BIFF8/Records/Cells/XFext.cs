@@ -37,8 +37,7 @@ namespace Biff8Styles
 
         if ((value1 & 32768) == 0)
         {
-            ushort val0 = (ushort)(2 + writer.GetStringSize(value, false));
-            writer.WriteUInt16(val0);
+            writer.WriteUInt16((ushort)(2 + writer.GetStringSize(value, false)));
             writer.WriteUInt16(value1);
             writer.WriteString(value, false);
         }
