@@ -18,28 +18,28 @@ namespace ColorPickerInternals
 
     public void AddColorSelected(System.EventHandler handler)
     {
-      System.EventHandler eventHandler = this.colorSelected;
-      System.EventHandler eventHandler2;
+      System.EventHandler current = this.colorSelected;
+      System.EventHandler expected;
       do
       {
-        eventHandler2 = eventHandler;
-        System.EventHandler value2 = (System.EventHandler)System.Delegate.Combine(eventHandler2, handler);
-        eventHandler = System.Threading.Interlocked.CompareExchange(ref this.colorSelected, value2, eventHandler2);
+        expected = current;
+        System.EventHandler combined = (System.EventHandler)System.Delegate.Combine(expected, handler);
+        current = System.Threading.Interlocked.CompareExchange(ref this.colorSelected, combined, expected);
       }
-      while (eventHandler != eventHandler2);
+      while (current != expected);
     }
 
     public void RemoveColorSelected(System.EventHandler handler)
     {
-      System.EventHandler eventHandler = this.colorSelected;
-      System.EventHandler eventHandler2;
+      System.EventHandler current = this.colorSelected;
+      System.EventHandler expected;
       do
       {
-        eventHandler2 = eventHandler;
-        System.EventHandler value2 = (System.EventHandler)System.Delegate.Remove(eventHandler2, handler);
-        eventHandler = System.Threading.Interlocked.CompareExchange(ref this.colorSelected, value2, eventHandler2);
+        expected = current;
+        System.EventHandler remaining = (System.EventHandler)System.Delegate.Remove(expected, handler);
+        current = System.Threading.Interlocked.CompareExchange(ref this.colorSelected, remaining, expected);
       }
-      while (eventHandler != eventHandler2);
+      while (current != expected);
     }
 
     public System.Drawing.Color Color
@@ -50,21 +50,18 @@ namespace ColorPickerInternals
       }
       set
       {
-        bool flag = value.A == 0;
-        if (flag)
+        if (value.A == 0)
         {
           value = System.Drawing.Color.Transparent;
         }
         this.color = value;
-        bool flag2 = this.tabPages[1].SelectColor(value);
-        if (flag2)
+        if (this.tabPages[1].SelectColor(value))
         {
           this.tabStrip.SelectedTabIndex = 1;
         }
         else
         {
-          bool flag3 = this.tabPages[2].SelectColor(value);
-          if (flag3)
+          if (this.tabPages[2].SelectColor(value))
           {
             this.tabStrip.SelectedTabIndex = 2;
           }
@@ -74,19 +71,18 @@ namespace ColorPickerInternals
             this.tabStrip.SelectedTabIndex = 0;
           }
         }
-        bool flag4 = value.A == 0;
-        if (flag4)
+        if (value.A == 0)
         {
           this.transparencyTrackBar.Value = 0;
         }
         else
         {
-          this.transparencyTrackBar.Value = 255 - (int)value.A;
+          this.transparencyTrackBar.Value = 255 - value.A;
         }
       }
     }
 
-    private void OnSelectedTabChanged(object obj, FastReport.DevComponents.DotNetBar.TabStripTabChangedEventArgs e)
+    private void OnSelectedTabChanged(object sender, FastReport.DevComponents.DotNetBar.TabStripTabChangedEventArgs e)
     {
       System.Windows.Forms.Control selectedTab = this.tabPages[this.tabStrip.SelectedTabIndex];
       foreach (System.Windows.Forms.Control control in this.tabPages)
@@ -98,8 +94,7 @@ namespace ColorPickerInternals
     public void ApplyColor(System.Drawing.Color color, object sender = null)
     {
       int alpha = this.transparencyTrackBar.Value;
-      bool flag = alpha == 255 || color.Name == System.Drawing.Color.Transparent.Name;
-      if (flag)
+      if (alpha == 255 || color.Name == System.Drawing.Color.Transparent.Name)
       {
         this.color = System.Drawing.Color.Transparent;
       }
@@ -107,13 +102,11 @@ namespace ColorPickerInternals
       {
         this.color = System.Drawing.Color.FromArgb(255 - alpha, color);
       }
-      bool flag2 = sender == null;
-      if (flag2)
+      if (sender == null)
       {
         sender = this;
       }
-      bool flag3 = this.colorSelected != null;
-      if (flag3)
+      if (this.colorSelected != null)
       {
         this.colorSelected(sender, System.EventArgs.Empty);
       }
@@ -131,8 +124,7 @@ namespace ColorPickerInternals
     public void ApplyStyle(FastReport.Utils.UIStyle style)
     {
       FastReport.DevComponents.DotNetBar.eTabStripStyle tabStyle = FastReport.Utils.UIStyleUtils.GetTabStripStyle1(style);
-      bool flag = tabStyle == FastReport.DevComponents.DotNetBar.eTabStripStyle.Office2016;
-      if (flag)
+      if (tabStyle == FastReport.DevComponents.DotNetBar.eTabStripStyle.Office2016)
       {
         tabStyle = FastReport.DevComponents.DotNetBar.eTabStripStyle.Office2007;
       }
@@ -145,8 +137,7 @@ namespace ColorPickerInternals
 
     public void ApplyDpiLayout(System.Windows.Forms.Control control)
     {
-      bool flag = control == null;
-      if (!flag)
+      if (control != null)
       {
         this.MinimumSize = FastReport.Utils.UIUtils.LogicalToDevice(control, new System.Drawing.Size(197, 275));
         this.MaximumSize = this.MinimumSize;
@@ -214,7 +205,7 @@ namespace ColorPickerInternals
       this.ApplyStyle(FastReport.Utils.Config.UIStyle);
     }
 
-    private void OnTrackBarMouseUp(object obj, System.Windows.Forms.MouseEventArgs e)
+    private void OnTrackBarMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
     {
       this.ApplyColor(this.color, this);
     }
