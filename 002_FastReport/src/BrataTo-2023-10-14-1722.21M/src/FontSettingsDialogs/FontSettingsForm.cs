@@ -97,22 +97,22 @@ namespace FontSettingsDialogs
                 RestoreDefaults();
             }
 
-            foreach (XmlItem item in reportConfig.Items)
+            foreach (XmlItem collectionItem in reportConfig.Items)
             {
                 currentCollection = new FontSettingCollection();
-                currentCollection.Title = item.Name;
-                currentCollection.Description = item.GetProp(StringTable.GetString(2154));
+                currentCollection.Title = collectionItem.Name;
+                currentCollection.Description = collectionItem.GetProp(StringTable.GetString(2154));
                 AddCollection(currentCollection);
 
-                foreach (XmlItem textItem in item.Items)
+                foreach (XmlItem settingItem in collectionItem.Items)
                 {
                     FontSetting setting = new FontSetting();
-                    setting.PresetKey = textItem.Name;
-                    setting.Label = textItem.GetProp(StringTable.GetString(106118));
-                    setting.FontName = textItem.GetProp(StringTable.GetString(106146));
-                    setting.FontSize = int.Parse(textItem.GetProp(StringTable.GetString(12698)));
-                    setting.Italic = textItem.GetProp(StringTable.GetString(106168)) == StringTable.GetString(14650);
-                    setting.Bold = textItem.GetProp(StringTable.GetString(106190)) == StringTable.GetString(14650);
+                    setting.PresetKey = settingItem.Name;
+                    setting.Label = settingItem.GetProp(StringTable.GetString(106118));
+                    setting.FontName = settingItem.GetProp(StringTable.GetString(106146));
+                    setting.FontSize = int.Parse(settingItem.GetProp(StringTable.GetString(12698)));
+                    setting.Italic = settingItem.GetProp(StringTable.GetString(106168)) == StringTable.GetString(14650);
+                    setting.Bold = settingItem.GetProp(StringTable.GetString(106190)) == StringTable.GetString(14650);
                     currentCollection.ExtraSettings.Add(setting);
                 }
             }
@@ -125,9 +125,9 @@ namespace FontSettingsDialogs
             currentCollection = collections[index];
             fontBox.Items.Clear();
 
-            foreach (FontSetting textObj in currentCollection.ExtraSettings)
+            foreach (FontSetting setting in currentCollection.ExtraSettings)
             {
-                fontBox.Items.Add(textObj.Label);
+                fontBox.Items.Add(setting.Label);
             }
             SelectSetting(0);
             fontBox.SelectedIndex = 0;
@@ -152,10 +152,10 @@ namespace FontSettingsDialogs
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddCollection(FontSettingCollection item)
+        private void AddCollection(FontSettingCollection collection)
         {
-            collections.Add(item);
-            richFont.Items.Add(item.Description);
+            collections.Add(collection);
+            richFont.Items.Add(collection.Description);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -207,21 +207,21 @@ namespace FontSettingsDialogs
         {
             var reportConfig = Config.Root.FindItem(StringTable.GetString(96130)).FindItem(StringTable.GetString(106104));
 
-            foreach (var item in collections)
+            foreach (var collection in collections)
             {
-                var xmlItem = reportConfig.FindItem(item.Title);
-                xmlItem.Properties = new List<XmlProperty> { XmlProperty.Create(StringTable.GetString(2154), item.Description) }.ToArray();
+                var collectionItem = reportConfig.FindItem(collection.Title);
+                collectionItem.Properties = new List<XmlProperty> { XmlProperty.Create(StringTable.GetString(2154), collection.Description) }.ToArray();
 
-                foreach (var xmlProp in item.ExtraSettings)
+                foreach (var setting in collection.ExtraSettings)
                 {
-                    var itemProp = xmlItem.FindItem(xmlProp.PresetKey);
-                    itemProp.Properties = new List<XmlProperty>
+                    var settingItem = collectionItem.FindItem(setting.PresetKey);
+                    settingItem.Properties = new List<XmlProperty>
                 {
-                    XmlProperty.Create(StringTable.GetString(106118), xmlProp.Label),
-                    XmlProperty.Create(StringTable.GetString(12698), xmlProp.FontSize.ToString()),
-                    XmlProperty.Create(StringTable.GetString(106146), xmlProp.FontName),
-                    XmlProperty.Create(StringTable.GetString(106190), xmlProp.Bold ? StringTable.GetString(14650) : StringTable.GetString(13046)),
-                    XmlProperty.Create(StringTable.GetString(106168), xmlProp.Italic ? StringTable.GetString(14650) : StringTable.GetString(13046))
+                    XmlProperty.Create(StringTable.GetString(106118), setting.Label),
+                    XmlProperty.Create(StringTable.GetString(12698), setting.FontSize.ToString()),
+                    XmlProperty.Create(StringTable.GetString(106146), setting.FontName),
+                    XmlProperty.Create(StringTable.GetString(106190), setting.Bold ? StringTable.GetString(14650) : StringTable.GetString(13046)),
+                    XmlProperty.Create(StringTable.GetString(106168), setting.Italic ? StringTable.GetString(14650) : StringTable.GetString(13046))
                 }.ToArray();
                 }
             }
@@ -231,13 +231,13 @@ namespace FontSettingsDialogs
         private void RestoreDefaults()
         {
             var reportConfig = Config.Root.FindItem(StringTable.GetString(96130)).FindItem(StringTable.GetString(106104));
-            var xmlItem    = new XmlItem { Name = StringTable.GetString(106216) };
-            xmlItem.Properties = new List<XmlProperty>
+            var firstCollectionItem    = new XmlItem { Name = StringTable.GetString(106216) };
+            firstCollectionItem.Properties = new List<XmlProperty>
             {
                 XmlProperty.Create(StringTable.GetString(2154), StringTable.GetString(106252))
             }.ToArray();
-            var item1 = new XmlItem { Name = StringTable.GetString(106292) };
-            item1.Properties = new List<XmlProperty>
+            var firstSettingItem = new XmlItem { Name = StringTable.GetString(106292) };
+            firstSettingItem.Properties = new List<XmlProperty>
             {
                 XmlProperty.Create(StringTable.GetString(106118), StringTable.GetString(106312)),
                 XmlProperty.Create(StringTable.GetString(12698), StringTable.GetString(66426)),
@@ -245,16 +245,16 @@ namespace FontSettingsDialogs
                 XmlProperty.Create(StringTable.GetString(106190), StringTable.GetString(13046)),
                 XmlProperty.Create(StringTable.GetString(106168), StringTable.GetString(13046))
             }.ToArray();
-            xmlItem.AddItem(item1);
-            reportConfig.AddItem(xmlItem);
+            firstCollectionItem.AddItem(firstSettingItem);
+            reportConfig.AddItem(firstCollectionItem);
 
-            var xmlItem1 = new XmlItem { Name = StringTable.GetString(106334) };
-            xmlItem1.Properties = new List<XmlProperty>
+            var secondCollectionItem = new XmlItem { Name = StringTable.GetString(106334) };
+            secondCollectionItem.Properties = new List<XmlProperty>
             {
                 XmlProperty.Create(StringTable.GetString(2154), StringTable.GetString(106368))
             }.ToArray();
-            var item3 = new XmlItem { Name = StringTable.GetString(106406) };
-            item3.Properties = new List<XmlProperty>
+            var secondSettingItem = new XmlItem { Name = StringTable.GetString(106406) };
+            secondSettingItem.Properties = new List<XmlProperty>
             {
                 XmlProperty.Create(StringTable.GetString(106118), StringTable.GetString(106432)),
                 XmlProperty.Create(StringTable.GetString(12698), StringTable.GetString(66504)),
@@ -262,16 +262,16 @@ namespace FontSettingsDialogs
                 XmlProperty.Create(StringTable.GetString(106190), StringTable.GetString(13046)),
                 XmlProperty.Create(StringTable.GetString(106168), StringTable.GetString(13046))
             }.ToArray();
-            xmlItem1.AddItem(item3);
-            reportConfig.AddItem(xmlItem1);
+            secondCollectionItem.AddItem(secondSettingItem);
+            reportConfig.AddItem(secondCollectionItem);
 
-            var xmlItem2 = new XmlItem { Name = StringTable.GetString(106460) };
-            xmlItem2.Properties = new List<XmlProperty>
+            var thirdCollectionItem = new XmlItem { Name = StringTable.GetString(106460) };
+            thirdCollectionItem.Properties = new List<XmlProperty>
             {
                 XmlProperty.Create(StringTable.GetString(2154), StringTable.GetString(106492))
             }.ToArray();
-            var item2 = new XmlItem { Name = StringTable.GetString(106528) };
-            item2.Properties = new List<XmlProperty>
+            var thirdSettingItem = new XmlItem { Name = StringTable.GetString(106528) };
+            thirdSettingItem.Properties = new List<XmlProperty>
             {
                 XmlProperty.Create(StringTable.GetString(106118), StringTable.GetString(106562)),
                 XmlProperty.Create(StringTable.GetString(12698), DrawUtils.DefaultReportFont.Size.ToString()),
@@ -279,16 +279,16 @@ namespace FontSettingsDialogs
                 XmlProperty.Create(StringTable.GetString(106190), StringTable.GetString(13046)),
                 XmlProperty.Create(StringTable.GetString(106168), StringTable.GetString(13046))
             }.ToArray();
-            xmlItem2.AddItem(item2);
-            reportConfig.AddItem(xmlItem2);
+            thirdCollectionItem.AddItem(thirdSettingItem);
+            reportConfig.AddItem(thirdCollectionItem);
 
-            var xmlItem3 = new XmlItem { Name = StringTable.GetString(106600) };
-            xmlItem3.Properties = new List<XmlProperty>
+            var fourthCollectionItem = new XmlItem { Name = StringTable.GetString(106600) };
+            fourthCollectionItem.Properties = new List<XmlProperty>
             {
                 XmlProperty.Create(StringTable.GetString(2154), StringTable.GetString(106644))
             }.ToArray();
-            var item4 = new XmlItem { Name = StringTable.GetString(106692) };
-            item4.Properties = new List<XmlProperty>
+            var fourthSettingItem = new XmlItem { Name = StringTable.GetString(106692) };
+            fourthSettingItem.Properties = new List<XmlProperty>
             {
                 XmlProperty.Create(StringTable.GetString(106118), StringTable.GetString(106722)),
                 XmlProperty.Create(StringTable.GetString(12698), DrawUtils.FixedFont.Size.ToString()),
@@ -296,8 +296,8 @@ namespace FontSettingsDialogs
                 XmlProperty.Create(StringTable.GetString(106190), StringTable.GetString(13046)),
                 XmlProperty.Create(StringTable.GetString(106168), StringTable.GetString(13046))
             }.ToArray();
-            xmlItem3.AddItem(item4);
-            reportConfig.AddItem(xmlItem3);
+            fourthCollectionItem.AddItem(fourthSettingItem);
+            reportConfig.AddItem(fourthCollectionItem);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
