@@ -58,9 +58,9 @@ namespace ReportDesignerUI
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void ActivatePage(FastReport.PageBase value)
+        public void ActivatePage(FastReport.PageBase page)
         {
-            ActivateDesigner(value);
+            ActivateDesigner(page);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -78,8 +78,8 @@ namespace ReportDesignerUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetPageIndex(int value)
         {
-            int val = value + (LayoutOptions.Enable ? 1 : 0);                 // Skip "Data" tab
-            tabs.SelectedTabIndex = Math.Min(val, tabs.Tabs.Count - 2);        // Skip "+" tab
+            int tabIndex = value + (LayoutOptions.Enable ? 1 : 0);                 // Skip "Data" tab
+            tabs.SelectedTabIndex = Math.Min(tabIndex, tabs.Tabs.Count - 2);        // Skip "+" tab
         }
 
         /// <summary>
@@ -215,9 +215,9 @@ namespace ReportDesignerUI
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ActivateDesigner(FastReport.PageBase value)
+        private void ActivateDesigner(FastReport.PageBase page)
         {
-            ActivateDesigner(GetPlugin(value), value);
+            ActivateDesigner(GetPlugin(page), page);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -227,9 +227,9 @@ namespace ReportDesignerUI
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ActivateDesigner(PageDesignerControl value, FastReport.PageBase page)
+        private void ActivateDesigner(PageDesignerControl pageDesigner, FastReport.PageBase page)
         {
-            if (curPageDesigner == value && curPageDesigner.Page == page)
+            if (curPageDesigner == pageDesigner && curPageDesigner.Page == page)
                 return;
 
             // deactivate
@@ -254,11 +254,11 @@ namespace ReportDesignerUI
                 }
             }
 
-            value.Page = page;
-            value.FillObjects(true);
-            value.BringToFront();
-            value.PageActivated();
-            curPageDesigner = value;
+            pageDesigner.Page = page;
+            pageDesigner.FillObjects(true);
+            pageDesigner.BringToFront();
+            pageDesigner.PageActivated();
+            curPageDesigner = pageDesigner;
             designer.SelectionChanged(null);
         }
 
@@ -520,7 +520,7 @@ namespace ReportDesignerUI
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void RebuildTabs(int value)
+        public void RebuildTabs(int pageIndex)
         {
             activating = true;
 
@@ -532,25 +532,25 @@ namespace ReportDesignerUI
             tabs.Tabs.Clear();
 
             // Init tabs.
-            FastReport.DevComponents.DotNetBar.TabItem item1 = new TabItem();
-            FastReport.DevComponents.DotNetBar.TabItem item2 = new TabItem();
+            FastReport.DevComponents.DotNetBar.TabItem scriptTab = new TabItem();
+            FastReport.DevComponents.DotNetBar.TabItem dataTab = new TabItem();
 
-            item1.Text = FastReport.Utils.Res.Get("Designer,ToolWindow,Script");
-            item1.Image = UIUtils.GetImage(Designer, 61);
-            item1.Tag = typeof(ReportPlugin);
+            scriptTab.Text = FastReport.Utils.Res.Get("Designer,ToolWindow,Script");
+            scriptTab.Image = UIUtils.GetImage(Designer, 61);
+            scriptTab.Tag = typeof(ReportPlugin);
 
-            item2.Text = "Data";
-            item2.Image = UIUtils.GetImage(Designer, 61);
-            item2.Tag = typeof(DialogEditor);
+            dataTab.Text = "Data";
+            dataTab.Image = UIUtils.GetImage(Designer, 61);
+            dataTab.Tag = typeof(DialogEditor);
 
             if (LayoutOptions.Enable)
             {
-                tabs.Tabs.Add(item2);
+                tabs.Tabs.Add(dataTab);
             }
-            tabs.Tabs.Add(item1);
+            tabs.Tabs.Add(scriptTab);
 
             if (designer.Restrictions.DontEditCode)
-                item1.Visible = false;
+                scriptTab.Visible = false;
 
             // Add pages.
             foreach (FastReport.PageBase page in Report.Pages)
@@ -572,9 +572,9 @@ namespace ReportDesignerUI
 
             // Activate the page.
             if (!addPagesOnly && wasDataTabSelected != isDataTabEnabled)
-                value += isDataTabEnabled ? 1 : -1;
+                pageIndex += isDataTabEnabled ? 1 : -1;
 
-            SetPageIndex(value);
+            SetPageIndex(pageIndex);
 
             tabs.Refresh();
         }
@@ -684,9 +684,7 @@ namespace ReportDesignerUI
                 message = Res.Get("ComponentMenu,PageView,Modified");
             else
                 message = String.Format(Res.Get("Messages,Save"), ReportName);
-            DialogResult res;
-            res = FRMessageBox.Confirm(message, MessageBoxButtons.YesNoCancel);
-            return res;
+            return FRMessageBox.Confirm(message, MessageBoxButtons.YesNoCancel);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -732,18 +730,18 @@ namespace ReportDesignerUI
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool SaveReportToPath(string s, bool reThrowException)
+        public bool SaveReportToPath(string fileName, bool reThrowException)
         {
             FastReport.Design.OpenSaveDialogEventArgs openSaveDialogArgs =
                 new FastReport.Design.OpenSaveDialogEventArgs(designer);
 
-            if (String.IsNullOrEmpty(s))
+            if (String.IsNullOrEmpty(fileName))
             {
                 Config.DesignerSettings.OnCustomOpenDialog(designer, openSaveDialogArgs);
                 if (openSaveDialogArgs.Cancel)
                     return false;
 
-                s = openSaveDialogArgs.FileName;
+                fileName = openSaveDialogArgs.FileName;
             }
 
             string oldFileName = report.FileName;
@@ -756,16 +754,16 @@ namespace ReportDesignerUI
                     designer.Lock();
 
                     FastReport.Design.OpenSaveReportEventArgs args =
-                      new FastReport.Design.OpenSaveReportEventArgs(report, s, openSaveDialogArgs.Data, false);
+                      new FastReport.Design.OpenSaveReportEventArgs(report, fileName, openSaveDialogArgs.Data, false);
 
                     Config.DesignerSettings.OnCustomOpenReport(designer, args, null);
 
-                    report.FileName = s;
+                    report.FileName = fileName;
                     report.SetCloudSource(null);
-                    if (Path.GetExtension(s).ToLower() == ".frx")
-                        designer.cmdRecentFiles.Update(s);
+                    if (Path.GetExtension(fileName).ToLower() == ".frx")
+                        designer.cmdRecentFiles.Update(fileName);
                     else
-                        report.FileName = Path.ChangeExtension(s, ".frx");
+                        report.FileName = Path.ChangeExtension(fileName, ".frx");
                     
                     Config.DesignerSettings.OnReportLoaded(this, new FastReport.Design.ReportLoadedEventArgs(report));
                     result = true;
@@ -778,7 +776,7 @@ namespace ReportDesignerUI
                     NewReport(false);
 
                     if (!reThrowException)
-                        FRMessageBox.Error(String.Format(Res.Get("Messages,LoadError") + "\r\n\r\n" + e.Message, s));
+                        FRMessageBox.Error(String.Format(Res.Get("Messages,LoadError") + "\r\n\r\n" + e.Message, fileName));
                     else
                         throw e;
                 }
@@ -1018,9 +1016,7 @@ namespace ReportDesignerUI
 
             try
             {
-                bool done;
-                done = report.Prepare();
-                if (done)
+                if (report.Prepare())
                 {
                     Config.DesignerSettings.OnCustomPreviewReport(Report, EventArgs.Empty);
                 }
