@@ -68,15 +68,15 @@ namespace Reporting.Editor.Completion
             {
                 nodes.Add(node);
             }
-            if (node.NodeType == 8 && string.Compare(node.Name, StringTable.Get(211640), true) != 0)
+            if (node.NodeType == (int)NetNodeType.Class && string.Compare(node.Name, StringTable.Get(211640), true) != 0)
             {
                 return;
             }
             if (node.ChildList != null)
             {
-                foreach (ISyntaxNode item in (IEnumerable)node.ChildList)
+                foreach (ISyntaxNode child in node.ChildList)
                 {
-                    CollectNodes(nodes, item, nodeType);
+                    CollectNodes(nodes, child, nodeType);
                 }
             }
         }
@@ -90,19 +90,19 @@ namespace Reporting.Editor.Completion
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<string> GetTypeMembers(Type type)
         {
-            string text = "";
-            foreach (ParameterInfo item in type.GetMethod(StringTable.Get(211668)).GetParameters())
+            string parameterTypes = "";
+            foreach (ParameterInfo parameter in type.GetMethod(StringTable.Get(211668)).GetParameters())
             {
-                text += item.ParameterType.Name + StringTable.Get(4464);
+                parameterTypes += parameter.ParameterType.Name + StringTable.Get(4464);
             }
             (Report.Designer.GetMainDesigner().Plugins.Find(StringTable.Get(211684)) as ReportPlugin).CommitChanges();
             List<string> lines = new List<string>();
-            List<ISyntaxNode> lstComment = new List<ISyntaxNode>();
-            CollectNodes(lstComment, ((SyntaxParser)syntaxParser).SyntaxTree.Root, (NetNodeType)17);
-            foreach (ISyntaxNode note in lstComment)
+            List<ISyntaxNode> methodNodes = new List<ISyntaxNode>();
+            CollectNodes(methodNodes, syntaxParser.SyntaxTree.Root, NetNodeType.Method);
+            foreach (ISyntaxNode methodNode in methodNodes)
             {
-                string texDecl = Editor.Lines[note.Position.Y].Trim();
-                EmitCompletion(text, texDecl, lines);
+                string declarationLine = Editor.Lines[methodNode.Position.Y].Trim();
+                EmitCompletion(parameterTypes, declarationLine, lines);
             }
             return lines;
         }
@@ -113,45 +113,45 @@ namespace Reporting.Editor.Completion
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetCaretPosition(int line, int column)
         {
-            ((Control)Editor).Focus();
+            Editor.Focus();
             Editor.Position = new Point(column - 1, line - 1);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RegisterReferences()
         {
-            NetSyntaxParser net = SyntaxParser();
+            NetSyntaxParser parser = SyntaxParser();
             string[] referencedAssemblies = Report.ReferencedAssemblies;
-            foreach (string item in referencedAssemblies)
+            foreach (string assemblyName in referencedAssemblies)
             {
                 try
                 {
-                    net.RegisterAssembly(item.Replace(StringTable.Get(175154), "").Replace(StringTable.Get(175166), ""));
+                    parser.RegisterAssembly(assemblyName.Replace(StringTable.Get(175154), "").Replace(StringTable.Get(175166), ""));
                 }
                 catch
                 {
                     try
                     {
-                        string text = item;
-                        if (!Path.IsPathRooted(text))
+                        string assemblyPath = assemblyName;
+                        if (!Path.IsPathRooted(assemblyPath))
                         {
-                            text = Config.ApplicationFolder + item;
+                            assemblyPath = Config.ApplicationFolder + assemblyName;
                         }
-                        net.RegisterAssembly(text);
+                        parser.RegisterAssembly(assemblyPath);
                     }
                     catch
                     {
                     }
                 }
             }
-            net.RegisterAssembly(GetType().Assembly);
+            parser.RegisterAssembly(GetType().Assembly);
 
             foreach (Base obj in Report.AllObjects)
             {
-                net.RegisterObject(obj.Name, obj);
+                parser.RegisterObject(obj.Name, obj);
             }
-            net.RegisterObject(StringTable.Get(46974), Report);
-            net.RegisterObject(StringTable.Get(210818), new ReportEngine(Report));
+            parser.RegisterObject(StringTable.Get(46974), Report);
+            parser.RegisterObject(StringTable.Get(210818), new ReportEngine(Report));
         }
         protected abstract string GetTypeName(Type type);
 
@@ -207,29 +207,29 @@ namespace Reporting.Editor.Completion
             {
                 report.LoadFromString(Report.SaveToString());
                 report.ScriptText = GetScriptText();
-                List<Base> list = new List<Base>();
-                foreach (Base item2 in report.AllObjects)
+                List<Base> objects = new List<Base>();
+                foreach (Base obj in report.AllObjects)
                 {
-                    list.Add(item2);
+                    objects.Add(obj);
                 }
-                list.Add(report);
-                foreach (Base item3 in list)
+                objects.Add(report);
+                foreach (Base obj in objects)
                 {
-                    foreach (PropertyInfo property in item3.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
+                    foreach (PropertyInfo property in obj.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
                     {
                         if (property.PropertyType == typeof(string) && property.Name.EndsWith(StringTable.Get(46494)))
                         {
-                            string text = (string)property.GetValue(item3, null);
-                            if (!string.IsNullOrEmpty(text))
+                            string propertyValue = (string)property.GetValue(obj, null);
+                            if (!string.IsNullOrEmpty(propertyValue))
                             {
-                                string text2 = item3.Name + StringTable.Get(6184);
-                                if (item3 is Report)
+                                string prefix = obj.Name + StringTable.Get(6184);
+                                if (obj is Report)
                                 {
-                                    text2 = "";
+                                    prefix = "";
                                 }
-                                string key = text2 + property.Name.Replace(StringTable.Get(46494), "");
-                                properties.Add(key, text);
-                                property.SetValue(item3, "", null);
+                                string key = prefix + property.Name.Replace(StringTable.Get(46494), "");
+                                properties.Add(key, propertyValue);
+                                property.SetValue(obj, "", null);
                             }
                         }
                     }
