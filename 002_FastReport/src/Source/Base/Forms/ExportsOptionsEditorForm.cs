@@ -30,10 +30,9 @@ namespace FastReport.Forms
 			List<Utils.ExportsOptions.ExportsTreeNode> nodes = new List<Utils.ExportsOptions.ExportsTreeNode>();
 			nodes.AddRange(exportsOptions.ExportsMenu);
 			exportsOptions.CloudMenu.Enabled = false; // isCloudNeeded
-			foreach (var item in exportsOptions.CloudMenu.Nodes)
+			foreach (var node in exportsOptions.CloudMenu.Nodes)
 			{
-				Utils.ExportsOptions.ExportsTreeNode n = (Utils.ExportsOptions.ExportsTreeNode)item;
-				if (n.Enabled)
+				if (node.Enabled)
 				{
 					exportsOptions.CloudMenu.Enabled = true;
 					break;
@@ -42,10 +41,9 @@ namespace FastReport.Forms
 			nodes.Add(exportsOptions.CloudMenu);
 			
 			exportsOptions.MessengerMenu.Enabled = false; // isMessengerNeeded
-			foreach (var item in exportsOptions.MessengerMenu.Nodes)
+			foreach (var node in exportsOptions.MessengerMenu.Nodes)
 			{
-				Utils.ExportsOptions.ExportsTreeNode n = (Utils.ExportsOptions.ExportsTreeNode)item;
-				if (n.Enabled)
+				if (node.Enabled)
 				{
 					exportsOptions.MessengerMenu.Enabled = true;
 					break;
@@ -275,9 +273,9 @@ namespace FastReport.Forms
 		{
 			if (node.Parent != null)
 			{
-				foreach (TreeNode n in node.Parent.Nodes)
+				foreach (TreeNode sibling in node.Parent.Nodes)
 				{
-					if (n != node && n.Checked)
+					if (sibling != node && sibling.Checked)
 						return false;
 				}
 				return true;
@@ -302,9 +300,9 @@ namespace FastReport.Forms
 			{
 				TreeNode node = queue.Dequeue();
 				SetNodeChecked(node, check);
-				foreach (TreeNode n in node.Nodes)
+				foreach (TreeNode child in node.Nodes)
 				{
-					queue.Enqueue(n);
+					queue.Enqueue(child);
 				}
 			}
 		}
