@@ -106,13 +106,13 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
         [MethodImpl(MethodImplOptions.NoInlining)]
         private byte[] BuildTokenRequestBody()
 		{
-			var dictionary = new Dictionary<string, string>();
-			dictionary.Add(StringTable.GetString(254532), authCode);
-			dictionary.Add(StringTable.GetString(254330), clientInfo.Id);
-			dictionary.Add(StringTable.GetString(255704), clientInfo.Secret);
-			dictionary.Add(StringTable.GetString(254352), StringTable.GetString(255734));
-			dictionary.Add(StringTable.GetString(254468), StringTable.GetString(254492));
-			return Encoding.UTF8.GetBytes(JsonSerializer.Serialize(dictionary));
+			var requestFields = new Dictionary<string, string>();
+			requestFields.Add(StringTable.GetString(254532), authCode);
+			requestFields.Add(StringTable.GetString(254330), clientInfo.Id);
+			requestFields.Add(StringTable.GetString(255704), clientInfo.Secret);
+			requestFields.Add(StringTable.GetString(254352), StringTable.GetString(255734));
+			requestFields.Add(StringTable.GetString(254468), StringTable.GetString(254492));
+			return Encoding.UTF8.GetBytes(JsonSerializer.Serialize(requestFields));
         }
 
         #endregion // Private Methods
@@ -133,7 +133,7 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
 				webRequest.Method = StringTable.GetString(255440);
 				RequestUtils.SetProxySettings(webRequest, ProxySettings);
 				webRequest.ContentType = StringTable.GetString(255964);
-				var list = new List<byte>();
+				var body = new List<byte>();
 				var stringBuilder = new StringBuilder(StringTable.GetString(256046));
 				stringBuilder.Append(StringTable.GetString(256080));
 				stringBuilder.Append(StringTable.GetString(17976));
@@ -144,20 +144,19 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
 				stringBuilder.Append(StringTable.GetString(256046));
 				stringBuilder.Append(StringTable.GetString(256234));
 				stringBuilder.Append(StringTable.GetString(17976));
-				list.AddRange(Encoding.UTF8.GetBytes(stringBuilder.ToString()));
-				var num = Convert.ToInt32(ms.Length);
-				var array = new byte[num];
-				ms.Read(array, 0, num);
-				list.AddRange(array);
+				body.AddRange(Encoding.UTF8.GetBytes(stringBuilder.ToString()));
+				var fileLength = Convert.ToInt32(ms.Length);
+				var fileBytes = new byte[fileLength];
+				ms.Read(fileBytes, 0, fileLength);
+				body.AddRange(fileBytes);
 				stringBuilder = new StringBuilder(StringTable.GetString(17976));
 				stringBuilder.Append(StringTable.GetString(256318));
-				list.AddRange(Encoding.UTF8.GetBytes(stringBuilder.ToString()));
-				var array2 = new byte[list.Count];
-				array2 = list.ToArray();
-				webRequest.ContentLength = array2.Length;
+				body.AddRange(Encoding.UTF8.GetBytes(stringBuilder.ToString()));
+				var bodyBytes = body.ToArray();
+				webRequest.ContentLength = bodyBytes.Length;
 				using (var stream = webRequest.GetRequestStream())
 				{
-					stream.Write(array2, 0, array2.Length);
+					stream.Write(bodyBytes, 0, bodyBytes.Length);
 				}
 				webRequest.GetResponse().GetResponseStream();
 			}
@@ -194,11 +193,11 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
 			webRequest.Method = StringTable.GetString(255440);
 			RequestUtils.SetProxySettings(webRequest, ProxySettings);
 			webRequest.ContentType = StringTable.GetString(255452);
-			var array = BuildTokenRequestBody();
-			webRequest.ContentLength = array.Length;
+			var requestBody = BuildTokenRequestBody();
+			webRequest.ContentLength = requestBody.Length;
 			using (var stream = webRequest.GetRequestStream())
 			{
-				stream.Write(array, 0, array.Length);
+				stream.Write(requestBody, 0, requestBody.Length);
 			}
 			var response = webRequest.GetResponse();
 			accessToken = Parser.ParseGoogleDriveToken(response.GetResponseStream());
