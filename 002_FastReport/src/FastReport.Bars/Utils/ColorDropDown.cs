@@ -15,27 +15,27 @@ namespace FastReport.Controls
     {
       add
       {
-        System.EventHandler eventHandler = this.colorSelected;
-        System.EventHandler eventHandler2;
+        System.EventHandler current = this.colorSelected;
+        System.EventHandler expected;
         do
         {
-          eventHandler2 = eventHandler;
-          System.EventHandler value2 = (System.EventHandler)System.Delegate.Combine(eventHandler2, value);
-          eventHandler = System.Threading.Interlocked.CompareExchange(ref this.colorSelected, value2, eventHandler2);
+          expected = current;
+          System.EventHandler combined = (System.EventHandler)System.Delegate.Combine(expected, value);
+          current = System.Threading.Interlocked.CompareExchange(ref this.colorSelected, combined, expected);
         }
-        while (eventHandler != eventHandler2);
+        while (current != expected);
       }
       remove
       {
-        System.EventHandler eventHandler = this.colorSelected;
-        System.EventHandler eventHandler2;
+        System.EventHandler current = this.colorSelected;
+        System.EventHandler expected;
         do
         {
-          eventHandler2 = eventHandler;
-          System.EventHandler value2 = (System.EventHandler)System.Delegate.Remove(eventHandler2, value);
-          eventHandler = System.Threading.Interlocked.CompareExchange(ref this.colorSelected, value2, eventHandler2);
+          expected = current;
+          System.EventHandler remaining = (System.EventHandler)System.Delegate.Remove(expected, value);
+          current = System.Threading.Interlocked.CompareExchange(ref this.colorSelected, remaining, expected);
         }
-        while (eventHandler != eventHandler2);
+        while (current != expected);
       }
     }
 
@@ -63,14 +63,13 @@ namespace FastReport.Controls
       }
     }
 
-    private void OnColorPanelColorSelected(object obj, System.EventArgs eventArgs)
+    private void OnColorPanelColorSelected(object sender, System.EventArgs eventArgs)
     {
-      if (!(obj is System.Windows.Forms.TrackBar))
+      if (!(sender is System.Windows.Forms.TrackBar))
       {
         base.Close();
       }
-      bool flag = this.colorSelected != null;
-      if (flag)
+      if (this.colorSelected != null)
       {
         this.colorSelected(this, System.EventArgs.Empty);
       }
