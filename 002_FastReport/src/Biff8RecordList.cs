@@ -18,7 +18,7 @@ namespace Biff8Drawing
 
     private void ReadBlipStore(StreamHelper stream, uint length)
     {
-      gI4gkTPLSM248ywJtgF.BlipStoreEntry entry = new gI4gkTPLSM248ywJtgF.BlipStoreEntry();
+      Biff8Drawing.BlipStoreEntry entry = new Biff8Drawing.BlipStoreEntry();
       for (; (long) length > 0L; length -= 8U)
       {
         ushort instance = stream.ReadUInt16();
@@ -26,7 +26,7 @@ namespace Biff8Drawing
         uint recordLength = stream.ReadUInt32();
         if ((int) recordType == 61447)
         {
-          entry = new gI4gkTPLSM248ywJtgF.BlipStoreEntry();
+          entry = new Biff8Drawing.BlipStoreEntry();
           entry.ReadFrom(stream, instance);
           this.Add((object) entry);
           length -= 36U;
@@ -99,12 +99,12 @@ namespace Biff8Drawing
             uint propertyBytes = recordLength;
             while (propertyBytes > 0U)
             {
-              VtFOBOP6TjMYFSOWKkE.OptionProperty property = new VtFOBOP6TjMYFSOWKkE.OptionProperty();
+              Biff8Drawing.OptionProperty property = new Biff8Drawing.OptionProperty();
               uint readBytes = property.ReadFrom(stream);
               this.options.Add((object) property);
               propertyBytes -= readBytes;
             }
-            foreach (VtFOBOP6TjMYFSOWKkE.OptionProperty option in this.options)
+            foreach (Biff8Drawing.OptionProperty option in this.options)
               option.ReadComplexData(stream);
             break;
           case 61726:
@@ -129,9 +129,9 @@ namespace Biff8Drawing
       this.clusterCount = 2U;
       this.savedShapeCount = 2U;
       this.savedDrawingCount = (uint) this.Count;
-      this.options.Add((object) new VtFOBOP6TjMYFSOWKkE.OptionProperty((ushort) 191, 524296U));
-      this.options.Add((object) new VtFOBOP6TjMYFSOWKkE.OptionProperty((ushort) 385, 134217793U));
-      this.options.Add((object) new VtFOBOP6TjMYFSOWKkE.OptionProperty((ushort) 448, 134217792U));
+      this.options.Add((object) new Biff8Drawing.OptionProperty((ushort) 191, 524296U));
+      this.options.Add((object) new Biff8Drawing.OptionProperty((ushort) 385, 134217793U));
+      this.options.Add((object) new Biff8Drawing.OptionProperty((ushort) 448, 134217792U));
       buffer.WriteUInt16((ushort) 15);
       buffer.WriteUInt16((ushort) 61440);
       long groupPosition = buffer.Position;
@@ -155,7 +155,7 @@ namespace Biff8Drawing
       buffer.WriteUInt16((ushort) 61441);
       long storePosition = buffer.Position;
       buffer.WriteUInt32(0U);
-      foreach (gI4gkTPLSM248ywJtgF.BlipStoreEntry entry in (ArrayList) this)
+      foreach (Biff8Drawing.BlipStoreEntry entry in (ArrayList) this)
         entry.WriteBlipStoreEntry(buffer);
       long storeEnd = buffer.Position;
       buffer.Position = storePosition;
@@ -166,9 +166,9 @@ namespace Biff8Drawing
       buffer.WriteUInt16((ushort) 61451);
       long optionsPosition = buffer.Position;
       buffer.WriteUInt32(0U);
-      foreach (VtFOBOP6TjMYFSOWKkE.OptionProperty option in this.options)
+      foreach (Biff8Drawing.OptionProperty option in this.options)
         option.WriteHeader(buffer);
-      foreach (VtFOBOP6TjMYFSOWKkE.OptionProperty option in this.options)
+      foreach (Biff8Drawing.OptionProperty option in this.options)
         option.WriteComplexData(buffer);
       long optionsEnd = buffer.Position;
       buffer.Position = optionsPosition;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Text;
 using ExportComponents;
-using VtFOBOP6TjMYFSOWKkE;
+using Biff8Drawing;
 
 class DrawingWriter
 {

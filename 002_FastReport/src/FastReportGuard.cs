@@ -20,7 +20,6 @@ using FastReport.Forms;
 using FastReport.Utils;
 using Localization4;
 using ReportBrowserDialogs;
-using qwsyZyUrAuRM6cAi2Ih;
 
 namespace CloudAuth
 {
@@ -63,7 +62,7 @@ namespace CloudAuth
 
     private static void EnsureSession()
     {
-      if (ReportSession.GetPluginProxy() == null || ReportSession.GetRestClient() == null || ReportSession.GetWorkspace() == null || (object) ReportSession.GetStore() != (object) ReportSession.GetPluginProxy().sZfnhfEmG5O())
+      if (ReportSession.GetPluginProxy() == null || ReportSession.GetRestClient() == null || ReportSession.GetWorkspace() == null || (object) ReportSession.GetStore() != (object) ReportSession.GetPluginProxy().GetTemplates())
         ReportSession.Setup(new ReportServiceHub(AuthService.Instance), OpenMode.Template);
     }
 

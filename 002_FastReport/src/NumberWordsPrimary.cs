@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using NumberSpelling.Primary;
-using Fyix9BwqApg3AdkpwGs;
+using NumberConversion;
 using Localization4;
-using Q3TCpqDxsWN0y97j6a2;
-using rrLdbcw9bngdECQ8kp6;
 
 namespace NumberSpelling.Primary
 {

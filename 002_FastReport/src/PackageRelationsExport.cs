@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using global::FastReport.Export;
 
-internal class PackageRelationsExport : OoXmlPackage.ExportBase2
+internal class PackageRelationsExport : OoXmlPackage.PackagePart
 {
     public override string RelationType()
     {

@@ -1,7 +1,6 @@
 using System;
 using PropertySets;
 using CompoundDocument;
-using SW6B27PRdRfiPcu9apN;
 using SheetRecords;
 
 namespace PropertySetReader

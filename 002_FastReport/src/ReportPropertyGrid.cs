@@ -8,14 +8,14 @@ namespace ReportPropertyTabs
     protected override Type DefaultTabType {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       get {
-                return typeof (kTL4fCbVItkWhRU5ZER.PropertiesTab);
+                return typeof (PropertyGridTabs.PropertiesTab);
             }
         }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public ReportPropertyGrid() : base()
     {
-      this.PropertyTabs.AddTabType(typeof (kTL4fCbVItkWhRU5ZER.PropertiesTab));
+      this.PropertyTabs.AddTabType(typeof (PropertyGridTabs.PropertiesTab));
         }
   }
 }

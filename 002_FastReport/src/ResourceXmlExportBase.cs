@@ -1,7 +1,7 @@
 using System.Reflection;
 using System.IO;
 
-internal abstract class ResourceXmlExportBase : OoXmlPackage.ExportBase2
+internal abstract class ResourceXmlExportBase : OoXmlPackage.PackagePart
 {
     protected void EmbedResourceXml(global::FastReport.Export.OoXML.OOExportBase ooXMLExport, string resourceName)
     {

@@ -8,14 +8,14 @@ namespace AltPropertyTabs
     protected override Type DefaultTabType {
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       get {
-                return typeof (uYiCLfbsDx0Px1cJ6Vy.EventsTab);
+                return typeof (PropertyGridTabs.EventsTab);
             }
         }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public SecondaryPropertyGrid() : base()
     {
-      this.PropertyTabs.AddTabType(typeof (uYiCLfbsDx0Px1cJ6Vy.EventsTab));
+      this.PropertyTabs.AddTabType(typeof (PropertyGridTabs.EventsTab));
         }
   }
 }

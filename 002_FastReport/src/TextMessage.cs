@@ -1,7 +1,7 @@
-using Fi3w8iw1O3nUVPjfKn1;
+using App.Messages;
 using Localization4;
 
-namespace FOxvycvvL4K4l8SL0h4
+namespace App.Messages.Text
 {
     class TextMessage : MessageBase
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using CA5obcNys2E1w1PVoQG;
+using Reporting.Controls;
 using Reporting.Layout.Text;
 using System.IO;
 using System.Linq;
@@ -24,9 +24,8 @@ using FastReport.Cloud.FastReport.Models.DataSource;
 using FastReport.Utils;
 using Labels;
 using Stubs.CloudServer;
-using TNiaNBIyV1dXVtsFApu;
-using viQYCnIDA7TXWy4MK1Q;
-using w7sQLPIileWvouySmK2;
+using FileListing;
+using ExportModels;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -114,7 +113,7 @@ namespace Enterprise.Tests
             CloudTemplateStore.Upload(folder.Id, File("c-other.frx", 20));
 
             QueryOptions.QueryOptions options = new QueryOptions.QueryOptions();
-            options.SetSortOrder(SortOrder2.Size);
+            options.SetSortOrder(FileSortField.Size);
             options.Desc = true;
             options.SetLimit(2);
             FileListing.FileListPage page = CloudTemplateStore.GetFiles(folder.Id, options);
@@ -170,7 +169,7 @@ namespace Enterprise.Tests
         [Fact]
         public void BadKeyIsRefusedAndExpiredTariffAnswers402()
         {
-            WebException refused = Assert.Throws<WebException>(() => new FolderCatalog(KeyAuth("wrong")).Km9nhRrQB4a());
+            WebException refused = Assert.Throws<WebException>(() => new FolderCatalog(KeyAuth("wrong")).GetWorkspaces());
             Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse)refused.Response).StatusCode);
 
             ReportSession.Setup(new ReportServiceHub(KeyAuth("test-key")), OpenMode.Reports);

@@ -294,7 +294,7 @@ namespace Enterprise.Tests
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog editor = Application.OpenForms.OfType<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>().FirstOrDefault(f => f.Visible);
+                ExpressionEditors.ExpressionEditorDialog editor = Application.OpenForms.OfType<ExpressionEditors.ExpressionEditorDialog>().FirstOrDefault(f => f.Visible);
                 if (editor == null)
                     return;
                 timer.Dispose();

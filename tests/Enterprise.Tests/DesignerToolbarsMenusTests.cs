@@ -232,7 +232,7 @@ namespace Enterprise.Tests
             Config.Root.FindItem("Designer").FindItem("AutoSave").Clear();
             Config.DisableHotkeys = false;
 
-            page = new VcBtNXIJ8ITVgyvI24k.DialogEditor(Designer).GetOptionsPage();
+            page = new DialogPageDesigner.DialogEditor(Designer).GetOptionsPage();
             page.Init();
             Field<CheckBox>(page, "chkEnable").Checked = true;
             Field<NumericUpDown>(page, "nmTabSize").Value = 8;
@@ -240,15 +240,15 @@ namespace Enterprise.Tests
             {
                 page.Done(DialogResult.OK);
                 Designer.SaveConfig();
-                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize = 4;
+                ReportDesignerUI.LayoutOptions.TabSize = 4;
                 Designer.RestoreConfig();
-                Assert.Equal(8, NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize);
-                Assert.True(NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable);
+                Assert.Equal(8, ReportDesignerUI.LayoutOptions.TabSize);
+                Assert.True(ReportDesignerUI.LayoutOptions.Enable);
             }
             finally
             {
-                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable = false;
-                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize = 4;
+                ReportDesignerUI.LayoutOptions.Enable = false;
+                ReportDesignerUI.LayoutOptions.TabSize = 4;
             }
         }
 

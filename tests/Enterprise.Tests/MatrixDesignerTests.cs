@@ -102,7 +102,7 @@ namespace Enterprise.Tests
             Assert.Equal(0, m.Data.Rows.Count);
 
             // Edit writes the data cell's text, the expression it prints
-            ObjectEditorsTests.OnOpen<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>(f => f.ExpressionText = "[Sales.Region]", "btnOk");
+            ObjectEditorsTests.OnOpen<ExpressionEditors.ExpressionEditorDialog>(f => f.ExpressionText = "[Sales.Region]", "btnOk");
             ClickMenu(cell.TemplateCell, "Edit");
             Assert.Equal("[Sales.Region]", cell.Expression);
 

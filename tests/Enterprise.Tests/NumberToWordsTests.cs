@@ -4,12 +4,12 @@ using CatalogCore;
 using ExtendedCatalog;
 using FastReport;
 using Localization;
-using Localization2;
+using NumberSpelling.Russian;
 using NumberSpelling.Primary;
 using NumberSpelling.Variants;
 using NumberToWords;
 using NumberWords;
-using Q3TCpqDxsWN0y97j6a2;
+using NumberConversion;
 using Xunit;
 
 namespace Enterprise.Tests

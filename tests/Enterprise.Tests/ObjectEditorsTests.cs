@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using FastReport;
 using FastReport.Barcode;
 using FastReport.Design;
-using Fi3w8iw1O3nUVPjfKn1;
+using App.Messages;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -73,7 +73,7 @@ namespace Enterprise.Tests
             {
                 new App.Messages.Login.LoginMessage { UserName = "47.6", Password = "-122.3", Token = "10" },
                 new App.Messages.Status.StatusMessage { Code = "+15550100", Detail = "hello" },
-                new FOxvycvvL4K4l8SL0h4.TextMessage { Text = "+15550100" },
+                new App.Messages.Text.TextMessage { Text = "+15550100" },
                 new App.Messages.Schedule.ScheduleMessage { Title = "Meeting", StartTime = new DateTime(2024, 5, 6, 7, 8, 9), EndTime = new DateTime(2024, 5, 6, 9, 0, 0) },
                 new App.Messages.Challenge.ChallengeMessage { Reason = "WPA", Nonce = "home", Extra = "secret", IsRequired = true },
                 new App.Messages.Challenge.ChallengeMessage { Reason = "Unsecured", Nonce = "cafe", Extra = "", IsRequired = false },
@@ -184,7 +184,7 @@ namespace Enterprise.Tests
             {
                 Report report = ReportEngineTests.SalesReport(csv, 0);
                 TextObject text = (TextObject)report.FindObject("NameText");
-                Assert.True(Edit<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>(text, form =>
+                Assert.True(Edit<ExpressionEditors.ExpressionEditorDialog>(text, form =>
                 {
                     form.ExpressionText = "";
                     Field<FastReport.Controls.DataTreeView>(form, "tvData").SelectedItem = "Sales.Amount";
@@ -210,13 +210,13 @@ namespace Enterprise.Tests
                 TextObject text = (TextObject)report.FindObject("NameText");
                 text.Brackets = "<,>";
                 text.Text = "Qty [kg]: <Sales.Amount>";
-                Assert.True(Edit<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>(text, form => { }));
+                Assert.True(Edit<ExpressionEditors.ExpressionEditorDialog>(text, form => { }));
                 Assert.Equal("Qty [kg]: <Sales.Amount>", text.Text);
                 report.Prepare();
                 Assert.Contains("Qty [kg]: 10", ReportEngineTests.Texts(report.PreparedPages.GetPage(0)));
 
                 // a data item inserted takes the object's brackets
-                Assert.True(Edit<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>(text, form =>
+                Assert.True(Edit<ExpressionEditors.ExpressionEditorDialog>(text, form =>
                 {
                     Field<FastReport.Controls.DataTreeView>(form, "tvData").SelectedItem = "Sales.Name";
                     form.InsertSelectedItem();
@@ -307,7 +307,7 @@ namespace Enterprise.Tests
                 Field<NumericUpDown>(form, "majorTicksWidthUpDown").Value = 3;
                 Field<FastReport.Controls.ColorComboBox>(form, "minorTicksColorBox").Color = System.Drawing.Color.Red;
                 Field<TextBox>(form, "labelTextBox").Text = "km/h";
-                OnOpen<z2JMBAZcrxJpOOPdYIG.BorderDialog>(dialog =>
+                OnOpen<BorderDialogs.BorderDialog>(dialog =>
                 {
                     dialog.Controls.OfType<CheckBox>().First().Checked = true;
                     dialog.Controls.OfType<NumericUpDown>().First().Value = 2;

@@ -170,7 +170,7 @@ namespace Enterprise.Tests
             designer.SelectedObjects.Add(text);
 
             // the expression editor inserts the data item picked in its tree
-            OnDialog<QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog>(f =>
+            OnDialog<ExpressionEditors.ExpressionEditorDialog>(f =>
             {
                 DataTreeView tree = f.Controls.OfType<DataTreeView>().First();
                 tree.SelectedItem = "Orders.Id";
@@ -181,7 +181,7 @@ namespace Enterprise.Tests
             Assert.Equal("[Orders.Id]", band.Filter);
 
             // the format dialog's Number page with 3 digits
-            OnDialog<FormatEditors2.FormatEditorDialog>(f =>
+            OnDialog<FormatEditors.FormatEditorDialog>(f =>
             {
                 Get<PageControl>(f, "pageControl1").ActivePageIndex = 1;
                 Get<CheckBox>(f, "cbNumberUseLocale").Checked = false;
@@ -226,7 +226,7 @@ namespace Enterprise.Tests
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             try
             {
-                using (FormatEditors2.FormatEditorDialog form = new FormatEditors2.FormatEditorDialog())
+                using (FormatEditors.FormatEditorDialog form = new FormatEditors.FormatEditorDialog())
                 {
                     form.SetTextObject(new TextObject { Text = "[A]" });
                     form.Show();

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using Gnw44pklVPKyZ6FNfpw;
 using Parsing.Model;
 using Xunit;
-using y7GyDLku3xuq9pFIUQG;
 
 namespace Enterprise.Tests
 {

@@ -11,7 +11,7 @@ using FastReport.Forms;
 using FastReport.Code;
 using FastReport.Data;
 using FastReport.Controls;
-using XcXHj5ZhjCa9OHMTUgp;
+using ExpressionEditors;
 using FastReport.Table;
 using HeaderDescriptorTools;
 

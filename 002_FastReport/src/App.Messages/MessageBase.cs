@@ -1,4 +1,4 @@
-namespace Fi3w8iw1O3nUVPjfKn1
+namespace App.Messages
 {
     /// <summary>
     /// A QR code payload: written to and read from the barcode's text.

@@ -4,11 +4,9 @@ using System.Text;
 using CloudFiles;
 using Labels;
 using Catalog;
-using viQYCnIDA7TXWy4MK1Q;
-using CaMoDPObZ4NMo6efM7s;
-using T1ObdyOVstanml65QF4;
+using ExportModels;
+using CloudStores;
 using CloudBase;
-using i40wd0IOYUYMYS6BZ2K;
 using FileListing;
 using Localization4;
 
@@ -17,7 +15,7 @@ using System.Runtime.CompilerServices;using Convert = System.Convert;
 namespace App.Reporting.Cloud
 {
 	/// This class is used to work with the data source connections of report.
-	internal class CloudReportStore : FXlvbbONDJtWRR3ll2m, eHWGLaOum2iiZJ5JQHK
+	internal class CloudReportStore : CloudFileStoreBase, ICloudFileStore
 	{
 		/// Initializes a new instance of the <see cref="CloudReportStore"/> class.
 		public CloudReportStore(FastReport.Auth.AuthService authService)
@@ -27,7 +25,7 @@ namespace App.Reporting.Cloud
        
 		/// Sends the report to the address of <paramref name="name"/> and returns the resulting <see cref="CloudFile"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public CloudFile DNXnhMBk7h2(string name, viQYCnIDA7TXWy4MK1Q.ReportBase mode)
+		public CloudFile Upload(string name, ExportModels.ReportBase mode)
 		{
 			var reportAddress = GetUploadAddress(name);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
@@ -35,7 +33,7 @@ namespace App.Reporting.Cloud
 
 		/// Sends the catalog item to the address of <paramref name="name"/> and returns the resulting <see cref="CloudFile"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public CloudFile dqinhGFHjvV(string name, CatalogItem mode)
+		public CloudFile CreateFolder(string name, CatalogItem mode)
 		{
 			var reportAddress = GetCreateFolderAddress(name);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
@@ -51,7 +49,7 @@ namespace App.Reporting.Cloud
 
 		/// Gets the binary content for <paramref name="name"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public BinaryResponse jbNnho4cttm(string name)
+		public BinaryResponse DownloadFile(string name)
 		{
 			var strace_name = StringTable.J1xn0ktl0sW(261562) + name;
 			return CloudClientBase.ReadBinaryResponse(CreateRequest(strace_name, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(261598)));
@@ -59,7 +57,7 @@ namespace App.Reporting.Cloud
 
 		/// Gets a page of the file list at <paramref name="path"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public FileListPage UAYnh5qVGr4(string path, QueryOptions.QueryOptions options = null)
+		public FileListPage GetFiles(string path, QueryOptions.QueryOptions options = null)
 		{
 			var listAddress = GetListAddress(path, options);
 			return CloudClientBase.ReadJsonResponse<FileListPage>(CreateRequest(listAddress, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(260126)));
@@ -67,7 +65,7 @@ namespace App.Reporting.Cloud
 
 		/// Sends the <paramref name="content"/> to the specified <paramref name="path"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public CloudFile IPhnh9eUvu8(CloudFile path, NamedItem content)
+		public CloudFile Rename(CloudFile path, NamedItem content)
 		{
 			var data_connectionsAddress = GetRenameAddress(path);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(this.CreatePostRequest(data_connectionsAddress, content, StringTable.J1xn0ktl0sW(254668), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
@@ -75,7 +73,7 @@ namespace App.Reporting.Cloud
 
 		/// Saves a data source to the specified <paramref name="path"/> with the properties of the <paramref name="reportObject"/> object.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void tvUnhOYu7hx(string path, viQYCnIDA7TXWy4MK1Q.ReportBase reportObject)
+		public void SaveMetadata(string path, ExportModels.ReportBase reportObject)
 		{
 			var data_connectionsAddress = BuildMetadataAddress(path);
 			CloudClientBase.SendRequest(this.CreatePostRequest(data_connectionsAddress, reportObject, StringTable.J1xn0ktl0sW(254668), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
@@ -83,13 +81,13 @@ namespace App.Reporting.Cloud
 
 		/// Gets the file at the specified <paramref name="path"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public CloudFile q4HnhLsHvQM(string path)
+		public CloudFile GetFile(string path)
 		{
 			string straceName = GetFileAddress(path);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(CreateRequest(straceName, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(260126)));
 		}
 
-		/// Helper function for the <see cref="tvUnhOYu7hx"/> method.
+		/// Helper function for the <see cref="SaveMetadata"/> method.
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static string BuildMetadataAddress(string path)
 		{

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
-using jpZEdoOKftyxt6jG8B3;
-using FastReport.Auth;
 using Workspaces;
+using FastReport.Auth;
 using Subscriptions;
 using CloudBase;
 using Localization4;
@@ -13,11 +12,11 @@ using System.Runtime.CompilerServices;using Convert = System.Convert;
 namespace App.Reporting.Folders
 {
 	/// This class is used to work with the shards to store connections and report settings.
-	internal class FolderCatalog : CloudClientBase, ihxmt5OrMW8nJDwCbod
+	internal class FolderCatalog : CloudClientBase, IWorkspaceList
 	{
 		/// Returns a collection of shards.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ICollection<Workspace> Km9nhRrQB4a()
+		public ICollection<Workspace> GetWorkspaces()
 		{
 			return ReadJsonResponse<SubscriptionPage>(CreateShardsRequest()).Subscriptions;
 		}

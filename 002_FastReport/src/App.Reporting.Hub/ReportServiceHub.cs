@@ -1,14 +1,12 @@
 using System;
-using K8qNMvOjo2ONyq8KSPh;
-using T1ObdyOVstanml65QF4;
-using jjvluvOso43tkhmR9Jl;
-using TvEdWNOW7xAZ9wE1eE4;
-using App.Reporting.Folders;
-using App.Reporting.Web;
-using jpZEdoOKftyxt6jG8B3;
-using App.Reporting.Cloud;
+using CloudServices;
+using CloudStores;
 using CloudClients;
 using CloudAccounts;
+using App.Reporting.Folders;
+using App.Reporting.Web;
+using Workspaces;
+using App.Reporting.Cloud;
 
 using System.Runtime.CompilerServices;using Convert = System.Convert;
 
@@ -25,13 +23,13 @@ namespace App.Reporting.Hub
 
 		/// Gets the data connections store
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public eHWGLaOum2iiZJ5JQHK sZfnhfEmG5O()
+		public ICloudFileStore GetTemplates()
 		{
 			return _dataConnections;
 		}
 
 		/// Gets the reports collection
-		public eHWGLaOum2iiZJ5JQHK Reports
+		public ICloudFileStore Reports
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return _reports; }
@@ -39,14 +37,14 @@ namespace App.Reporting.Hub
 
 		/// Gets the settings collection
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ihxmt5OrMW8nJDwCbod PPUnhcOeipK()
+		public IWorkspaceList GetWorkspaceList()
 		{
 			return _settings;
 		}
 
 		/// Gets the Rest client
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public ICloudClient qg2nhdLQtsT()
+		public ICloudClient GetRestClient()
 		{
 			return _restClient;
 		}

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using K8qNMvOjo2ONyq8KSPh;
+using CloudServices;
 using Workspaces;
-using T1ObdyOVstanml65QF4;
-using jjvluvOso43tkhmR9Jl;
-using TvEdWNOW7xAZ9wE1eE4;
+using CloudStores;
+using CloudClients;
+using CloudAccounts;
 
 using System.Runtime.CompilerServices;using Convert = System.Convert;
 
@@ -18,7 +18,7 @@ namespace App.Reporting.Session
 		private static ICloudClient _restClient;
 		private static ICollection<Workspace> _shards;
 		private static Workspace _workspace;
-		private static eHWGLaOum2iiZJ5JQHK _store;
+		private static ICloudFileStore _store;
 		private static IAccountClient _userSettings;
 
 		/// Gets or sets the context of the plugin.
@@ -79,14 +79,14 @@ namespace App.Reporting.Session
 
 		/// Gets or sets the current store.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static eHWGLaOum2iiZJ5JQHK GetStore()
+		public static ICloudFileStore GetStore()
 		{
 			return _store;
 		}
 
 		/// Gets or sets the current store.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void SetStore(eHWGLaOum2iiZJ5JQHK value)
+		public static void SetStore(ICloudFileStore value)
 		{
 			_store = value;
 		}
@@ -110,11 +110,11 @@ namespace App.Reporting.Session
 		public static void Setup(CloudCredentials pluginProxy, OpenMode pipeMode)
 		{
 			SetPluginProxy(pluginProxy);
-			SetRestClient(pluginProxy.qg2nhdLQtsT());
-			SetShards(pluginProxy.PPUnhcOeipK().Km9nhRrQB4a());
+			SetRestClient(pluginProxy.GetRestClient());
+			SetShards(pluginProxy.GetWorkspaceList().GetWorkspaces());
 			SetUserSettings(pluginProxy.UserSettings);
 			SetWorkspace(FindCurrentWorkspace());
-			SetStore((pipeMode == OpenMode.Reports ? GetPluginProxy().Reports : GetPluginProxy().sZfnhfEmG5O()));
+			SetStore((pipeMode == OpenMode.Reports ? GetPluginProxy().Reports : GetPluginProxy().GetTemplates()));
 		}
 
 		/// Gets current workspace.

@@ -4,12 +4,10 @@ using System.Text;
 using CloudFiles;
 using Catalog;
 using Labels;
-using viQYCnIDA7TXWy4MK1Q;
+using ExportModels;
 using Workspaces;
-using CaMoDPObZ4NMo6efM7s;
-using T1ObdyOVstanml65QF4;
+using CloudStores;
 using CloudBase;
-using i40wd0IOYUYMYS6BZ2K;
 using FileListing;
 using Localization4;
 
@@ -18,7 +16,7 @@ using System.Runtime.CompilerServices;using Convert = System.Convert;
 namespace App.Reporting.Web
 {
 	/// This class is used to work with the reports stored on rest server.
-	internal sealed class WebReportStore : FXlvbbONDJtWRR3ll2m, eHWGLaOum2iiZJ5JQHK
+	internal sealed class WebReportStore : CloudFileStoreBase, ICloudFileStore
 	{
 		/// Initializes a new instance of the <see cref="WebReportStore"/> class.
 		public WebReportStore(FastReport.Auth.AuthService authService)
@@ -28,7 +26,7 @@ namespace App.Reporting.Web
  
 		/// Sends the report to the address of <paramref name="name"/> and returns the resulting <see cref="CloudFile"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public CloudFile DNXnhMBk7h2(string name, ReportBase mode)
+		public CloudFile Upload(string name, ReportBase mode)
 		{
 			var reportAddress = GetUploadAddress(name);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
@@ -36,7 +34,7 @@ namespace App.Reporting.Web
 
 		/// Sends the catalog item to the address of <paramref name="name"/> and returns the resulting <see cref="CloudFile"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public CloudFile dqinhGFHjvV(string name, CatalogItem mode)
+		public CloudFile CreateFolder(string name, CatalogItem mode)
 		{
 			var reportAddress = GetCreateFolderAddress(name);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(CreatePostRequest(reportAddress, mode, StringTable.J1xn0ktl0sW(255440), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));
@@ -52,7 +50,7 @@ namespace App.Reporting.Web
 
 		/// Gets the binary content for <paramref name="name"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public BinaryResponse jbNnho4cttm(string name)
+		public BinaryResponse DownloadFile(string name)
 		{
 			var sb = new StringBuilder();
 			sb.Append(StringTable.J1xn0ktl0sW(261562)).Append(name);
@@ -62,7 +60,7 @@ namespace App.Reporting.Web
 
 		/// Gets a page of the file list at <paramref name="path"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public FileListPage UAYnh5qVGr4(string path, QueryOptions.QueryOptions options = null)
+		public FileListPage GetFiles(string path, QueryOptions.QueryOptions options = null)
 		{
 			var listAddress = GetListAddress(path, options);
 			return CloudClientBase.ReadJsonResponse<FileListPage>(CreateRequest(listAddress, StringTable.J1xn0ktl0sW(261588), StringTable.J1xn0ktl0sW(260126)));
@@ -70,7 +68,7 @@ namespace App.Reporting.Web
 
 		/// Sends the <paramref name="content"/> to the specified <paramref name="path"/>.
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public CloudFile IPhnh9eUvu8(CloudFile path, NamedItem content)
+		public CloudFile Rename(CloudFile path, NamedItem content)
 		{
 			var reportAddress = GetRenameAddress(path);
 			return CloudClientBase.ReadJsonResponse<CloudFile>(this.CreatePostRequest(reportAddress, content, StringTable.J1xn0ktl0sW(254668), StringTable.J1xn0ktl0sW(260126), StringTable.J1xn0ktl0sW(260126)));

@@ -33,7 +33,7 @@ namespace BarcodeDesigner
 
         private void AddBarcodes(BarcodeBase barcode)
         {
-            string[] symbologies = lAkpOOwoeYG8nvoTQ3E.SymbologyCatalog.GetSymbologyNames();
+            string[] symbologies = BarcodeSymbologies.SymbologyCatalog.GetSymbologyNames();
             for (int i = 0; i < symbologies.Length; i++)
             {
                 ContextMenuItem item = CreateMenuItem(symbologies[i], BarcodeClick);

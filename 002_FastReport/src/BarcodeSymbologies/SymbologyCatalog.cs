@@ -1,7 +1,7 @@
 using System;
 using FastReport.Barcode;
 
-namespace lAkpOOwoeYG8nvoTQ3E
+namespace BarcodeSymbologies
 {
     /// <summary>
     /// The barcode symbologies by name.

@@ -1,6 +1,6 @@
 using ExportComponents;
 
-namespace gI4gkTPLSM248ywJtgF;
+namespace Biff8Drawing;
 
 class BlipStoreEntry
 {

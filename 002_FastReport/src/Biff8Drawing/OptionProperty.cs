@@ -1,7 +1,7 @@
 using System.Text;
 using FastReport.Export.BIFF8;
 
-namespace VtFOBOP6TjMYFSOWKkE
+namespace Biff8Drawing
 {
     /// <summary>
     /// A property of an Office drawing option record (MsoOPT): its id and value, and for a complex property

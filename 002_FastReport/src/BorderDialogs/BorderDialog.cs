@@ -5,7 +5,7 @@ using FastReport.Controls;
 using FastReport.Forms;
 using FastReport.Utils;
 
-namespace z2JMBAZcrxJpOOPdYIG
+namespace BorderDialogs
 {
     /// <summary>
     /// Edits a border: its sides, color and width.

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Fyix9BwqApg3AdkpwGs;
+using NumberConversion;
 using Localization4;
-using Q3TCpqDxsWN0y97j6a2;
-using rrLdbcw9bngdECQ8kp6;
 
 namespace CatalogCore
 {

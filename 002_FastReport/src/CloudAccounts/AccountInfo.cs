@@ -1,6 +1,6 @@
 using FastReport.Utils.Json.Serialization;
 
-namespace WB23gkIn4wg5XnQ6lNt
+namespace CloudAccounts
 {
     /// <summary>Settings of the account</summary>
     internal sealed class AccountInfo

@@ -3,8 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using CloudBase;
 using Localization4;
-using TvEdWNOW7xAZ9wE1eE4;
-using WB23gkIn4wg5XnQ6lNt;
 
 #nullable disable
 namespace CloudAccounts

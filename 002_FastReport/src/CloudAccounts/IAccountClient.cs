@@ -1,6 +1,5 @@
-using WB23gkIn4wg5XnQ6lNt;
 
-namespace TvEdWNOW7xAZ9wE1eE4
+namespace CloudAccounts
 {
     /// <summary>Client of the account's settings.</summary>
     internal interface IAccountClient

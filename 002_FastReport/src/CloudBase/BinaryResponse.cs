@@ -1,6 +1,6 @@
 using System.IO;
 
-namespace i40wd0IOYUYMYS6BZ2K
+namespace CloudBase
 {
     /// <summary>Binary content of a cloud response</summary>
     internal sealed class BinaryResponse

@@ -8,7 +8,6 @@ using System.Net.Security;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
-using i40wd0IOYUYMYS6BZ2K;
 using Localization4;
 
 #nullable disable

@@ -3,7 +3,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Text;
 using CloudBase;
-using jjvluvOso43tkhmR9Jl;
 using Localization4;
 using FastReport.Cloud.FastReport.Models.DataSource;
 using DataSourceGroupRequests;

@@ -3,7 +3,7 @@ using DataSourceGroupRequests;
 using DataSourceNameRequests;
 using FastReport.Cloud.FastReport.Models.DataSource;
 
-namespace jjvluvOso43tkhmR9Jl
+namespace CloudClients
 {
     /// <summary>Client of the cloud data sources.</summary>
     internal interface ICloudClient

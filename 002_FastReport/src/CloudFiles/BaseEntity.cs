@@ -1,7 +1,7 @@
 using System;
 using FastReport.Utils.Json.Serialization;
 
-namespace jFqR87INNArnw07A77P
+namespace CloudFiles
 {
     /// <summary>Common details of a cloud object</summary>
     internal class BaseEntity

@@ -1,9 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 using FastReport.Utils.Json.Serialization;
-using jFqR87INNArnw07A77P;
 using System.Collections.Generic;
-using w7sQLPIileWvouySmK2;
 
 namespace CloudFiles
 {

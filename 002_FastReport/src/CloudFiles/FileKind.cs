@@ -1,4 +1,4 @@
-namespace w7sQLPIileWvouySmK2
+namespace CloudFiles
 {
     /// <summary>Kind of a cloud object</summary>
     internal enum FileKind

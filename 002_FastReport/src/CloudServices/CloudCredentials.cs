@@ -1,24 +1,24 @@
-using jjvluvOso43tkhmR9Jl;
-using jpZEdoOKftyxt6jG8B3;
-using T1ObdyOVstanml65QF4;
-using TvEdWNOW7xAZ9wE1eE4;
+using CloudClients;
+using Workspaces;
+using CloudStores;
+using CloudAccounts;
 
-namespace K8qNMvOjo2ONyq8KSPh
+namespace CloudServices
 {
     /// <summary>The stores and clients of the signed-in account.</summary>
     internal interface CloudCredentials
     {
         /// <summary>Gets the templates store.</summary>
-        eHWGLaOum2iiZJ5JQHK sZfnhfEmG5O();
+        ICloudFileStore GetTemplates();
 
         /// <summary>Gets the reports store.</summary>
-        eHWGLaOum2iiZJ5JQHK Reports { get; }
+        ICloudFileStore Reports { get; }
 
         /// <summary>Gets the workspaces list.</summary>
-        ihxmt5OrMW8nJDwCbod PPUnhcOeipK();
+        IWorkspaceList GetWorkspaceList();
 
         /// <summary>Gets the data sources client.</summary>
-        ICloudClient qg2nhdLQtsT();
+        ICloudClient GetRestClient();
 
         /// <summary>Gets the account settings client.</summary>
         IAccountClient UserSettings { get; }

@@ -2,20 +2,19 @@ using System.Text;
 using CloudBase;
 using CloudFiles;
 using FastReport.Auth;
-using TNiaNBIyV1dXVtsFApu;
-using w7sQLPIileWvouySmK2;
+using FileListing;
 
-namespace CaMoDPObZ4NMo6efM7s
+namespace CloudStores
 {
     /// <summary>
     /// Base of the cloud file stores: builds the addresses of their folders and files under the store's root.
     /// </summary>
-    internal abstract class FXlvbbONDJtWRR3ll2m : CloudClientBase
+    internal abstract class CloudFileStoreBase : CloudClientBase
     {
         private readonly string root;
 
         /// <summary>Initializes a new instance of the store with the given root address.</summary>
-        protected FXlvbbONDJtWRR3ll2m(AuthService authService, string root)
+        protected CloudFileStoreBase(AuthService authService, string root)
             : base(authService)
         {
             this.root = root;
@@ -61,7 +60,7 @@ namespace CaMoDPObZ4NMo6efM7s
                     sb.Append("skip=").Append(options.GetOffset().Value).Append('&');
                 if (options.GetLimit().HasValue)
                     sb.Append("take=").Append(options.GetLimit().Value).Append('&');
-                if (options.GetSortOrder().HasValue && options.GetSortOrder().Value != SortOrder2.None)
+                if (options.GetSortOrder().HasValue && options.GetSortOrder().Value != FileSortField.None)
                     sb.Append("orderBy=").Append(options.GetSortOrder().Value).Append('&');
                 if (options.Desc.HasValue)
                     sb.Append("desc=").Append(options.Desc.Value).Append('&');

@@ -1,6 +1,6 @@
 using System.IO;
 
-namespace qwsyZyUrAuRM6cAi2Ih
+namespace CloudTemplates
 {
     /// <summary>
     /// A report template fetched from the cloud: its stream, name, id and address.

@@ -3,12 +3,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using ColorPickerInternals;
 
-namespace aD22hYbgHlsGE4ODo9k
+namespace ColorTabs
 {
     /// <summary>
     /// The custom tab of the color picker: the colors chosen by the color dialog, and a button that opens it.
     /// </summary>
-    internal class CustomColorTab : QcJItubDPQk7dbHgswA.StandardColorTab
+    internal class CustomColorTab : ColorTabs.StandardColorTab
     {
         private static readonly List<Color> customColors = new List<Color>();
 

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ColorPickerInternals;
 
-namespace QcJItubDPQk7dbHgswA
+namespace ColorTabs
 {
     /// <summary>
     /// The palette tab of the color picker: a grid of color swatches.

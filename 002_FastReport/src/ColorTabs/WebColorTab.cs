@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ColorPickerInternals;
 
-namespace dqrDnxbIhb4YbXjLKZV
+namespace ColorTabs
 {
     /// <summary>
     /// The web tab of the color picker: the named web colors in a list.

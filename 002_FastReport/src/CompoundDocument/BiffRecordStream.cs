@@ -1,8 +1,7 @@
-using CompoundDocument;
 using FastReport.Export.BIFF8;
 using SheetRecords;
 
-namespace SW6B27PRdRfiPcu9apN
+namespace CompoundDocument
 {
     /// <summary>
     /// A stream of a compound file held in memory: read from the file's sectors when the entry has data,

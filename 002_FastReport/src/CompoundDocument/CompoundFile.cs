@@ -29,7 +29,7 @@ namespace CompoundDocument
     private ArrayList extraDifat;
     private uint allocatedSectorCount;
     private uint allocatedMiniSectorCount;
-    internal rY2p7XP8T2kWLJOUcaD.ScratchStream miniStream;
+    internal CompoundDocument.ScratchStream miniStream;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [System.Runtime.CompilerServices.SpecialName]
@@ -220,7 +220,7 @@ namespace CompoundDocument
       this.fat = new ArrayList();
       this.miniFat = new ArrayList();
       this.extraDifat = new ArrayList();
-      this.miniStream = new rY2p7XP8T2kWLJOUcaD.ScratchStream();
+      this.miniStream = new CompoundDocument.ScratchStream();
       this.Reset();
       this.Position = 0L;
     }
@@ -239,7 +239,7 @@ namespace CompoundDocument
     internal void ReadMiniStream(DirectoryEntry entry)
     {
       int position = (int) this.Position;
-      this.miniStream = new rY2p7XP8T2kWLJOUcaD.ScratchStream();
+      this.miniStream = new CompoundDocument.ScratchStream();
       int bytesRead = 0;
       int sector;
       for (sector = (int) entry.StartSector; sector >= 0; sector = this.GetNextFatSector(sector))

@@ -1,6 +1,6 @@
 using System.IO;
 
-namespace rY2p7XP8T2kWLJOUcaD
+namespace CompoundDocument
 {
     /// <summary>
     /// The mini stream of a compound file, held in memory.

@@ -1,13 +1,11 @@
-using Fyix9BwqApg3AdkpwGs;
+using NumberConversion;
 using Localization4;
-using Q3TCpqDxsWN0y97j6a2;
-using rrLdbcw9bngdECQ8kp6;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using NumberSpelling2;
+using RomanNumerals;
 
-namespace Localization2
+namespace NumberSpelling.Russian
 {
   class LanguageResources : NumberConverterBase
   {

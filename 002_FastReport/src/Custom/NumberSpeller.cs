@@ -1,12 +1,10 @@
-using Fyix9BwqApg3AdkpwGs;
+using NumberConversion;
 using Localization4;
-using Q3TCpqDxsWN0y97j6a2;
-using rrLdbcw9bngdECQ8kp6;
 using System;
 using System.Linq;
 using System.Text;
 
-namespace NumberSpelling2
+namespace RomanNumerals
 {
   static class NumberSpeller
   {

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using FastReport.Design;
 
-namespace OfcPGoNlXL6hllJvW9Q
+namespace DesignerControls
 {
     /// <summary>
     /// The base of the designer's own controls that are plug-ins (the pages panel, the page designers).

@@ -1,8 +1,7 @@
 using FastReport;
 using FastReport.Design;
-using OfcPGoNlXL6hllJvW9Q;
 
-namespace Y124uxo4l0uMHyHRH6N
+namespace DesignerControls
 {
     /// <summary>
     /// The base of the designers shown in the pages panel: a report page, a dialog page, the script.

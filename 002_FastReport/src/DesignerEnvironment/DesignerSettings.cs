@@ -86,9 +86,9 @@ namespace DesignerEnvironment
             xi.SetProp("SelectionMarkerStyle", SelectionMarkerStyle.ToString());
             xi.SetProp("Dotted", GridOptions.Dotted.ToString());
             xi.SetProp("ApplyLastFormat", FastReport.Utils.Config.ApplyLastFormat.ToString());
-            xi.SetProp("DataTab", NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable.ToString());
-            xi.SetProp("UseSpaces", NZFWW3U4mKnZ3E3HHZe.LayoutOptions.UseSpaces.ToString());
-            xi.SetProp("TabSize", NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize.ToString(CultureInfo.InvariantCulture));
+            xi.SetProp("DataTab", ReportDesignerUI.LayoutOptions.Enable.ToString());
+            xi.SetProp("UseSpaces", ReportDesignerUI.LayoutOptions.UseSpaces.ToString());
+            xi.SetProp("TabSize", ReportDesignerUI.LayoutOptions.TabSize.ToString(CultureInfo.InvariantCulture));
             xi.SetProp("SnapSizes", string.Join(";", new float[] { GridOptions.SnapSizeMillimeters, GridOptions.SnapSizeCentimeters,
                 GridOptions.SnapSizeInches, GridOptions.SnapSizeHundrethsOfInch }.Select(f => f.ToString(CultureInfo.InvariantCulture))));
         }
@@ -106,10 +106,10 @@ namespace DesignerEnvironment
                 SelectionMarkerStyle = (FastReport.MarkerStyle)System.Enum.Parse(typeof(FastReport.MarkerStyle), xi.GetProp("SelectionMarkerStyle"));
             GridOptions.Dotted = xi.GetProp("Dotted") != "False";
             FastReport.Utils.Config.ApplyLastFormat = xi.GetProp("ApplyLastFormat") == "True";
-            NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable = xi.GetProp("DataTab") == "True";
-            NZFWW3U4mKnZ3E3HHZe.LayoutOptions.UseSpaces = xi.GetProp("UseSpaces") == "True";
+            ReportDesignerUI.LayoutOptions.Enable = xi.GetProp("DataTab") == "True";
+            ReportDesignerUI.LayoutOptions.UseSpaces = xi.GetProp("UseSpaces") == "True";
             if (xi.GetProp("TabSize") != "")
-                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize = int.Parse(xi.GetProp("TabSize"), CultureInfo.InvariantCulture);
+                ReportDesignerUI.LayoutOptions.TabSize = int.Parse(xi.GetProp("TabSize"), CultureInfo.InvariantCulture);
             string[] sizes = xi.GetProp("SnapSizes").Split(';');
             if (sizes.Length == 4)
             {

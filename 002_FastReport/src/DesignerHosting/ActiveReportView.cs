@@ -6,7 +6,7 @@ using FastReport.Design;
 using FastReport.Utils;
 using DesignerEnvironment;
 using PageDesignerLayout;
-using Y124uxo4l0uMHyHRH6N;
+using DesignerControls;
 
 namespace DesignerHosting
 {

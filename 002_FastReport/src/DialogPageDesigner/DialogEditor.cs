@@ -6,9 +6,9 @@ using FastReport;
 using FastReport.Design;
 using FastReport.Dialog;
 using FastReport.Utils;
-using Y124uxo4l0uMHyHRH6N;
+using DesignerControls;
 
-namespace VcBtNXIJ8ITVgyvI24k
+namespace DialogPageDesigner
 {
     /// <summary>
     /// The designer of a dialog page: shows the dialog form with its caption, size and controls; a click selects a control

@@ -5,7 +5,7 @@ namespace EditorOptionsPages
 {
     class TabSettingsPage: FastReport.Forms.DesignerOptionsPage
     {
-        private VcBtNXIJ8ITVgyvI24k.DialogEditor editor;
+        private DialogPageDesigner.DialogEditor editor;
         private CheckBox chkUseSpaces;
         private NumericUpDown nmTabSize;
         private Label lblTabSize;
@@ -103,24 +103,24 @@ namespace EditorOptionsPages
 
         public override void Init()
         {
-            this.chkUseSpaces.Checked = NZFWW3U4mKnZ3E3HHZe.LayoutOptions.UseSpaces;
-            this.nmTabSize.Value = NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize;
-            this.chkEnable.Checked = NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable;
+            this.chkUseSpaces.Checked = ReportDesignerUI.LayoutOptions.UseSpaces;
+            this.nmTabSize.Value = ReportDesignerUI.LayoutOptions.TabSize;
+            this.chkEnable.Checked = ReportDesignerUI.LayoutOptions.Enable;
         }
 
         public override void Done(DialogResult result)
         {
             if (result == DialogResult.OK)
             {
-                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.UseSpaces = this.chkUseSpaces.Checked;
-                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.Enable = this.chkEnable.Checked;
-                NZFWW3U4mKnZ3E3HHZe.LayoutOptions.TabSize = ((int)(this.nmTabSize.Value));
+                ReportDesignerUI.LayoutOptions.UseSpaces = this.chkUseSpaces.Checked;
+                ReportDesignerUI.LayoutOptions.Enable = this.chkEnable.Checked;
+                ReportDesignerUI.LayoutOptions.TabSize = ((int)(this.nmTabSize.Value));
                 this.editor.CommitChanges();
                 this.editor.Designer.GetActiveReportTab().RebuildTabs(this.editor.Designer.GetActiveReportTab().GetPageIndex());
             }
         }
 
-        public TabSettingsPage(VcBtNXIJ8ITVgyvI24k.DialogEditor g)
+        public TabSettingsPage(DialogPageDesigner.DialogEditor g)
         {
             this.editor = g;
             this.InitializeComponent();

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using FastReport.Design;
-using FormatEditors2;
 using Localization4;
 
 namespace FormatEditors

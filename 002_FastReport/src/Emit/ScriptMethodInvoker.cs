@@ -1,7 +1,6 @@
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Security;
-using PVWYnZDl27lAsavmCGx;
 
 namespace Reporting.Scripting
 {

@@ -1,6 +1,6 @@
 using FastReport.Utils.Json.Serialization;
 
-namespace viQYCnIDA7TXWy4MK1Q
+namespace ExportModels
 {
     /// <summary>A report or template file sent to the cloud</summary>
     internal class ReportBase

@@ -1,6 +1,5 @@
 using System.IO;
 using FastReport.Utils.Json.Serialization;
-using viQYCnIDA7TXWy4MK1Q;
 
 namespace ExportModels
 {

@@ -1,7 +1,6 @@
 using FastReport;
-using QQyLRHiREMJI9tEgfFC;
 
-namespace XcXHj5ZhjCa9OHMTUgp
+namespace ExpressionEditors
 {
     /// <summary>
     /// Edits a text with expressions in brackets; the data items inserted take the object's brackets.

@@ -4,7 +4,7 @@ using FastReport.Controls;
 using FastReport.Forms;
 using FastReport.Utils;
 
-namespace QQyLRHiREMJI9tEgfFC
+namespace ExpressionEditors
 {
     /// <summary>
     /// Edits an expression: its text, and the report's data items inserted in brackets by double-click.

@@ -1,6 +1,6 @@
 using CatalogCore;
 using Localization4;
-using rrLdbcw9bngdECQ8kp6;
+using NumberConversion;
 
 namespace ExtendedCatalog
 {

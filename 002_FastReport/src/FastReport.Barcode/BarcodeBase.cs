@@ -20,7 +20,7 @@ namespace FastReport.Barcode
         /// </summary>
         public string Name
         {
-            get { return lAkpOOwoeYG8nvoTQ3E.SymbologyCatalog.GetName(this); }
+            get { return BarcodeSymbologies.SymbologyCatalog.GetName(this); }
         }
 
         /// <summary>Gets or sets the data drawn, set by <see cref="BarcodeObject.UpdateAutoSize"/>.</summary>

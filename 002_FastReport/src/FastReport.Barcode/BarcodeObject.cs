@@ -79,7 +79,7 @@ namespace FastReport.Barcode
         public string SymbologyName
         {
             get { return Barcode.Name; }
-            set { Barcode = lAkpOOwoeYG8nvoTQ3E.SymbologyCatalog.Create(value); }
+            set { Barcode = BarcodeSymbologies.SymbologyCatalog.Create(value); }
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ public partial class DesignerForm
 		AddTextItem(extraButtonA, Localization4.StringTable.GetString(461326), text + Localization4.StringTable.GetString(461374), this.OnAlignToGridClick);
 		AddTextItem(extraButtonB, Localization4.StringTable.GetString(461400), text + Localization4.StringTable.GetString(461444), this.OnSizeToGridClick);
 		AddImageItem(extraButtonD, 41, text + Localization4.StringTable.GetString(21796), this.OnAlignLeftClick);
-		AddImageItem(extraButtonE, 42, text + Localization4.StringTable.GetString(145042), this.OnAlignCenterClick2);
+		AddImageItem(extraButtonE, 42, text + Localization4.StringTable.GetString(145042), this.OnAlignCenterClick);
 		AddImageItem(extraButtonF, 45, text + Localization4.StringTable.GetString(144028), this.OnAlignRightClick);
 		AddImageItem(extraButtonG, 46, text + Localization4.StringTable.GetString(21808), this.OnAlignTopClick2);
 		AddImageItem(extraButtonH, 47, text + Localization4.StringTable.GetString(276496), this.OnAlignMiddleClick);

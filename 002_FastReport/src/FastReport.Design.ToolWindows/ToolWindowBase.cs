@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using FastReport.Controls;
 using FastReport.Utils;
-using OfcPGoNlXL6hllJvW9Q;
+using DesignerControls;
 
 namespace FastReport.Design.ToolWindows
 {

@@ -124,7 +124,7 @@ namespace FastReport.Design
 
         private void OpenFromCloud()
         {
-            qwsyZyUrAuRM6cAi2Ih.ExportResult result = CloudAuth.ReportAccess.LoadTemplate();
+            CloudTemplates.ExportResult result = CloudAuth.ReportAccess.LoadTemplate();
             if (result != null)
                 pagesPanel.OpenReport(result);
         }

@@ -259,7 +259,7 @@ namespace FastReport.Design
         /// Gets the script editor.
         /// </summary>
         [Browsable(false)]
-        public AMD7ueNbuXatOMIfQSV.ReportPlugin Editor
+        public ScriptPageDesigner.ReportPlugin Editor
         {
             get { return pagesPanel.Editor; }
         }

@@ -15,7 +15,7 @@ namespace FastReport.Design
             Register(typeof(TextObject), obj =>
             {
                 TextObject text = (TextObject)obj;
-                using (XcXHj5ZhjCa9OHMTUgp.BracketExpressionEditor form = new XcXHj5ZhjCa9OHMTUgp.BracketExpressionEditor(text.Report))
+                using (ExpressionEditors.BracketExpressionEditor form = new ExpressionEditors.BracketExpressionEditor(text.Report))
                 {
                     form.ExpressionText = text.Text;
                     form.Brackets = text.Brackets;

@@ -100,8 +100,8 @@ namespace FastReport.Design
         public void UpdateDpiDependencies(object sender)
         {
             foreach (IDesignerPlugin plugin in ToArray())
-                if (plugin != sender && plugin is OfcPGoNlXL6hllJvW9Q.DesignerControlBase)
-                    (plugin as OfcPGoNlXL6hllJvW9Q.DesignerControlBase).UpdateDpiDependencies();
+                if (plugin != sender && plugin is DesignerControls.DesignerControlBase)
+                    (plugin as DesignerControls.DesignerControlBase).UpdateDpiDependencies();
         }
 
         /// <summary>

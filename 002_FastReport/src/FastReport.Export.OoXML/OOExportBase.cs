@@ -31,7 +31,7 @@ namespace FastReport.Export.OoXML
         /// </summary>
         protected static string Quoted(string value)
         {
-            return ExportBase2.Quoted(value);
+            return PackagePart.Quoted(value);
         }
     }
 }

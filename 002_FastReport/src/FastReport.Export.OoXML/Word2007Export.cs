@@ -22,7 +22,7 @@ namespace FastReport.Export.OoXML
     {
         private WordXmlExporter document;
         private List<ExportPage> pages;
-        private List<ExportBase2> parts;
+        private List<PackagePart> parts;
         private int pageNumber;
 
         /// <summary>Gets or sets whether each page is written as a table of the objects' grid.</summary>
@@ -95,7 +95,7 @@ namespace FastReport.Export.OoXML
             pages = new List<ExportPage>();
             pageNumber = 0;
             string w = "xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"";
-            parts = new List<ExportBase2>();
+            parts = new List<PackagePart>();
             parts.Add(new WordSettingsExport());
             parts.Add(new XmlPart("word/header1.xml", "http://schemas.openxmlformats.org/officeDocument/2006/relationships/header",
                 "application/vnd.openxmlformats-officedocument.wordprocessingml.header+xml", "<w:hdr " + w + "><w:p/></w:hdr>"));
@@ -168,11 +168,11 @@ namespace FastReport.Export.OoXML
             sb.Append("<Default Extension=\"xml\" ContentType=\"application/xml\"/>\r\n");
             sb.Append("<Default Extension=\"png\" ContentType=\"image/png\"/>\r\n");
             sb.Append("<Default Extension=\"jpeg\" ContentType=\"image/jpeg\"/>\r\n");
-            List<ExportBase2> all = new List<ExportBase2>(parts);
+            List<PackagePart> all = new List<PackagePart>(parts);
             all.Add(document);
             all.Add(core);
             all.Add(app);
-            foreach (ExportBase2 part in all)
+            foreach (PackagePart part in all)
                 sb.Append("<Override PartName=\"/" + ExportUtils.NormalizeZipPath(part.FileName) + "\" ContentType=\"" + part.ContentType() + "\"/>\r\n");
             sb.Append("</Types>");
             MemoryStream stream = new MemoryStream();

@@ -738,14 +738,14 @@ namespace FastReport.Export.Ppml
                 {
                     if (curFileNumber == 0)
                     {
-                        PpmlFile.SaveToStream2(Stream);
+                        PpmlFile.SaveDocumentToStream(Stream);
                         Stream.Position = 0;
                         GeneratedStreams.Add(Stream);
                         GeneratedFiles.Add(FileName);
                     }
                     else
                     {
-                        PpmlFile.SaveToFile2(fileFormat);
+                        PpmlFile.SaveDocumentToFile(fileFormat);
                         GeneratedFiles.Add(fileFormat);
                     }
                 }
@@ -753,7 +753,7 @@ namespace FastReport.Export.Ppml
                 {
                     if (curFileNumber == 0)
                     {
-                        PpmlFile.SaveToStream2(Stream);
+                        PpmlFile.SaveDocumentToStream(Stream);
                         Stream.Position = 0;
                         GeneratedStreams.Add(Stream);
                         GeneratedFiles.Add(FileName);//Стек сгенерированных файлов
@@ -761,7 +761,7 @@ namespace FastReport.Export.Ppml
                     else
                     {
                         MemoryStream mem = new MemoryStream();
-                        PpmlFile.SaveToStream2(mem);
+                        PpmlFile.SaveDocumentToStream(mem);
                         mem.Position = 0;
                         GeneratedStreams.Add(mem);
                         GeneratedFiles.Add(fileFormat);

@@ -172,7 +172,7 @@ namespace FastReport.Design.StandardDesigner
             Designer.SelectedTextObjects.SetHAlign(HorzAlign.Left);
         }
 
-        private void OnAlignCenterClick(object sender, EventArgs e)
+        private void OnTextAlignCenterClick(object sender, EventArgs e)
         {
             Designer.SelectedTextObjects.SetHAlign(HorzAlign.Center);
         }
@@ -192,12 +192,12 @@ namespace FastReport.Design.StandardDesigner
             Designer.SelectedTextObjects.SetVAlign(VertAlign.Top);
         }
 
-        private void OnAlignMiddleClick2(object sender, EventArgs e)
+        private void OnTextAlignMiddleClick(object sender, EventArgs e)
         {
             Designer.SelectedTextObjects.SetVAlign(VertAlign.Center);
         }
 
-        private void OnAlignBottomClick2(object sender, EventArgs e)
+        private void OnTextAlignBottomClick(object sender, EventArgs e)
         {
             Designer.SelectedTextObjects.SetVAlign(VertAlign.Bottom);
         }
@@ -291,7 +291,7 @@ namespace FastReport.Design.StandardDesigner
 
         private void OnFormatsClick(object sender, EventArgs e)
         {
-            using (FormatEditors2.FormatEditorDialog form = new FormatEditors2.FormatEditorDialog())
+            using (FormatEditors.FormatEditorDialog form = new FormatEditors.FormatEditorDialog())
             {
                 CellFormatApplier applier = new CellFormatApplier(designerControl);
                 applier.Update();

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using QQyLRHiREMJI9tEgfFC;
+using ExpressionEditors;
 
 namespace FastReport.Utils
 {

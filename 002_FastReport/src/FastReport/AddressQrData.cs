@@ -1,5 +1,5 @@
 using System;
-using Fi3w8iw1O3nUVPjfKn1;
+using App.Messages;
 
 namespace FastReport
 {

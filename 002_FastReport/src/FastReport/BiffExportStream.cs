@@ -7,9 +7,8 @@ using Biff8CellFormats;
 using Biff8Drawing;
 using Biff8Records;
 using Biff8SharedStrings;
-using SW6B27PRdRfiPcu9apN;
-using Biff8Styles;
 using CompoundDocument;
+using Biff8Styles;
 using ExportComponents;
 using ExportPages;
 using ExportStyles;
@@ -603,12 +602,12 @@ namespace Export.Excel.Biff8
                             if (!component.IsValueCell() && component.Width > 0f && component.GetSpanCounter() == 0)
                             {
                                 if (m_BlipStore == null) m_BlipStore = new Biff8RecordList();
-                                gI4gkTPLSM248ywJtgF.BlipStoreEntry blip;
+                                Biff8Drawing.BlipStoreEntry blip;
                                 int blip_index;
 
                                 if (!m_ImageIndexer.ContainsKey(component.GetImageHash()))
                                 {
-                                    blip = new gI4gkTPLSM248ywJtgF.BlipStoreEntry();
+                                    blip = new Biff8Drawing.BlipStoreEntry();
                                     blip_index = m_BlipStore.Count;
 
                                     blip.InitializeFromPicture(component, blip_index);
@@ -618,7 +617,7 @@ namespace Export.Excel.Biff8
                                 else
                                 {
                                     blip_index = (int)m_ImageIndexer[component.GetImageHash()];
-                                    blip = m_BlipStore[blip_index] as gI4gkTPLSM248ywJtgF.BlipStoreEntry;
+                                    blip = m_BlipStore[blip_index] as Biff8Drawing.BlipStoreEntry;
 
                                     blip.IncrementReferenceCount();
                                 }

@@ -19,7 +19,7 @@ namespace FastReport
         /// </summary>
         public Type GetPageDesignerType()
         {
-            return this is ReportPage ? typeof(DesignerHosting.ActiveReportView) : typeof(VcBtNXIJ8ITVgyvI24k.DialogEditor);
+            return this is ReportPage ? typeof(DesignerHosting.ActiveReportView) : typeof(DialogPageDesigner.DialogEditor);
         }
 
         /// <inheritdoc/>

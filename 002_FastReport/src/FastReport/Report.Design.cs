@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using FastReport.Design;
 using FastReport.Design.StandardDesigner;
-using qwsyZyUrAuRM6cAi2Ih;
+using CloudTemplates;
 
 namespace FastReport
 {

@@ -13,7 +13,6 @@ using FastReport.Forms;
 using FastReport.Preview;
 using FastReport.Utils;
 using Microsoft.CSharp;
-using PVWYnZDl27lAsavmCGx;
 using Reporting.Scripting;
 
 namespace FastReport

@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using Fi3w8iw1O3nUVPjfKn1;
+using App.Messages;
 using FastReport.Barcode;
 
 namespace FastReport

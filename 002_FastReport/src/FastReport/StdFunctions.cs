@@ -2,12 +2,12 @@ using System;
 using CatalogCore;
 using ExtendedCatalog;
 using Localization;
-using Localization2;
+using NumberSpelling.Russian;
 using NumberSpelling.Primary;
 using NumberSpelling.Variants;
 using NumberToWords;
 using NumberWords;
-using Q3TCpqDxsWN0y97j6a2;
+using NumberConversion;
 
 namespace FastReport
 {
@@ -77,6 +77,6 @@ namespace FastReport
         public static string ToWordsCz(object value, string currencyName) => Words(new NumberToWordsConverter(), value, currencyName);
 
         /// <summary>Writes a number from 1 to 3998 as a Roman numeral.</summary>
-        public static string ToRoman(object value) => NumberSpelling2.NumberSpeller.ToWords(Convert.ToInt32(value));
+        public static string ToRoman(object value) => RomanNumerals.NumberSpeller.ToWords(Convert.ToInt32(value));
     }
 }

@@ -1,4 +1,4 @@
-using Fi3w8iw1O3nUVPjfKn1;
+using App.Messages;
 
 namespace FastReport
 {

@@ -2,16 +2,16 @@ using System.Collections.Generic;
 
 namespace NumberToWords
 {
-  internal class NumberToWordsConverter : Q3TCpqDxsWN0y97j6a2.NumberConverterBase
+  internal class NumberToWordsConverter : NumberConversion.NumberConverterBase
   {
-    private static Dictionary<string, Fyix9BwqApg3AdkpwGs.CultureEntry> currencies;
+    private static Dictionary<string, NumberConversion.CultureEntry> currencies;
     private static string[] ones;
     private static string[] tens;
     private static string[] hundreds;
-    private static rrLdbcw9bngdECQ8kp6.DeclensionForms thousandUnit;
-    private static rrLdbcw9bngdECQ8kp6.DeclensionForms millionUnit;
-    private static rrLdbcw9bngdECQ8kp6.DeclensionForms billionUnit;
-    private static rrLdbcw9bngdECQ8kp6.DeclensionForms negativeUnit;
+    private static NumberConversion.DeclensionForms thousandUnit;
+    private static NumberConversion.DeclensionForms millionUnit;
+    private static NumberConversion.DeclensionForms billionUnit;
+    private static NumberConversion.DeclensionForms negativeUnit;
 
     /// <summary>
     /// Converts number to a string.
@@ -21,7 +21,7 @@ namespace NumberToWords
     /// <param name="caseFlags">A case flags.</param>
     /// <returns>A result string.</returns>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override string ConvertGroup(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int caseFlags)
+    protected override string ConvertGroup(long value, NumberConversion.DeclensionForms forms, int caseFlags)
     {
       long groupValue = value % 1000L;
       if (groupValue == 0L)
@@ -78,31 +78,31 @@ namespace NumberToWords
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetThousandUnit()
+    protected override NumberConversion.DeclensionForms GetThousandUnit()
     {
       return NumberToWordsConverter.thousandUnit;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetMillionUnit()
+    protected override NumberConversion.DeclensionForms GetMillionUnit()
     {
       return NumberToWordsConverter.millionUnit;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetBillionUnit()
+    protected override NumberConversion.DeclensionForms GetBillionUnit()
     {
       return NumberToWordsConverter.billionUnit;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetTrillionUnit()
+    protected override NumberConversion.DeclensionForms GetTrillionUnit()
     {
       return NumberToWordsConverter.negativeUnit;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    protected override Fyix9BwqApg3AdkpwGs.CultureEntry GetCurrency(string currencyName)
+    protected override NumberConversion.CultureEntry GetCurrency(string currencyName)
     {
       currencyName = currencyName.ToUpper();
       if (currencyName == @"RUB")
@@ -185,14 +185,14 @@ namespace NumberToWords
         Localization4.StringTable.J1xn0ktl0sW(227078),
         Localization4.StringTable.J1xn0ktl0sW(227104)
       };
-      NumberToWordsConverter.thousandUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(227132));
-      NumberToWordsConverter.millionUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(@"milion", Localization4.StringTable.J1xn0ktl0sW(227150));
-      NumberToWordsConverter.billionUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(227168));
-      NumberToWordsConverter.negativeUnit = new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219178));
-      NumberToWordsConverter.currencies = new Dictionary<string, Fyix9BwqApg3AdkpwGs.CultureEntry>();
-      NumberToWordsConverter.currencies.Add(@"RUR", new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219208), Localization4.StringTable.J1xn0ktl0sW(219208)), new rrLdbcw9bngdECQ8kp6.DeclensionForms(@"centy", @"centy")));
-      NumberToWordsConverter.currencies.Add(@"EUR", new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(@"euro", @"euro"), new rrLdbcw9bngdECQ8kp6.DeclensionForms(@"centy", @"centy")));
-      NumberToWordsConverter.currencies.Add(@"CZK", new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224698), Localization4.StringTable.J1xn0ktl0sW(224698)), new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224728), Localization4.StringTable.J1xn0ktl0sW(224728))));
+      NumberToWordsConverter.thousandUnit = new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(227132));
+      NumberToWordsConverter.millionUnit = new NumberConversion.DeclensionForms(@"milion", Localization4.StringTable.J1xn0ktl0sW(227150));
+      NumberToWordsConverter.billionUnit = new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(227168));
+      NumberToWordsConverter.negativeUnit = new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219178));
+      NumberToWordsConverter.currencies = new Dictionary<string, NumberConversion.CultureEntry>();
+      NumberToWordsConverter.currencies.Add(@"RUR", new NumberConversion.CultureEntry(new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219208), Localization4.StringTable.J1xn0ktl0sW(219208)), new NumberConversion.DeclensionForms(@"centy", @"centy")));
+      NumberToWordsConverter.currencies.Add(@"EUR", new NumberConversion.CultureEntry(new NumberConversion.DeclensionForms(@"euro", @"euro"), new NumberConversion.DeclensionForms(@"centy", @"centy")));
+      NumberToWordsConverter.currencies.Add(@"CZK", new NumberConversion.CultureEntry(new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224698), Localization4.StringTable.J1xn0ktl0sW(224698)), new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224728), Localization4.StringTable.J1xn0ktl0sW(224728))));
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
-namespace TNiaNBIyV1dXVtsFApu
+namespace FileListing
 {
     /// <summary>Column a file list is sorted by</summary>
-    internal enum SortOrder2
+    internal enum FileSortField
     {
         /// <summary>Server's order</summary>
         None,

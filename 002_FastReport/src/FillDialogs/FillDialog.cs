@@ -4,7 +4,7 @@ using FastReport;
 using FastReport.Forms;
 using FastReport.Utils;
 
-namespace hPmY9jZucnSBiKBCNsS
+namespace FillDialogs
 {
     /// <summary>
     /// Picks a fill: a solid color with its transparency.

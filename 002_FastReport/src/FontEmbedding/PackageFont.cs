@@ -11,7 +11,7 @@ using FastReport.Export.OoXML;
 
 namespace FontEmbedding
 {
-    internal class EmbeddedFont : OoXmlPackage.ExportBase2, IDisposable
+    internal class EmbeddedFont : OoXmlPackage.PackagePart, IDisposable
     {
         public Guid FontGuid;
         public string ObfuscationKey;

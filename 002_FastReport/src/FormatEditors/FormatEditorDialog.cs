@@ -14,7 +14,7 @@ using System.Runtime.CompilerServices;
 using Config = FastReport.Utils.Config;
 using Res = FastReport.Utils.Res;
 
-namespace FormatEditors2
+namespace FormatEditors
 {
   internal class FormatEditorDialog : BaseDialogForm
   {

@@ -180,7 +180,7 @@ FastReport.Utils.FRMessageBox.Error(ex.Message);
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 private void TextFillButton_Click(object sender, System.EventArgs e)
 {
-using (hPmY9jZucnSBiKBCNsS.FillDialog dialog = new hPmY9jZucnSBiKBCNsS.FillDialog())
+using (FillDialogs.FillDialog dialog = new FillDialogs.FillDialog())
 {
 dialog.Fill=gauge.Scale.TextFill;
 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -202,7 +202,7 @@ gauge.Scale.Font=dialog.Font;
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 private void PointerFillButton_Click(object sender, System.EventArgs e)
 {
-using (hPmY9jZucnSBiKBCNsS.FillDialog dialog = new hPmY9jZucnSBiKBCNsS.FillDialog())
+using (FillDialogs.FillDialog dialog = new FillDialogs.FillDialog())
 {
 dialog.Fill=gauge.Pointer.Fill;
 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -212,7 +212,7 @@ gauge.Pointer.Fill=dialog.Fill;
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 private void BorderButton_Click(object sender, System.EventArgs e)
 {
-using (z2JMBAZcrxJpOOPdYIG.BorderDialog dialog = new z2JMBAZcrxJpOOPdYIG.BorderDialog())
+using (BorderDialogs.BorderDialog dialog = new BorderDialogs.BorderDialog())
 {
 dialog.Border=gauge.Border;
 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -222,7 +222,7 @@ gauge.Border=dialog.Border;
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 private void FillButton_Click(object sender, System.EventArgs e)
 {
-using (hPmY9jZucnSBiKBCNsS.FillDialog dialog = new hPmY9jZucnSBiKBCNsS.FillDialog())
+using (FillDialogs.FillDialog dialog = new FillDialogs.FillDialog())
 {
 dialog.Fill=gauge.Fill;
 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -244,7 +244,7 @@ gauge.Label.Font=dialog.Font;
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 private void ExpressionButton_Click(object sender, System.EventArgs e)
 {
-using (QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog dialog = new QQyLRHiREMJI9tEgfFC.ExpressionEditorDialog(Gauge.Report))
+using (ExpressionEditors.ExpressionEditorDialog dialog = new ExpressionEditors.ExpressionEditorDialog(Gauge.Report))
 {
 dialog.ExpressionText=gauge.Expression;
 if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)

@@ -61,7 +61,7 @@ namespace MenuBase
 
         private void OnFormatClick(object sender, System.EventArgs e)
         {
-            using (FormatEditors2.FormatEditorDialog dialog = new FormatEditors2.FormatEditorDialog(
+            using (FormatEditors.FormatEditorDialog dialog = new FormatEditors.FormatEditorDialog(
                 ))
             {
                 dialog.SetTextObject(Cell);

@@ -1,6 +1,5 @@
-using rrLdbcw9bngdECQ8kp6;
 
-namespace Fyix9BwqApg3AdkpwGs
+namespace NumberConversion
 {
     /// <summary>
     /// A currency: the forms of its senior unit and of its junior (hundredth) unit.

@@ -1,4 +1,4 @@
-namespace rrLdbcw9bngdECQ8kp6
+namespace NumberConversion
 {
     /// <summary>
     /// The forms of a word that follows a number: its gender and its one/few/many forms.

@@ -1,9 +1,7 @@
 using System;
 using System.Text;
-using Fyix9BwqApg3AdkpwGs;
-using rrLdbcw9bngdECQ8kp6;
 
-namespace Q3TCpqDxsWN0y97j6a2
+namespace NumberConversion
 {
     /// <summary>
     /// Spells numbers and amounts in words; each language gives its words and rules through the hooks.

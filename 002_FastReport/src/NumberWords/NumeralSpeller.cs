@@ -4,8 +4,8 @@ using System.Runtime.CompilerServices;
 using System.Text;
 
 namespace NumberWords {
-    class NumeralSpeller : Q3TCpqDxsWN0y97j6a2.NumberConverterBase {
-        private static Dictionary<string, Fyix9BwqApg3AdkpwGs.CultureEntry> currencies;
+    class NumeralSpeller : NumberConversion.NumberConverterBase {
+        private static Dictionary<string, NumberConversion.CultureEntry> currencies;
         private static string[] units = new string[20] {
 			"",
 			Localization4.StringTable.J1xn0ktl0sW(222392),
@@ -74,12 +74,12 @@ namespace NumberWords {
 			Localization4.StringTable.J1xn0ktl0sW(226350),
 			Localization4.StringTable.J1xn0ktl0sW(226372)
 		};
-        private static rrLdbcw9bngdECQ8kp6.DeclensionForms thousand = new rrLdbcw9bngdECQ8kp6.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(226394), Localization4.StringTable.J1xn0ktl0sW(226394), Localization4.StringTable.J1xn0ktl0sW(226394));
-        private static rrLdbcw9bngdECQ8kp6.DeclensionForms million = new rrLdbcw9bngdECQ8kp6.DeclensionForms(true, Localization4.StringTable.J1xn0ktl0sW(219130), Localization4.StringTable.J1xn0ktl0sW(226408), Localization4.StringTable.J1xn0ktl0sW(226408));
-        private static rrLdbcw9bngdECQ8kp6.DeclensionForms billion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(true, Localization4.StringTable.J1xn0ktl0sW(224756), Localization4.StringTable.J1xn0ktl0sW(226428), Localization4.StringTable.J1xn0ktl0sW(226428));
-        private static rrLdbcw9bngdECQ8kp6.DeclensionForms trillion = new rrLdbcw9bngdECQ8kp6.DeclensionForms(true, Localization4.StringTable.J1xn0ktl0sW(219160), Localization4.StringTable.J1xn0ktl0sW(226450), Localization4.StringTable.J1xn0ktl0sW(226450));
+        private static NumberConversion.DeclensionForms thousand = new NumberConversion.DeclensionForms(false, Localization4.StringTable.J1xn0ktl0sW(226394), Localization4.StringTable.J1xn0ktl0sW(226394), Localization4.StringTable.J1xn0ktl0sW(226394));
+        private static NumberConversion.DeclensionForms million = new NumberConversion.DeclensionForms(true, Localization4.StringTable.J1xn0ktl0sW(219130), Localization4.StringTable.J1xn0ktl0sW(226408), Localization4.StringTable.J1xn0ktl0sW(226408));
+        private static NumberConversion.DeclensionForms billion = new NumberConversion.DeclensionForms(true, Localization4.StringTable.J1xn0ktl0sW(224756), Localization4.StringTable.J1xn0ktl0sW(226428), Localization4.StringTable.J1xn0ktl0sW(226428));
+        private static NumberConversion.DeclensionForms trillion = new NumberConversion.DeclensionForms(true, Localization4.StringTable.J1xn0ktl0sW(219160), Localization4.StringTable.J1xn0ktl0sW(226450), Localization4.StringTable.J1xn0ktl0sW(226450));
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override string ConvertGroup(long value, rrLdbcw9bngdECQ8kp6.DeclensionForms forms, int group) {
+        protected override string ConvertGroup(long value, NumberConversion.DeclensionForms forms, int group) {
             long digits = value % 1000L;
             if (digits == 0) {
                 return "";
@@ -160,27 +160,27 @@ namespace NumberWords {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetThousandUnit() {
+        protected override NumberConversion.DeclensionForms GetThousandUnit() {
             return thousand;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetMillionUnit() {
+        protected override NumberConversion.DeclensionForms GetMillionUnit() {
             return million;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetBillionUnit() {
+        protected override NumberConversion.DeclensionForms GetBillionUnit() {
             return billion;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override rrLdbcw9bngdECQ8kp6.DeclensionForms GetTrillionUnit() {
+        protected override NumberConversion.DeclensionForms GetTrillionUnit() {
             return trillion;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override Fyix9BwqApg3AdkpwGs.CultureEntry GetCurrency(string currency) {
+        protected override NumberConversion.CultureEntry GetCurrency(string currency) {
             currency = currency.ToUpper();
             if (currency == Localization4.StringTable.J1xn0ktl0sW(223770)) {
                 currency = Localization4.StringTable.J1xn0ktl0sW(219198);
@@ -206,10 +206,10 @@ namespace NumberWords {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         static NumeralSpeller() {
-            currencies = new Dictionary<string, Fyix9BwqApg3AdkpwGs.CultureEntry>();
-            currencies.Add(Localization4.StringTable.J1xn0ktl0sW(219198), new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219208), Localization4.StringTable.J1xn0ktl0sW(219224)), new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219242), Localization4.StringTable.J1xn0ktl0sW(219254))));
-            currencies.Add(Localization4.StringTable.J1xn0ktl0sW(153564), new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219268), Localization4.StringTable.J1xn0ktl0sW(219280)), new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219242), Localization4.StringTable.J1xn0ktl0sW(219254))));
-            currencies.Add(Localization4.StringTable.J1xn0ktl0sW(224646), new Fyix9BwqApg3AdkpwGs.CultureEntry(new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224646), Localization4.StringTable.J1xn0ktl0sW(224646)), new rrLdbcw9bngdECQ8kp6.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224728), Localization4.StringTable.J1xn0ktl0sW(224728))));
+            currencies = new Dictionary<string, NumberConversion.CultureEntry>();
+            currencies.Add(Localization4.StringTable.J1xn0ktl0sW(219198), new NumberConversion.CultureEntry(new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219208), Localization4.StringTable.J1xn0ktl0sW(219224)), new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219242), Localization4.StringTable.J1xn0ktl0sW(219254))));
+            currencies.Add(Localization4.StringTable.J1xn0ktl0sW(153564), new NumberConversion.CultureEntry(new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219268), Localization4.StringTable.J1xn0ktl0sW(219280)), new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(219242), Localization4.StringTable.J1xn0ktl0sW(219254))));
+            currencies.Add(Localization4.StringTable.J1xn0ktl0sW(224646), new NumberConversion.CultureEntry(new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224646), Localization4.StringTable.J1xn0ktl0sW(224646)), new NumberConversion.DeclensionForms(Localization4.StringTable.J1xn0ktl0sW(224728), Localization4.StringTable.J1xn0ktl0sW(224728))));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -9,7 +9,6 @@ using FastReport.Utils;
 using Packaging;
 using XpsExport;
 using App.Export.XpsFonts;
-using XpsExport2;
 using Localization4;
 
 namespace FastReport.Export.OoXML

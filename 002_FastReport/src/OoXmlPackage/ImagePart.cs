@@ -12,7 +12,7 @@ namespace OoXmlPackage
     /// <summary>
     /// A PNG picture part of a package.
     /// </summary>
-    internal class ImagePart : ExportBase2
+    internal class ImagePart : PackagePart
     {
         private string fileName;
 

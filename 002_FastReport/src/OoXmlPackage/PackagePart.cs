@@ -11,9 +11,9 @@ namespace OoXmlPackage
     /// A part of an Open Packaging (zip) document: its path, relationship type and content type,
     /// and the parts it refers to, written to its own relationships part.
     /// </summary>
-    public abstract class ExportBase2
+    public abstract class PackagePart
     {
-        private List<ExportBase2> relations = new List<ExportBase2>();
+        private List<PackagePart> relations = new List<PackagePart>();
 
         /// <summary>
         /// Gets the relationship id given to the part by the part that refers to it.
@@ -78,7 +78,7 @@ namespace OoXmlPackage
         /// <summary>
         /// Refers to the part with the given relationship number.
         /// </summary>
-        public void AddRelation(int id, ExportBase2 part)
+        public void AddRelation(int id, PackagePart part)
         {
             part.rId = "rId" + id.ToString();
             relations.Add(part);
@@ -87,9 +87,9 @@ namespace OoXmlPackage
         /// <summary>
         /// Refers to the part unless a part of the same path is referred to already; returns whether it was added.
         /// </summary>
-        public bool IsResourceAdded(int id, ExportBase2 part)
+        public bool IsResourceAdded(int id, PackagePart part)
         {
-            ExportBase2 found = relations.Find(r => r.FileName == part.FileName);
+            PackagePart found = relations.Find(r => r.FileName == part.FileName);
             if (found != null)
             {
                 part.rId = found.rId;
@@ -112,7 +112,7 @@ namespace OoXmlPackage
             MemoryStream stream = new MemoryStream();
             ExportUtils.WriteLine(stream, "<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>");
             ExportUtils.WriteLine(stream, "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\">");
-            foreach (ExportBase2 part in relations)
+            foreach (PackagePart part in relations)
             {
                 bool external = part is XmlString;
                 string target = external ? "\"" + part.FileName + "\"" : Quoted("/" + ExportUtils.NormalizeZipPath(part.FileName));

@@ -7,7 +7,7 @@ namespace OoXmlPackage
     /// <summary>
     /// A part of a package whose XML is given whole.
     /// </summary>
-    internal class XmlPart : ExportBase2
+    internal class XmlPart : PackagePart
     {
         private string fileName;
         private string relationType;

@@ -3,7 +3,7 @@ namespace OoXmlPackage
     /// <summary>
     /// An external target of a relationship (a hyperlink's address), referred to but not stored in the package.
     /// </summary>
-    internal class XmlString : ExportBase2
+    internal class XmlString : PackagePart
     {
         private string target;
 

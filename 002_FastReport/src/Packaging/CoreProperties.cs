@@ -9,7 +9,7 @@ namespace Packaging
     /// <summary>
     /// The package's core properties part (docProps/core.xml): title, author, dates.
     /// </summary>
-    internal class CoreProperties : ExportBase2
+    internal class CoreProperties : PackagePart
     {
         /// <inheritdoc/>
         public override string FileName

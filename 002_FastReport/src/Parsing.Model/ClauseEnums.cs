@@ -1,4 +1,4 @@
-namespace y7GyDLku3xuq9pFIUQG
+namespace Parsing.Model
 {
     /// <summary>
     /// The enums of the SQL statement's clauses.

@@ -1,4 +1,4 @@
-namespace Gnw44pklVPKyZ6FNfpw
+namespace Parsing.Model
 {
     /// <summary>
     /// The sort order of a column reference.

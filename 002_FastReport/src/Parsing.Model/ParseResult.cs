@@ -1,6 +1,5 @@
-using Parsing.Model;
 
-namespace MbgCBjkn6a4JRjVeqOP
+namespace Parsing.Model
 {
     /// <summary>
     /// The result of parsing a SQL statement: the statement with its model built.

@@ -2,7 +2,6 @@ using System;
 using Lexing.Tokens;
 using Parsing.Core;
 using Parsing.Model;
-using y7GyDLku3xuq9pFIUQG;
 
 namespace Parsing.Rules
 {

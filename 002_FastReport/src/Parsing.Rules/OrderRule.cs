@@ -1,7 +1,6 @@
-using Gnw44pklVPKyZ6FNfpw;
+using Parsing.Model;
 using Lexing.Tokens;
 using Parsing.Core;
-using Parsing.Model;
 
 namespace Parsing.Rules
 {

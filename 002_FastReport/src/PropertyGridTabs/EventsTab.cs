@@ -2,12 +2,12 @@ using System.ComponentModel;
 using System.Drawing;
 using FastReport.Utils;
 
-namespace uYiCLfbsDx0Px1cJ6Vy
+namespace PropertyGridTabs
 {
     /// <summary>
     /// The Properties window's tab of an object's events: the script handler names.
     /// </summary>
-    internal class EventsTab : kTL4fCbVItkWhRU5ZER.PropertiesTab
+    internal class EventsTab : PropertyGridTabs.PropertiesTab
     {
         /// <inheritdoc/>
         public override string TabName

@@ -6,7 +6,7 @@ using System.Windows.Forms.Design;
 using FastReport.Utils;
 using LocalizedProperties;
 
-namespace kTL4fCbVItkWhRU5ZER
+namespace PropertyGridTabs
 {
     /// <summary>
     /// The Properties window's tab of an object's properties (all but its events), with localized categories.

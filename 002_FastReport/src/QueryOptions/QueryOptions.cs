@@ -1,5 +1,5 @@
 using System.Runtime.CompilerServices;
-using TNiaNBIyV1dXVtsFApu;
+using FileListing;
 
 namespace QueryOptions
 {
@@ -34,16 +34,16 @@ namespace QueryOptions
 
         /// <summary>Gets or sets column to sort by</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public SortOrder2? GetSortOrder()
+        public FileSortField? GetSortOrder()
         {
             return sortOrder;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void SetSortOrder(SortOrder2? value)
+        public void SetSortOrder(FileSortField? value)
         {
             sortOrder = value;
         }
-        private SortOrder2? sortOrder;
+        private FileSortField? sortOrder;
 
         /// <summary>Gets or sets descending flag</summary>
         public bool? Desc

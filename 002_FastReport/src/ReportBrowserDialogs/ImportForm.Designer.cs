@@ -1,5 +1,5 @@
 using StringTable = Localization4.StringTable;
-using CA5obcNys2E1w1PVoQG;
+using Reporting.Controls;
 
 namespace ReportBrowserDialogs
 {

@@ -12,11 +12,9 @@ using App.Reporting.Session;
 using AppSettings;
 using CloudTemplates;
 using ExportModels;
-using qwsyZyUrAuRM6cAi2Ih;
-using K8qNMvOjo2ONyq8KSPh;
-using TNiaNBIyV1dXVtsFApu;
-using viQYCnIDA7TXWy4MK1Q;
-using w7sQLPIileWvouySmK2;
+using CloudServices;
+using FileListing;
+using CloudFiles;
 using Reporting.Layout.Text;
 using CloudFile = CloudFiles.CloudFile;
 using NamedItem = Labels.NamedItem;
@@ -35,7 +33,7 @@ namespace ReportBrowserDialogs
         private readonly List<string> GUIDList;
         private MyRes res;
         private string filterString;
-        private SortOrder2 currIconSortOrder;
+        private FileSortField currIconSortOrder;
         public EditMode OpenMode;
         private ExportResult exportResult;
         private Report report;
@@ -129,7 +127,7 @@ namespace ReportBrowserDialogs
                         MessageBox.Show(res.Get(StringTable.GetString(102854)),
                             res.Get(StringTable.GetString(102926)), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
-                    else if (credentials.PPUnhcOeipK().Km9nhRrQB4a().Count == 0)
+                    else if (credentials.GetWorkspaceList().GetWorkspaces().Count == 0)
                     {
                         MessageBox.Show(res.Get(StringTable.GetString(102976)),
                             res.Get(StringTable.GetString(103052)), MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -427,9 +425,9 @@ namespace ReportBrowserDialogs
             return null;
         }
 
-        private void SortBy(SortOrder2 order)
+        private void SortBy(FileSortField order)
         {
-            currIconSortOrder = order == currIconSortOrder ? SortOrder2.None : order;
+            currIconSortOrder = order == currIconSortOrder ? FileSortField.None : order;
             RefreshList(GUIDList[GUIDList.Count - 1], true);
         }
 
@@ -502,13 +500,13 @@ namespace ReportBrowserDialogs
             switch (e.Column)
             {
                 case 1:
-                    SortBy(SortOrder2.ModifiedTime);
+                    SortBy(FileSortField.ModifiedTime);
                     break;
                 case 0:
-                    SortBy(SortOrder2.Name);
+                    SortBy(FileSortField.Name);
                     break;
                 case 3:
-                    SortBy(SortOrder2.Size);
+                    SortBy(FileSortField.Size);
                     break;
             }
         }

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using FastReport.Utils.Json.Serialization;
 using System.IO;
-using viQYCnIDA7TXWy4MK1Q;
+using ExportModels;
 
 namespace ReportContent
 {

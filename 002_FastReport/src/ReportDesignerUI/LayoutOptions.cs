@@ -1,4 +1,4 @@
-namespace NZFWW3U4mKnZ3E3HHZe
+namespace ReportDesignerUI
 {
     /// <summary>
     /// The layout of the pages panel.

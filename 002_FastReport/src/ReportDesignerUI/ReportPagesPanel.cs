@@ -7,16 +7,13 @@ namespace ReportDesignerUI
     using System.Runtime.CompilerServices;
     using FastReport.DevComponents.DotNetBar;
     using FastReport.Utils;
-    using OfcPGoNlXL6hllJvW9Q;
-    using HA4IF5UNvYMc15Ax0V8;
-    using AMD7ueNbuXatOMIfQSV;
+    using DesignerControls;
+    using UndoRedo;
+    using ScriptPageDesigner;
     using CloudAuth;
-    using NZFWW3U4mKnZ3E3HHZe;
     using DesignerMenus;
-    using qwsyZyUrAuRM6cAi2Ih;
-    using QtYIqpNo2S2Dlsl9s4M;
-    using VcBtNXIJ8ITVgyvI24k;
-    using Y124uxo4l0uMHyHRH6N;
+    using CloudTemplates;
+    using DialogPageDesigner;
 
     /// <summary>
     /// A control that hosts the report page designers.

@@ -9,7 +9,7 @@ using Reporting.Layout.DropDown;
 using Reporting.Layout.Image;
 using Reporting.Layout.Text;
 
-namespace CA5obcNys2E1w1PVoQG
+namespace Reporting.Controls
 {
     /// <summary>
     /// The path bar: an icon and the path's folders divided by chevrons; the first folders that don't fit go to

@@ -1,4 +1,4 @@
-namespace eFJdVANKcMBtLGrdyNU
+namespace Reporting.Controls
 {
     /// <summary>
     /// The base of the items of a list box that shows a tooltip for the item under the mouse.

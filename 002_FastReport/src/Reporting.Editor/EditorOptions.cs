@@ -1,4 +1,4 @@
-namespace Nj2tPqNURYZAFHc75Fu
+namespace Reporting.Editor
 {
     /// <summary>
     /// The script editor's settings.

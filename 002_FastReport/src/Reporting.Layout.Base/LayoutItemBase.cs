@@ -10,10 +10,10 @@ namespace Reporting.Layout.Base
     /// </summary>
     internal class LayoutItemBase
     {
-        private CA5obcNys2E1w1PVoQG.HostControl host;         private int left;         private int top;         private int width;         private int height;         private bool visible;
+        private Reporting.Controls.HostControl host;         private int left;         private int top;         private int width;         private int height;         private bool visible;
         #region Internal Properties
 
-        internal CA5obcNys2E1w1PVoQG.HostControl GetHost()        {
+        internal Reporting.Controls.HostControl GetHost()        {
             return host;
         }
 
@@ -67,7 +67,7 @@ namespace Reporting.Layout.Base
 
         #endregion // Internal Properties
 
-        internal void SetHost(CA5obcNys2E1w1PVoQG.HostControl value)        {
+        internal void SetHost(Reporting.Controls.HostControl value)        {
             host = value;
         }
 

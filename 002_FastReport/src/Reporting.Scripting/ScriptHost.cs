@@ -1,6 +1,6 @@
 using FastReport;
 
-namespace PVWYnZDl27lAsavmCGx
+namespace Reporting.Scripting
 {
     /// <summary>
     /// Holds the compiled report script's instance for the report that runs it.

@@ -2,9 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using FastReport.Design;
-using Y124uxo4l0uMHyHRH6N;
+using DesignerControls;
 
-namespace AMD7ueNbuXatOMIfQSV
+namespace ScriptPageDesigner
 {
     /// <summary>
     /// The script page of the designer: a text editor of the report's script.

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Reflection;
 using System.Text;
-using Fi3w8iw1O3nUVPjfKn1;
+using App.Messages;
 
 namespace Telemetry.Records
 {

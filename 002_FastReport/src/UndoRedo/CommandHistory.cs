@@ -1,8 +1,7 @@
 using System;
-using QtYIqpNo2S2Dlsl9s4M;
 using ReportDesignerUI;
 
-namespace HA4IF5UNvYMc15Ax0V8
+namespace UndoRedo
 {
     /// <summary>
     /// The undo/redo history of a report: a state of the report after each change.

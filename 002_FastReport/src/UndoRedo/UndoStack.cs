@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace QtYIqpNo2S2Dlsl9s4M
+namespace UndoRedo
 {
     /// <summary>
     /// A stack of report states (the report's .frx text), newest on top.

@@ -8,7 +8,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using FastReport.SVG;
 using FastReport.Forms;
-using hPmY9jZucnSBiKBCNsS;
+using FillDialogs;
 
 namespace WatermarkDialogs
 {

@@ -22,7 +22,7 @@ using FastReport.Gauge;
 
 namespace WordDocxExport
 {
-    internal class WordXmlExporter : ExportBase2
+    internal class WordXmlExporter : PackagePart
     {
         private OOExportBase export;
         private StringBuilder bookmark;
@@ -888,7 +888,7 @@ namespace WordDocxExport
             ExportUtils.WriteLine(stream, StringTable.J1xn0ktl0sW(330574));
         }
 
-        internal void AppendLine2(string line)
+        internal void AppendLine(string line)
         {
             bookmark.AppendLine(line);
         }
@@ -1054,21 +1054,21 @@ namespace WordDocxExport
                 {
                     if (!disableSectionBreak)
                     {
-                        this.AppendLine2(StringTable.J1xn0ktl0sW(369696));
-                        this.AppendLine2(this.BuildSectionProperties(sectionProps));
-                        this.AppendLine2(StringTable.J1xn0ktl0sW(369756));
+                        this.AppendLine(StringTable.J1xn0ktl0sW(369696));
+                        this.AppendLine(this.BuildSectionProperties(sectionProps));
+                        this.AppendLine(StringTable.J1xn0ktl0sW(369756));
                     }
                     if (!noPageBreak)
                     {
-                        this.AppendLine2(StringTable.J1xn0ktl0sW(369798) + Quoted(StringTable.J1xn0ktl0sW(6872)) + StringTable.J1xn0ktl0sW(324088));
+                        this.AppendLine(StringTable.J1xn0ktl0sW(369798) + Quoted(StringTable.J1xn0ktl0sW(6872)) + StringTable.J1xn0ktl0sW(324088));
                     }
-                    this.AppendLine2(StringTable.J1xn0ktl0sW(369828));
+                    this.AppendLine(StringTable.J1xn0ktl0sW(369828));
                     currentPageSetup = sectionProps;
                 }
                 else
                 {
                     if(!noPageBreak)
-                        this.AppendLine2(StringTable.J1xn0ktl0sW(369854) + Quoted(StringTable.J1xn0ktl0sW(6872)) + StringTable.J1xn0ktl0sW(369906));
+                        this.AppendLine(StringTable.J1xn0ktl0sW(369854) + Quoted(StringTable.J1xn0ktl0sW(6872)) + StringTable.J1xn0ktl0sW(369906));
                 }
             }
         }

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using Workspaces;
 
-namespace jpZEdoOKftyxt6jG8B3
+namespace Workspaces
 {
     /// <summary>Lists the workspaces of the account.</summary>
-    internal interface ihxmt5OrMW8nJDwCbod
+    internal interface IWorkspaceList
     {
         /// <summary>Returns the workspaces.</summary>
-        ICollection<Workspace> Km9nhRrQB4a();
+        ICollection<Workspace> GetWorkspaces();
     }
 }

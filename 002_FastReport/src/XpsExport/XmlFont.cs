@@ -4,11 +4,10 @@ using FastReport.Format;
 using System;
 using System.Collections;
 using FastReport.Export.OoXML;
-using XpsExport2;
 
 namespace XpsExport
 {
-    internal class XpsManifestWriter : OoXmlPackage.ExportBase2
+    internal class XpsManifestWriter : OoXmlPackage.PackagePart
     {
         private ArrayList properties;
 

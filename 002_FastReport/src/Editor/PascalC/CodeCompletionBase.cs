@@ -13,13 +13,13 @@ using FastReport.Controls;
 using FastReport.Data;
 using FastReport.Engine;
 using FastReport.Utils;
-using OfcPGoNlXL6hllJvW9Q;
-using Nj2tPqNURYZAFHc75Fu;
+using DesignerControls;
+using Reporting.Editor;
 using Localization4;
 using FastReport.Editor;
 using FastReport.Editor.Syntax;
 using FastReport.Editor.Syntax.Parsers;
-using AMD7ueNbuXatOMIfQSV;
+using ScriptPageDesigner;
 
 namespace Reporting.Editor.Completion
 {

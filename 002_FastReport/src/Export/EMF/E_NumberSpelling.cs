@@ -1,8 +1,6 @@
 namespace NumberSpelling
 {
-    using Q3TCpqDxsWN0y97j6a2;
-    using Fyix9BwqApg3AdkpwGs;
-    using rrLdbcw9bngdECQ8kp6;
+    using NumberConversion;
     using Localization4;
     using System;
     using System.Collections.Generic;

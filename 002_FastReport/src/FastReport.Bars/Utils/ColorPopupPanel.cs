@@ -164,9 +164,9 @@ namespace ColorPickerInternals
       this.tabPages = new System.Collections.Generic.List<ColorTabs.ColorTabPage>();
       this.tabPages.AddRange(new ColorTabs.ColorTabPage[]
       {
-        new QcJItubDPQk7dbHgswA.StandardColorTab(this),
-        new dqrDnxbIhb4YbXjLKZV.WebColorTab(this),
-        new aD22hYbgHlsGE4ODo9k.CustomColorTab(this)
+        new ColorTabs.StandardColorTab(this),
+        new ColorTabs.WebColorTab(this),
+        new ColorTabs.CustomColorTab(this)
       });
       this.tabStrip = new FastReport.DevComponents.DotNetBar.TabStrip();
       this.tabStrip.CanReorderTabs = false;

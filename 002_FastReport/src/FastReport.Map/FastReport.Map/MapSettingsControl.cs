@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using FastReport.Controls;
 using FastReport.Utils;
 using FastReport.Map;
-using z2JMBAZcrxJpOOPdYIG;
-using hPmY9jZucnSBiKBCNsS;
+using BorderDialogs;
+using FillDialogs;
 
 namespace MapDesigner
 {

@@ -1,9 +1,6 @@
-using MbgCBjkn6a4JRjVeqOP;
 using Parsing.Rules;
 using Lexing;
 using Lexing.Tokens;
-using Gnw44pklVPKyZ6FNfpw;
-using y7GyDLku3xuq9pFIUQG;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 

@@ -1,7 +1,6 @@
 using Parsing.Core;
 using Parsing.Model;
 using Lexing.Tokens;
-using y7GyDLku3xuq9pFIUQG;
 using System.Runtime.CompilerServices;
 
 namespace Parsing.Rules

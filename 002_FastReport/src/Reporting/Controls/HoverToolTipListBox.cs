@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
 
-namespace inIrnaNYV6UyddavwMO
+namespace Reporting.Controls
 {
     /// <summary>
     /// The list box with custom tooltips.
@@ -44,7 +44,7 @@ namespace inIrnaNYV6UyddavwMO
 
         private void HoverTimer_Tick(object sender, System.EventArgs e)        {
             if (!this.tooltipShown && this.hoverIndex != -1 && this.hoverIndex < this.Items.Count)            {
-                eFJdVANKcMBtLGrdyNU.ListItemBase item = this.Items[this.hoverIndex] as eFJdVANKcMBtLGrdyNU.ListItemBase;
+                Reporting.Controls.ListItemBase item = this.Items[this.hoverIndex] as Reporting.Controls.ListItemBase;
                 if (item != null)                {
                     this.toolTip.SetToolTip(this, item.GetTooltip());
                     this.tooltipShown = true;

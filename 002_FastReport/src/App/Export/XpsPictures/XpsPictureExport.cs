@@ -7,7 +7,7 @@ using FastReport.Utils;
 
 namespace App.Export.XpsPictures
 {
-    internal class XpsPictureExport : OoXmlPackage.ExportBase2
+    internal class XpsPictureExport : OoXmlPackage.PackagePart
     {
         public override string RelationType() 
         {

@@ -7,7 +7,6 @@ using FastReport.Design;
 using System.ComponentModel;
 using FastReport.DevComponents.DotNetBar;
 using FastReport.Design.Toolbars;
-using FastReport.Design.StandardDesigner;
 
 namespace FastReport.Design.StandardDesigner
 {
@@ -58,7 +57,7 @@ namespace FastReport.Design.StandardDesigner
             Designer.SelectedComponents.AlignLeft();
         }
 
-        private void OnAlignCenterClick2(object sender, EventArgs e)
+        private void OnAlignCenterClick(object sender, EventArgs e)
         {
             Designer.SelectedComponents.AlignCenter();
         }

@@ -14,7 +14,7 @@ using FastReport.Design.Toolbars;
 using FastReport.DevComponents.DotNetBar.Rendering;
 using Reporting.Controls.ListItems;
 using FontSettingsDialogs;
-using inIrnaNYV6UyddavwMO;
+using Reporting.Controls;
 
 namespace DesignerOptions
 {

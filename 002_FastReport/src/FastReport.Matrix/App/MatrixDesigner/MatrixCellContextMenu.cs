@@ -7,7 +7,7 @@ using FastReport.Table;
 using FastReport.Utils;
 using CellKinds;
 using DesignerMenus;
-using FormatEditors2;
+using FormatEditors;
 using MatrixTableCells;
 using FastReport.Design;
 

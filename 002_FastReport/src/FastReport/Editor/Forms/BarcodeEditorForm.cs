@@ -85,7 +85,7 @@ namespace FastReport.Forms
             }
             else if (MainPages.ActivePage == SingleFieldPage)
             {
-                FOxvycvvL4K4l8SL0h4.TextMessage textMessage = new FOxvycvvL4K4l8SL0h4.TextMessage() { Text = SingleFieldBox.Text };
+                App.Messages.Text.TextMessage textMessage = new App.Messages.Text.TextMessage() { Text = SingleFieldBox.Text };
                 result = textMessage.Serialize();
             }
             else if (MainPages.ActivePage == AmountPage)
@@ -367,7 +367,7 @@ namespace FastReport.Forms
             }
             else if (data.StartsWith(Localization4.StringTable.GetString(248830)))
             {
-                SingleFieldBox.Text = new FOxvycvvL4K4l8SL0h4.TextMessage(data).Text;
+                SingleFieldBox.Text = new App.Messages.Text.TextMessage(data).Text;
                 MainPages.ActivePage = SingleFieldPage;
             }
             else if (data.StartsWith("BEGIN:VEVENT"))

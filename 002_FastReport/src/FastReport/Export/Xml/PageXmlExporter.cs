@@ -120,12 +120,12 @@ namespace App.Reporting.XmlExport
       }
     }
 
-    public void SaveToFile2(string filename)
+    public void SaveDocumentToFile(string filename)
     {
       document.Save(filename);
     }
 
-    public void SaveToStream2(Stream stream)
+    public void SaveDocumentToStream(Stream stream)
     {
       document.Save(stream);
     }

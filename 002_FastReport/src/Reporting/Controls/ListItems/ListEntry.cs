@@ -9,7 +9,7 @@ namespace Reporting.Controls.ListItems
     /// <summary>
     /// The item of a list that shows a text and a tooltip.
     /// </summary>
-    internal class ListEntry : eFJdVANKcMBtLGrdyNU.ListItemBase
+    internal class ListEntry : Reporting.Controls.ListItemBase
     {
         private readonly string displayText; private readonly string value;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Fyix9BwqApg3AdkpwGs;
-using Q3TCpqDxsWN0y97j6a2;
-using rrLdbcw9bngdECQ8kp6;
+using NumberConversion;
 
 namespace Localization3
 {

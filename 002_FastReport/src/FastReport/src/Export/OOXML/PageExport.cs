@@ -18,9 +18,9 @@ using FastReport.Export;
 using FontEmbedding;
 using App.Export.XpsPictures;
 
-namespace XpsExport2
+namespace XpsExport
 {
-    class XpsPageExporter : OoXmlPackage.ExportBase2
+    class XpsPageExporter : OoXmlPackage.PackagePart
     {
 
         #region InternalVariables
