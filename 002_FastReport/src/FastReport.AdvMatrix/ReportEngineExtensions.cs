@@ -1,4 +1,4 @@
-// Stands in for Report.Refresh of the interactive preview, which the report engine [D] doesn't have yet.
+// Stands in for Report.Refresh of the interactive preview, which the report engine doesn't have.
 using FastReport.Table;
 
 namespace FastReport.AdvMatrix
