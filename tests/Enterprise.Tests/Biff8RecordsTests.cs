@@ -92,7 +92,7 @@ namespace Enterprise.Tests
                 list.Add(block);
             }
             StreamHelper s = new StreamHelper();
-            list.Write2(s);
+            list.Write(s);
 
             RowBlockList read = new RowBlockList();
             s.Position = 0;

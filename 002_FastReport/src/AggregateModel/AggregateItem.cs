@@ -61,7 +61,7 @@ namespace AggregateModel
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddValue(int a, int b, object c)
         {
-            m_values.AddValue2(a, b, c);
+            m_values.AddValue(a, b, c);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -165,7 +165,7 @@ namespace AggregateModel
             }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
-            public void AddValue2(int a, int b, object c)
+            public void AddValue(int a, int b, object c)
             {
                 if (c == null || c == DBNull.Value)
                     return;

@@ -174,8 +174,8 @@ namespace FastReport.Design.StandardDesigner
                 extraButtonAK.SubItems.Add(b);
             RibbonBar zoomBar = AddBar(ribbonPanelExtra, zoomPageWidthItem = new ButtonItem(), zoomWholePageItem = new ButtonItem(), zoom100Item = new ButtonItem());
             zoomBar.Text = Res.Get("Designer,Menu,View,Zoom");
-            AddItemWithClick(zoomPageWidthItem, "Designer,Menu,View,ZoomPageWidth", (s, e) => Designer.GetPagesPanel().ZoomPageWidth2());
-            AddItemWithClick(zoomWholePageItem, "Designer,Menu,View,ZoomWholePage", (s, e) => Designer.GetPagesPanel().ZoomWholePage2());
+            AddItemWithClick(zoomPageWidthItem, "Designer,Menu,View,ZoomPageWidth", (s, e) => Designer.GetPagesPanel().ZoomPageWidth());
+            AddItemWithClick(zoomWholePageItem, "Designer,Menu,View,ZoomWholePage", (s, e) => Designer.GetPagesPanel().ZoomWholePage());
             AddItemWithClick(zoom100Item, "Designer,Menu,View,Zoom100", (s, e) => Designer.GetPagesPanel().Zoom = 1);
             foreach (ButtonItem b in new ButtonItem[] { checkButtonA, checkButtonB, checkButtonC, pageButtonA, pageButtonB, pageButtonC, insertButtonF })
                 b.AutoCheckOnClick = b == checkButtonA || b == checkButtonB || b == checkButtonC;

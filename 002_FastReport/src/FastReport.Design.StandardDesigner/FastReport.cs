@@ -15,7 +15,7 @@ public partial class DesignerForm
 		AddImageItem(extraButtonD, 41, text + Localization4.StringTable.GetString(21796), this.OnAlignLeftClick);
 		AddImageItem(extraButtonE, 42, text + Localization4.StringTable.GetString(145042), this.OnAlignCenterClick);
 		AddImageItem(extraButtonF, 45, text + Localization4.StringTable.GetString(144028), this.OnAlignRightClick);
-		AddImageItem(extraButtonG, 46, text + Localization4.StringTable.GetString(21808), this.OnAlignTopClick2);
+		AddImageItem(extraButtonG, 46, text + Localization4.StringTable.GetString(21808), this.OnAlignTopClick);
 		AddImageItem(extraButtonH, 47, text + Localization4.StringTable.GetString(276496), this.OnAlignMiddleClick);
 		AddImageItem(extraButtonI, 50, text + Localization4.StringTable.GetString(144042), this.OnAlignBottomClick);
 		AddImageItem(extraButtonM, 83, text + Localization4.StringTable.GetString(461468), this.OnSameWidthClick);

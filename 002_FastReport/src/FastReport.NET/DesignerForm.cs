@@ -167,7 +167,7 @@ namespace FastReport.Design.StandardDesigner
             Designer.SelectedTextObjects.ToggleFontStyle(FontStyle.Underline, pageButtonC.Checked);
         }
 
-        private void OnAlignLeftClick2(object sender, EventArgs e)
+        private void OnTextAlignLeftClick(object sender, EventArgs e)
         {
             Designer.SelectedTextObjects.SetHAlign(HorzAlign.Left);
         }
@@ -177,7 +177,7 @@ namespace FastReport.Design.StandardDesigner
             Designer.SelectedTextObjects.SetHAlign(HorzAlign.Center);
         }
 
-        private void OnAlignRightClick2(object sender, EventArgs e)
+        private void OnTextAlignRightClick(object sender, EventArgs e)
         {
             Designer.SelectedTextObjects.SetHAlign(HorzAlign.Right);
         }
@@ -187,7 +187,7 @@ namespace FastReport.Design.StandardDesigner
             Designer.SelectedTextObjects.SetHAlign(HorzAlign.Justify);
         }
 
-        private void OnAlignTopClick(object sender, EventArgs e)
+        private void OnTextAlignTopClick(object sender, EventArgs e)
         {
             Designer.SelectedTextObjects.SetVAlign(VertAlign.Top);
         }

@@ -608,14 +608,14 @@ namespace ReportDesignerUI
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void ZoomPageWidth2()
+        public void ZoomPageWidth()
         {
             if (GetActiveDesigner() != null)
                 GetActiveDesigner().ZoomPageWidth();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void ZoomWholePage2()
+        public void ZoomWholePage()
         {
             if (GetActiveDesigner() != null)
                 GetActiveDesigner().ZoomWholePage();

@@ -373,7 +373,7 @@ namespace SheetExport
       if (Count != 0)
       {
         foreach (RowBlockList rec in this)
-          rec.Write2(writer);
+          rec.Write(writer);
       }
       WriteDrawings(writer);
       WriteWindow2(writer);

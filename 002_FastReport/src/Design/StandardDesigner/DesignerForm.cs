@@ -96,11 +96,11 @@ namespace FastReport.Design.StandardDesigner
             RegisterImageItem(pageButtonA, 20, textKey + StringTable.J1xn0ktl0sW(106076), OnBoldClick);
             RegisterImageItem(pageButtonB, 21, textKey + StringTable.J1xn0ktl0sW(106060), OnItalicClick);
             RegisterImageItem(pageButtonC, 22, textKey + StringTable.J1xn0ktl0sW(145020), OnUnderlineClick);
-            RegisterImageItem(pageButtonD, 25, textKey + StringTable.J1xn0ktl0sW(21796), OnAlignLeftClick2);
+            RegisterImageItem(pageButtonD, 25, textKey + StringTable.J1xn0ktl0sW(21796), OnTextAlignLeftClick);
             RegisterImageItem(pageButtonE, 26, textKey + StringTable.J1xn0ktl0sW(145042), OnTextAlignCenterClick);
-            RegisterImageItem(pageButtonF, 27, textKey + StringTable.J1xn0ktl0sW(144028), OnAlignRightClick2);
+            RegisterImageItem(pageButtonF, 27, textKey + StringTable.J1xn0ktl0sW(144028), OnTextAlignRightClick);
             RegisterImageItem(pageButtonG, 28, textKey + StringTable.J1xn0ktl0sW(145058), OnAlignJustifyClick);
-            RegisterImageItem(pageButtonH, 29, textKey + StringTable.J1xn0ktl0sW(21808), OnAlignTopClick);
+            RegisterImageItem(pageButtonH, 29, textKey + StringTable.J1xn0ktl0sW(21808), OnTextAlignTopClick);
             RegisterImageItem(pageButtonI, 30, textKey + StringTable.J1xn0ktl0sW(276496), OnTextAlignMiddleClick);
             RegisterImageItem(pageButtonJ, 31, textKey + StringTable.J1xn0ktl0sW(144042), OnTextAlignBottomClick);
             RegisterImageItem(pageButtonK, 64, textKey + StringTable.J1xn0ktl0sW(24332), OnTextAngleClick);

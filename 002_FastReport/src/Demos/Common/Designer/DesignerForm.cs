@@ -67,7 +67,7 @@ namespace FastReport.Design.StandardDesigner
             Designer.SelectedComponents.AlignRight();
         }
 
-        private void OnAlignTopClick2(object sender, EventArgs e)
+        private void OnAlignTopClick(object sender, EventArgs e)
         {
             Designer.SelectedComponents.AlignTop();
         }

@@ -74,7 +74,7 @@ namespace FastReport.Import.StimulSoft
                 ApplyOffset(img, c);
 
             if (node["Margins"] != null)
-                img.Padding = ConvertPadding1(node["Margins"].InnerText);
+                img.Padding = ConvertPixelPadding(node["Margins"].InnerText);
 
             if (node["ImageURL"] != null)
                 img.ImageLocation = node["ImageURL"].InnerText;
@@ -114,7 +114,7 @@ namespace FastReport.Import.StimulSoft
                 ApplyOffset(svg, c);
 
             if (node["Margins"] != null)
-                svg.Padding = ConvertPadding1(node["Margins"].InnerText);
+                svg.Padding = ConvertPixelPadding(node["Margins"].InnerText);
 
             if (node["ImageURL"] != null)
                 svg.ImageLocation = node["ImageURL"].InnerText;
@@ -470,7 +470,7 @@ namespace FastReport.Import.StimulSoft
                 ApplyOffset(rtObject, c);
 
             if (node["Margins"] != null)
-                rtObject.Padding = ConvertPadding1(node["Margins"].InnerText);
+                rtObject.Padding = ConvertPixelPadding(node["Margins"].InnerText);
 
             if (node["Text"] != null)
                 rtObject.Text = UnitsConverter.ConvertRTF(node["Text"].InnerText);
@@ -543,7 +543,7 @@ namespace FastReport.Import.StimulSoft
             if (node["Text"] != null)
                 textVoid.Text = node["Text"].InnerText;
             if (node["Margins"] != null)
-                textVoid.Padding = ConvertPadding1(node["Margins"].InnerText);
+                textVoid.Padding = ConvertPixelPadding(node["Margins"].InnerText);
             if (node["Font"] != null)
                 textVoid.Font = ConvertFont(node["Font"].InnerText);
             if (node["TextBrush"] != null)
@@ -1286,7 +1286,7 @@ namespace FastReport.Import.StimulSoft
             return new Padding(par[0], par[1], par[2], par[3]);
         }
 
-        private Padding ConvertPadding1(string s)
+        private Padding ConvertPixelPadding(string s)
         {
             int[] par = new int[4];
 

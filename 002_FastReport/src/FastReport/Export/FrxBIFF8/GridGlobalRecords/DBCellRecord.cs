@@ -44,7 +44,7 @@ internal class RowBlockList : ArrayList
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
-  internal void Write2(StreamHelper stream)
+  internal void Write(StreamHelper stream)
   {
     RowBlock firstBlock;
     ushort cellOffset;
