@@ -33,11 +33,11 @@ namespace CompoundDocument
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [System.Runtime.CompilerServices.SpecialName]
-    public int SectorSize() => 1 << (int) this.sectorShift;
+    public int SectorSize() => 1 << this.sectorShift;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     [System.Runtime.CompilerServices.SpecialName]
-    public int MiniSectorSize() => 1 << (int) this.miniSectorShift;
+    public int MiniSectorSize() => 1 << this.miniSectorShift;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal int GetSectorOffset(int sector) => 512 + sector * this.SectorSize();
@@ -71,21 +71,19 @@ namespace CompoundDocument
       this.difatStartSector = this.ReadInt32();
       this.difatSectorCount = this.ReadUInt32();
       this.headerDifat = this.ReadInt32Array(this.headerDifat.Length);
-      for (int index = 0; (long) index < (long) this.fatSectorCount; ++index)
+      for (int index = 0; index < this.fatSectorCount; ++index)
       {
         if (index >= 109)
           throw new Exception(Localization4.StringTable.J1xn0ktl0sW(447650));
         int fatSector = this.headerDifat[index];
-        int offset = this.GetSectorOffset(fatSector);
-        this.Position = (long) offset;
-        this.fat.AddRange((ICollection) new ArrayList((ICollection) this.ReadInt32Array(this.SectorSize() / 4)));
+        this.Position = this.GetSectorOffset(fatSector);
+        this.fat.AddRange(new ArrayList(this.ReadInt32Array(this.SectorSize() / 4)));
       }
       int sector = this.miniFatStartSector;
-      for (int index = 0; (long) index < (long) this.miniFatSectorCount; ++index)
+      for (int index = 0; index < this.miniFatSectorCount; ++index)
       {
-        int offset = this.GetSectorOffset(sector);
-        this.Position = (long) offset;
-        this.miniFat.AddRange((ICollection) new ArrayList((ICollection) this.ReadInt32Array(this.SectorSize() / 4)));
+        this.Position = this.GetSectorOffset(sector);
+        this.miniFat.AddRange(new ArrayList(this.ReadInt32Array(this.SectorSize() / 4)));
         sector = this.GetNextFatSector(sector);
       }
     }
@@ -114,26 +112,26 @@ namespace CompoundDocument
       int entriesPerSector = this.SectorSize() / 4;
       int miniFatSector = this.miniFatStartSector;
       int sectorsWritten = 0;
-      for (int index = 0; (long) index < (long) this.miniFatSectorCount; ++index)
+      for (int index = 0; index < this.miniFatSectorCount; ++index)
       {
-        this.Position = (long) this.GetSectorOffset(miniFatSector);
+        this.Position = this.GetSectorOffset(miniFatSector);
         for (int entry = 0; entry < entriesPerSector; ++entry)
         {
           int value = (int) this.miniFat[sectorsWritten * entriesPerSector + entry];
           this.WriteInt32(value);
         }
         ++sectorsWritten;
-        if (sectorsWritten != (long) this.miniFatSectorCount)
+        if (sectorsWritten != this.miniFatSectorCount)
           miniFatSector = this.AppendFatSector(miniFatSector);
       }
-      for (int index = 0; (long) index < (long) this.fatSectorCount; ++index)
+      for (int index = 0; index < this.fatSectorCount; ++index)
       {
         int fatSector = 0;
         if (index >= 109)
           fatSector = (int) this.extraDifat[index - 109];
         else
           fatSector = this.headerDifat[index];
-        this.Position = (long) this.GetSectorOffset(fatSector);
+        this.Position = this.GetSectorOffset(fatSector);
         for (int entry = 0; entry < this.SectorSize() / 4; ++entry)
         {
           int value = -1;
@@ -145,18 +143,18 @@ namespace CompoundDocument
       }
       int difatEntriesPerSector = this.SectorSize() / 4 - 1;
       int difatSector = this.difatStartSector;
-      for (int index = 0; (long) index < (long) this.difatSectorCount; ++index)
+      for (int index = 0; index < this.difatSectorCount; ++index)
       {
-        this.Position = (long) this.GetSectorOffset(difatSector);
+        this.Position = this.GetSectorOffset(difatSector);
         for (int entry = 0; entry < difatEntriesPerSector; ++entry)
         {
           int difatIndex = 109 + index * difatEntriesPerSector + entry;
           int value = -1;
-          if ((long) difatIndex < (long) this.fatSectorCount)
+          if (difatIndex < this.fatSectorCount)
             value = (int) this.extraDifat[difatIndex - 109];
           this.WriteInt32(value);
         }
-        int nextDifatSector = index + 1 != (long) this.difatSectorCount ? this.fat.IndexOf((object) -4, difatSector + 1) : -2;
+        int nextDifatSector = index + 1 != this.difatSectorCount ? this.fat.IndexOf(-4, difatSector + 1) : -2;
         this.WriteInt32(nextDifatSector);
         difatSector = nextDifatSector;
       }
@@ -167,20 +165,20 @@ namespace CompoundDocument
     {
       this.signature = new byte[8]
       {
-        (byte) 208,
-        (byte) 207,
-        (byte) 17,
-        (byte) 224,
-        (byte) 161,
-        (byte) 177,
-        (byte) 26,
-        (byte) 225
+        208,
+        207,
+        17,
+        224,
+        161,
+        177,
+        26,
+        225
       };
-      this.minorVersion = (ushort) 62;
-      this.majorVersion = (ushort) 3;
-      this.byteOrder = (ushort) 65534;
-      this.sectorShift = (ushort) 9;
-      this.miniSectorShift = (ushort) 6;
+      this.minorVersion = 62;
+      this.majorVersion = 3;
+      this.byteOrder = 65534;
+      this.sectorShift = 9;
+      this.miniSectorShift = 6;
       this.fatSectorCount = 0U;
       this.miniStreamCutoff = 4096U;
       this.difatStartSector = -2;
@@ -207,7 +205,7 @@ namespace CompoundDocument
       this.fat = new ArrayList();
       this.miniFat = new ArrayList();
       this.extraDifat = new ArrayList();
-      source.CopyTo((Stream) this, (int) source.Length);
+      source.CopyTo(this, (int) source.Length);
       this.Position = 0L;
     }
 
@@ -233,7 +231,7 @@ namespace CompoundDocument
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal void SeekToSector(int sector) => this.Position = (long) this.GetSectorOffset(sector);
+    internal void SeekToSector(int sector) => this.Position = this.GetSectorOffset(sector);
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal void ReadMiniStream(DirectoryEntry entry)
@@ -245,10 +243,10 @@ namespace CompoundDocument
       for (sector = (int) entry.StartSector; sector >= 0; sector = this.GetNextFatSector(sector))
       {
         this.SeekToSector(sector);
-        for (int index = 0; index < this.SectorSize() && (long) bytesRead < (long) entry.StreamSize; ++index, ++bytesRead)
+        for (int index = 0; index < this.SectorSize() && bytesRead < entry.StreamSize; ++index, ++bytesRead)
           this.miniStream.WriteByte((byte) this.ReadByte());
       }
-      this.Position = (long) position;
+      this.Position = position;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -274,41 +272,41 @@ namespace CompoundDocument
           break;
         sector = this.AppendFatSector(sector);
       }
-      this.Position = (long) position;
+      this.Position = position;
       return firstSector;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal int AllocateFatSector()
     {
-      int index = this.fat.IndexOf((object) -1);
+      int index = this.fat.IndexOf(-1);
       if (index == -1)
       {
         this.GrowFat();
-        index = this.fat.IndexOf((object) -1);
+        index = this.fat.IndexOf(-1);
         if (index == -1)
           throw new Exception(Localization4.StringTable.J1xn0ktl0sW(447702));
-        this.fat[index] = (object) -2;
-        int fatSector = this.fat.IndexOf((object) -1);
-        this.fat[fatSector] = (object) -3;
+        this.fat[index] = -2;
+        int fatSector = this.fat.IndexOf(-1);
+        this.fat[fatSector] = -3;
         if (this.fatSectorCount >= 109U)
         {
           if ((this.fatSectorCount - 109U) % (uint) (this.SectorSize() / 4 - 1) == 0U)
           {
-            int difatSector = this.fat.IndexOf((object) -1);
-            this.fat[difatSector] = (object) -4;
+            int difatSector = this.fat.IndexOf(-1);
+            this.fat[difatSector] = -4;
             if (this.difatSectorCount == 0U)
               this.difatStartSector = difatSector;
             ++this.difatSectorCount;
           }
-          this.extraDifat.Add((object) fatSector);
+          this.extraDifat.Add(fatSector);
         }
         else
           this.headerDifat[(int) this.fatSectorCount] = fatSector;
         ++this.fatSectorCount;
       }
       ++this.allocatedSectorCount;
-      this.fat[index] = (object) -2;
+      this.fat[index] = -2;
       return index;
     }
 
@@ -316,23 +314,23 @@ namespace CompoundDocument
     internal int AppendFatSector(int previousSector)
     {
       int sector = this.AllocateFatSector();
-      this.fat[previousSector] = (object) sector;
+      this.fat[previousSector] = sector;
       return sector;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal int AllocateMiniFatSector()
     {
-      int index = this.miniFat.IndexOf((object) -1);
+      int index = this.miniFat.IndexOf(-1);
       if (index == -1)
       {
         this.GrowMiniFat();
-        index = this.miniFat.IndexOf((object) -1);
+        index = this.miniFat.IndexOf(-1);
         if (index == -1)
           throw new Exception(Localization4.StringTable.J1xn0ktl0sW(447758));
       }
       ++this.allocatedMiniSectorCount;
-      this.miniFat[index] = (object) -2;
+      this.miniFat[index] = -2;
       return index;
     }
 
@@ -340,7 +338,7 @@ namespace CompoundDocument
     internal int AppendMiniFatSector(int previousSector)
     {
       int sector = this.AllocateMiniFatSector();
-      this.miniFat[previousSector] = (object) sector;
+      this.miniFat[previousSector] = sector;
       return sector;
     }
 
@@ -350,8 +348,8 @@ namespace CompoundDocument
       int entriesPerSector = this.SectorSize() / 4;
       ArrayList entries = new ArrayList();
       for (int index = 0; index < entriesPerSector; ++index)
-        entries.Add((object) -1);
-      this.fat.AddRange((ICollection) entries);
+        entries.Add(-1);
+      this.fat.AddRange(entries);
       ++this.allocatedSectorCount;
     }
 
@@ -361,8 +359,8 @@ namespace CompoundDocument
       int entriesPerSector = this.SectorSize() / 4;
       ArrayList entries = new ArrayList();
       for (int index = 0; index < entriesPerSector; ++index)
-        entries.Add((object) -1);
-      this.miniFat.AddRange((ICollection) entries);
+        entries.Add(-1);
+      this.miniFat.AddRange(entries);
       ++this.miniFatSectorCount;
     }
   }
