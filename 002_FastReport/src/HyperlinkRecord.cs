@@ -14,31 +14,31 @@ namespace HyperlinkRecords
 
     private void WriteUrlMoniker(StreamHelper stream)
     {
-      byte[] buffer = new byte[16 /*0x10*/]
+      byte[] urlMonikerClassId = new byte[16 /*0x10*/]
       {
-        (byte) 224 /*0xE0*/,
-        (byte) 201,
-        (byte) 234,
-        (byte) 121,
-        (byte) 249,
-        (byte) 186,
-        (byte) 206,
-        (byte) 17,
-        (byte) 140,
-        (byte) 130,
-        (byte) 0,
-        (byte) 170,
-        (byte) 0,
-        (byte) 75,
-        (byte) 169,
-        (byte) 11
+        224 /*0xE0*/,
+        201,
+        234,
+        121,
+        249,
+        186,
+        206,
+        17,
+        140,
+        130,
+        0,
+        170,
+        0,
+        75,
+        169,
+        11
       };
-      stream.WriteBytes(buffer);
+      stream.WriteBytes(urlMonikerClassId);
       uint urlLength = (uint) ((this.url.Length + 1) * 2);
       stream.WriteUInt32(urlLength);
       for (int index = 0; index < this.url.Length; ++index)
         stream.WriteUInt16(this.url[index]);
-      stream.WriteUInt16((ushort) 0);
+      stream.WriteUInt16(0);
     }
 
     internal HyperlinkRecord(string url)
@@ -49,34 +49,34 @@ namespace HyperlinkRecords
 
     internal void WriteHyperlink(StreamHelper stream)
     {
-      byte[] buffer = new byte[16 /*0x10*/]
+      byte[] hyperlinkClassId = new byte[16 /*0x10*/]
       {
-        (byte) 208 /*0xD0*/,
-        (byte) 201,
-        (byte) 234,
-        (byte) 121,
-        (byte) 249,
-        (byte) 186,
-        (byte) 206,
-        (byte) 17,
-        (byte) 140,
-        (byte) 130,
-        (byte) 0,
-        (byte) 170,
-        (byte) 0,
-        (byte) 75,
-        (byte) 169,
-        (byte) 11
+        208 /*0xD0*/,
+        201,
+        234,
+        121,
+        249,
+        186,
+        206,
+        17,
+        140,
+        130,
+        0,
+        170,
+        0,
+        75,
+        169,
+        11
       };
       this.Options = 3U;
       ushort recordLength = (ushort) (32 /*0x20*/ + (20 + this.url.Length * 2 + 2));
-      stream.WriteUInt16((ushort) 440);
+      stream.WriteUInt16(440);
       stream.WriteUInt16(recordLength);
       stream.WriteUInt16(this.FirstRow);
       stream.WriteUInt16(this.LastRow);
       stream.WriteUInt16(this.FirstColumn);
       stream.WriteUInt16(this.LastColumn);
-      stream.WriteBytes(buffer);
+      stream.WriteBytes(hyperlinkClassId);
       stream.WriteUInt32(2U);
       stream.WriteUInt32(this.Options);
       this.WriteUrlMoniker(stream);
