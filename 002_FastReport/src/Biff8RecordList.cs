@@ -19,19 +19,19 @@ namespace Biff8Drawing
     private void ReadBlipStore(StreamHelper stream, uint length)
     {
       Biff8Drawing.BlipStoreEntry entry = new Biff8Drawing.BlipStoreEntry();
-      for (; (long) length > 0L; length -= 8U)
+      for (; length > 0U; length -= 8U)
       {
         ushort instance = stream.ReadUInt16();
         ushort recordType = stream.ReadUInt16();
         uint recordLength = stream.ReadUInt32();
-        if ((int) recordType == 61447)
+        if (recordType == 61447)
         {
           entry = new Biff8Drawing.BlipStoreEntry();
           entry.ReadFrom(stream, instance);
-          this.Add((object) entry);
+          this.Add(entry);
           length -= 36U;
         }
-        else if ((int) recordType == 61469 || (int) recordType == 61470)
+        else if (recordType == 61469 || recordType == 61470)
         {
           entry.ReadPictureData(stream, instance, recordType, (int) recordLength - 17);
           length -= recordLength;
@@ -48,9 +48,9 @@ namespace Biff8Drawing
       stream.ReadUInt16();
       uint remaining = stream.ReadUInt32();
       int dataSize = size - 8;
-      if ((long) dataSize > (long) remaining)
+      if (dataSize > remaining)
         throw new Exception(Localization4.StringTable.J1xn0ktl0sW(446706));
-      if ((long) dataSize < (long) remaining)
+      if (dataSize < remaining)
       {
         StreamHelper buffer = new StreamHelper();
         int left = (int) remaining;
@@ -64,7 +64,7 @@ namespace Biff8Drawing
           ushort continueType = stream.ReadUInt16();
           if (continueType != 60 && continueType != 235)
             throw new Exception(Localization4.StringTable.J1xn0ktl0sW(446706));
-          dataSize = (int) stream.ReadUInt16();
+          dataSize = stream.ReadUInt16();
           if (left <= 0)
             break;
         }
@@ -89,7 +89,7 @@ namespace Biff8Drawing
             this.clusterCount = stream.ReadUInt32();
             this.savedShapeCount = stream.ReadUInt32();
             this.savedDrawingCount = stream.ReadUInt32();
-            for (int index = 1; (long) index < (long) this.clusterCount; ++index)
+            for (int index = 1; index < this.clusterCount; ++index)
             {
               stream.ReadUInt32();
               stream.ReadUInt32();
@@ -101,7 +101,7 @@ namespace Biff8Drawing
             {
               Biff8Drawing.OptionProperty property = new Biff8Drawing.OptionProperty();
               uint readBytes = property.ReadFrom(stream);
-              this.options.Add((object) property);
+              this.options.Add(property);
               propertyBytes -= readBytes;
             }
             foreach (Biff8Drawing.OptionProperty option in this.options)
@@ -129,22 +129,22 @@ namespace Biff8Drawing
       this.clusterCount = 2U;
       this.savedShapeCount = 2U;
       this.savedDrawingCount = (uint) this.Count;
-      this.options.Add((object) new Biff8Drawing.OptionProperty((ushort) 191, 524296U));
-      this.options.Add((object) new Biff8Drawing.OptionProperty((ushort) 385, 134217793U));
-      this.options.Add((object) new Biff8Drawing.OptionProperty((ushort) 448, 134217792U));
-      buffer.WriteUInt16((ushort) 15);
-      buffer.WriteUInt16((ushort) 61440);
+      this.options.Add(new Biff8Drawing.OptionProperty(191, 524296U));
+      this.options.Add(new Biff8Drawing.OptionProperty(385, 134217793U));
+      this.options.Add(new Biff8Drawing.OptionProperty(448, 134217792U));
+      buffer.WriteUInt16(15);
+      buffer.WriteUInt16(61440);
       long groupPosition = buffer.Position;
       buffer.WriteUInt32(0U);
-      buffer.WriteUInt16((ushort) 0);
-      buffer.WriteUInt16((ushort) 61446);
+      buffer.WriteUInt16(0);
+      buffer.WriteUInt16(61446);
       uint groupHeaderLength = 16U + (this.clusterCount - 1U) * 8U;
       buffer.WriteUInt32(groupHeaderLength);
       buffer.WriteUInt32(this.maxShapeId);
       buffer.WriteUInt32(this.clusterCount);
       buffer.WriteUInt32(this.savedShapeCount);
       buffer.WriteUInt32(this.savedDrawingCount);
-      for (int index = 1; (long) index < (long) this.clusterCount; ++index)
+      for (int index = 1; index < this.clusterCount; ++index)
       {
         uint drawingId = 1;
         uint shapeCount = 2;
@@ -152,18 +152,18 @@ namespace Biff8Drawing
         buffer.WriteUInt32(shapeCount);
       }
       buffer.WriteUInt16((ushort) (15 | this.Count << 4));
-      buffer.WriteUInt16((ushort) 61441);
+      buffer.WriteUInt16(61441);
       long storePosition = buffer.Position;
       buffer.WriteUInt32(0U);
-      foreach (Biff8Drawing.BlipStoreEntry entry in (ArrayList) this)
+      foreach (Biff8Drawing.BlipStoreEntry entry in this)
         entry.WriteBlipStoreEntry(buffer);
       long storeEnd = buffer.Position;
       buffer.Position = storePosition;
       long storeLength = storeEnd - storePosition - 4L;
       buffer.WriteUInt32((uint) storeLength);
       buffer.Position = storeEnd;
-      buffer.WriteUInt16((ushort) 51);
-      buffer.WriteUInt16((ushort) 61451);
+      buffer.WriteUInt16(51);
+      buffer.WriteUInt16(61451);
       long optionsPosition = buffer.Position;
       buffer.WriteUInt32(0U);
       foreach (Biff8Drawing.OptionProperty option in this.options)
@@ -175,8 +175,8 @@ namespace Biff8Drawing
       long optionsLength = optionsEnd - optionsPosition - 4L;
       buffer.WriteUInt32((ushort) optionsLength);
       buffer.Position = optionsEnd;
-      buffer.WriteUInt16((ushort) 64);
-      buffer.WriteUInt16((ushort) 61726);
+      buffer.WriteUInt16(64);
+      buffer.WriteUInt16(61726);
       buffer.WriteUInt32(16U);
       buffer.WriteUInt32(this.splitMenuColor1);
       buffer.WriteUInt32(this.splitMenuColor2);
@@ -195,13 +195,13 @@ namespace Biff8Drawing
         stream.WriteUInt16(recordType);
         ushort chunkSize = (ushort) (left <= 8224 ? left : 8224);
         stream.WriteUInt16(chunkSize);
-        byte[] data = buffer.ReadBytes((int) chunkSize);
+        byte[] data = buffer.ReadBytes(chunkSize);
         stream.WriteBytes(data);
-        left -= (int) chunkSize;
+        left -= chunkSize;
         ++chunkIndex;
       }
       buffer.Dispose();
-      buffer = (StreamHelper) null;
+      buffer = null;
     }
 
     public Biff8RecordList()
