@@ -6,7 +6,7 @@ namespace FastReport.Export.BIFF8
   public class StreamHelper : System.IO.MemoryStream
   {
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal void SkipBytes(int count) => this.Position += (long) count;
+    internal void SkipBytes(int count) => this.Position += count;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal ushort ReadUInt16()
@@ -55,17 +55,17 @@ namespace FastReport.Export.BIFF8
     {
       string result = "";
       ushort length = shortLength ? (ushort) this.ReadByte() : this.ReadUInt16();
-      int flags = (int) (byte) this.ReadByte();
+      int flags = (byte) this.ReadByte();
       if ((flags & 8) != 0)
         this.ReadUInt16();
       if ((flags & 1) != 0)
       {
-        for (int index = 0; index < (int) length; ++index)
+        for (int index = 0; index < length; ++index)
           result += ((char) this.ReadUInt16()).ToString();
       }
       else
       {
-        for (int index = 0; index < (int) length; ++index)
+        for (int index = 0; index < length; ++index)
           result += ((char) this.ReadByte()).ToString();
       }
       return result;
@@ -77,7 +77,7 @@ namespace FastReport.Export.BIFF8
       int length = text.Length;
       for (int index = 0; index < length; ++index)
       {
-        if ((int) text[index] > (int) byte.MaxValue)
+        if (text[index] > byte.MaxValue)
           return false;
       }
       return true;
@@ -101,7 +101,7 @@ namespace FastReport.Export.BIFF8
         {
           char ch = text[index];
           if (ch == '\r')
-            this.WriteByte((byte) 10);
+            this.WriteByte(10);
           else
             this.WriteByte((byte) ch);
         }
@@ -112,9 +112,9 @@ namespace FastReport.Export.BIFF8
         {
           char ch = text[index];
           if (ch == '\r')
-            this.WriteUInt16((ushort) 10);
+            this.WriteUInt16(10);
           else
-            this.WriteUInt16((ushort) ch);
+            this.WriteUInt16(ch);
         }
       }
     }
