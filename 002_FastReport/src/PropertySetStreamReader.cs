@@ -23,42 +23,42 @@ namespace PropertySetReader
       this.ReadBytes(16);
       uint setCount = this.ReadUInt32();
       int headerPosition = (int) this.Position;
-      for (int setIndex = 0; (long) setIndex < (long) setCount; ++setIndex)
+      for (int setIndex = 0; setIndex < setCount; ++setIndex)
       {
-        this.Position = (long) headerPosition;
+        this.Position = headerPosition;
         this.ReadBytes(16);
         uint setOffset = this.ReadUInt32();
         headerPosition = (int) this.Position;
-        this.Position = (long) (int) setOffset;
+        this.Position = (int) setOffset;
         int setStart = (int) this.Position;
         this.ReadUInt32();
         uint propertyCount = this.ReadUInt32();
         PropertySetEntry[] entries = new PropertySetEntry[(int) propertyCount];
-        for (int index = 0; (long) index < (long) propertyCount; ++index)
+        for (int index = 0; index < propertyCount; ++index)
         {
           entries[index] = new PropertySetEntry();
           entries[index].PropertyId = this.ReadUInt32();
           entries[index].Offset = this.ReadUInt32();
         }
-        for (int index = 0; (long) index < (long) propertyCount; ++index)
+        for (int index = 0; index < propertyCount; ++index)
         {
-          this.Position = (long) (setStart + (int) entries[index].Offset);
+          this.Position = setStart + (int) entries[index].Offset;
           entries[index].ValueType = this.ReadUInt32();
           switch (entries[index].ValueType)
           {
             case 2:
-              entries[index].Value = (object) this.ReadUInt32();
+              entries[index].Value = this.ReadUInt32();
               break;
             case 3:
-              entries[index].Value = (object) this.ReadUInt32();
+              entries[index].Value = this.ReadUInt32();
               break;
             case 11:
-              entries[index].Value = (object) this.ReadUInt32();
+              entries[index].Value = this.ReadUInt32();
               break;
             case 30:
               uint textLength = this.ReadUInt32();
               string text = "";
-              for (int charIndex = 0; (long) charIndex < (long) textLength; ++charIndex)
+              for (int charIndex = 0; charIndex < textLength; ++charIndex)
                 text = text + ((char) this.ReadByte()).ToString();
               break;
             case 64:
