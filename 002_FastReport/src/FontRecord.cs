@@ -34,7 +34,7 @@ namespace FontRecords
 
     internal void WriteFont(StreamHelper stream)
     {
-      stream.WriteUInt16((ushort) 49);
+      stream.WriteUInt16(49);
       ushort recordLength = (ushort) (16 + this.FontName.Length * 2);
       stream.WriteUInt16(recordLength);
       stream.WriteUInt16(this.Height);
@@ -62,7 +62,7 @@ namespace FontRecords
       this.FontName = font.Name;
       this.Height = (ushort) Math.Round(font.SizeInPoints * 20.0);
       this.Weight = (ushort) (font.Bold ? 700 : 400);
-      this.CharSet = (byte) 0;
+      this.CharSet = 0;
       this.ColorIndex = colorIndex;
       this.Underline = (byte) (font.Underline ? 1 : 0);
       ushort italicFlag = font.Italic ? (ushort) 2 : (ushort) 0;
