@@ -15,7 +15,7 @@ namespace FormatRecords
 
     internal void WriteFormat(StreamHelper stream)
     {
-      stream.WriteUInt16((ushort) 1054);
+      stream.WriteUInt16(1054);
       ushort recordLength = (ushort) (2 + (ushort) stream.GetStringSize(this.formatString, false));
       stream.WriteUInt16(recordLength);
       stream.WriteUInt16(this.index);
