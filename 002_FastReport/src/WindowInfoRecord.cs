@@ -29,19 +29,19 @@ namespace WorkbookWindow
 
     internal void WriteWindow(StreamHelper stream)
     {
-      stream.WriteUInt16((ushort) 61);
-      stream.WriteUInt16((ushort) 18);
-      stream.WriteUInt16((ushort) 360);
-      stream.WriteUInt16((ushort) 105);
+      stream.WriteUInt16(61);
+      stream.WriteUInt16(18);
+      stream.WriteUInt16(360);
+      stream.WriteUInt16(105);
       this.width = 15600;
       this.height = 8190;
       stream.WriteUInt16(this.width);
       stream.WriteUInt16(this.height);
-      stream.WriteUInt16((ushort) 56);
-      stream.WriteUInt16((ushort) 0);
-      stream.WriteUInt16((ushort) 0);
-      stream.WriteUInt16((ushort) 1);
-      stream.WriteUInt16((ushort) 600);
+      stream.WriteUInt16(56);
+      stream.WriteUInt16(0);
+      stream.WriteUInt16(0);
+      stream.WriteUInt16(1);
+      stream.WriteUInt16(600);
     }
   }
 }
