@@ -25,7 +25,7 @@ namespace SheetRecords
       for (int index = 0; index < 32; ++index)
       {
         char ch = (char) stream.ReadUInt16();
-        if ((int) ch != 0)
+        if (ch != 0)
           this.Name += ch.ToString();
       }
       stream.ReadUInt16();
@@ -49,7 +49,7 @@ namespace SheetRecords
       this.classId = new byte[16];
       this.creationTime = new byte[8];
       this.modifiedTime = new byte[8];
-      this.NodeColor = (byte) 0;
+      this.NodeColor = 0;
       this.LeftSiblingId = -1;
       this.RightSiblingId = -1;
       this.ChildId = -1;
@@ -80,10 +80,10 @@ namespace SheetRecords
       for (int index = 0; index < length; ++index)
       {
         char ch = this.Name[index];
-        stream.WriteUInt16((ushort) ch);
+        stream.WriteUInt16(ch);
       }
       for (int index = length; index < 32; ++index)
-        stream.WriteUInt16((ushort) 0);
+        stream.WriteUInt16(0);
       stream.WriteUInt16((ushort) (2 + length * 2));
       stream.WriteByte((byte) this.ObjectType);
       stream.WriteByte(this.NodeColor);
