@@ -58,10 +58,9 @@ internal class RkRecord : RecordBase
     row = rw;
     column = col;
     xfIndex = xf;
-    DateTime dateTime = new System.DateTime(1899, 12, 30);
-    long num = value.Ticks - dateTime.Ticks;
-    TimeSpan timeSpan = new System.TimeSpan(num);
-    rkValue = (uint) timeSpan.Days;
+    DateTime epoch = new System.DateTime(1899, 12, 30);
+    TimeSpan elapsed = new System.TimeSpan(value.Ticks - epoch.Ticks);
+    rkValue = (uint) elapsed.Days;
     rkValue <<= 2;
     rkValue |= 2u;
   }
@@ -72,8 +71,8 @@ internal class RkRecord : RecordBase
     row = rw;
     column = col;
     xfIndex = xf;
-    long num = (long) (value * new decimal(100));
-    rkValue = (uint) num;
+    long hundredths = (long) (value * 100m);
+    rkValue = (uint) hundredths;
     rkValue <<= 2;
     rkValue |= 3u;
   }
