@@ -22,14 +22,14 @@ internal class MulBlankRecord : RecordBase
     StartPosition = stream.Position;
     row = stream.ReadUInt16();
     firstColumn = stream.ReadUInt16();
-    int num = recordLength - 6 >> 1;
-    xfIndexes = new ushort[num];
-    for (int i = 0; i < num; i++)
+    int xfCount = recordLength - 6 >> 1;
+    xfIndexes = new ushort[xfCount];
+    for (int i = 0; i < xfCount; i++)
     {
       xfIndexes[i] = stream.ReadUInt16();
     }
     lastColumn = stream.ReadUInt16();
-    if ((int) lastColumn - (int) firstColumn + 1 != num)
+    if (lastColumn - firstColumn + 1 != xfCount)
     {
       throw new Exception(StringTable.GetString(447376));
     }
@@ -40,9 +40,9 @@ internal class MulBlankRecord : RecordBase
   internal override void Write(StreamHelper stream)
   {
     StartPosition = stream.Position;
-    ushort num = (ushort) (xfIndexes.Length * 2 + 6);
+    ushort length = (ushort) (xfIndexes.Length * 2 + 6);
     stream.WriteUInt16(190);
-    stream.WriteUInt16(num);
+    stream.WriteUInt16(length);
     stream.WriteUInt16(row);
     stream.WriteUInt16(firstColumn);
     for (int i = 0; i < xfIndexes.Length; i++)
@@ -54,20 +54,20 @@ internal class MulBlankRecord : RecordBase
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
-  public MulBlankRecord(ushort curCount)
+  public MulBlankRecord(ushort length)
   {
-    recordLength = curCount;
+    recordLength = length;
   }
 
   [MethodImpl(MethodImplOptions.NoInlining)]
   public MulBlankRecord(ushort rw, ushort colFirst, ushort colLast, ushort xf)
   {
-    int num = colLast - colFirst + 1;
+    int columnCount = colLast - colFirst + 1;
     row = rw;
     firstColumn = colFirst;
     lastColumn = colLast;
-    xfIndexes = new ushort[num];
-    for (int i = 0; i < num; i++)
+    xfIndexes = new ushort[columnCount];
+    for (int i = 0; i < columnCount; i++)
     {
       xfIndexes[i] = xf;
     }
