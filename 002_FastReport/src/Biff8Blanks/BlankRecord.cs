@@ -40,11 +40,11 @@ namespace Biff8Blanks
     }
 
 
-    internal BlankRecord (ushort val1, ushort val2, ushort val3)
+    internal BlankRecord (ushort row, ushort column, ushort xfIndex)
     {
-        row = val1;
-        column = val2;
-        xfIndex = val3;
+        this.row = row;
+        this.column = column;
+        this.xfIndex = xfIndex;
     }
   }
 }
