@@ -25,23 +25,23 @@ namespace Biff8SharedStrings
     {
         // RecordHeader should be already read
         // time to read rest data
-        int ds = (int)reader.Position;
+        int startPosition = (int)reader.Position;
         totalCount = reader.ReadUInt32();
         uniqueCount = reader.ReadUInt32();
-        uint left = uniqueCount;
+        uint stringsLeft = uniqueCount;
 
         string text = "";
         SstReadState state = SstReadState.Header;
         ushort charsLeft = 0;
         byte highByte = 0;
         size -= 8;
-        while (left != 0)
+        while (stringsLeft != 0)
         {
             switch (state)
             {
                 // read Length of the string
                 case SstReadState.Header:
-                    long start = reader.Position;
+                    long headerStart = reader.Position;
                     charsLeft = reader.ReadUInt16();
                     byte options = (byte)(reader.ReadByte());
                     if ((options & 8) != 0)
@@ -56,15 +56,15 @@ namespace Biff8SharedStrings
                     else
                     {
                         strings.Add("");
-                        left--;
+                        stringsLeft--;
                     }
-                    size -= (int)(reader.Position - start);
+                    size -= (int)(reader.Position - headerStart);
                     break;
 
                 // test bit width and continue pos
                 case SstReadState.Continue:
-                    ushort recordType = (ushort)(reader.ReadUInt16());
-                    size = (ushort)(reader.ReadUInt16());
+                    ushort recordType = reader.ReadUInt16();
+                    size = reader.ReadUInt16();
                     if (recordType == 60 && charsLeft == 0)
                     {
                         state = SstReadState.Header;
@@ -103,7 +103,7 @@ namespace Biff8SharedStrings
                         state = SstReadState.Header;
                         strings.Add(text);
                         text = "";
-                        left--;
+                        stringsLeft--;
                     }
                     break;
             }
@@ -114,84 +114,83 @@ namespace Biff8SharedStrings
             }
         }
 
-        ds = (int)reader.Position - ds;
-        return ds;
+        return (int)reader.Position - startPosition;
     }
 
     internal void   WriteStringChunks(StreamHelper writer)
     {
-        ushort cnt = 8;
+        ushort recordSize = 8;
         uniqueCount = (uint)strings.Count;
-        bool first = true;
-        long ds;
-        int ii = 0;
-        while (ii < uniqueCount)
+        bool isFirst = true;
+        long sizePosition;
+        int stringIndex = 0;
+        while (stringIndex < uniqueCount)
         {
-            if (first)
+            if (isFirst)
             {
                 writer.WriteUInt16(252);
-                ds = writer.Position;
+                sizePosition = writer.Position;
                 writer.WriteUInt16(0);
                 writer.WriteUInt32(totalCount);
                 writer.WriteUInt32(uniqueCount);
-                first = false;
+                isFirst = false;
             }
             else
             {
                 writer.WriteUInt16(60);
-                ds = writer.Position;
+                sizePosition = writer.Position;
                 writer.WriteUInt16(0);
             }
 
-            while (cnt < 8224 && ii < strings.Count)
+            while (recordSize < 8224 && stringIndex < strings.Count)
             {
-                ushort len = (ushort)writer.GetStringSize((string)(strings[ii]), false);
-                if (cnt + len < 8224)
+                ushort stringSize = (ushort)writer.GetStringSize((string)(strings[stringIndex]), false);
+                if (recordSize + stringSize < 8224)
                 {
-                    writer.WriteString((string)(strings[ii]), false);
-                    cnt += len;
-                    ii++;
+                    writer.WriteString((string)(strings[stringIndex]), false);
+                    recordSize += stringSize;
+                    stringIndex++;
                 }
-                else if (cnt > 8)
+                else if (recordSize > 8)
                     break;
                 else
                 {
                     // a string longer than a record goes on in CONTINUE records, each led by its option byte
-                    string text = (string)strings[ii++];
+                    string text = (string)strings[stringIndex++];
                     writer.WriteUInt16((ushort)text.Length);
                     writer.WriteByte(1);
-                    cnt += 3;
+                    recordSize += 3;
                     foreach (char c in text)
                     {
-                        if (cnt + 2 > 8224)
+                        if (recordSize + 2 > 8224)
                         {
                             long end = writer.Position;
-                            writer.Position = ds;
-                            writer.WriteUInt16(cnt);
+                            writer.Position = sizePosition;
+                            writer.WriteUInt16(recordSize);
                             writer.Position = end;
                             writer.WriteUInt16(60);
-                            ds = writer.Position;
+                            sizePosition = writer.Position;
                             writer.WriteUInt16(0);
                             writer.WriteByte(1);
-                            cnt = 1;
+                            recordSize = 1;
                         }
                         writer.WriteUInt16(c);
-                        cnt += 2;
+                        recordSize += 2;
                     }
                 }
             }
-            long dv = writer.Position;
-            writer.Position = ds;
-            writer.WriteUInt16(cnt);
-            cnt = 0;
-            writer.Position = dv;
+            long recordEnd = writer.Position;
+            writer.Position = sizePosition;
+            writer.WriteUInt16(recordSize);
+            recordSize = 0;
+            writer.Position = recordEnd;
         }
     }
 
 
-    internal void   AddString(string val1)
+    internal void   AddString(string text)
     {
-        strings.Add(val1);
+        strings.Add(text);
     }
 
     internal uint Count
