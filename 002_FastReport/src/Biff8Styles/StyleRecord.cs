@@ -58,9 +58,9 @@ namespace Biff8Styles
         value8 = 255;
     }
 
-    internal StyleRecord (ushort PropertyCount, FontSource style)
+    internal StyleRecord (ushort xfIndex, FontSource style)
     {
-        value1 = (ushort)(32768 + PropertyCount);
+        value1 = (ushort)(32768 + xfIndex);
         value7 = 0;
         value8 = 255;
     }
