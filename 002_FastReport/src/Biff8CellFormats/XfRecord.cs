@@ -73,9 +73,9 @@ namespace Biff8CellFormats
     }
 
 
-    internal XfRecord (bool cell, ushort xfIndex, FontSource style, BiffExportStream formatDict, int align)
+    internal XfRecord (bool cell, ushort fontIndex, FontSource style, BiffExportStream formatDict, int formatIndex)
     {
-        this.FontIndex = xfIndex;
+        this.FontIndex = fontIndex;
 
         this.FormatIndex = 0;
         switch(style.Format.GetType().Name)
@@ -86,7 +86,7 @@ namespace Biff8CellFormats
 
             case "NumberFormat":
             case "CurrencyFormat":
-                this.FormatIndex = (ushort)align;
+                this.FormatIndex = (ushort)formatIndex;
                 break;
 
             case "BooleanFormat":
@@ -126,26 +126,26 @@ namespace Biff8CellFormats
         else if (style.Fill is LinearGradientFill)
         {
             this.BorderColorsAndFill |= 67108864;
-            LinearGradientFill gradien = style.Fill as LinearGradientFill;
-            color = formatDict.FindColorIndex(this.AverageColor(gradien.StartColor, gradien.EndColor));
+            LinearGradientFill fill = style.Fill as LinearGradientFill;
+            color = formatDict.FindColorIndex(this.AverageColor(fill.StartColor, fill.EndColor));
         }
         else if (style.Fill is PathGradientFill)
         {
             this.BorderColorsAndFill |= 67108864;
-            PathGradientFill gradien = style.Fill as PathGradientFill;
-            color = formatDict.FindColorIndex(this.AverageColor(gradien.CenterColor, gradien.EdgeColor));
+            PathGradientFill fill = style.Fill as PathGradientFill;
+            color = formatDict.FindColorIndex(this.AverageColor(fill.CenterColor, fill.EdgeColor));
         }
         else if (style.Fill is HatchFill)
         {
             this.BorderColorsAndFill |= 67108864;
-            HatchFill gradien = style.Fill as HatchFill;
-            color = formatDict.FindColorIndex(this.AverageColor(gradien.ForeColor, gradien.BackColor));
+            HatchFill fill = style.Fill as HatchFill;
+            color = formatDict.FindColorIndex(this.AverageColor(fill.ForeColor, fill.BackColor));
         }
         else if (style.Fill is GlassFill)
         {
             this.BorderColorsAndFill |= 67108864;
-            GlassFill gradien = style.Fill as GlassFill;
-            color = formatDict.FindColorIndex(gradien.Color);
+            GlassFill fill = style.Fill as GlassFill;
+            color = formatDict.FindColorIndex(fill.Color);
         }
         else
         {
@@ -159,112 +159,112 @@ namespace Biff8CellFormats
 
     private byte GetAngle(FontSource style)
     {
-        int _angle = style.Angle;
-        if (_angle == 0)
+        int angle = style.Angle;
+        if (angle == 0)
         {
-            _angle = 0;
+            angle = 0;
         }
-        else if (_angle <= 90)
+        else if (angle <= 90)
         {
-            _angle = 90 + _angle;
+            angle = 90 + angle;
         }
-        else if (_angle >= 270)
+        else if (angle >= 270)
         {
-            _angle = 360 - _angle;
+            angle = 360 - angle;
         }
-        else _angle = 0;
-        return (byte)_angle;
+        else angle = 0;
+        return (byte)angle;
     }
 
 
     private byte GetAlign(FontSource style)
     {
-        byte retVal = (byte)(style.WordWrap ? 8 : 0);
+        byte alignment = (byte)(style.WordWrap ? 8 : 0);
 
         switch (style.GetHorzAlign())
         {
             case HorzAlign.Center:
-                retVal |= 0x02;
+                alignment |= 0x02;
                 break;
             case HorzAlign.Justify:
-                retVal |= 0x05;
+                alignment |= 0x05;
                 break;
             case HorzAlign.Left:
-                retVal |= 0x01;
+                alignment |= 0x01;
                 break;
             case HorzAlign.Right:
-                retVal |= 0x03;
+                alignment |= 0x03;
                 break;
         }
 
         switch (style.GetVertAlign())
         {
             case VertAlign.Top:
-                retVal |= 0x00;
+                alignment |= 0x00;
                 break;
             case VertAlign.Center:
-                retVal |= 0x10;
+                alignment |= 0x10;
                 break;
             case VertAlign.Bottom:
-                retVal |= 0x20;
+                alignment |= 0x20;
                 break;
         }
 
-        return retVal;
+        return alignment;
     }
 
-    private byte GetBorderLineStyle(BorderLine line_)
+    private byte GetBorderLineStyle(BorderLine line)
     {
-        int retVal = 0;
+        int lineStyle = 0;
 
-        switch (line_.Style)
+        switch (line.Style)
         {
             case LineStyle.Solid:
-                retVal = (line_.Width <= 1) ? 1 : (line_.Width <= 3) ? 2 : 5;
+                lineStyle = (line.Width <= 1) ? 1 : (line.Width <= 3) ? 2 : 5;
                 break;
             case LineStyle.Dash:
-                retVal = (line_.Width <= 3) ? 3 : 8;
+                lineStyle = (line.Width <= 3) ? 3 : 8;
                 break;
             case LineStyle.Dot:
-                retVal = 4;
+                lineStyle = 4;
                 break;
             case LineStyle.DashDot:
-                retVal = (line_.Width <= 3) ? 9 : 10;
+                lineStyle = (line.Width <= 3) ? 9 : 10;
                 break;
             case LineStyle.DashDotDot:
-                retVal = (line_.Width <= 3) ? 11 : 12;
+                lineStyle = (line.Width <= 3) ? 11 : 12;
                 break;
             case LineStyle.Double:
-                retVal = 6;
+                lineStyle = 6;
                 break;
         }
 
-        return (byte)retVal;
+        return (byte)lineStyle;
     }
 
 
-    private void GetBorder(BiffExportStream dict, FontSource style, out uint border1, out uint border2)
+    private void GetBorder(BiffExportStream formatDict, FontSource style, out uint borderStyles, out uint borderColors)
     {
-        border1 = 0;
-        border2 = 0;
+        borderStyles = 0;
+        borderColors = 0;
 
         if ((style.Border.Lines & BorderLines.Left) == BorderLines.Left)
         {
-            border1 |= ((uint)(this.GetBorderLineStyle(style.Border.LeftLine) | (127 & dict.FindColorIndex(style.Border.LeftLine.Color)) << 16));
+            borderStyles |= ((uint)(this.GetBorderLineStyle(style.Border.LeftLine) | (127 & formatDict.FindColorIndex(style.Border.LeftLine.Color)) << 16));
         }
         if ((style.Border.Lines & BorderLines.Right) == BorderLines.Right)
         {
-            border1 |= ((uint)this.GetBorderLineStyle(style.Border.RightLine) << 4) | ((uint)dict.FindColorIndex(style.Border.RightLine.Color) << 23);
+            borderStyles |= ((uint)this.GetBorderLineStyle(style.Border.RightLine) << 4) | ((uint)formatDict.FindColorIndex(style.Border.RightLine.Color) << 23);
         }
         if ((style.Border.Lines & BorderLines.Top) == BorderLines.Top)
         {
-            border1 |= ((uint)this.GetBorderLineStyle(style.Border.TopLine) << 8);
-            border2 |= ((uint)(127 & dict.FindColorIndex(style.Border.TopLine.Color)));
+            borderStyles |= ((uint)this.GetBorderLineStyle(style.Border.TopLine) << 8);
+            borderColors |= ((uint)(127 & formatDict.FindColorIndex(style.Border.TopLine.Color)));
         }
         if ((style.Border.Lines & BorderLines.Bottom) == BorderLines.Bottom)
         {
-            border1 |= ((uint)this.GetBorderLineStyle(style.Border.BottomLine) << 12);
-            border2 |= ((uint)dict.FindColorIndex(style.Border.BottomLine.Color)) << 7;
+            borderStyles |= ((uint)this.GetBorderLineStyle(style.Border.BottomLine) << 12);
+            borderColors |= ((uint)formatDict.FindColorIndex(style.Border.BottomLine.Color)) << 7;
         }
     }
 
