@@ -10,23 +10,23 @@ namespace Biff8Styles
   /// </summary>
   class StyleRecord // 0x293 (659)
   {
-    private ushort value1;
-    private string value;
-    private byte value7;
-    private byte value8;
+    private ushort xfIndexAndFlags;
+    private string name;
+    private byte builtInStyle;
+    private byte outlineLevel;
 
     internal void   ReadStyleRecord(StreamHelper reader)
     {
-        value1 = reader.ReadUInt16();
+        xfIndexAndFlags = reader.ReadUInt16();
 
-        if ((value1 & 32768) == 0)
+        if ((xfIndexAndFlags & 32768) == 0)
         {
-            value = reader.ReadString(false);
+            name = reader.ReadString(false);
         }
         else
         {
-            value7 = (byte)reader.ReadByte();
-            value8 = (byte)reader.ReadByte();
+            builtInStyle = (byte)reader.ReadByte();
+            outlineLevel = (byte)reader.ReadByte();
         }
     }
 
@@ -35,34 +35,34 @@ namespace Biff8Styles
     {
         writer.WriteUInt16(659);
 
-        if ((value1 & 32768) == 0)
+        if ((xfIndexAndFlags & 32768) == 0)
         {
-            writer.WriteUInt16((ushort)(2 + writer.GetStringSize(value, false)));
-            writer.WriteUInt16(value1);
-            writer.WriteString(value, false);
+            writer.WriteUInt16((ushort)(2 + writer.GetStringSize(name, false)));
+            writer.WriteUInt16(xfIndexAndFlags);
+            writer.WriteString(name, false);
         }
         else
         {
             writer.WriteUInt16(4);
-            writer.WriteUInt16(value1);
-            writer.WriteByte(value7);
-            writer.WriteByte(value8);
+            writer.WriteUInt16(xfIndexAndFlags);
+            writer.WriteByte(builtInStyle);
+            writer.WriteByte(outlineLevel);
         }
     }
 
 
     internal StyleRecord ()
     {
-        value1 = 32768;
-        value7 = 0;
-        value8 = 255;
+        xfIndexAndFlags = 32768;
+        builtInStyle = 0;
+        outlineLevel = 255;
     }
 
     internal StyleRecord (ushort xfIndex, FontSource style)
     {
-        value1 = (ushort)(32768 + xfIndex);
-        value7 = 0;
-        value8 = 255;
+        xfIndexAndFlags = (ushort)(32768 + xfIndex);
+        builtInStyle = 0;
+        outlineLevel = 255;
     }
 
   }
