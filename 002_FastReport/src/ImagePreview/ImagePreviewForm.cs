@@ -123,8 +123,8 @@ namespace ImagePreview
     public override void UpdateDpiDependencies()
     {
       base.UpdateDpiDependencies();
-      actionShowMode.Image = (Image)GetImage(235);
-      actionCenterMode.Image = (Image)GetImage(236);
+      actionShowMode.Image = GetImage(235);
+      actionCenterMode.Image = GetImage(236);
     }
 
     private void InitStatusBar()
@@ -232,29 +232,29 @@ namespace ImagePreview
     {
       if (checkBoxRateLock.Checked == true)
       {
-        float k1 = (float) GetImageWidth() / sourceImage.Width;
-        float k2 = (float) GetImageHeight() / sourceImage.Height;
+        float widthRatio = (float) GetImageWidth() / sourceImage.Width;
+        float heightRatio = (float) GetImageHeight() / sourceImage.Height;
         
         if (sender == numericUpDownWidth)
         {
           if (radioButtonSizePercents.Checked == true)
           {
-            numericUpDownHeight.Value = (int) Math.Round(k1 * 100);
+            numericUpDownHeight.Value = (int) Math.Round(widthRatio * 100);
           }
           else
           {
-            numericUpDownHeight.Value = (int) Math.Round(k1 * sourceImage.Height);
+            numericUpDownHeight.Value = (int) Math.Round(widthRatio * sourceImage.Height);
           }
         }
         else if (sender == numericUpDownHeight)
         {
           if (radioButtonSizePercents.Checked == true)
           {
-            numericUpDownWidth.Value = (int) Math.Round(k2 * 100);
+            numericUpDownWidth.Value = (int) Math.Round(heightRatio * 100);
           }
           else
           {
-            numericUpDownWidth.Value = (int) Math.Round(k2 * sourceImage.Width);
+            numericUpDownWidth.Value = (int) Math.Round(heightRatio * sourceImage.Width);
           }
         }
       }
