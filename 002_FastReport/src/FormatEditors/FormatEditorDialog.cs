@@ -93,8 +93,7 @@ namespace FormatEditors
         FormatCollection formatCollection = new FormatCollection();
         for (int index = 0; index < formats.Count; ++index)
         {
-          FormatBase val = formats[index][formatIndices[index]];
-          formatCollection.Add(val);
+          formatCollection.Add(formats[index][formatIndices[index]]);
         }
         return formatCollection;
       }
@@ -122,8 +121,8 @@ namespace FormatEditors
     {
       get
       {
-        int num = formatIndices[expressionIndex];
-        return formats[expressionIndex][num];
+        int formatIndex = formatIndices[expressionIndex];
+        return formats[expressionIndex][formatIndex];
       }
     }
 
@@ -200,7 +199,7 @@ namespace FormatEditors
       string[] expressions = textObject.GetExpressions();
       if (expressions == null || expressions.Length == 0)
         expressions = new string[] { "" };
-      cbxExpression.Items.AddRange((object[]) expressions);
+      cbxExpression.Items.AddRange(expressions);
       if (expressions.Length < 2)
       {
         lblExpression.Visible = false;
@@ -260,7 +259,7 @@ namespace FormatEditors
     private void UpdateControls()
     {
       cbNumberUseLocale.Checked = NumberFormat.UseLocale;
-      udNumberDecimalDigits.Value = (decimal) NumberFormat.DecimalDigits;
+      udNumberDecimalDigits.Value = NumberFormat.DecimalDigits;
       if (!NumberFormat.UseLocale)
       {
         cbxNumberDecimalSeparator.Text = NumberFormat.DecimalSeparator;
@@ -268,7 +267,7 @@ namespace FormatEditors
         cbxNumberNegativePattern.SelectedIndex = NumberFormat.NegativePattern;
       }
       cbCurrencyUseLocale.Checked = CurrencyFormat.UseLocale;
-      udCurrencyDecimalDigits.Value = (decimal) CurrencyFormat.DecimalDigits;
+      udCurrencyDecimalDigits.Value = CurrencyFormat.DecimalDigits;
       if (!CurrencyFormat.UseLocale)
       {
         cbxCurrencyDecimalSeparator.Text = CurrencyFormat.DecimalSeparator;
@@ -277,10 +276,10 @@ namespace FormatEditors
         cbxCurrencyNegativePattern.SelectedIndex = CurrencyFormat.NegativePattern;
         cbxCurrencySymbol.Text = CurrencyFormat.CurrencySymbol;
       }
-      lbxDate.SelectedItem = (object) DateFormat.Format;
-      lbxTime.SelectedItem = (object) TimeFormat.Format;
+      lbxDate.SelectedItem = DateFormat.Format;
+      lbxTime.SelectedItem = TimeFormat.Format;
       cbPercentUseLocale.Checked = PercentFormat.UseLocale;
-      udPercentDecimalDigits.Value = (decimal) PercentFormat.DecimalDigits;
+      udPercentDecimalDigits.Value = PercentFormat.DecimalDigits;
       if (!PercentFormat.UseLocale)
       {
         cbxPercentDecimalSeparator.Text = PercentFormat.DecimalSeparator;
@@ -297,13 +296,13 @@ namespace FormatEditors
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void cbNumberUseLocale_CheckedChanged(object sender, EventArgs e)
     {
-      int useLocale = (!NumberFormat.UseLocale  ? 1 : 0);
+      int localeWasOff = (!NumberFormat.UseLocale  ? 1 : 0);
       NumberFormat.UseLocale = cbNumberUseLocale.Checked;
       if (cbNumberUseLocale.Checked)
       {
         NumberFormatInfo numberFormat = CultureInfo.CurrentCulture.NumberFormat;
-        if (useLocale != 0)
-          udNumberDecimalDigits.Value = (decimal) numberFormat.NumberDecimalDigits;
+        if (localeWasOff != 0)
+          udNumberDecimalDigits.Value = numberFormat.NumberDecimalDigits;
         cbxNumberDecimalSeparator.Text = numberFormat.NumberDecimalSeparator;
         cbxNumberGroupSeparator.Text = numberFormat.NumberGroupSeparator;
         cbxNumberNegativePattern.SelectedIndex = numberFormat.NumberNegativePattern;
@@ -348,13 +347,13 @@ namespace FormatEditors
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void cbCurrencyUseLocale_CheckedChanged(object sender, EventArgs e)
     {
-      int useLocale = (!CurrencyFormat.UseLocale  ? 1 : 0);
+      int localeWasOff = (!CurrencyFormat.UseLocale  ? 1 : 0);
       CurrencyFormat.UseLocale = cbCurrencyUseLocale.Checked;
       if (cbCurrencyUseLocale.Checked)
       {
         NumberFormatInfo numberFormat = CultureInfo.CurrentCulture.NumberFormat;
-        if (useLocale != 0)
-          udCurrencyDecimalDigits.Value = (decimal) numberFormat.CurrencyDecimalDigits;
+        if (localeWasOff != 0)
+          udCurrencyDecimalDigits.Value = numberFormat.CurrencyDecimalDigits;
         cbxCurrencyDecimalSeparator.Text = numberFormat.CurrencyDecimalSeparator;
         cbxCurrencyGroupSeparator.Text = numberFormat.CurrencyGroupSeparator;
         cbxCurrencyPositivePattern.SelectedIndex = numberFormat.CurrencyPositivePattern;
@@ -431,13 +430,13 @@ namespace FormatEditors
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void cbPercentUseLocale_CheckedChanged(object sender, EventArgs e)
     {
-      int useLocale = (!PercentFormat.UseLocale  ? 1 : 0);
+      int localeWasOff = (!PercentFormat.UseLocale  ? 1 : 0);
       PercentFormat.UseLocale = cbPercentUseLocale.Checked;
       if (cbPercentUseLocale.Checked)
       {
         NumberFormatInfo numberFormat = CultureInfo.CurrentCulture.NumberFormat;
-        if (useLocale != 0)
-          udPercentDecimalDigits.Value = (decimal) numberFormat.PercentDecimalDigits;
+        if (localeWasOff != 0)
+          udPercentDecimalDigits.Value = numberFormat.PercentDecimalDigits;
         cbxPercentDecimalSeparator.Text = numberFormat.PercentDecimalSeparator;
         cbxPercentGroupSeparator.Text = numberFormat.PercentGroupSeparator;
         cbxPercentPositivePattern.SelectedIndex = numberFormat.PercentPositivePattern;
@@ -516,8 +515,8 @@ namespace FormatEditors
     {
       if (lbxCustom.SelectedIndex == -1)
         return;
-      string str = (string) lbxCustom.SelectedItem;
-      tbCustom.Text = str.Substring(str.IndexOf(';') + 1);
+      string item = (string) lbxCustom.SelectedItem;
+      tbCustom.Text = item.Substring(item.IndexOf(';') + 1);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -547,10 +546,10 @@ namespace FormatEditors
       e.DrawBackground();
       if (e.Index < 0)
         return;
-      string str = (string) (sender as ListBox).Items[e.Index];
-      string text = string.Format("[" + str + "] ({0:g})", (object) new DateTime(2007, 11, 30, 13, 30, 0));
-      TextRenderer.DrawText((IDeviceContext) e.Graphics, text, e.Font, e.Bounds.Location, e.ForeColor);
-      TextRenderer.DrawText((IDeviceContext) e.Graphics, str, e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Right);
+      string format = (string) (sender as ListBox).Items[e.Index];
+      string sample = string.Format("[" + format + "] ({0:g})", new DateTime(2007, 11, 30, 13, 30, 0));
+      TextRenderer.DrawText(e.Graphics, sample, e.Font, e.Bounds.Location, e.ForeColor);
+      TextRenderer.DrawText(e.Graphics, format, e.Font, e.Bounds, e.ForeColor, TextFormatFlags.Right);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -559,15 +558,15 @@ namespace FormatEditors
       e.DrawBackground();
       if (e.Index < 0)
         return;
-      string str = ((string) lbxCustom.Items[e.Index]).Split(';')[0];
-      TextRenderer.DrawText((IDeviceContext) e.Graphics, str, e.Font, e.Bounds.Location, e.ForeColor);
+      string displayText = ((string) lbxCustom.Items[e.Index]).Split(';')[0];
+      TextRenderer.DrawText(e.Graphics, displayText, e.Font, e.Bounds.Location, e.ForeColor);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void UpdateDpiDependencies()
     {
       base.UpdateDpiDependencies();
-      lbxDate.ItemHeight = UIUtils.LogicalToDevice((Control) this, 15);
+      lbxDate.ItemHeight = UIUtils.LogicalToDevice(this, 15);
       lbxTime.ItemHeight = lbxDate.ItemHeight;
       lbxCustom.ItemHeight = lbxDate.ItemHeight;
     }
@@ -618,43 +617,43 @@ namespace FormatEditors
       {
         if (!Res.StringExists("Misc,DateTimeFormat" + index.ToString()))
           break;
-        lbxDate.Items.Add((object) Res.Get("Misc,DateTimeFormat" + index.ToString()));
+        lbxDate.Items.Add(Res.Get("Misc,DateTimeFormat" + index.ToString()));
       }
       for (int index = 1; index < 20; ++index)
       {
         if (!Res.StringExists("Misc,TimeFormat" + index.ToString()))
           break;
-        lbxTime.Items.Add((object) Res.Get("Misc,TimeFormat" + index.ToString()));
+        lbxTime.Items.Add(Res.Get("Misc,TimeFormat" + index.ToString()));
       }
       for (int index = 1; index < 20; ++index)
       {
         if (!Res.StringExists("Misc,YesNoFormat" + index.ToString()))
           break;
-        cbxBooleanFalse.Items.Add((object) Res.Get("Misc,YesNoFormat" + index.ToString()));
-        cbxBooleanTrue.Items.Add((object) Res.Get("Misc,YesNoFormat" + index.ToString() + ",2"));
+        cbxBooleanFalse.Items.Add(Res.Get("Misc,YesNoFormat" + index.ToString()));
+        cbxBooleanTrue.Items.Add(Res.Get("Misc,YesNoFormat" + index.ToString() + ",2"));
       }
       for (int index = 1; index < 20; ++index)
       {
         if (!Res.StringExists("Misc,CustomFormat" + index.ToString()))
           break;
-        lbxCustom.Items.Add((object) Res.Get("Misc,CustomFormat" + index.ToString()));
+        lbxCustom.Items.Add(Res.Get("Misc,CustomFormat" + index.ToString()));
       }
-      string[] items1 = {
+      string[] decimalSeparators = {
    ".",
    ",",
    "Misc, None"
   };
-      cbxCurrencyDecimalSeparator.Items.AddRange((object[]) items1);
-      cbxNumberDecimalSeparator.Items.AddRange((object[]) items1);
-      cbxPercentDecimalSeparator.Items.AddRange((object[]) items1);
-      string[] items2 = {
+      cbxCurrencyDecimalSeparator.Items.AddRange(decimalSeparators);
+      cbxNumberDecimalSeparator.Items.AddRange(decimalSeparators);
+      cbxPercentDecimalSeparator.Items.AddRange(decimalSeparators);
+      string[] groupSeparators = {
    ",",
    " ",
    Res.Get("Misc,None")
   };
-      cbxCurrencyGroupSeparator.Items.AddRange((object[]) items2);
-      cbxNumberGroupSeparator.Items.AddRange((object[]) items2);
-      cbxPercentGroupSeparator.Items.AddRange((object[]) items2);
+      cbxCurrencyGroupSeparator.Items.AddRange(groupSeparators);
+      cbxNumberGroupSeparator.Items.AddRange(groupSeparators);
+      cbxPercentGroupSeparator.Items.AddRange(groupSeparators);
       cbxCurrencyPositivePattern.Items.AddRange(new object[4]{
    "'$'n",
    "n'$'",
@@ -706,11 +705,11 @@ namespace FormatEditors
    "% -n",
    "n- %"
   });
-      cbxCurrencySymbol.Items.Add((object) CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol);
-      cbxCurrencySymbol.Items.Add((object) "$");
-      cbxCurrencySymbol.Items.Add((object) Convert.ToString('€'));
-      cbxCurrencySymbol.Items.Add((object) Convert.ToString('£'));
-      cbxCurrencySymbol.Items.Add((object) Convert.ToString('¥'));
+      cbxCurrencySymbol.Items.Add(CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol);
+      cbxCurrencySymbol.Items.Add("$");
+      cbxCurrencySymbol.Items.Add(Convert.ToString('€'));
+      cbxCurrencySymbol.Items.Add(Convert.ToString('£'));
+      cbxCurrencySymbol.Items.Add(Convert.ToString('¥'));
       cbxPercentSymbol.Items.AddRange(new object[2]{
    "%",
    ""
@@ -726,7 +725,7 @@ namespace FormatEditors
     {
       InitializeComponent();
       Localize();
-      UIUtils.CheckRTL((Control) this);
+      UIUtils.CheckRTL(this);
       UpdateDpiDependencies();
     }
 
@@ -812,14 +811,14 @@ namespace FormatEditors
       SuspendLayout();
       btnOk.Location = new Point(232, 348);
       btnCancel.Location = new Point(312, 348);
-      pageControl1.Controls.Add((Control) pgGeneral);
-      pageControl1.Controls.Add((Control) pgNumber);
-      pageControl1.Controls.Add((Control) pgCurrency);
-      pageControl1.Controls.Add((Control) pgDate);
-      pageControl1.Controls.Add((Control) pgTime);
-      pageControl1.Controls.Add((Control) pgPercent);
-      pageControl1.Controls.Add((Control) pgBoolean);
-      pageControl1.Controls.Add((Control) pgCustom);
+      pageControl1.Controls.Add(pgGeneral);
+      pageControl1.Controls.Add(pgNumber);
+      pageControl1.Controls.Add(pgCurrency);
+      pageControl1.Controls.Add(pgDate);
+      pageControl1.Controls.Add(pgTime);
+      pageControl1.Controls.Add(pgPercent);
+      pageControl1.Controls.Add(pgBoolean);
+      pageControl1.Controls.Add(pgCustom);
       pageControl1.HighlightPageIndex = -1;
       pageControl1.Location = new Point(12, 44);
       pageControl1.Name = "pageControl1";
@@ -836,15 +835,15 @@ namespace FormatEditors
       pgGeneral.TabIndex = 0;
       pgGeneral.Text = "General";
       pgNumber.BackColor = SystemColors.Window;
-      pgNumber.Controls.Add((Control) cbxNumberNegativePattern);
-      pgNumber.Controls.Add((Control) cbxNumberGroupSeparator);
-      pgNumber.Controls.Add((Control) cbNumberUseLocale);
-      pgNumber.Controls.Add((Control) cbxNumberDecimalSeparator);
-      pgNumber.Controls.Add((Control) lblNumberDecimalDigits);
-      pgNumber.Controls.Add((Control) udNumberDecimalDigits);
-      pgNumber.Controls.Add((Control) lblNumberDecimalSeparator);
-      pgNumber.Controls.Add((Control) lblNumberNegativePattern);
-      pgNumber.Controls.Add((Control) lblNumberGroupSeparator);
+      pgNumber.Controls.Add(cbxNumberNegativePattern);
+      pgNumber.Controls.Add(cbxNumberGroupSeparator);
+      pgNumber.Controls.Add(cbNumberUseLocale);
+      pgNumber.Controls.Add(cbxNumberDecimalSeparator);
+      pgNumber.Controls.Add(lblNumberDecimalDigits);
+      pgNumber.Controls.Add(udNumberDecimalDigits);
+      pgNumber.Controls.Add(lblNumberDecimalSeparator);
+      pgNumber.Controls.Add(lblNumberNegativePattern);
+      pgNumber.Controls.Add(lblNumberGroupSeparator);
       pgNumber.Dock = DockStyle.Fill;
       pgNumber.Location = new Point(128, 1);
       pgNumber.Name = "pgNumber";
@@ -908,19 +907,19 @@ namespace FormatEditors
       lblNumberGroupSeparator.TabIndex = 4;
       lblNumberGroupSeparator.Text = "Group separator:";
       pgCurrency.BackColor = System.Drawing.SystemColors.Window;
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)cbxCurrencySymbol);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)cbxCurrencyNegativePattern);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)cbCurrencyUseLocale);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)cbxCurrencyPositivePattern);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)lblCurrencyDecimalDigits);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)cbxCurrencyGroupSeparator);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)lblCurrencyDecimalSeparator);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)cbxCurrencyDecimalSeparator);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)lblCurrencyGroupSeparator);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)udCurrencyDecimalDigits);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)lblCurrencyPositivePattern);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)lblCurrencySymbol);
-      pgCurrency.Controls.Add((System.Windows.Forms.Control)lblCurrencyNegativePattern);
+      pgCurrency.Controls.Add(cbxCurrencySymbol);
+      pgCurrency.Controls.Add(cbxCurrencyNegativePattern);
+      pgCurrency.Controls.Add(cbCurrencyUseLocale);
+      pgCurrency.Controls.Add(cbxCurrencyPositivePattern);
+      pgCurrency.Controls.Add(lblCurrencyDecimalDigits);
+      pgCurrency.Controls.Add(cbxCurrencyGroupSeparator);
+      pgCurrency.Controls.Add(lblCurrencyDecimalSeparator);
+      pgCurrency.Controls.Add(cbxCurrencyDecimalSeparator);
+      pgCurrency.Controls.Add(lblCurrencyGroupSeparator);
+      pgCurrency.Controls.Add(udCurrencyDecimalDigits);
+      pgCurrency.Controls.Add(lblCurrencyPositivePattern);
+      pgCurrency.Controls.Add(lblCurrencySymbol);
+      pgCurrency.Controls.Add(lblCurrencyNegativePattern);
       pgCurrency.Dock = System.Windows.Forms.DockStyle.Fill;
       pgCurrency.Location = new System.Drawing.Point(128, 1);
       pgCurrency.Name = "pgCurrency";
@@ -1009,7 +1008,7 @@ namespace FormatEditors
       lblCurrencyNegativePattern.TabIndex = 5;
       lblCurrencyNegativePattern.Text = "Negative pattern:";
       pgDate.BackColor = System.Drawing.SystemColors.Window;
-      pgDate.Controls.Add((System.Windows.Forms.Control)lbxDate);
+      pgDate.Controls.Add(lbxDate);
       pgDate.Dock = System.Windows.Forms.DockStyle.Fill;
       pgDate.Location = new System.Drawing.Point(128, 1);
       pgDate.Name = "pgDate";
@@ -1026,7 +1025,7 @@ namespace FormatEditors
            lbxDate.DrawItem += lbxDateTime_DrawItem;
            lbxDate.SelectedIndexChanged += lbxDate_SelectedIndexChanged;
       pgTime.BackColor = System.Drawing.SystemColors.Window;
-      pgTime.Controls.Add((System.Windows.Forms.Control)lbxTime);
+      pgTime.Controls.Add(lbxTime);
       pgTime.Dock = System.Windows.Forms.DockStyle.Fill;
       pgTime.Location = new System.Drawing.Point(128, 1);
       pgTime.Name = "pgTime";
@@ -1043,19 +1042,19 @@ namespace FormatEditors
            lbxTime.DrawItem += lbxDateTime_DrawItem;
            lbxTime.SelectedIndexChanged += lbxTime_SelectedIndexChanged;
       pgPercent.BackColor = System.Drawing.SystemColors.Window;
-      pgPercent.Controls.Add((System.Windows.Forms.Control)cbxPercentPositivePattern);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)lblPercentPositivePattern);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)cbPercentUseLocale);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)cbxPercentSymbol);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)lblPercentDecimalDigits);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)cbxPercentNegativePattern);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)lblPercentDecimalSeparator);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)cbxPercentGroupSeparator);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)lblPercentGroupSeparator);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)cbxPercentDecimalSeparator);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)lblPercentNegativePattern);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)udPercentDecimalDigits);
-      pgPercent.Controls.Add((System.Windows.Forms.Control)lblPercentSymbol);
+      pgPercent.Controls.Add(cbxPercentPositivePattern);
+      pgPercent.Controls.Add(lblPercentPositivePattern);
+      pgPercent.Controls.Add(cbPercentUseLocale);
+      pgPercent.Controls.Add(cbxPercentSymbol);
+      pgPercent.Controls.Add(lblPercentDecimalDigits);
+      pgPercent.Controls.Add(cbxPercentNegativePattern);
+      pgPercent.Controls.Add(lblPercentDecimalSeparator);
+      pgPercent.Controls.Add(cbxPercentGroupSeparator);
+      pgPercent.Controls.Add(lblPercentGroupSeparator);
+      pgPercent.Controls.Add(cbxPercentDecimalSeparator);
+      pgPercent.Controls.Add(lblPercentNegativePattern);
+      pgPercent.Controls.Add(udPercentDecimalDigits);
+      pgPercent.Controls.Add(lblPercentSymbol);
       pgPercent.Dock = System.Windows.Forms.DockStyle.Fill;
       pgPercent.Location = new System.Drawing.Point(128, 1);
       pgPercent.Name = "pgPercent";
@@ -1144,10 +1143,10 @@ namespace FormatEditors
       lblPercentSymbol.TabIndex = 5;
       lblPercentSymbol.Text = "Percent symbol:";
       pgBoolean.BackColor = System.Drawing.SystemColors.Window;
-      pgBoolean.Controls.Add((System.Windows.Forms.Control)cbxBooleanTrue);
-      pgBoolean.Controls.Add((System.Windows.Forms.Control)cbxBooleanFalse);
-      pgBoolean.Controls.Add((System.Windows.Forms.Control)lblBooleanFalse);
-      pgBoolean.Controls.Add((System.Windows.Forms.Control)lblBooleanTrue);
+      pgBoolean.Controls.Add(cbxBooleanTrue);
+      pgBoolean.Controls.Add(cbxBooleanFalse);
+      pgBoolean.Controls.Add(lblBooleanFalse);
+      pgBoolean.Controls.Add(lblBooleanTrue);
       pgBoolean.Dock = System.Windows.Forms.DockStyle.Fill;
       pgBoolean.Location = new System.Drawing.Point(128, 1);
       pgBoolean.Name = "pgBoolean";
@@ -1179,8 +1178,8 @@ namespace FormatEditors
       lblBooleanTrue.TabIndex = 1;
       lblBooleanTrue.Text = "Text for \"True\":";
       pgCustom.BackColor = System.Drawing.SystemColors.Window;
-      pgCustom.Controls.Add((System.Windows.Forms.Control)lbxCustom);
-      pgCustom.Controls.Add((System.Windows.Forms.Control)tbCustom);
+      pgCustom.Controls.Add(lbxCustom);
+      pgCustom.Controls.Add(tbCustom);
       pgCustom.Dock = System.Windows.Forms.DockStyle.Fill;
       pgCustom.Location = new System.Drawing.Point(128, 1);
       pgCustom.Name = "pgCustom";
@@ -1202,7 +1201,7 @@ namespace FormatEditors
       tbCustom.TabIndex = 0;
       tbCustom.TextChanged += tbCustom_TextChanged;
       gbSample.BackColor = System.Drawing.SystemColors.Window;
-      gbSample.Controls.Add((System.Windows.Forms.Control)lblSample);
+      gbSample.Controls.Add(lblSample);
       gbSample.Location = new System.Drawing.Point(156, 270);
       gbSample.Name = "gbSample";
       gbSample.Padding = new System.Windows.Forms.Padding(6);
@@ -1232,19 +1231,19 @@ namespace FormatEditors
       AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
       AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
       ClientSize = new System.Drawing.Size(398, 383);
-      Controls.Add((System.Windows.Forms.Control)cbxExpression);
-      Controls.Add((System.Windows.Forms.Control)lblExpression);
-      Controls.Add((System.Windows.Forms.Control)gbSample);
-      Controls.Add((System.Windows.Forms.Control)pageControl1);
+      Controls.Add(cbxExpression);
+      Controls.Add(lblExpression);
+      Controls.Add(gbSample);
+      Controls.Add(pageControl1);
       Name = "FormatEditorDialog";
       Text = "Format Wizard";
       Shown += FormatEditorDialog_Shown;
-      Controls.SetChildIndex((System.Windows.Forms.Control)btnCancel, 0);
-      Controls.SetChildIndex((System.Windows.Forms.Control)btnOk, 0);
-      Controls.SetChildIndex((System.Windows.Forms.Control)pageControl1, 0);
-      Controls.SetChildIndex((System.Windows.Forms.Control)gbSample, 0);
-      Controls.SetChildIndex((System.Windows.Forms.Control)lblExpression, 0);
-      Controls.SetChildIndex((System.Windows.Forms.Control)cbxExpression, 0);
+      Controls.SetChildIndex(btnCancel, 0);
+      Controls.SetChildIndex(btnOk, 0);
+      Controls.SetChildIndex(pageControl1, 0);
+      Controls.SetChildIndex(gbSample, 0);
+      Controls.SetChildIndex(lblExpression, 0);
+      Controls.SetChildIndex(cbxExpression, 0);
       pageControl1.ResumeLayout(false);
       pgNumber.ResumeLayout(false);
       pgNumber.PerformLayout();
