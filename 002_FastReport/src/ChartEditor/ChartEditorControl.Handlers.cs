@@ -8,7 +8,7 @@ namespace ChartEditor
 {
   internal partial class ChartEditorControl : UserControl
   {
-    private void OnLabelMarkColorChanged(object a, EventArgs b)
+    private void OnLabelMarkColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -16,7 +16,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLabelMarkChanged(object a, EventArgs b)
+    private void OnLabelMarkChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -24,14 +24,14 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnRefreshClicked(object a, EventArgs b)
+    private void OnRefreshClicked(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
       this.LoadGrid();
     }
 
-    private void OnGridEnabledChanged(object a, EventArgs b)
+    private void OnGridEnabledChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -39,7 +39,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnGridLineColorChanged(object a, EventArgs b)
+    private void OnGridLineColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -47,7 +47,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnGridLineDashStyleChanged(object a, EventArgs b)
+    private void OnGridLineDashStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -55,7 +55,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnGridLineWidthChanged(object a, EventArgs b)
+    private void OnGridLineWidthChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -63,14 +63,14 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnGridResetClicked(object a, EventArgs b)
+    private void OnGridResetClicked(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
       this.LoadTickMarks();
     }
 
-    private void OnAxisGridEnabledChanged(object a, EventArgs b)
+    private void OnAxisGridEnabledChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -78,7 +78,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnAxisTickMarkStyleChanged(object a, EventArgs b)
+    private void OnAxisTickMarkStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -86,7 +86,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnAxisTickSizeChanged(object a, EventArgs b)
+    private void OnAxisTickSizeChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -94,7 +94,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnAxisLineColorChanged(object a, EventArgs b)
+    private void OnAxisLineColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -102,7 +102,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnAxisLineDashStyleChanged(object a, EventArgs b)
+    private void OnAxisLineDashStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -110,7 +110,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnAxisLineWidthChanged(object a, EventArgs b)
+    private void OnAxisLineWidthChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -118,23 +118,23 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripLineRefreshClicked(object a, EventArgs b)
+    private void OnStripLineRefreshClicked(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
       this.LoadStripLine();
     }
 
-    private void OnAddStripLineClicked(object a, EventArgs b)
+    private void OnAddStripLineClicked(object sender, EventArgs e)
     {
       StripLine stripLine = new StripLine();
       this.Axis.StripLines.Add(stripLine);
-      this.stripLineList.Items.Add((object) Res.Get(Localization4.StringTable.GetString(52690)));
+      this.stripLineList.Items.Add(Res.Get(Localization4.StringTable.GetString(52690)));
       this.stripLineList.SelectedIndex = this.stripLineList.Items.Count - 1;
       this.OnChanged();
     }
 
-    private void OnRemoveStripLineClicked(object a, EventArgs b)
+    private void OnRemoveStripLineClicked(object sender, EventArgs e)
     {
       int index = this.stripLineList.SelectedIndex;
       this.stripLineList.Items.RemoveAt(index);
@@ -146,7 +146,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripIntervalOffsetChanged(object a, EventArgs b)
+    private void OnStripIntervalOffsetChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -154,7 +154,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripWidthChanged(object a, EventArgs b)
+    private void OnStripWidthChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -162,7 +162,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripIntervalChanged(object a, EventArgs b)
+    private void OnStripIntervalChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -170,7 +170,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripIntervalOffsetTypeChanged(object a, EventArgs b)
+    private void OnStripIntervalOffsetTypeChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -178,7 +178,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripWidthTypeChanged(object a, EventArgs b)
+    private void OnStripWidthTypeChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -186,7 +186,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripIntervalTypeChanged(object a, EventArgs b)
+    private void OnStripIntervalTypeChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -194,7 +194,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripBackColorChanged(object a, EventArgs b)
+    private void OnStripBackColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -202,7 +202,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripBackSecondaryColorChanged(object a, EventArgs b)
+    private void OnStripBackSecondaryColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -210,7 +210,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripBackGradientStyleChanged(object a, EventArgs b)
+    private void OnStripBackGradientStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -218,7 +218,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripBackHatchStyleChanged(object a, EventArgs b)
+    private void OnStripBackHatchStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -226,7 +226,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripBorderColorChanged(object a, EventArgs b)
+    private void OnStripBorderColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -234,7 +234,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripBorderDashStyleChanged(object a, EventArgs b)
+    private void OnStripBorderDashStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -242,7 +242,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripBorderWidthChanged(object a, EventArgs b)
+    private void OnStripBorderWidthChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -250,7 +250,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripTextChanged(object a, EventArgs b)
+    private void OnStripTextChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -258,7 +258,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripFontClicked(object a, EventArgs b)
+    private void OnStripFontClicked(object sender, EventArgs e)
     {
       using (FontDialog fontDialog = new FontDialog())
       {
@@ -266,12 +266,12 @@ namespace ChartEditor
         if (fontDialog.ShowDialog() != DialogResult.OK)
           return;
         this.GetSelectedStripLine().Font = fontDialog.Font;
-        this.stripFontBox.Text = Converter.ToString((object) fontDialog.Font);
+        this.stripFontBox.Text = Converter.ToString(fontDialog.Font);
         this.OnChanged();
       }
     }
 
-    private void OnStripForeColorChanged(object a, EventArgs b)
+    private void OnStripForeColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -279,7 +279,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripTextAlignmentChanged(object a, EventArgs b)
+    private void OnStripTextAlignmentChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -287,7 +287,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripTextLineAlignmentChanged(object a, EventArgs b)
+    private void OnStripTextLineAlignmentChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -295,7 +295,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnStripTextOrientationChanged(object a, EventArgs b)
+    private void OnStripTextOrientationChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -303,7 +303,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendEnabledChanged(object a, EventArgs b)
+    private void OnLegendEnabledChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -311,7 +311,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendStyleChanged(object a, EventArgs b)
+    private void OnLegendStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -319,18 +319,18 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendDockingButtonClicked(object a, EventArgs b)
+    private void OnLegendDockingButtonClicked(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
-      int num = int.Parse((a as Button).Tag.ToString());
-      this.Legend.Docking = (Docking) (num / 3);
-      this.Legend.Alignment = (StringAlignment) (num % 3);
+      int dockPosition = int.Parse((sender as Button).Tag.ToString());
+      this.Legend.Docking = (Docking) (dockPosition / 3);
+      this.Legend.Alignment = (StringAlignment) (dockPosition % 3);
       this.UpdateLegendButtons();
       this.OnChanged();
     }
 
-    private void OnLegendDockedInsideChanged(object a, EventArgs b)
+    private void OnLegendDockedInsideChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -339,7 +339,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendBackColorChanged(object a, EventArgs b)
+    private void OnLegendBackColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -347,7 +347,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendBackSecondaryColorChanged(object a, EventArgs b)
+    private void OnLegendBackSecondaryColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -355,7 +355,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendBackGradientStyleChanged(object a, EventArgs b)
+    private void OnLegendBackGradientStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -363,7 +363,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendBackHatchStyleChanged(object a, EventArgs b)
+    private void OnLegendBackHatchStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -371,7 +371,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendBorderColorChanged(object a, EventArgs b)
+    private void OnLegendBorderColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -379,7 +379,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendBorderDashStyleChanged(object a, EventArgs b)
+    private void OnLegendBorderDashStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -387,7 +387,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendBorderWidthChanged(object a, EventArgs b)
+    private void OnLegendBorderWidthChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -395,7 +395,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendShadowColorChanged(object a, EventArgs b)
+    private void OnLegendShadowColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -403,7 +403,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendShadowOffsetChanged(object a, EventArgs b)
+    private void OnLegendShadowOffsetChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -411,7 +411,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnLegendFontClicked(object a, EventArgs b)
+    private void OnLegendFontClicked(object sender, EventArgs e)
     {
       using (FontDialog fontDialog = new FontDialog())
       {
@@ -419,12 +419,12 @@ namespace ChartEditor
         if (fontDialog.ShowDialog() != DialogResult.OK)
           return;
         this.Legend.Font = fontDialog.Font;
-        this.legendFontBox.Text = Converter.ToString((object) fontDialog.Font);
+        this.legendFontBox.Text = Converter.ToString(fontDialog.Font);
         this.OnChanged();
       }
     }
 
-    private void OnLegendForeColorChanged(object a, EventArgs b)
+    private void OnLegendForeColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -432,7 +432,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleVisibleChanged(object a, EventArgs b)
+    private void OnTitleVisibleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -440,7 +440,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleTextChanged(object a, EventArgs b)
+    private void OnTitleTextChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -448,7 +448,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleTextOrientationChanged(object a, EventArgs b)
+    private void OnTitleTextOrientationChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -456,7 +456,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleTextStyleChanged(object a, EventArgs b)
+    private void OnTitleTextStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -464,13 +464,13 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleDockingButtonClicked(object a, EventArgs b)
+    private void OnTitleDockingButtonClicked(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
-      int num = int.Parse((a as Button).Tag.ToString());
-      this.Title.Docking = (Docking) (num / 3);
-      switch (num % 3)
+      int dockPosition = int.Parse((sender as Button).Tag.ToString());
+      this.Title.Docking = (Docking) (dockPosition / 3);
+      switch (dockPosition % 3)
       {
         case 0:
           this.Title.Alignment = ContentAlignment.TopLeft;
@@ -486,7 +486,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleDockedInsideChanged(object a, EventArgs b)
+    private void OnTitleDockedInsideChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -495,7 +495,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleBackColorChanged(object a, EventArgs b)
+    private void OnTitleBackColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -503,7 +503,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleBackSecondaryColorChanged(object a, EventArgs b)
+    private void OnTitleBackSecondaryColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -511,7 +511,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleBackGradientStyleChanged(object a, EventArgs b)
+    private void OnTitleBackGradientStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -519,7 +519,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleBackHatchStyleChanged(object a, EventArgs b)
+    private void OnTitleBackHatchStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -527,7 +527,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleBorderColorChanged(object a, EventArgs b)
+    private void OnTitleBorderColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -535,7 +535,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleBorderDashStyleChanged(object a, EventArgs b)
+    private void OnTitleBorderDashStyleChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -543,7 +543,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleBorderWidthChanged(object a, EventArgs b)
+    private void OnTitleBorderWidthChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -551,7 +551,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleShadowColorChanged(object a, EventArgs b)
+    private void OnTitleShadowColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -559,7 +559,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleShadowOffsetChanged(object a, EventArgs b)
+    private void OnTitleShadowOffsetChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -567,7 +567,7 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnTitleFontClicked(object a, EventArgs b)
+    private void OnTitleFontClicked(object sender, EventArgs e)
     {
       using (FontDialog fontDialog = new FontDialog())
       {
@@ -575,12 +575,12 @@ namespace ChartEditor
         if (fontDialog.ShowDialog() != DialogResult.OK)
           return;
         this.Title.Font = fontDialog.Font;
-        this.titleCaptionButton.Text = Converter.ToString((object) fontDialog.Font);
+        this.titleCaptionButton.Text = Converter.ToString(fontDialog.Font);
         this.OnChanged();
       }
     }
 
-    private void OnTitleForeColorChanged(object a, EventArgs b)
+    private void OnTitleForeColorChanged(object sender, EventArgs e)
     {
       if (this.isUpdating)
         return;
@@ -588,17 +588,17 @@ namespace ChartEditor
       this.OnChanged();
     }
 
-    private void OnAutoSeriesForceChanged(object a, EventArgs b)
+    private void OnAutoSeriesForceChanged(object sender, EventArgs e)
     {
       this.Chart.AutoSeriesForce = this.autoSeriesForceCheck.Checked;
       this.OnChanged();
     }
 
-    protected override void Dispose(bool a)
+    protected override void Dispose(bool disposing)
     {
-      if (a && this.components != null)
+      if (disposing && this.components != null)
         this.components.Dispose();
-      base.Dispose(a);
+      base.Dispose(disposing);
     }
   }
 }
