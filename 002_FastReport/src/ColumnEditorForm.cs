@@ -36,7 +36,7 @@ namespace ColumnEditorDialogs
       {
         this.gridControl = value;
         this.originalGrid = new FastReport.Dialog.GridControl();
-        this.originalGrid.Assign((FastReport.Base) value);
+        this.originalGrid.Assign(value);
         this.PopulateColumns();
         this.btnFetchData.Enabled = this.gridControl.DataSource != null;
       }
@@ -55,7 +55,7 @@ namespace ColumnEditorDialogs
     private FastReport.Dialog.GridControlColumn GetSelectedColumn()
     {
       if (this.lvColumns.SelectedItems.Count == 0)
-        return (FastReport.Dialog.GridControlColumn) null;
+        return null;
       return this.lvColumns.SelectedItems[0].Tag as FastReport.Dialog.GridControlColumn;
     }
 
@@ -64,7 +64,7 @@ namespace ColumnEditorDialogs
     {
       this.lvColumns.Items.Clear();
       foreach (FastReport.Dialog.GridControlColumn column in this.Columns)
-        this.lvColumns.Items.Add(column.HeaderText, 113).Tag = (object) column;
+        this.lvColumns.Items.Add(column.HeaderText, 113).Tag = column;
       if (this.lvColumns.Items.Count > 0)
         this.lvColumns.Items[0].Selected = true;
       this.UpdateControls();
@@ -74,26 +74,25 @@ namespace ColumnEditorDialogs
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void UpdateControls()
     {
-      bool flag = this.GetSelectedColumn() != null;
-      this.btnRemove.Enabled = flag;
-      this.btnUp.Enabled = flag;
-      this.btnDown.Enabled = flag;
-      this.grpProperties.Enabled = flag;
-      List<object> objectList = new List<object>();
+      bool hasSelection = this.GetSelectedColumn() != null;
+      this.btnRemove.Enabled = hasSelection;
+      this.btnUp.Enabled = hasSelection;
+      this.btnDown.Enabled = hasSelection;
+      this.grpProperties.Enabled = hasSelection;
+      List<object> selectedObjects = new List<object>();
       foreach (ListViewItem selectedItem in this.lvColumns.SelectedItems)
-        objectList.Add(selectedItem.Tag);
-      this.propertyGrid.SelectedObjects = objectList.ToArray();
+        selectedObjects.Add(selectedItem.Tag);
+      this.propertyGrid.SelectedObjects = selectedObjects.ToArray();
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void btnAdd_Click(object sender, EventArgs e)
     {
-      FastReport.Dialog.GridControlColumn controlColumn1 = new FastReport.Dialog.GridControlColumn();
-      controlColumn1.HeaderText = "Column";
-      FastReport.Dialog.GridControlColumn controlColumn2 = controlColumn1;
-      this.Columns.Add(controlColumn2);
-      ListViewItem listViewItem = this.lvColumns.Items.Add(controlColumn2.HeaderText, 113);
-      listViewItem.Tag = (object) controlColumn2;
+      FastReport.Dialog.GridControlColumn column = new FastReport.Dialog.GridControlColumn();
+      column.HeaderText = "Column";
+      this.Columns.Add(column);
+      ListViewItem listViewItem = this.lvColumns.Items.Add(column.HeaderText, 113);
+      listViewItem.Tag = column;
       listViewItem.BeginEdit();
       this.UpdateControls();
     }
@@ -137,7 +136,7 @@ namespace ColumnEditorDialogs
       FastReport.Dialog.GridControlColumn column = this.Columns[selectedIndex];
       this.Columns.Remove(column);
       this.Columns.Insert(selectedIndex - 1, column);
-      this.gridControl.Assign((FastReport.Base) this.gridControl);
+      this.gridControl.Assign(this.gridControl);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -154,7 +153,7 @@ namespace ColumnEditorDialogs
       FastReport.Dialog.GridControlColumn column = this.Columns[selectedIndex];
       this.Columns.Remove(column);
       this.Columns.Insert(selectedIndex + 1, column);
-      this.gridControl.Assign((FastReport.Base) this.gridControl);
+      this.gridControl.Assign(this.gridControl);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -189,12 +188,12 @@ namespace ColumnEditorDialogs
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void propertyGrid_PropertyValueChanged(object sender, PropertyValueChangedEventArgs e)
     {
-      List<object> objectList = new List<object>();
-      objectList.AddRange((IEnumerable<object>) this.propertyGrid.SelectedObjects);
+      List<object> selectedObjects = new List<object>();
+      selectedObjects.AddRange(this.propertyGrid.SelectedObjects);
       foreach (ListViewItem listViewItem in this.lvColumns.Items)
       {
         FastReport.Dialog.GridControlColumn controlColumn = listViewItem.Tag as FastReport.Dialog.GridControlColumn;
-        if (objectList.Contains((object) controlColumn))
+        if (selectedObjects.Contains(controlColumn))
           listViewItem.Text = controlColumn.HeaderText;
       }
     }
@@ -202,10 +201,10 @@ namespace ColumnEditorDialogs
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void ColumnEditorForm_FormClosed(object sender, FormClosedEventArgs e)
     {
-      if (((Form) this).DialogResult != DialogResult.OK)
+      if (this.DialogResult != DialogResult.OK)
       {
         this.gridControl.Clear();
-        this.gridControl.Assign((FastReport.Base) this.originalGrid);
+        this.gridControl.Assign(this.originalGrid);
       }
       this.selectionTimer.Dispose();
     }
@@ -220,15 +219,15 @@ namespace ColumnEditorDialogs
       this.grpProperties.Text = res.Get("Properties");
       this.btnAdd.Text = res.Get("Add");
       this.btnRemove.Text = res.Get("Remove");
-      ((Control) this.btnFetchData).Text = res.Get("FetchData");
+      this.btnFetchData.Text = res.Get("FetchData");
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public override void UpdateDpiDependencies()
     {
       base.UpdateDpiDependencies();
-      this.btnUp.Image = (System.Drawing.Image) this.GetImage(208);
-      this.btnDown.Image = (System.Drawing.Image) this.GetImage(209);
+      this.btnUp.Image = this.GetImage(208);
+      this.btnDown.Image = this.GetImage(209);
       this.lvColumns.SmallImageList = this.GetImages();
     }
 
@@ -240,7 +239,7 @@ namespace ColumnEditorDialogs
       this.selectionTimer = new Timer();
       this.selectionTimer.Interval = 50;
       this.selectionTimer.Tick += new EventHandler(this.selectionTimer_Tick);
-      FastReport.Utils.UIUtils.CheckRTL((ContainerControl) this);
+      FastReport.Utils.UIUtils.CheckRTL(this);
       this.UpdateDpiDependencies();
     }
 
@@ -271,12 +270,12 @@ namespace ColumnEditorDialogs
       this.btnOk.Location = new System.Drawing.Point(392, 319);
       this.btnCancel.Anchor = AnchorStyles.Right | AnchorStyles.Bottom;
       this.btnCancel.Location = new System.Drawing.Point(472, 319);
-      this.grpColumns.Controls.Add((Control) this.btnFetchData);
-      this.grpColumns.Controls.Add((Control) this.btnDown);
-      this.grpColumns.Controls.Add((Control) this.btnUp);
-      this.grpColumns.Controls.Add((Control) this.btnRemove);
-      this.grpColumns.Controls.Add((Control) this.btnAdd);
-      this.grpColumns.Controls.Add((Control) this.lvColumns);
+      this.grpColumns.Controls.Add(this.btnFetchData);
+      this.grpColumns.Controls.Add(this.btnDown);
+      this.grpColumns.Controls.Add(this.btnUp);
+      this.grpColumns.Controls.Add(this.btnRemove);
+      this.grpColumns.Controls.Add(this.btnAdd);
+      this.grpColumns.Controls.Add(this.lvColumns);
       this.grpColumns.Location = new System.Drawing.Point(8, 4);
       this.grpColumns.Name = "grpColumns";
       this.grpColumns.Size = new System.Drawing.Size(276, 304);
@@ -319,7 +318,7 @@ namespace ColumnEditorDialogs
       this.lvColumns.View = View.List;
       this.lvColumns.SelectedIndexChanged += new EventHandler(this.lvColumns_SelectedIndexChanged);
       this.lvColumns.AfterLabelEdit += new LabelEditEventHandler(this.lvColumns_AfterLabelEdit);
-      this.grpProperties.Controls.Add((Control) this.propertyGrid);
+      this.grpProperties.Controls.Add(this.propertyGrid);
       this.grpProperties.Location = new System.Drawing.Point(292, 4);
       this.grpProperties.Name = "grpProperties";
       this.grpProperties.Size = new System.Drawing.Size(256, 304);
@@ -346,15 +345,15 @@ namespace ColumnEditorDialogs
       this.AutoScaleDimensions = new System.Drawing.SizeF(96f, 96f);
       this.AutoScaleMode = AutoScaleMode.Dpi;
       this.ClientSize = new System.Drawing.Size(556, 353);
-      this.Controls.Add((Control) this.grpProperties);
-      this.Controls.Add((Control) this.grpColumns);
+      this.Controls.Add(this.grpProperties);
+      this.Controls.Add(this.grpColumns);
       this.Name = "GridControlColumnEditor";
       this.Text = "Columns Editor";
       this.FormClosed += new FormClosedEventHandler(this.ColumnEditorForm_FormClosed);
-      this.Controls.SetChildIndex((Control) this.btnCancel, 0);
-      this.Controls.SetChildIndex((Control) this.btnOk, 0);
-      this.Controls.SetChildIndex((Control) this.grpColumns, 0);
-      this.Controls.SetChildIndex((Control) this.grpProperties, 0);
+      this.Controls.SetChildIndex(this.btnCancel, 0);
+      this.Controls.SetChildIndex(this.btnOk, 0);
+      this.Controls.SetChildIndex(this.grpColumns, 0);
+      this.Controls.SetChildIndex(this.grpProperties, 0);
       this.grpColumns.ResumeLayout(false);
       this.grpProperties.ResumeLayout(false);
       this.ResumeLayout(false);
