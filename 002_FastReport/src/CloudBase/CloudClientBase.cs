@@ -37,21 +37,21 @@ namespace CloudBase
     private void AddAuthorizationHeader(WebHeaderCollection headers)
     {
       AuthService.AppUser user = this.authService.User;
-      string str;
+      string authorization;
       if (!string.IsNullOrEmpty(user.ApiKey))
       {
-        str = StringTable.GetString(262018) + Convert.ToBase64String(Encoding.UTF8.GetBytes(StringTable.GetString(262034) + user.ApiKey));
+        authorization = StringTable.GetString(262018) + Convert.ToBase64String(Encoding.UTF8.GetBytes(StringTable.GetString(262034) + user.ApiKey));
       }
       else
       {
         if (!string.IsNullOrEmpty(user.GetAccessToken()))
         {
-          str = StringTable.GetString(254708) + user.GetAccessToken();
+          authorization = StringTable.GetString(254708) + user.GetAccessToken();
         }
         else
           throw new Exception(StringTable.GetString(262052));
       }
-      headers.Add(StringTable.GetString(254678), str);
+      headers.Add(StringTable.GetString(254678), authorization);
     }
 
     /// <summary>Get request to cloud server.</summary>
@@ -85,9 +85,9 @@ namespace CloudBase
       Uri server = new Uri(uriBuilder.Scheme + "://" + uriBuilder.Host.Trim('[', ']'));
       uriBuilder.Host = server.Host;
       uriBuilder.Port = server.Port;
-      string[] strArray = relativeUrl.Split('?');
-      uriBuilder.Path = strArray[0];
-      uriBuilder.Query = strArray.Length == 2 ? strArray[1] : "";
+      string[] urlParts = relativeUrl.Split('?');
+      uriBuilder.Path = urlParts[0];
+      uriBuilder.Query = urlParts.Length == 2 ? urlParts[1] : "";
       HttpWebRequest httpWebRequest = (HttpWebRequest) WebRequest.Create(uriBuilder.ToString());
       httpWebRequest.Method = method;
       httpWebRequest.Accept = accept;
@@ -135,7 +135,7 @@ namespace CloudBase
             break;
           default:
             statusCode = response.StatusCode;
-            throw new Exception(string.Format(StringTable.GetString(262122), (object) statusCode));
+            throw new Exception(string.Format(StringTable.GetString(262122), statusCode));
         }
       }
     }
@@ -154,7 +154,7 @@ namespace CloudBase
           }
         }
         HttpStatusCode statusCode = response.StatusCode;
-        throw new Exception(string.Format(StringTable.GetString(262122), (object) statusCode));
+        throw new Exception(string.Format(StringTable.GetString(262122), statusCode));
       }
     }
 
@@ -169,13 +169,13 @@ namespace CloudBase
           MemoryStream memoryStream = new MemoryStream();
           using (Stream responseStream = response.GetResponseStream())
           {
-            responseStream.CopyTo((Stream) memoryStream);
+            responseStream.CopyTo(memoryStream);
             memoryStream.Position = 0L;
             return new BinaryResponse((int) statusCode, memoryStream);
           }
         }
         statusCode = response.StatusCode;
-        throw new Exception(string.Format(StringTable.GetString(262122), (object) statusCode));
+        throw new Exception(string.Format(StringTable.GetString(262122), statusCode));
       }
     }
 
