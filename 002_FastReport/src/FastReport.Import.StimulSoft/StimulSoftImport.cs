@@ -84,12 +84,12 @@ namespace FastReport.Import.StimulSoft
                 img.DataColumn = node["DataColumn"].InnerText;
             else if (node["Image"] != null)
             {
-                MemoryStream str = new MemoryStream();
-                StreamWriter sw = new StreamWriter(str);
+                MemoryStream stream = new MemoryStream();
+                StreamWriter sw = new StreamWriter(stream);
                 byte[] file = Convert.FromBase64String(node["Image"].InnerText);
                 img.Image = FRConvert.ToImage(file);
                 sw.Dispose();
-                str.Dispose();
+                stream.Dispose();
             }
 
             if (node["Stretch"] != null)
@@ -245,9 +245,9 @@ namespace FastReport.Import.StimulSoft
                         MatrixHeaderDescriptor cd = new MatrixHeaderDescriptor(crossTabItem["Value"].InnerText.Replace("&", "").Replace("=", ""));
                         m.Data.Columns.Add(cd);
                         m.BuildTemplate();
-                        RectangleF template = ConvertRectF(crossTabItem["ClientRectangle"].InnerText);
-                        cd.TemplateColumn.Width = template.Width;
-                        cd.TemplateRow.Height = template.Height;
+                        RectangleF columnTemplate = ConvertRectF(crossTabItem["ClientRectangle"].InnerText);
+                        cd.TemplateColumn.Width = columnTemplate.Width;
+                        cd.TemplateRow.Height = columnTemplate.Height;
                         cd.TemplateCell.AssignAll(ProcessTableCell(crossTabItem));
                         cd.TemplateCell.Brackets = "{,}";
                         if (crossTabItem["ShowTotal"] != null)
@@ -259,9 +259,9 @@ namespace FastReport.Import.StimulSoft
                         MatrixHeaderDescriptor rd = new MatrixHeaderDescriptor(crossTabItem["Value"].InnerText.Replace("&", "").Replace("=", ""));
                         m.Data.Rows.Add(rd);
                         m.BuildTemplate();
-                        RectangleF template1 = ConvertRectF(crossTabItem["ClientRectangle"].InnerText);
-                        rd.TemplateColumn.Width = template1.Width;
-                        rd.TemplateRow.Height = template1.Height;
+                        RectangleF rowTemplate = ConvertRectF(crossTabItem["ClientRectangle"].InnerText);
+                        rd.TemplateColumn.Width = rowTemplate.Width;
+                        rd.TemplateRow.Height = rowTemplate.Height;
                         rd.TemplateCell.AssignAll(ProcessTableCell(crossTabItem));
                         rd.TemplateCell.Brackets = "{,}";
                         if (crossTabItem["TotalGuid"] != null)
@@ -329,8 +329,8 @@ namespace FastReport.Import.StimulSoft
                         SubreportObject subreport = ComponentsFactory.CreateSubreportObject("SubReport" + node["Name"].InnerText, band);
                         ReportPage subc = ComponentsFactory.CreateReportPage(this.Report);
                         subreport.Bounds = bounds;
-                        subc.PaperWidth = (float)subreport.Bounds.Width / Units.Millimeters;
-                        subc.PaperHeight = (float)subreport.Bounds.Height / Units.Millimeters;
+                        subc.PaperWidth = subreport.Bounds.Width / Units.Millimeters;
+                        subc.PaperHeight = subreport.Bounds.Height / Units.Millimeters;
                         subc.LeftMargin = 0;
                         subc.TopMargin = 0;
                         subc.RightMargin = 0;
@@ -395,20 +395,20 @@ namespace FastReport.Import.StimulSoft
 
                 if (rowSpan > 1 && colSpan > 1)
                 {
-                    mainCell = (TableCell)table.Rows[table.Rows.Count - rowSpan][j % columns - colSpan + 1];
+                    mainCell = table.Rows[table.Rows.Count - rowSpan][j % columns - colSpan + 1];
                     mainCell.AssignAll(cell);
                     table.Rows[table.Rows.Count - rowSpan][j % columns - colSpan + 1].RowSpan = rowSpan;
                     table.Rows[table.Rows.Count - rowSpan][j % columns - colSpan + 1].ColSpan = colSpan;
                 }
                 else if (colSpan > 1)
                 {
-                    mainCell = (TableCell)row[j % columns - colSpan + 1];
+                    mainCell = row[j % columns - colSpan + 1];
                     mainCell.AssignAll(cell);
                     row[j % columns - colSpan + 1].ColSpan = colSpan;
                 }
                 else if (rowSpan > 1)
                 {
-                    mainCell = (TableCell)table.Rows[table.Rows.Count - rowSpan][j % columns];
+                    mainCell = table.Rows[table.Rows.Count - rowSpan][j % columns];
                     mainCell.AssignAll(cell);
                     table.Rows[table.Rows.Count - rowSpan][j % columns].RowSpan = rowSpan;
                 }
@@ -495,17 +495,17 @@ namespace FastReport.Import.StimulSoft
                 {
                     case "Bar":
                     case "VerticalBar":
-                        gauge = (GaugeObject)ComponentsFactory.CreateSimpleProgressGauge(node["GaugeMode"].InnerText, band);
+                        gauge = ComponentsFactory.CreateSimpleProgressGauge(node["GaugeMode"].InnerText, band);
                         break;
                     case "Full180":
-                        gauge = (GaugeObject)ComponentsFactory.CreateSimpleGauge(node["Name"].InnerText, band);
+                        gauge = ComponentsFactory.CreateSimpleGauge(node["Name"].InnerText, band);
                         break;
                     default:
-                        gauge = (GaugeObject)ComponentsFactory.CreateRadialGauge(node["Name"].InnerText, band);
+                        gauge = ComponentsFactory.CreateRadialGauge(node["Name"].InnerText, band);
                         break;
                 }
             else
-                gauge = (GaugeObject)ComponentsFactory.CreateRadialGauge(node["Name"].InnerText, band);
+                gauge = ComponentsFactory.CreateRadialGauge(node["Name"].InnerText, band);
 
             ProcessObject(gauge, node);
 
@@ -565,17 +565,17 @@ namespace FastReport.Import.StimulSoft
                 try
                 {
                     String[] condition = cond.InnerText.Split(new char[] { ',' });
-                    HighlightCondition condition1 = new HighlightCondition();
-                    condition1.Expression = UnitsConverter.ConvertRTF(condition[0]).Replace("\"", "").Replace("&#44;", "").Replace("&", "");
-                    condition1.TextFill = new SolidFill(UnitsConverter.ConvertColor(UnitsConverter.ConvertRTF(condition[1])));
-                    condition1.Fill = new SolidFill(UnitsConverter.ConvertColor(UnitsConverter.ConvertRTF(condition[2])));
-                    condition1.Font = ConvertFont(UnitsConverter.ConvertRTF(condition[3]));
-                    condition1.Border.Lines = UnitsConverter.ConvertBorderSides(UnitsConverter.ConvertRTF(condition[8]));
-                    condition1.ApplyFont = true;
-                    condition1.ApplyFill = true;
-                    condition1.ApplyTextFill = true;
-                    condition1.ApplyBorder = true;
-                    textVoid.Highlight.Add(condition1);
+                    HighlightCondition highlight = new HighlightCondition();
+                    highlight.Expression = UnitsConverter.ConvertRTF(condition[0]).Replace("\"", "").Replace("&#44;", "").Replace("&", "");
+                    highlight.TextFill = new SolidFill(UnitsConverter.ConvertColor(UnitsConverter.ConvertRTF(condition[1])));
+                    highlight.Fill = new SolidFill(UnitsConverter.ConvertColor(UnitsConverter.ConvertRTF(condition[2])));
+                    highlight.Font = ConvertFont(UnitsConverter.ConvertRTF(condition[3]));
+                    highlight.Border.Lines = UnitsConverter.ConvertBorderSides(UnitsConverter.ConvertRTF(condition[8]));
+                    highlight.ApplyFont = true;
+                    highlight.ApplyFill = true;
+                    highlight.ApplyTextFill = true;
+                    highlight.ApplyBorder = true;
+                    textVoid.Highlight.Add(highlight);
                 }
                 catch { }
             }
@@ -624,8 +624,8 @@ namespace FastReport.Import.StimulSoft
             ProcessObject(subreport, node);
             if (offset)
                 ApplyOffset(subreport, band);
-            reportPage.PaperWidth = (float)subreport.Bounds.Width / Units.Millimeters;
-            reportPage.PaperHeight = (float)subreport.Bounds.Height / Units.Millimeters;
+            reportPage.PaperWidth = subreport.Bounds.Width / Units.Millimeters;
+            reportPage.PaperHeight = subreport.Bounds.Height / Units.Millimeters;
             reportPage.LeftMargin = 0;
             reportPage.TopMargin = 0;
             reportPage.RightMargin = 0;
@@ -981,9 +981,9 @@ namespace FastReport.Import.StimulSoft
             cell.SetReport(Report);
             ProcessTextVoid(cell, node);
             if (node["HorAlignment"] == null)
-                ((FastReport.Table.TableCell)cell).HorzAlign = HorzAlign.Center;
+                cell.HorzAlign = HorzAlign.Center;
             if (node["VertAlignment"] == null)
-                ((FastReport.Table.TableCell)cell).VertAlign = VertAlign.Center;
+                cell.VertAlign = VertAlign.Center;
             return cell;
         }
 
@@ -1275,42 +1275,42 @@ namespace FastReport.Import.StimulSoft
 
         private Padding ConvertPadding(string s)
         {
-            int[] par = new int[4];
+            int[] values = new int[4];
 
             int i = 0;
-            foreach (string str in s.Split(new char[] { ',' }))
+            foreach (string part in s.Split(new char[] { ',' }))
             {
-                par[i] = (int)(UnitsConverter.ConvertFloat(str) * UnitsConverter.GetPixelsInUnit(mainUnit));
+                values[i] = (int)(UnitsConverter.ConvertFloat(part) * UnitsConverter.GetPixelsInUnit(mainUnit));
                 i++;
             }
-            return new Padding(par[0], par[1], par[2], par[3]);
+            return new Padding(values[0], values[1], values[2], values[3]);
         }
 
         private Padding ConvertPixelPadding(string s)
         {
-            int[] par = new int[4];
+            int[] values = new int[4];
 
             int i = 0;
-            foreach (string str in s.Split(new char[] { ',' }))
+            foreach (string part in s.Split(new char[] { ',' }))
             {
-                par[i] = UnitsConverter.ConvertInt(str);
+                values[i] = UnitsConverter.ConvertInt(part);
                 i++;
             }
-            return new Padding(par[0], par[1], par[2], par[3]);
+            return new Padding(values[0], values[1], values[2], values[3]);
         }
 
         private RectangleF ConvertRectF(string s)
         {
-            float[] par = new float[4];
+            float[] values = new float[4];
 
             int i = 0;
-            foreach (string str in s.Split(new char[] { ',' }))
+            foreach (string part in s.Split(new char[] { ',' }))
             {
-                float.TryParse(str, NumberStyles.Float, NumberFormatInfo.InvariantInfo, out par[i]);
-                par[i] *= UnitsConverter.GetPixelsInUnit(mainUnit);
+                float.TryParse(part, NumberStyles.Float, NumberFormatInfo.InvariantInfo, out values[i]);
+                values[i] *= UnitsConverter.GetPixelsInUnit(mainUnit);
                 i++;
             }
-            return new RectangleF(par[0], par[1], par[2], par[3]);
+            return new RectangleF(values[0], values[1], values[2], values[3]);
         }
 
         #endregion
@@ -1624,12 +1624,12 @@ namespace FastReport.Import.StimulSoft
                             bc.DialogResult = (DialogResult)Enum.Parse(typeof(DialogResult), item["DialogResult"].InnerText);
                         if (item["Image"] != null)
                         {
-                            MemoryStream str = new MemoryStream();
-                            StreamWriter sw = new StreamWriter(str);
+                            MemoryStream stream = new MemoryStream();
+                            StreamWriter sw = new StreamWriter(stream);
                             byte[] file = Convert.FromBase64String(item["Image"].InnerText);
                             bc.Image = FRConvert.ToImage(file);
                             sw.Dispose();
-                            str.Dispose();
+                            stream.Dispose();
                         }
                         break;
                     case "Check":
@@ -1659,14 +1659,14 @@ namespace FastReport.Import.StimulSoft
                         comboBox.Text = item["Text"].InnerText;
                         break;
                     case "Every":
-                        NumericUpDownControl num = ComponentsFactory.CreateNumericUpDownControl(item["Name"].InnerText, c);
-                        ProcessControl(num, item);
+                        NumericUpDownControl numericUpDown = ComponentsFactory.CreateNumericUpDownControl(item["Name"].InnerText, c);
+                        ProcessControl(numericUpDown, item);
                         if (item["ScaleRangeStart"] != null)
-                            num.Minimum = (decimal)UnitsConverter.ConvertFloat(item["ScaleRangeStart"].InnerText);
+                            numericUpDown.Minimum = (decimal)UnitsConverter.ConvertFloat(item["ScaleRangeStart"].InnerText);
                         if (item["ScaleRangeEnd"] != null)
-                            num.Maximum = (decimal)UnitsConverter.ConvertFloat(item["ScaleRangeEnd"].InnerText);
+                            numericUpDown.Maximum = (decimal)UnitsConverter.ConvertFloat(item["ScaleRangeEnd"].InnerText);
                         if (item["ValueCurrent"] != null)
-                            num.Value = (decimal)UnitsConverter.ConvertFloat(item["ValueCurrent"].InnerText);
+                            numericUpDown.Value = (decimal)UnitsConverter.ConvertFloat(item["ValueCurrent"].InnerText);
                         break;
                     case "Picture":
                         PictureBoxControl picture = ComponentsFactory.CreatePictureBoxControl(item["Name"].InnerText, c);
@@ -1674,12 +1674,12 @@ namespace FastReport.Import.StimulSoft
                         picture.PictureBox.SizeMode = PictureBoxSizeMode.Zoom;
                         if (item["Image"] != null)
                         {
-                            MemoryStream str = new MemoryStream();
-                            StreamWriter sw = new StreamWriter(str);
+                            MemoryStream stream = new MemoryStream();
+                            StreamWriter sw = new StreamWriter(stream);
                             byte[] file = Convert.FromBase64String(item["Image"].InnerText);
                             picture.Image = FRConvert.ToImage(file);
                             sw.Dispose();
-                            str.Dispose();
+                            stream.Dispose();
                         }
                         break;
                     case "ListView":
