@@ -52,8 +52,8 @@ namespace FastReport.Import.StimulSoft
             if (str.StartsWith("[") && str.EndsWith("]"))
             {
                 string[] parts = str.Substring(1, str.Length - 2).Split(':');
-                int[] v = Array.ConvertAll(parts, ConvertInt);
-                return v.Length == 4 ? Color.FromArgb(v[0], v[1], v[2], v[3]) : Color.FromArgb(v[0], v[1], v[2]);
+                int[] channels = Array.ConvertAll(parts, ConvertInt);
+                return channels.Length == 4 ? Color.FromArgb(channels[0], channels[1], channels[2], channels[3]) : Color.FromArgb(channels[0], channels[1], channels[2]);
             }
             if (str.StartsWith("#"))
                 return ColorTranslator.FromHtml(str);
