@@ -296,11 +296,11 @@ namespace ReportExport {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void WriteHeaderRow(FastReport.Table.TableRow row, int ind) {
+        void WriteHeaderRow(FastReport.Table.TableRow row, int rowIndex) {
             writer.WriteLine("<Row>");
             writer.WriteLine("    <Cols>");
             for (int i = 0; i < (component as FastReport.Table.TableObject).ColumnCount; i++) {
-                WriteTableCell((component as FastReport.Table.TableObject)[i, ind]);
+                WriteTableCell((component as FastReport.Table.TableObject)[i, rowIndex]);
             }
             writer.WriteLine("    </Cols>");
             writer.WriteLine("    <Height>" + ValueFormatter.FormatFloatAsMillimeters(row.Height) + "</Height>");
@@ -607,14 +607,14 @@ namespace ReportExport {
                         WriteMatrix(obj as FastReport.Matrix.MatrixObject);
                     } else if (obj is FastReport.ReportComponentBase) {
                         FastReport.TextObject errorLabel = new FastReport.TextObject();
-                        FastReport.ReportComponentBase objt = obj as FastReport.ReportComponentBase;
-                        errorLabel.Name = objt.Name;
-                        errorLabel.Text = objt.Name;
-                        errorLabel.Top = objt.Top;
-                        errorLabel.Left = objt.Left;
-                        errorLabel.Width = objt.Width;
-                        errorLabel.Height = objt.Height;
-                        errorLabel.Visible = objt.Visible;
+                        FastReport.ReportComponentBase source = obj as FastReport.ReportComponentBase;
+                        errorLabel.Name = source.Name;
+                        errorLabel.Text = source.Name;
+                        errorLabel.Top = source.Top;
+                        errorLabel.Left = source.Left;
+                        errorLabel.Width = source.Width;
+                        errorLabel.Height = source.Height;
+                        errorLabel.Visible = source.Visible;
                         WriteLabel(errorLabel);
                     }
                 }
@@ -628,16 +628,16 @@ namespace ReportExport {
             string height = "0";
             string printOn = "";
             if (page.ReportTitle != null) {
-                FastReport.ReportTitleBand bnd = page.ReportTitle;
-                height = ValueFormatter.FormatFloatAsMillimeters(bnd.Height);
-                printOn = bnd.PrintOn.ToString();
-                parent = bnd;
+                FastReport.ReportTitleBand band = page.ReportTitle;
+                height = ValueFormatter.FormatFloatAsMillimeters(band.Height);
+                printOn = band.PrintOn.ToString();
+                parent = band;
                 WriteObjects();
             } else if (page.PageHeader != null) {
-                FastReport.PageHeaderBand bnd = page.PageHeader;
-                height = ValueFormatter.FormatFloatAsMillimeters(bnd.Height);
-                printOn = bnd.PrintOn.ToString();
-                parent = bnd;
+                FastReport.PageHeaderBand band = page.PageHeader;
+                height = ValueFormatter.FormatFloatAsMillimeters(band.Height);
+                printOn = band.PrintOn.ToString();
+                parent = band;
                 WriteObjects();
             }
             string first = (printOn != "" && !printOn.Contains(FastReport.PrintOn.FirstPage.ToString())).ToString().ToLower();
@@ -664,15 +664,15 @@ namespace ReportExport {
         [MethodImpl(MethodImplOptions.NoInlining)]
         void WritePages() {
             writer.WriteLine("    <ReportPages>");
-            FastReport.PageFooterBand bnd = page.PageFooter;
-            if (bnd != null) {
-                writer.WriteLine("        <Height>" + ValueFormatter.FormatFloatAsMillimeters(bnd.Height) + "</Height>");
-                string printOn = bnd.PrintOn.ToString();
+            FastReport.PageFooterBand band = page.PageFooter;
+            if (band != null) {
+                writer.WriteLine("        <Height>" + ValueFormatter.FormatFloatAsMillimeters(band.Height) + "</Height>");
+                string printOn = band.PrintOn.ToString();
                 bool first = !printOn.Contains(FastReport.PrintOn.FirstPage.ToString());
                 bool last = !printOn.Contains(FastReport.PrintOn.LastPage.ToString());
                 writer.WriteLine("        <NoFirstPage>" + first.ToString().ToLower() + "</NoFirstPage>");
                 writer.WriteLine("        <NoLastPage>" + last.ToString().ToLower() + "</NoLastPage>");
-                parent = bnd;
+                parent = band;
                 WriteObjects();
             } else {
                 writer.WriteLine("        <Height>0</Height>");
