@@ -176,9 +176,9 @@ namespace XpsExport
                 
             if ((font.fontStyle & FontStyle.Underline) == FontStyle.Underline)
             {
-                float underline1Y = y + (font.fontSize + 2f) * 1.32805f;
-                ExportUtils.Write(stream, "<Path Data=" + Quoted("M" + x.ToString(nfi) + "," + underline1Y.ToString(nfi) +
-                    " L" + (x + width).ToString(nfi) + "," + underline1Y.ToString(nfi)) +
+                float underlineY = y + (font.fontSize + 2f) * 1.32805f;
+                ExportUtils.Write(stream, "<Path Data=" + Quoted("M" + x.ToString(nfi) + "," + underlineY.ToString(nfi) +
+                    " L" + (x + width).ToString(nfi) + "," + underlineY.ToString(nfi)) +
                     " Stroke=" + ConvertColor(c) + " StrokeThickness=" + Quoted((font.fontSize / 16f).ToString(nfi)) + renderTransform + "/>");
             }
                 
@@ -338,9 +338,9 @@ namespace XpsExport
 
         #region InternalMethods
 
-        internal void BeginPage(XPSExport row, ReportPage page)
+        internal void BeginPage(XPSExport export, ReportPage page)
         {
-            xPSExport = row;
+            xPSExport = export;
 
             pageX = page.LeftMargin * 3.776f;
             pageY = page.TopMargin * 3.776f;
@@ -355,14 +355,14 @@ namespace XpsExport
                 CreateTextWatermark(documentStream, page);
         }
 
-        internal void ExportBandContent(XPSExport rw, Base obj)
+        internal void ExportBandContent(XPSExport export, Base obj)
         {
             if (!((obj as BandBase).Fill is TextureFill))
                 WriteBand(documentStream, obj as BandBase);
             else
                 WritePicture(documentStream, rId, obj as ReportComponentBase, "DrawingGroup");
 
-            foreach (object inst in obj.ForEachAllConvectedObjects(rw))
+            foreach (object inst in obj.ForEachAllConvectedObjects(export))
             {
                 ReportComponentBase comp = inst as ReportComponentBase;
                 if (comp is CellularTextObject)
@@ -398,7 +398,7 @@ namespace XpsExport
             
         }
 
-        internal void EndPage(XPSExport rw, ReportPage page)
+        internal void EndPage(XPSExport export, ReportPage page)
         {
             if (page.Watermark.Enabled && page.Watermark.ShowImageOnTop)
                 CreateImageWatermark(documentStream, page);
@@ -408,7 +408,7 @@ namespace XpsExport
             ExportUtils.WriteLine(documentStream, "</FixedPage>");
 
             documentStream.Position = 0;
-            rw.GetZipArchive().AddStream(ExportUtils.NormalizeZipPath(FileName), documentStream);
+            export.GetZipArchive().AddStream(ExportUtils.NormalizeZipPath(FileName), documentStream);
             CreateRelationForPage(xPSExport);
         }
 
@@ -640,7 +640,7 @@ namespace XpsExport
                     Brush textBrush = cache.GetBrush(obj.TextColor);
 
                     var c = new AdvancedTextRenderer(obj.Text, measureGraphics,
-                        f, textBrush, null, r, format, obj.HorzAlign, obj.VertAlign, obj.LineHeight, (float)obj.Angle, obj.FontWidthRatio, obj.ForceJustify, obj.Wysiwyg, obj.HasHtmlTags, true, scale, scale, obj.InlineImageCache, false);
+                        f, textBrush, null, r, format, obj.HorzAlign, obj.VertAlign, obj.LineHeight, obj.Angle, obj.FontWidthRatio, obj.ForceJustify, obj.Wysiwyg, obj.HasHtmlTags, true, scale, scale, obj.InlineImageCache, false);
                     foreach (var para in c.Paragraphs)
                     {
                         foreach (var line in para.Lines)
