@@ -74,27 +74,27 @@ namespace MatrixTableCells
         internal static CellKinds.CellKind GetCellPosition(this TableCell cell)
         {
             AdvMatrixObject matrix = GetMatrix(cell);
-            int size = matrix.Data.Rows.Size;
+            int rowSize = matrix.Data.Rows.Size;
             int columnSize = matrix.Data.Columns.Size;
-            if ((size == 0) && (columnSize == 0))
+            if ((rowSize == 0) && (columnSize == 0))
             {
                 return CellKinds.CellKind.None;
             }
-            if (cell.Address.X < size)
+            if (cell.Address.X < rowSize)
             {
                 if (cell.Address.Y < columnSize)
                 {
                     return CellKinds.CellKind.Corner;
                 }
             }
-            if (cell.Address.X >= size)
+            if (cell.Address.X >= rowSize)
             {
                 if (cell.Address.Y < columnSize)
                 {
                     return CellKinds.CellKind.ColumnHeader;
                 }
             }
-            if (cell.Address.X < size)
+            if (cell.Address.X < rowSize)
             {
                 if (cell.Address.Y >= columnSize)
                 {
@@ -108,18 +108,18 @@ namespace MatrixTableCells
         internal static HeaderDescriptor GetHeaderDescriptor(this TableCell cell)
         {
             AdvMatrixObject matrix = cell.Table as AdvMatrixObject;
-            foreach (HeaderDescriptor descriptor in matrix.Data.Columns.Descriptor.AllItems())
+            foreach (HeaderDescriptor columnDescriptor in matrix.Data.Columns.Descriptor.AllItems())
             {
-                if (descriptor.GetTableCell() == cell)
+                if (columnDescriptor.GetTableCell() == cell)
                 {
-                    return descriptor;
+                    return columnDescriptor;
                 }
             }
-            foreach (HeaderDescriptor descriptor2 in matrix.Data.Rows.Descriptor.AllItems())
+            foreach (HeaderDescriptor rowDescriptor in matrix.Data.Rows.Descriptor.AllItems())
             {
-                if (descriptor2.GetTableCell() == cell)
+                if (rowDescriptor.GetTableCell() == cell)
                 {
-                    return descriptor2;
+                    return rowDescriptor;
                 }
             }
             return null;
@@ -163,19 +163,19 @@ namespace MatrixTableCells
                 MatrixCell data = GetCellData(cell);
                 if ((data != null) && (data.GetAggregates().Count > 0))
                 {
-                    string str = cell.Text;
+                    string displayText = cell.Text;
                     foreach (AggregateItem item in data.GetAggregates())
                     {
                         Column column = FindColumn(cell.Report, item.Expression);
                         if (column != null)
                         {
-                            if (str.Contains(item.Expression))
+                            if (displayText.Contains(item.Expression))
                             {
-                                str = str.Replace(item.Expression, column.Alias);
+                                displayText = displayText.Replace(item.Expression, column.Alias);
                             }
                         }
                     }
-                    return str;
+                    return displayText;
                 }
             }
             else if ((kind == CellKinds.CellKind.ColumnHeader) || (kind == CellKinds.CellKind.RowHeader))
@@ -183,10 +183,10 @@ namespace MatrixTableCells
                 HeaderDescriptor descriptor = GetHeaderDescriptor(cell);
                 if (descriptor != null)
                 {
-                    Column column2 = FindColumn(cell.Report, descriptor.Expression);
-                    if (column2 != null)
+                    Column headerColumn = FindColumn(cell.Report, descriptor.Expression);
+                    if (headerColumn != null)
                     {
-                        return (StringTable.J1xn0ktl0sW(0x1834) + column2.Alias + StringTable.J1xn0ktl0sW(0x183A));
+                        return (StringTable.J1xn0ktl0sW(0x1834) + headerColumn.Alias + StringTable.J1xn0ktl0sW(0x183A));
                     }
                     if (descriptor.HasExpression() && !descriptor.Expression.StartsWith(StringTable.J1xn0ktl0sW(0x1834)))
                     {
@@ -207,16 +207,16 @@ namespace MatrixTableCells
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddTreeNodes(this TableCell cell, DataTreeView tree)
         {
-            string text = cell.Table.Name;
-            TreeNode node = CreateNode(text, 0x8e);
+            string matrixName = cell.Table.Name;
+            TreeNode node = CreateNode(matrixName, 0x8e);
             tree.Nodes.Add(node);
             CellKinds.CellKind kind = GetCellPosition(cell);
             if ((kind == CellKinds.CellKind.ColumnHeader) || (kind == CellKinds.CellKind.RowHeader))
             {
                 TreeNode groupNode = CreateNode(Res.Get(StringTable.J1xn0ktl0sW(0x6E1FA)), 0xe9);
                 node.Nodes.Add(groupNode);
-                groupNode.Nodes.Add(CreateNode(text + StringTable.J1xn0ktl0sW(0x6E24A), 0xe0));
-                groupNode.Nodes.Add(CreateNode(text + StringTable.J1xn0ktl0sW(0x6E25A), 0xe0));
+                groupNode.Nodes.Add(CreateNode(matrixName + StringTable.J1xn0ktl0sW(0x6E24A), 0xe0));
+                groupNode.Nodes.Add(CreateNode(matrixName + StringTable.J1xn0ktl0sW(0x6E25A), 0xe0));
             }
             else if (kind == CellKinds.CellKind.Data)
             {
@@ -235,10 +235,10 @@ namespace MatrixTableCells
                 {
                     functionsNode.Nodes.Add(CreateNode(specialName + StringTable.J1xn0ktl0sW(0x34620), 0x34));
                 }
-                variablesNode.Nodes.Add(CreateNode(text + StringTable.J1xn0ktl0sW(0x6E2F8), 0xe0));
-                variablesNode.Nodes.Add(CreateNode(text + StringTable.J1xn0ktl0sW(0x6E314), 0xe0));
-                variablesNode.Nodes.Add(CreateNode(text + StringTable.J1xn0ktl0sW(0x6E32A), 0xe9));
-                variablesNode.Nodes.Add(CreateNode(text + StringTable.J1xn0ktl0sW(0x6E34C), 0xe9));
+                variablesNode.Nodes.Add(CreateNode(matrixName + StringTable.J1xn0ktl0sW(0x6E2F8), 0xe0));
+                variablesNode.Nodes.Add(CreateNode(matrixName + StringTable.J1xn0ktl0sW(0x6E314), 0xe0));
+                variablesNode.Nodes.Add(CreateNode(matrixName + StringTable.J1xn0ktl0sW(0x6E32A), 0xe9));
+                variablesNode.Nodes.Add(CreateNode(matrixName + StringTable.J1xn0ktl0sW(0x6E34C), 0xe9));
             }
         }
 
@@ -260,11 +260,11 @@ namespace MatrixTableCells
                 {
                     descriptor = descriptor.Parent;
                 }
-                foreach (HeaderDescriptor descriptor2 in descriptor.Items)
+                foreach (HeaderDescriptor child in descriptor.Items)
                 {
-                    if (descriptor2.HasExpression())
+                    if (child.HasExpression())
                     {
-                        descriptor2.VisibleToggledBy = button.Name;
+                        child.VisibleToggledBy = button.Name;
                     }
                 }
             }
@@ -317,13 +317,13 @@ namespace MatrixTableCells
             if (data.GetAggregates().Count == 1)
             {
                 AggregateItem item = data.GetAggregates()[0];
-                string str = item.GetAggregateName() + StringTable.J1xn0ktl0sW(0x190e) + item.Expression + StringTable.J1xn0ktl0sW(0x1914);
-                string str2 = aggregateName + StringTable.J1xn0ktl0sW(0x190e) + item.Expression + StringTable.J1xn0ktl0sW(0x1914);
-                if (str != str2)
+                string oldReference = item.GetAggregateName() + StringTable.J1xn0ktl0sW(0x190e) + item.Expression + StringTable.J1xn0ktl0sW(0x1914);
+                string newReference = aggregateName + StringTable.J1xn0ktl0sW(0x190e) + item.Expression + StringTable.J1xn0ktl0sW(0x1914);
+                if (oldReference != newReference)
                 {
-                    while (cell.Text.Contains(str))
+                    while (cell.Text.Contains(oldReference))
                     {
-                        cell.Text = cell.Text.Replace(str, str2);
+                        cell.Text = cell.Text.Replace(oldReference, newReference);
                     }
                 }
             }
@@ -343,17 +343,17 @@ namespace MatrixTableCells
             }
             else if (data.GetKind() == CellValueSources.CellKind.Expression)
             {
-                string state = cell.Text.Substring(1, cell.Text.Length - 2);
+                string innerText = cell.Text.Substring(1, cell.Text.Length - 2);
                 foreach (string knownPrefix in KnownPrefixes)
                 {
-                    if (state.StartsWith(knownPrefix))
+                    if (innerText.StartsWith(knownPrefix))
                     {
                         if (prefix == StringTable.J1xn0ktl0sW(0x125A2))
                         {
-                            cell.Text = (StringTable.J1xn0ktl0sW(0x1834) + state.Substring(knownPrefix.Length + 1, (state.Length - knownPrefix.Length) - 2)) + StringTable.J1xn0ktl0sW(0x183A);
+                            cell.Text = (StringTable.J1xn0ktl0sW(0x1834) + innerText.Substring(knownPrefix.Length + 1, (innerText.Length - knownPrefix.Length) - 2)) + StringTable.J1xn0ktl0sW(0x183A);
                             return;
                         }
-                        cell.Text = ((StringTable.J1xn0ktl0sW(0x1834) + prefix) + state.Substring(knownPrefix.Length)) + StringTable.J1xn0ktl0sW(0x183A);
+                        cell.Text = ((StringTable.J1xn0ktl0sW(0x1834) + prefix) + innerText.Substring(knownPrefix.Length)) + StringTable.J1xn0ktl0sW(0x183A);
                         break;
                     }
                 }
@@ -444,8 +444,8 @@ namespace MatrixTableCells
             HeaderDescriptor descriptor = FindColumnDescriptor(cell);
             if (descriptor != null)
             {
-                HeaderDescriptor descriptor2 = HeaderDescriptorExtensions.InsertAfter(descriptor, new HeaderDescriptor());
-                ApplyToColumn(GetMatrix(cell), descriptor2, source);
+                HeaderDescriptor newDescriptor = HeaderDescriptorExtensions.InsertAfter(descriptor, new HeaderDescriptor());
+                ApplyToColumn(GetMatrix(cell), newDescriptor, source);
             }
         }
 
@@ -455,8 +455,8 @@ namespace MatrixTableCells
             HeaderDescriptor descriptor = FindColumnDescriptor(cell);
             if (descriptor != null)
             {
-                HeaderDescriptor descriptor2 = HeaderDescriptorExtensions.InsertBefore(descriptor, new HeaderDescriptor());
-                ApplyToColumn(GetMatrix(cell), descriptor2, source);
+                HeaderDescriptor newDescriptor = HeaderDescriptorExtensions.InsertBefore(descriptor, new HeaderDescriptor());
+                ApplyToColumn(GetMatrix(cell), newDescriptor, source);
             }
         }
 
@@ -466,8 +466,8 @@ namespace MatrixTableCells
             HeaderDescriptor descriptor = FindRowDescriptor(cell);
             if (descriptor != null)
             {
-                HeaderDescriptor descriptor2 = HeaderDescriptorExtensions.InsertBefore(descriptor, new HeaderDescriptor());
-                ApplyToRow(GetMatrix(cell), descriptor2, source);
+                HeaderDescriptor newDescriptor = HeaderDescriptorExtensions.InsertBefore(descriptor, new HeaderDescriptor());
+                ApplyToRow(GetMatrix(cell), newDescriptor, source);
             }
         }
 
@@ -477,8 +477,8 @@ namespace MatrixTableCells
             HeaderDescriptor descriptor = FindRowDescriptor(cell);
             if (descriptor != null)
             {
-                HeaderDescriptor descriptor2 = HeaderDescriptorExtensions.InsertAfter(descriptor, new HeaderDescriptor());
-                ApplyToRow(GetMatrix(cell), descriptor2, source);
+                HeaderDescriptor newDescriptor = HeaderDescriptorExtensions.InsertAfter(descriptor, new HeaderDescriptor());
+                ApplyToRow(GetMatrix(cell), newDescriptor, source);
             }
         }
 
