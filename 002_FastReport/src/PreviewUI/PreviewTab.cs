@@ -52,9 +52,9 @@ namespace PreviewUI
       return GetPreviewPanel().GetSearcher();
     }
 
-    public void SetSearcher(PreviewSearcher a)
+    public void SetSearcher(PreviewSearcher searcher)
     {
-      GetPreviewPanel().SetSearcher(a);
+      GetPreviewPanel().SetSearcher(searcher);
     }
 
     private PreviewPanel GetPreviewPanel()
@@ -75,9 +75,9 @@ namespace PreviewUI
       return GetPreviewPanel().GetCurrentPage();
     }
 
-    public void SetCurrentPage(int a)
+    public void SetCurrentPage(int pageNo)
     {
-      GetPreviewPanel().SetCurrentPage(a);
+      GetPreviewPanel().SetCurrentPage(pageNo);
     }
 
     public int GetPageCount()
@@ -104,9 +104,9 @@ namespace PreviewUI
       return pause;
     }
 
-    public void SetSuspended(bool a)
+    public void SetSuspended(bool suspended)
     {
-      pause = a;
+      pause = suspended;
     }
 
     public UIStyle Style
@@ -129,19 +129,19 @@ namespace PreviewUI
       return initialDirectory;
     }
 
-    public void SetInitialDirectory(string a)
+    public void SetInitialDirectory(string directory)
     {
-      initialDirectory = a;
+      initialDirectory = directory;
     }
 
-    private void ApplyHyperlink(Hyperlink a)
+    private void ApplyHyperlink(Hyperlink hyperlink)
     {
-      if (a != null)
+      if (hyperlink != null)
       {
-        hyperlinkValue = a.Value;
-        if (a.Kind == HyperlinkKind.DetailPage)
+        hyperlinkValue = hyperlink.Value;
+        if (hyperlink.Kind == HyperlinkKind.DetailPage)
         {
-          detailPage = Report.FindObject(a.DetailPageName) as ReportPage;
+          detailPage = Report.FindObject(hyperlink.DetailPageName) as ReportPage;
         }
       }
     }
@@ -172,9 +172,9 @@ namespace PreviewUI
       GetPreviewPanel().RefreshPages();
     }
 
-    public void ScrollToObject(int a, PointF focusPoint)
+    public void ScrollToObject(int pageNo, PointF focusPoint)
     {
-      GetPreviewPanel().ScrollToObject(a, focusPoint);
+      GetPreviewPanel().ScrollToObject(pageNo, focusPoint);
     }
 
     public void ReloadPreview()
@@ -227,16 +227,16 @@ namespace PreviewUI
       }
     }
 
-    public void SaveToFile(string a)
+    public void SaveToFile(string fileName)
     {
       if (!Disabled)
-        pages.Save(a);
+        pages.Save(fileName);
     }
 
-    public void SaveToStream(Stream a)
+    public void SaveToStream(Stream stream)
     {
       if (!Disabled)
-        pages.Save(a);
+        pages.Save(stream);
     }
 
     public void ShowOpenDialog()
@@ -250,15 +250,15 @@ namespace PreviewUI
       }
     }
 
-    public void LoadFromFile(string a)
+    public void LoadFromFile(string fileName)
     {
-      using (FileStream stream = new FileStream(a, FileMode.Open, FileAccess.Read))
+      using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
         LoadFromStream(stream);
     }
 
-    public void LoadFromStream(Stream a)
+    public void LoadFromStream(Stream stream)
     {
-      pages.Load(a);
+      pages.Load(stream);
       RefreshPages();
       ShowFirstPage();
     }
@@ -300,14 +300,12 @@ namespace PreviewUI
 
     public void GoToPreviousPage()
     {
-      int num = GetCurrentPage();
-      SetCurrentPage(num - 1);
+      SetCurrentPage(GetCurrentPage() - 1);
     }
 
     public void GoToNextPage()
     {
-      int num = GetCurrentPage();
-      SetCurrentPage(num + 1);
+      SetCurrentPage(GetCurrentPage() + 1);
     }
 
     public void GoToLastPage()
@@ -353,20 +351,20 @@ namespace PreviewUI
       }
     }
 
-    public bool FindFirst(string a, bool b, bool c)
+    public bool FindFirst(string text, bool matchCase, bool wholeWords)
     {
       if (Disabled)
         return false;
       SetSearcher(new PreviewSearcher(this));
-      return GetSearcher().StartSearch(a, b, c);
+      return GetSearcher().StartSearch(text, matchCase, wholeWords);
     }
 
-    public bool FindNext(string a, bool b, bool c)
+    public bool FindNext(string text, bool matchCase, bool wholeWords)
     {
       if (Disabled)
         return false;
       if (GetSearcher() != null)
-        return GetSearcher().ContinueSearch(a, b, c);
+        return GetSearcher().ContinueSearch(text, matchCase, wholeWords);
       return false;
     }
 
@@ -431,12 +429,12 @@ namespace PreviewUI
           page = (overlayReport.Pages[0] as ReportPage);
           if (DesignerEnvironment.DesignerSettings.ShiftOverlay)
           {
-            foreach (Base item2 in page.AllObjects)
+            foreach (Base item in page.AllObjects)
             {
-              if (item2 is OverlayBand)
+              if (item is OverlayBand)
               {
-                OverlayBand overlayBand2 = item2 as OverlayBand;
-                overlayBand2.Bounds = new RectangleF(overlayBand2.Bounds.X, overlayBand2.Bounds.Y - BandBase.GetHeaderHeight(), overlayBand2.Bounds.Width, overlayBand2.Bounds.Height);
+                OverlayBand editedOverlay = item as OverlayBand;
+                editedOverlay.Bounds = new RectangleF(editedOverlay.Bounds.X, editedOverlay.Bounds.Y - BandBase.GetHeaderHeight(), editedOverlay.Bounds.Width, editedOverlay.Bounds.Height);
                 break;
               }
             }
@@ -472,26 +470,26 @@ namespace PreviewUI
       if (Disabled)
         return;
       ReportPage reportPage = pages.GetPage(GetCurrentPage() - 1);
-      using (WatermarkEditorForm overlayForm = new WatermarkEditorForm())
+      using (WatermarkEditorForm watermarkForm = new WatermarkEditorForm())
       {
-        overlayForm.Watermark = reportPage.Watermark;
-        if (overlayForm.ShowDialog() == DialogResult.OK)
+        watermarkForm.Watermark = reportPage.Watermark;
+        if (watermarkForm.ShowDialog() == DialogResult.OK)
         {
-          if (overlayForm.ApplyToAll)
+          if (watermarkForm.ApplyToAll)
           {
-            ReportPage reportPage2 = reportPage.OriginalComponent.OriginalComponent as ReportPage;
-            if (reportPage2 == null)
+            ReportPage originalPage = reportPage.OriginalComponent.OriginalComponent as ReportPage;
+            if (originalPage == null)
             {
-              pages.ApplyWatermark(overlayForm.Watermark);
+              pages.ApplyWatermark(watermarkForm.Watermark);
               RefreshPreview();
               return;
             }
-            reportPage2.Watermark = overlayForm.Watermark.Clone();
+            originalPage.Watermark = watermarkForm.Watermark.Clone();
             ReloadPreview();
           }
           else
           {
-            reportPage.Watermark = overlayForm.Watermark;
+            reportPage.Watermark = watermarkForm.Watermark;
             pages.ModifyPage(GetCurrentPage() - 1, reportPage);
             RefreshPreview();
           }
@@ -507,24 +505,24 @@ namespace PreviewUI
       {
         ReportPage reportPage = pages.GetPage(GetCurrentPage() - 1);
         pageForm.Page = reportPage;
-        ReportPage reportPage3 = reportPage.OriginalComponent.OriginalComponent as ReportPage;
-        if (reportPage3 == null)
+        ReportPage originalPage = reportPage.OriginalComponent.OriginalComponent as ReportPage;
+        if (originalPage == null)
           pageForm.SetApplyToAllEnabled(false);
         if (pageForm.ShowDialog() == DialogResult.OK)
         {
           RefreshPreview();
           if (pageForm.ApplyToAll)
           {
-            reportPage3.Landscape = reportPage.Landscape;
-            reportPage3.PaperWidth = reportPage.PaperWidth;
-            reportPage3.PaperHeight = reportPage.PaperHeight;
-            reportPage3.UnlimitedHeight = reportPage.UnlimitedHeight;
-            reportPage3.UnlimitedWidth = reportPage.UnlimitedWidth;
-            reportPage3.LeftMargin = reportPage.LeftMargin;
-            reportPage3.TopMargin = reportPage.TopMargin;
-            reportPage3.RightMargin = reportPage.RightMargin;
-            reportPage3.BottomMargin = reportPage.BottomMargin;
-            reportPage3.UpdateBandsWidth();
+            originalPage.Landscape = reportPage.Landscape;
+            originalPage.PaperWidth = reportPage.PaperWidth;
+            originalPage.PaperHeight = reportPage.PaperHeight;
+            originalPage.UnlimitedHeight = reportPage.UnlimitedHeight;
+            originalPage.UnlimitedWidth = reportPage.UnlimitedWidth;
+            originalPage.LeftMargin = reportPage.LeftMargin;
+            originalPage.TopMargin = reportPage.TopMargin;
+            originalPage.RightMargin = reportPage.RightMargin;
+            originalPage.BottomMargin = reportPage.BottomMargin;
+            originalPage.UpdateBandsWidth();
             ReloadPreview();
           }
           else
@@ -543,7 +541,7 @@ namespace PreviewUI
       if (this.report != null)
         pages = this.report.PreparedPages;
       else
-        pages = new PreparedPages((Report)null);
+        pages = new PreparedPages(null);
       print_page = new PreviewPanel(this);
       AttachedControl = print_page;
       print_page.Dock = DockStyle.Fill;
