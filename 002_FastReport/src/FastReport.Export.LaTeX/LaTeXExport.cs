@@ -122,10 +122,10 @@ namespace FastReport.Export.LaTeX
       }
     }
 
-    private StringBuilder AStr(string a)
+    private StringBuilder AStr(string text)
     {
-      StringBuilder r = new StringBuilder(a.Length);
-      foreach (char c in a)
+      StringBuilder r = new StringBuilder(text.Length);
+      foreach (char c in text)
       {
         switch (c)
         {
@@ -172,39 +172,39 @@ namespace FastReport.Export.LaTeX
       return r;
     }
 
-    private void ExportTable(TableBase o)
+    private void ExportTable(TableBase table)
     {
-      if (o.ColumnCount > 0 && o.RowCount > 0)
+      if (table.ColumnCount > 0 && table.RowCount > 0)
       {
-        float FTopPosition = 0;
-        for (int ir = 0; ir < o.RowCount; ir++)
+        float cellTop = 0;
+        for (int ir = 0; ir < table.RowCount; ir++)
         {
-          float FLeftPosition = 0;
-          for (int jc = 0; jc < o.ColumnCount; jc++)
+          float cellLeft = 0;
+          for (int jc = 0; jc < table.ColumnCount; jc++)
           {
-            if (!o.IsInsideSpan(o[jc, ir]))
+            if (!table.IsInsideSpan(table[jc, ir]))
             {
-              TableCell cell = o[jc, ir];
-              cell.Left = FLeftPosition;
-              cell.Top = FTopPosition;
+              TableCell cell = table[jc, ir];
+              cell.Left = cellLeft;
+              cell.Top = cellTop;
               if (cell != null)
                 this.ExportString(cell);
             }
 
-            FLeftPosition = FLeftPosition + o.Columns[jc].Width;
+            cellLeft = cellLeft + table.Columns[jc].Width;
           }
-          FTopPosition = FTopPosition + o.Rows[ir].Height;
+          cellTop = cellTop + table.Rows[ir].Height;
         }
       }
     }
 
     private void ExportString(TextObject TextCell)
     {
-      StringBuilder str1 = new StringBuilder();
+      StringBuilder command = new StringBuilder();
 
-      AAsAligh(str1, TextCell.Text, TextCell.Font, TextCell.AbsLeft, TextCell.AbsTop, TextCell.Width, TextCell.HorzAlign);
+      AAsAligh(command, TextCell.Text, TextCell.Font, TextCell.AbsLeft, TextCell.AbsTop, TextCell.Width, TextCell.HorzAlign);
 
-      WriteString(Stream, str1.ToString());
+      WriteString(Stream, command.ToString());
     }
 
     private void AAsAligh(StringBuilder str, string FinalText, Font F, float ALeft, float ATop, float WidthInPixels, HorzAlign ahorz)
@@ -220,13 +220,13 @@ namespace FastReport.Export.LaTeX
       str.AppendLine("}");
     }
 
-    private string aAlingName(HorzAlign a)
+    private string aAlingName(HorzAlign align)
     {
-      if (a == HorzAlign.Left)
+      if (align == HorzAlign.Left)
         return "ctl";
-      else if (a == HorzAlign.Right)
+      else if (align == HorzAlign.Right)
         return "ctr";
-      else if (a == HorzAlign.Center)
+      else if (align == HorzAlign.Center)
         return "ctc";
       else
         return "ctj";
