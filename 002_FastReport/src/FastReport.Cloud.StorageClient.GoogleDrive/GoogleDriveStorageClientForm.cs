@@ -48,27 +48,27 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
 		{
 			base.Init();
 			var xmlItem = Config.Root.FindItem(StringTable.GetString(190678)).FindItem(StringTable.GetString(190496));
-			var prop = xmlItem.GetProp(StringTable.GetString(190576));
-			var prop2 = xmlItem.GetProp(StringTable.GetString(190596));
-			if (!string.IsNullOrEmpty(prop) && !string.IsNullOrEmpty(prop2))
+			var clientId = xmlItem.GetProp(StringTable.GetString(190576));
+			var clientSecret = xmlItem.GetProp(StringTable.GetString(190596));
+			if (!string.IsNullOrEmpty(clientId) && !string.IsNullOrEmpty(clientSecret))
 			{
-				client.ClientInfo.Id = prop;
-				client.ClientInfo.Secret = prop2;
+				client.ClientInfo.Id = clientId;
+				client.ClientInfo.Secret = clientSecret;
 			}
 			client.AuthCode = xmlItem.GetProp(StringTable.GetString(254098));
-			var prop3 = xmlItem.GetProp(StringTable.GetString(254118));
-			if (string.IsNullOrEmpty(prop3))
+			var userAuthorized = xmlItem.GetProp(StringTable.GetString(254118));
+			if (string.IsNullOrEmpty(userAuthorized))
 			{
 				client.IsUserAuthorized = false;
 			}
 			else
 			{
-				client.IsUserAuthorized = Convert.ToBoolean(prop3);
+				client.IsUserAuthorized = Convert.ToBoolean(userAuthorized);
 			}
-			var prop4 = xmlItem.GetProp(StringTable.GetString(190652));
-			if (!string.IsNullOrEmpty(prop4))
+			var accessToken = xmlItem.GetProp(StringTable.GetString(190652));
+			if (!string.IsNullOrEmpty(accessToken))
 			{
-				client.AccessToken = prop4;
+				client.AccessToken = accessToken;
 			}
 			tbServer.Text = xmlItem.GetProp(StringTable.GetString(47240));
 			tbPort.Text = xmlItem.GetProp(StringTable.GetString(254154));
@@ -130,34 +130,34 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
 				client.GetAccessToken();
 			}
 			client.ProxySettings = GetProxySettings();
-			var flag = false;
+			var saved = false;
 			try
 			{
 				client.SaveReport(Report, Exports[cbFileType.SelectedIndex]);
-				flag = true;
+				saved = true;
 			}
 			catch
 			{
 			}
-			if (!flag)
+			if (!saved)
 			{
-				var webBrowserForm2 = new WebBrowserForm(client.GetAuthorizationUrl());
-				webBrowserForm2.ShowDialog();
-				client.AuthCode = webBrowserForm2.AuthCode;
+				var webBrowserForm = new WebBrowserForm(client.GetAuthorizationUrl());
+				webBrowserForm.ShowDialog();
+				client.AuthCode = webBrowserForm.AuthCode;
 				client.IsUserAuthorized = true;
 				client.GetAccessToken();
 				client.ProxySettings = GetProxySettings();
 				try
 				{
 					client.SaveReport(Report, Exports[cbFileType.SelectedIndex]);
-					flag = true;
+					saved = true;
 				}
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message, Res.Get(StringTable.GetString(192022)), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			}
-			DialogResult = flag ? DialogResult.OK : DialogResult.Cancel;
+			DialogResult = saved ? DialogResult.OK : DialogResult.Cancel;
 			Close();
         }
 
