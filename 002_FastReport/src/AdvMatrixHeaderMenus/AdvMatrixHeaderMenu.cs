@@ -46,17 +46,17 @@ namespace AdvMatrixHeaderMenus
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnInsertNamedAfterClick(object sender, EventArgs e)
         {
-            FastReport.AdvMatrix.HeaderDescriptor c = new FastReport.AdvMatrix.HeaderDescriptor();
-            c.DisplayText = FastReport.Utils.Res.Get(Localization4.StringTable.GetString(81622));
-            SelectHeader(HeaderDescriptorTools.HeaderDescriptorExtensions.InsertAfter(descriptor, c));
+            FastReport.AdvMatrix.HeaderDescriptor header = new FastReport.AdvMatrix.HeaderDescriptor();
+            header.DisplayText = FastReport.Utils.Res.Get(Localization4.StringTable.GetString(81622));
+            SelectHeader(HeaderDescriptorTools.HeaderDescriptorExtensions.InsertAfter(descriptor, header));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OnInsertNamedBeforeClick(object sender, EventArgs e)
         {
-            FastReport.AdvMatrix.HeaderDescriptor c = new FastReport.AdvMatrix.HeaderDescriptor();
-            c.DisplayText = FastReport.Utils.Res.Get(Localization4.StringTable.GetString(81622));
-            SelectHeader(HeaderDescriptorTools.HeaderDescriptorExtensions.InsertBefore(descriptor, c));
+            FastReport.AdvMatrix.HeaderDescriptor header = new FastReport.AdvMatrix.HeaderDescriptor();
+            header.DisplayText = FastReport.Utils.Res.Get(Localization4.StringTable.GetString(81622));
+            SelectHeader(HeaderDescriptorTools.HeaderDescriptorExtensions.InsertBefore(descriptor, header));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -104,36 +104,29 @@ namespace AdvMatrixHeaderMenus
             : base(matrix)
         {
             descriptor = MatrixTableCells.TableCellMatrixExtensions.GetHeaderDescriptor(Cell);
-            FastReport.Utils.MyRes b = new FastReport.Utils.MyRes(Localization4.StringTable.GetString(454798));
-            HeaderMenuItem = CreateMenuItem(65, b.Get(Localization4.StringTable.GetString(454860)), (EventHandler)null);
+            FastReport.Utils.MyRes res = new FastReport.Utils.MyRes(Localization4.StringTable.GetString(454798));
+            HeaderMenuItem = CreateMenuItem(65, res.Get(Localization4.StringTable.GetString(454860)), null);
             HeaderMenuItem.BeginGroup = true;
-            InsertBeforeNamedItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(454880)), OnInsertNamedBeforeClick);
-            InsertAfterNamedItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(454908)), OnInsertNamedAfterClick);
-            FastReport.DevComponents.DotNetBar.SubItemsCollection subItemsCollection = HeaderMenuItem.DropDownItems;
-            int num;
-            FastReport.DevComponents.DotNetBar.BaseItem[] item = new FastReport.ContextMenuItem[2] { InsertBeforeNamedItem, InsertAfterNamedItem };
-            subItemsCollection.AddRange(item);
-            b = new FastReport.Utils.MyRes(Localization4.StringTable.GetString(454938));
-            insertItem = CreateMenuItem(b.Get(""), (EventHandler)null);
+            InsertBeforeNamedItem = CreateMenuItem(res.Get(Localization4.StringTable.GetString(454880)), OnInsertNamedBeforeClick);
+            InsertAfterNamedItem = CreateMenuItem(res.Get(Localization4.StringTable.GetString(454908)), OnInsertNamedAfterClick);
+            HeaderMenuItem.DropDownItems.AddRange(new FastReport.ContextMenuItem[2] { InsertBeforeNamedItem, InsertAfterNamedItem });
+            res = new FastReport.Utils.MyRes(Localization4.StringTable.GetString(454938));
+            insertItem = CreateMenuItem(res.Get(""), null);
             insertItem.BeginGroup = true;
-            insertAfterItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(455014)), OnInsertAfterClick);
-            insertBeforeItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(455028)), OnInsertBeforeClick);
-            wrapInParentItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(455044)), OnWrapInParentClick);
-            wrapChildrenItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(181094)), OnWrapChildrenClick);
-            FastReport.DevComponents.DotNetBar.SubItemsCollection obj = insertItem.DropDownItems;
-            item = new FastReport.ContextMenuItem[4] { insertAfterItem, insertBeforeItem, wrapInParentItem, wrapChildrenItem };
-            obj.AddRange(item);
-            b = new FastReport.Utils.MyRes(Localization4.StringTable.GetString(455060));
-            removeItem = CreateMenuItem(51, b.Get(""), (EventHandler)null);
-            removeKeepChildrenItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(455136)), OnRemoveKeepChildrenClick);
-            removeWithChildrenItem = CreateMenuItem(b.Get(Localization4.StringTable.GetString(455156)), OnRemoveWithChildrenClick);
-            FastReport.DevComponents.DotNetBar.SubItemsCollection subItemsCollection2 = removeItem.DropDownItems;
-            item = new FastReport.ContextMenuItem[2] { removeKeepChildrenItem, removeWithChildrenItem };
-            subItemsCollection2.AddRange(item);
-            num = Items.IndexOf(clearTextItem);
-            Items.Insert(num, HeaderMenuItem);
-            Items.Insert(num + 1, insertItem);
-            Items.Insert(num + 2, removeItem);
+            insertAfterItem = CreateMenuItem(res.Get(Localization4.StringTable.GetString(455014)), OnInsertAfterClick);
+            insertBeforeItem = CreateMenuItem(res.Get(Localization4.StringTable.GetString(455028)), OnInsertBeforeClick);
+            wrapInParentItem = CreateMenuItem(res.Get(Localization4.StringTable.GetString(455044)), OnWrapInParentClick);
+            wrapChildrenItem = CreateMenuItem(res.Get(Localization4.StringTable.GetString(181094)), OnWrapChildrenClick);
+            insertItem.DropDownItems.AddRange(new FastReport.ContextMenuItem[4] { insertAfterItem, insertBeforeItem, wrapInParentItem, wrapChildrenItem });
+            res = new FastReport.Utils.MyRes(Localization4.StringTable.GetString(455060));
+            removeItem = CreateMenuItem(51, res.Get(""), null);
+            removeKeepChildrenItem = CreateMenuItem(res.Get(Localization4.StringTable.GetString(455136)), OnRemoveKeepChildrenClick);
+            removeWithChildrenItem = CreateMenuItem(res.Get(Localization4.StringTable.GetString(455156)), OnRemoveWithChildrenClick);
+            removeItem.DropDownItems.AddRange(new FastReport.ContextMenuItem[2] { removeKeepChildrenItem, removeWithChildrenItem });
+            int index = Items.IndexOf(clearTextItem);
+            Items.Insert(index, HeaderMenuItem);
+            Items.Insert(index + 1, insertItem);
+            Items.Insert(index + 2, removeItem);
             removeItem.Enabled = !descriptor.HasName();
             removeWithChildrenItem.Enabled = descriptor.Items.Count > 0;
             clearTextItem.Visible = false;
