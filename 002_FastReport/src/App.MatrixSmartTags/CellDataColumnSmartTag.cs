@@ -32,9 +32,9 @@ namespace App.MatrixSmartTags
 
             case CellKind.ColumnHeader:
             case CellKind.RowHeader:
-                HeaderDescriptor hd = TableCellMatrixExtensions.GetHeaderDescriptor(cell);
-                hd.Expression = datacolumn;
-                hd.DisplayText = "";
+                HeaderDescriptor descriptor = TableCellMatrixExtensions.GetHeaderDescriptor(cell);
+                descriptor.Expression = datacolumn;
+                descriptor.DisplayText = "";
                 cell.Text = datacolumn;
                 break;
 
@@ -49,18 +49,18 @@ namespace App.MatrixSmartTags
     /// <inheritdoc/>
     protected override void ItemClicked()
     {
-        string str = string.IsNullOrEmpty(DataColumn) ? "" : "[" + DataColumn + "]";
+        string expression = string.IsNullOrEmpty(DataColumn) ? "" : "[" + DataColumn + "]";
         if (!Designer.SelectedObjects.Contains(currentCell))
         {
-          SetCell(currentCell, str);
+          SetCell(currentCell, expression);
         }
         else
         {
-          foreach (Base b in Designer.SelectedObjects)
+          foreach (Base item in Designer.SelectedObjects)
           {
-            TableCell cell = b as TableCell;
+            TableCell cell = item as TableCell;
             if (cell != null)
-              SetCell(cell, str);
+              SetCell(cell, expression);
           }
         }
         m.UpdateCells(true);
