@@ -38,11 +38,11 @@ namespace FastReport.Export.OoXML
     private string Convert2wmlString(string input)
     {
       StringBuilder sb = new StringBuilder();
-      int num = 0;
+      int start = 0;
       int index;
-      while ((index = input.IndexOfAny("&<>".ToCharArray(), num)) != -1)
+      while ((index = input.IndexOfAny("&<>".ToCharArray(), start)) != -1)
       {
-        sb.Append(input.Substring(num, index - num));
+        sb.Append(input.Substring(start, index - start));
         switch (input[index])
         {
           case '&':
@@ -55,9 +55,9 @@ namespace FastReport.Export.OoXML
             sb.Append("&gt;");
             break;
         }
-        num = ++index;
+        start = ++index;
       }
-      sb.Append(input.Substring(num));
+      sb.Append(input.Substring(start));
       return sb.ToString();
     }
 
@@ -95,10 +95,10 @@ namespace FastReport.Export.OoXML
     private string DocX_GetFontName(RichTextParser.RunFormat format)
     {
       string font_name = "Calibri";
-      int i = (int)format.font_idx;
-      if (i < rtfDocument.font_list.Count)
+      int fontIndex = (int)format.font_idx;
+      if (fontIndex < rtfDocument.font_list.Count)
       {
-        font_name = rtfDocument.font_list[i].FontName;        
+        font_name = rtfDocument.font_list[fontIndex].FontName;        
       }
       return font_name;
     }
@@ -106,11 +106,11 @@ namespace FastReport.Export.OoXML
     private void docxRunOut(StringBuilder sb, RichTextParser.Run run)
     {
       sb.Append("<w:r>");
-      var ff = DocX_GetFontName(run.format);
+      var fontName = DocX_GetFontName(run.format);
       sb.Append("<w:rPr>" +
-               "<w:rFonts w:ascii=\"" + Out2XmlString(ff) + "\"" + 
-               " w:hAnsi=\"" + Out2XmlString(ff) + "\"" +
-               " w:cs=\"" + Out2XmlString(ff) + "\"/>");
+               "<w:rFonts w:ascii=\"" + Out2XmlString(fontName) + "\"" + 
+               " w:hAnsi=\"" + Out2XmlString(fontName) + "\"" +
+               " w:cs=\"" + Out2XmlString(fontName) + "\"/>");
       if (run.format.bold)
         sb.Append("<w:b/>");
       if (run.format.italic)
