@@ -28,8 +28,7 @@ namespace DevExpress.Utils.Design {
 		internal bool EditingObjectContainsRepositoryItem(object editingObject = null) {
 			Type componentType = editingObject == null ? EditingComponent?.GetType() : editingObject.GetType();
 			if(componentType == null) return false;
-			bool flag = TypeDescriptor.GetProperties(editingObject ?? EditingComponent).Cast<PropertyDescriptor>().Any(x => typeof(RepositoryItem).IsAssignableFrom(x.PropertyType));
-			return flag;
+			return TypeDescriptor.GetProperties(editingObject ?? EditingComponent).Cast<PropertyDescriptor>().Any(x => typeof(RepositoryItem).IsAssignableFrom(x.PropertyType));
 		}
 	}
 }
