@@ -203,8 +203,8 @@ namespace DevExpress.Utils.Design {
                 var infos = new List<SvgImageInfo>();
                 foreach(String name in dialog.FileNames) {
                     string uniqueName = GetUniqueImageName(Path.GetFileNameWithoutExtension(name), collection);
-                    SvgBitmap info = SvgBitmap.FromFile(name);
-                    infos.Add(new SvgImageInfo(uniqueName, info));
+                    SvgBitmap bitmap = SvgBitmap.FromFile(name);
+                    infos.Add(new SvgImageInfo(uniqueName, bitmap));
                 }
                 imageInfos = infos;
                 return true;
@@ -213,19 +213,19 @@ namespace DevExpress.Utils.Design {
         }
         static string GetUniqueImageName(string name, SvgImageInfoCollection collection) {
             if(!collection.Any(x => x.Name == name)) return name;
-            string gen = new string(name.Reverse().TakeWhile(c => char.IsDigit(c)).Reverse().ToArray());
-            string baseName = name.Substring(0, name.Length - gen.Length);
-            double num = 0;
-            if(!string.IsNullOrEmpty(gen))
-                double.TryParse(gen, out num);
+            string digits = new string(name.Reverse().TakeWhile(c => char.IsDigit(c)).Reverse().ToArray());
+            string baseName = name.Substring(0, name.Length - digits.Length);
+            double generation = 0;
+            if(!string.IsNullOrEmpty(digits))
+                double.TryParse(digits, out generation);
             double existMax = collection.Where(x => x.Name.Contains(baseName)).Select(x => GetNameGeneration(x.Name)).Max();
             return baseName + (existMax + 1);
         }
         static double GetNameGeneration(string name) {
-            string gen = new string(name.Reverse().TakeWhile(c => char.IsDigit(c)).Reverse().ToArray());
-            double num = 0;
-            double.TryParse(gen, out num);
-            return num;
+            string digits = new string(name.Reverse().TakeWhile(c => char.IsDigit(c)).Reverse().ToArray());
+            double generation = 0;
+            double.TryParse(digits, out generation);
+            return generation;
         }
     }
 }
