@@ -49,9 +49,9 @@ namespace DevExpress.Utils.Design {
 			if(resXFilePathsCore.Count > 0) {
 				foreach(KeyValuePair<string, string> item in resXFilePathsCore) {
 					Resources.Add(item.Key);
-					var resourceNamesCore = GetResourceNames(item.Key);
-					if(resourceNamesCore != null)
-						existingResourcesCore.Add(item.Key, resourceNamesCore);
+					var resourceNames = GetResourceNames(item.Key);
+					if(resourceNames != null)
+						existingResourcesCore.Add(item.Key, resourceNames);
 				}
 			}
 			else { 
@@ -255,13 +255,13 @@ namespace DevExpress.Utils.Design {
 		}
 		string GetUniqueFileName(string fileName) {
 			int number = 0;
-			string t = fileName;
+			string baseName = fileName;
 			Dictionary<string, ImportedResourceInfo> imported = null;
 			if(SelectedResource != null)
 				importedResources.TryGetValue(SelectedResource, out imported);
 			while(Items.Contains(fileName) || (imported != null && imported.ContainsKey(fileName))) {
 				number++;
-				fileName = t + number;
+				fileName = baseName + number;
 			}
 			return fileName;
 		}
@@ -355,10 +355,10 @@ namespace DevExpress.Utils.Design {
 					}
 				}
 				using(IResourceWriter writer = resxServiceCore.GetResXResourceWriter(rxName)) {
-					foreach(DictionaryEntry item2 in currResItems) {
+					foreach(DictionaryEntry entry in currResItems) {
 						if(writer == null)
 							continue;
-						var node = (ResXDataNode)item2.Value;
+						var node = (ResXDataNode)entry.Value;
 						writer.AddResource(node.Name, node);
 					}
 					foreach(var image in importedResourcesByResX) {
