@@ -86,17 +86,10 @@ namespace FastReport.Export.Hpgl
         /// <inheritdoc/>
         public void FillAndDrawPolygon(Pen pen, Brush brush, PointF[] points)
         {
-            if (points.Length == 0)
-                return;
             PointF[] mirrored = new PointF[points.Length];
             for (int i = 0; i < points.Length; i++)
                 mirrored[i] = new PointF(points[i].X, MirrorY(points[i].Y));
-            Color color = brush is SolidBrush ? ((SolidBrush)brush).Color : Color.Black;
-            document.DrawPath(0, 0, mirrored, new byte[points.Length], color, pen.Width, LineStyle.Solid, true, fillMode == HpglFillMode.Native ? brush : null, PolygonType.Cleared);
-            PointF[] closed = new PointF[points.Length + 1];
-            Array.Copy(points, closed, points.Length);
-            closed[points.Length] = points[0];
-            DrawLines(pen, closed);
+            document.DrawPath(0, 0, mirrored, new byte[points.Length], pen.Color, pen.Width, LineStyle.Solid, true, fillMode == HpglFillMode.Native ? brush : null, PolygonType.Cleared);
         }
 
         /// <inheritdoc/>
