@@ -149,21 +149,14 @@ namespace FastReport.Cloud.StorageClient.Dropbox
                 return;
             this.Cursor = Cursors.WaitCursor;
 
+            if (!string.IsNullOrEmpty(txtProxyServer.Text)) 
             {
-                if (!string.IsNullOrEmpty(txtProxyServer.Text)) 
+                int port = 0;
+                if (!string.IsNullOrEmpty(txtProxyPort.Text))
                 {
-                    int port = 0;
-                    if (!ValidatePort(txtProxyPort.Text))
-                    {
-                        FRMessageBox.Error(Res.Get("Export,Cloud,PortError"));
-                        txtProxyPort.Focus();
-                    }
-                    else if (!string.IsNullOrEmpty(txtProxyPort.Text))
-                    {
-                        port = Convert.ToInt32(txtProxyPort.Text);
-                    }
-                    client.ProxySettings = new CloudProxySettings(ProxyType.Http, txtProxyServer.Text, port, txtProxyUsername.Text, txtProxyPassword.Text);
+                    port = Convert.ToInt32(txtProxyPort.Text);
                 }
+                client.ProxySettings = new CloudProxySettings(ProxyType.Http, txtProxyServer.Text, port, txtProxyUsername.Text, txtProxyPassword.Text);
             }
             if (string.IsNullOrEmpty(client.AccessToken))
             {

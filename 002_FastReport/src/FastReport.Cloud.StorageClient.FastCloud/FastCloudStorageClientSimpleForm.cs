@@ -92,11 +92,7 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             if (!String.IsNullOrEmpty(tbProxyHost.Text))
             {
                 int port = 0;
-                if (!IsNumberInt(tbPoxyPort.Text))
-                {
-                    FRMessageBox.Error(Res.Get("Cloud,ImportExport,FastCloud,SettingsErrors,MustInt"));
-                }
-                else if (!string.IsNullOrEmpty(tbPoxyPort.Text))
+                if (!string.IsNullOrEmpty(tbPoxyPort.Text))
                 {
                     port = Convert.ToInt32(tbPoxyPort.Text);
                 }
