@@ -106,19 +106,9 @@ namespace FastReport.Utils
             }
         }
 
-        private static void DrawPicture(PictureObject picture, RectangleF rect, Graphics g)
-        {
-            DrawPicture(picture, picture.Image, rect, g);
-        }
-
         /// <summary>
-        /// Draws the picture of a picture object in the rectangle, sized as the object's size mode says.
+        /// Draws the picture of a picture object in the rectangle, sized as the object's size mode says at the given zoom.
         /// </summary>
-        internal static void DrawPicture(PictureObjectBase picture, Image image, RectangleF rect, Graphics g)
-        {
-            DrawPicture(picture, image, rect, g, 1, 1);
-        }
-
         internal static void DrawPicture(PictureObjectBase picture, Image image, RectangleF rect, Graphics g, float scaleX, float scaleY)
         {
             RectangleF dest = rect;
