@@ -226,6 +226,7 @@ namespace FastReport.Cloud.StorageClient.Dropbox
             //
             // btnOk
             //
+            this.btnOk.DialogResult = DialogResult.None;
             this.btnOk.Location = new Point(368, 138);
             this.btnOk.Click += new EventHandler(this.btnOk_Click);
             //

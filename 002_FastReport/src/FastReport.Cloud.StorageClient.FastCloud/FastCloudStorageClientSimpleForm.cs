@@ -216,6 +216,7 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             groupBox1.SuspendLayout();
             proxyGroupBox.SuspendLayout();
             this.SuspendLayout();
+            btnOk.DialogResult = DialogResult.None;
             btnOk.Location = new System.Drawing.Point(326, 241);
             btnOk.Click += new System.EventHandler(btnOk_Click);
             btnCancel.Location = new System.Drawing.Point(407, 241);
