@@ -177,6 +177,11 @@ namespace Enterprise.Tests
             });
             Assert.Equal(prepared, server.GetStoredFile("FastCloud", "Report.fpx"));
             Assert.Equal("user@example.com", Config.Root.FindItem("Cloud").FindItem("FastCloudImportExport").GetProp("FastCloudEmail"));
+            // the password is kept encrypted, and the form shows it again
+            Assert.DoesNotContain("test-key", Config.Root.FindItem("Cloud").FindItem("FastCloudImportExport").GetProp("FastCloudPassword"));
+            string password = null;
+            SendFromPreview("FastCloud", f => password = f.Controls.Find("tbPassword", true)[0].Text);
+            Assert.Equal("test-key", password);
         }
     }
 }

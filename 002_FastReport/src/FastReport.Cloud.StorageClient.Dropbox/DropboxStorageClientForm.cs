@@ -67,7 +67,7 @@ namespace FastReport.Cloud.StorageClient.Dropbox
             txtProxyServer.Text = xi.GetProp("ProxyServer");
             txtProxyPort.Text = xi.GetProp("ProxyPort");
             txtProxyUsername.Text = xi.GetProp("ProxyUsername");
-            txtProxyPassword.Text = xi.GetProp("ProxyPassword");
+            txtProxyPassword.Text = Crypter.DecryptString(xi.GetProp("ProxyPassword"));
         }
 
         private bool ValidatePort(string s)
@@ -104,7 +104,7 @@ namespace FastReport.Cloud.StorageClient.Dropbox
             xi.SetProp("ProxyServer", txtProxyServer.Text);
             xi.SetProp("ProxyPort", txtProxyPort.Text);
             xi.SetProp("ProxyUsername", txtProxyUsername.Text);
-            xi.SetProp("ProxyPassword", txtProxyPassword.Text);
+            xi.SetProp("ProxyPassword", Crypter.EncryptString(txtProxyPassword.Text));
 
             return true;
         }

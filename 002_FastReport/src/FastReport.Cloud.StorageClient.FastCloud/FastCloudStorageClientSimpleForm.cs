@@ -116,11 +116,11 @@ namespace FastReport.Cloud.StorageClient.FastCloud
             var section = Config.Root.FindItem("Cloud").FindItem("FastCloudImportExport");
 
             tbName.Text = section.GetProp("FastCloudEmail");
-            tbPassword.Text = section.GetProp("FastCloudPassword");
+            tbPassword.Text = Crypter.DecryptString(section.GetProp("FastCloudPassword"));
             tbProxyHost.Text = section.GetProp("ProxyHost");
             tbPoxyPort.Text = section.GetProp("ProxyPort");
             tbProxyUser.Text = section.GetProp("ProxyUser");
-            tbProxyPassword.Text = section.GetProp("ProxyPassword");
+            tbProxyPassword.Text = Crypter.DecryptString(section.GetProp("ProxyPassword"));
 
 
             // If access token is not empty, authorization was successful and was saved, we will set the IsUserAuthorized flag to true
@@ -134,11 +134,11 @@ namespace FastReport.Cloud.StorageClient.FastCloud
         {
             var section = Config.Root.FindItem("Cloud").FindItem("FastCloudImportExport");
             section.SetProp("FastCloudEmail", tbName.Text);
-            section.SetProp("FastCloudPassword", tbPassword.Text);
+            section.SetProp("FastCloudPassword", Crypter.EncryptString(tbPassword.Text));
             section.SetProp("ProxyHost", tbProxyHost.Text);
             section.SetProp("ProxyPort", tbPoxyPort.Text);
             section.SetProp("ProxyUser", tbProxyUser.Text);
-            section.SetProp("ProxyPassword", tbProxyPassword.Text);
+            section.SetProp("ProxyPassword", Crypter.EncryptString(tbProxyPassword.Text));
             return true;
         }
 

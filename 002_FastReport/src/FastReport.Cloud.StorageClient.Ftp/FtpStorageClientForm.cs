@@ -32,7 +32,7 @@ namespace FastReport.Cloud.StorageClient.Ftp
             tbServer.Text = Settings.GetProp("ProxyServer");
             tbPort.Text = Settings.GetProp("ProxyPort");
             tbUsername.Text = Settings.GetProp("ProxyUsername");
-            tbPassword.Text = Settings.GetProp("ProxyPassword");
+            tbPassword.Text = Crypter.DecryptString(Settings.GetProp("ProxyPassword"));
         }
 
         /// <inheritdoc/>
@@ -45,7 +45,7 @@ namespace FastReport.Cloud.StorageClient.Ftp
             Settings.SetProp("ProxyServer", tbServer.Text);
             Settings.SetProp("ProxyPort", tbPort.Text);
             Settings.SetProp("ProxyUsername", tbUsername.Text);
-            Settings.SetProp("ProxyPassword", tbPassword.Text);
+            Settings.SetProp("ProxyPassword", Crypter.EncryptString(tbPassword.Text));
             return true;
         }
 

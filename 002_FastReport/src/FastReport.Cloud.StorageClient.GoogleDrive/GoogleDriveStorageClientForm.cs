@@ -73,7 +73,7 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
 			tbServer.Text = xmlItem.GetProp(StringTable.GetString(47240));
 			tbPort.Text = xmlItem.GetProp(StringTable.GetString(254154));
 			tbUsername.Text = xmlItem.GetProp(StringTable.GetString(47256));
-			tbPassword.Text = xmlItem.GetProp(StringTable.GetString(26712));
+			tbPassword.Text = Crypter.DecryptString(xmlItem.GetProp(StringTable.GetString(26712)));
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace FastReport.Cloud.StorageClient.GoogleDrive
 				xmlItem.SetProp(StringTable.GetString(47240), tbServer.Text);
 				xmlItem.SetProp(StringTable.GetString(254154), tbPort.Text);
 				xmlItem.SetProp(StringTable.GetString(47256), tbUsername.Text);
-				xmlItem.SetProp(StringTable.GetString(26712), tbPassword.Text);
+				xmlItem.SetProp(StringTable.GetString(26712), Crypter.EncryptString(tbPassword.Text));
 				return true;
 			}
 			return false;
