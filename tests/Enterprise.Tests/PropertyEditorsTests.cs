@@ -186,11 +186,14 @@ namespace Enterprise.Tests
                 Get<PageControl>(f, "pageControl1").ActivePageIndex = 1;
                 Get<CheckBox>(f, "cbNumberUseLocale").Checked = false;
                 Get<NumericUpDown>(f, "udNumberDecimalDigits").Value = 3;
+                Get<ComboBox>(f, "cbxNumberDecimalSeparator").SelectedIndex = 2;
             });
             Edit(text, "Format", null);
             NumberFormat number = Assert.IsType<NumberFormat>(text.Format);
             Assert.Equal(3, number.DecimalDigits);
             Assert.False(number.UseLocale);
+            // the separator None: the digits follow each other
+            Assert.Equal("12500", number.FormatValue(12.5m));
 
             // the grid's columns: fetched from its data source, one added
             FastReport.Dialog.GridControl grid = new FastReport.Dialog.GridControl { Name = "Grid1" };

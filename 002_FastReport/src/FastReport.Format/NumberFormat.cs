@@ -42,7 +42,8 @@ namespace FastReport.Format
             if (!UseLocale)
             {
                 info.NumberDecimalDigits = info.CurrencyDecimalDigits = info.PercentDecimalDigits = DecimalDigits;
-                info.NumberDecimalSeparator = info.CurrencyDecimalSeparator = info.PercentDecimalSeparator = DecimalSeparator;
+                // no separator ("") is written as a NUL character, which FormatValue takes out
+                info.NumberDecimalSeparator = info.CurrencyDecimalSeparator = info.PercentDecimalSeparator = DecimalSeparator == "" ? "\0" : DecimalSeparator;
                 info.NumberGroupSeparator = info.CurrencyGroupSeparator = info.PercentGroupSeparator = GroupSeparator;
                 ApplyPatterns(info);
             }
@@ -72,7 +73,7 @@ namespace FastReport.Format
                 return "";
             NumberFormatInfo info = GetFormatInfo();
             int digits = UseLocale ? info.NumberDecimalDigits : DecimalDigits;
-            return String.Format(info, "{0:" + GetFormatString() + digits.ToString() + "}", value);
+            return String.Format(info, "{0:" + GetFormatString() + digits.ToString() + "}", value).Replace("\0", "");
         }
 
         /// <inheritdoc/>

@@ -323,7 +323,10 @@ namespace FormatEditors
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void cbxNumberDecimalSeparator_TextChanged(object sender, EventArgs e)
     {
-      NumberFormat.DecimalSeparator = cbxNumberDecimalSeparator.Text;
+      if (cbxNumberDecimalSeparator.Text == Res.Get("Misc,None"))
+        NumberFormat.DecimalSeparator = "";
+      else
+        NumberFormat.DecimalSeparator = cbxNumberDecimalSeparator.Text;
       UpdateSample();
     }
 
@@ -378,7 +381,10 @@ namespace FormatEditors
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void cbxCurrencyDecimalSeparator_TextChanged(object sender, EventArgs e)
     {
-      CurrencyFormat.DecimalSeparator = cbxCurrencyDecimalSeparator.Text;
+      if (cbxCurrencyDecimalSeparator.Text == Res.Get("Misc,None"))
+        CurrencyFormat.DecimalSeparator = "";
+      else
+        CurrencyFormat.DecimalSeparator = cbxCurrencyDecimalSeparator.Text;
       UpdateSample();
     }
 
@@ -461,7 +467,10 @@ namespace FormatEditors
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void cbxPercentDecimalSeparator_TextChanged(object sender, EventArgs e)
     {
-      PercentFormat.DecimalSeparator = cbxPercentDecimalSeparator.Text;
+      if (cbxPercentDecimalSeparator.Text == Res.Get("Misc,None"))
+        PercentFormat.DecimalSeparator = "";
+      else
+        PercentFormat.DecimalSeparator = cbxPercentDecimalSeparator.Text;
       UpdateSample();
     }
 
@@ -641,7 +650,7 @@ namespace FormatEditors
       string[] decimalSeparators = {
    ".",
    ",",
-   "Misc, None"
+   Res.Get("Misc,None")
   };
       cbxCurrencyDecimalSeparator.Items.AddRange(decimalSeparators);
       cbxNumberDecimalSeparator.Items.AddRange(decimalSeparators);
