@@ -78,18 +78,22 @@ namespace Enterprise.Tests
             Assert.Equal(s.Length, s.Position);
         }
 
-        [Fact]
-        public void RowBlockListWritesDbCellOffsetsThatLeadToEachRowsCells()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RowBlockListWritesDbCellOffsetsThatLeadToEachRowsCells(bool middleRowEmpty)
         {
             RowBlockList list = new RowBlockList();
             for (ushort row = 0; row < 3; row++)
             {
                 RowBlock block = new RowBlock(row, 0, 2, 300, 0);
+                list.Add(block);
+                if (row == 1 && middleRowEmpty)
+                    continue;
                 block.Add(new LabelSstRecord(row, 0, 15, row));
                 block.Add(new NumberRecord(row, 1, 15, 1.25m + row));
                 if (row != 1)
                     block.Add(new RkRecord(row, 2, 15, 3m));
-                list.Add(block);
             }
             StreamHelper s = new StreamHelper();
             list.Write(s);
@@ -121,8 +125,8 @@ namespace Enterprise.Tests
                 }
                 s.Position = next;
             }
-            Assert.Equal(new[] { 3, 2, 3 }, new[] { ((RowBlock) read[0]).Count, ((RowBlock) read[1]).Count, ((RowBlock) read[2]).Count });
-            for (int row = 0; row < 3; row++)
+            Assert.Equal(new[] { 3, middleRowEmpty ? 0 : 2, 3 }, new[] { ((RowBlock) read[0]).Count, ((RowBlock) read[1]).Count, ((RowBlock) read[2]).Count });
+            for (int row = 0; row < 3; row += middleRowEmpty ? 2 : 1)
                 Assert.Equal((uint) row, ((LabelSstRecord) ((RowBlock) read[row])[0]).SstIndex);
         }
     }

@@ -66,13 +66,10 @@ internal class RowBlockList : ArrayList
     cellOffset = (ushort) ((Count - 1) * 20);
     foreach (RowBlock block in this)
     {
-      if (block.Count != 0)
-      {
-        stream.WriteUInt16(cellOffset);
-        cellOffset = 0;
-        foreach (RecordBase record in block)
-          cellOffset += record.RecordSize;
-      }
+      stream.WriteUInt16(cellOffset);
+      cellOffset = 0;
+      foreach (RecordBase record in block)
+        cellOffset += record.RecordSize;
     }
   }
 
