@@ -625,7 +625,7 @@ namespace PostScriptExport
       }
       if (text == null)
         return;
-      if (preferTextOutline && this.textInCurves)
+      if ((preferTextOutline || specialRotate != 0.0) && this.textInCurves)
       {
         this.WriteRotatedTextCurves(x, y, HorzAlign, VertAlign, width, height, font, text, o1in, o1out, o2in, o2out, borderWidth, textColor, fillColor, specialRotate);
       }
