@@ -227,9 +227,10 @@ namespace CloudAuth
         ReportSession.SetRestClient(new CloudRestClient(AuthService.Instance));
       try
       {
-        if (string.IsNullOrEmpty(con.CloudId))
+        bool created = string.IsNullOrEmpty(con.CloudId);
+        if (created)
         {
-          CloudDataSourceService.Create(con1);
+          con.CloudId = CloudDataSourceService.Create(con1).ConnectionId;
         }
         else
         {
@@ -260,7 +261,7 @@ namespace CloudAuth
             return;
           }
         }
-        if (string.IsNullOrEmpty(con.CloudId))
+        if (created)
           MessageBox.Show(Res.Get(StringTable.Get(455704)), Res.Get(StringTable.Get(455786)), MessageBoxButtons.OK);
         else
           MessageBox.Show(Res.Get(StringTable.Get(455874)), Res.Get(StringTable.Get(455968)), MessageBoxButtons.OK);

@@ -212,6 +212,12 @@ namespace Enterprise.Tests
             AnswerMessage("OK");
             ReportAccess.SaveCloudDataSource(connection);
             Assert.Equal("Data Source=db2", CloudDataSourceService.Get(connection.CloudId).ConnectionString);
+
+            // a new connection keeps the id of the data source its first save creates
+            MsSqlDataConnection fresh = new MsSqlDataConnection() { Name = "Fresh", ConnectionString = "Data Source=db3" };
+            AnswerMessage("OK");
+            ReportAccess.SaveCloudDataSource(fresh);
+            Assert.Equal("Data Source=db3", CloudDataSourceService.Get(fresh.CloudId).ConnectionString);
         }
 
         [Fact]
