@@ -85,6 +85,19 @@ namespace Enterprise.Tests
             Assert.DoesNotContain(") show", curves);
             Assert.Contains(" curveto", curves);
             Assert.Equal(Prepared().PreparedPages.Count, Count(curves, "showpage"));
+
+            // a turned text is written in curves too
+            Report turned = new Report();
+            ReportPage page = new ReportPage() { Name = "Page1" };
+            turned.Pages.Add(page);
+            page.ReportTitle = new ReportTitleBand() { Name = "Title1", Height = 100 };
+            page.ReportTitle.Objects.Add(new TextObject() { Name = "Turned", Width = 100, Height = 100, Text = "Up", Angle = 90 });
+            turned.Prepare();
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new PSExport() { TextInCurves = true }.Export(turned, stream);
+                Assert.Contains(" curveto", Encoding.UTF8.GetString(stream.ToArray()));
+            }
         }
 
         [Fact]
@@ -103,6 +116,14 @@ namespace Enterprise.Tests
                     Assert.Equal(1, Count(ps, "showpage"));
                 }
                 Assert.Contains("(Sales, page 2 of 2 ) show", File.ReadAllText(export.GeneratedFiles[1]));
+
+                // to a stream alone, each later page is kept in a stream of its own
+                PSExport toStream = new PSExport() { PagesInDiffFiles = true };
+                using (MemoryStream stream = new MemoryStream())
+                    toStream.Export(Prepared(), stream);
+                Assert.Equal(toStream.GeneratedFiles.Count, toStream.GeneratedStreams.Count);
+                Assert.DoesNotContain(null, toStream.GeneratedFiles);
+                Assert.Contains("(Sales, page 2 of 2 ) show", new StreamReader(toStream.GeneratedStreams[1]).ReadToEnd());
             }
             finally
             {

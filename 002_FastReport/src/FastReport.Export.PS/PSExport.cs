@@ -698,6 +698,7 @@ namespace FastReport.Export.PS
             }
 
             GeneratedFiles.Clear();
+            GeneratedStreams.Clear();
             images.Clear();
         }
 
@@ -748,7 +749,7 @@ namespace FastReport.Export.PS
                 _fileNameExtended = Path.Combine(_filePath, _fileName + _countpage + _fileExt);
             }
             else
-                _fileNameExtended = null;
+                _fileNameExtended = _fileName + _countpage + _fileExt;
     }
 
     /// <inheritdoc/>
@@ -807,17 +808,18 @@ namespace FastReport.Export.PS
                         Stream.Position = 0;
 
                         // Add the generated file to the Generated files.
+                        GeneratedStreams.Add(Stream);
                         GeneratedFiles.Add(FileName);
                     }
                     else
                     {
-                        using (var stream = new MemoryStream())
-                        {
-                            _poscr.SaveToStream(stream);
+                        // the page is kept in its own stream, listed beside its name
+                        var stream = new MemoryStream();
+                        _poscr.SaveToStream(stream);
 
-                            stream.Position = 0;
-                            GeneratedFiles.Add(_fileNameExtended);
-                        }
+                        stream.Position = 0;
+                        GeneratedStreams.Add(stream);
+                        GeneratedFiles.Add(_fileNameExtended);
                     }
                 }
             }
