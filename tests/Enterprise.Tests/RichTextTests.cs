@@ -24,6 +24,8 @@ namespace Enterprise.Tests
             page.ReportTitle = new ReportTitleBand() { Name = "Title1", Height = 60 };
             page.ReportTitle.Objects.Add(new RichObject() { Name = "Rich1", Width = 300, Height = 40,
                 Text = @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}{\colortbl ;\red255\green0\blue0;}\f0\fs20 Rich \b bold\b0  and \cf1 red\cf0  words\par Second line\par}" });
+            page.ReportTitle.Objects.Add(new RichObject() { Name = "Rich2", Left = 400, Width = 200, Height = 40,
+                Text = @"{\rtf1\ansi\trowd\cellx1000\cellx3500\intbl Narrow\cell Wide\cell\row}" });
             report.Prepare();
 
             // the preview draws the runs in their colors: the red word inside the object's box below the page margins
@@ -63,6 +65,19 @@ namespace Enterprise.Tests
                     string texts = string.Join(" ", XDocument.Load(part).Descendants(w + "t").Select(t => t.Value));
                     Assert.Contains("Rich bold and red words", texts);
                     Assert.Contains("Second line", texts);
+                }
+            }
+
+            // laid out by bands, the rich table's cells are as wide as their columns
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new Word2007Export() { MatrixBased = false }.Export(report, stream);
+                using (ZipArchive zip = new ZipArchive(new MemoryStream(stream.ToArray())))
+                using (Stream part = zip.GetEntry("word/document.xml").Open())
+                {
+                    XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+                    XElement row = XDocument.Load(part).Descendants(w + "tr").Last(r => r.Descendants(w + "t").Any(t => t.Value.Contains("Narrow")));
+                    Assert.Equal(new[] { "1000", "2500" }, row.Elements(w + "tc").Select(c => (string) c.Element(w + "tcPr").Element(w + "tcW").Attribute(w + "w")));
                 }
             }
         }

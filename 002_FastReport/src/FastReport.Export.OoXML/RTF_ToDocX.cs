@@ -243,10 +243,14 @@ namespace FastReport.Export.OoXML
       sb.Append("<w:tr>");
       sb.Append("<w:trPr>").Append("<w:trHeight w:val=\"").Append(Px2IntTwips(row.height)).Append("\" w:hRule=\"atLeast\"/></w:trPr>");
 
+      int cellIndex = 0;
       foreach (RichTextParser.RichObjectSequence cell in row.cells)
       {
+        // the cell's width is the distance between its right edge and the previous one
+        long width = cellIndex < row.cellx.Count ? row.cellx[cellIndex] - (cellIndex > 0 ? row.cellx[cellIndex - 1] : 0) : 9237;
+        cellIndex++;
         sb.Append("<w:tc>");
-        sb.Append("<w:tcPr>").Append("<w:tcW w:w=\"").Append(Px2IntTwips(9237)).Append("\" w:type=\"dxa\"/>");
+        sb.Append("<w:tcPr>").Append("<w:tcW w:w=\"").Append(Px2IntTwips(width)).Append("\" w:type=\"dxa\"/>");
         sb.AppendLine("</w:tcPr>");
 
         docxSequenceOut(sb, cell, true);
