@@ -175,5 +175,17 @@ namespace Enterprise.Tests
             Assert.Same(second, chart.Series[0]);
             Assert.Equal(SeriesChartType.Line, second.SeriesSettings.ChartType);
         }
+
+        [Fact]
+        public void SeriesProperties_ThreeLineBreakColorIsPickedAsAColor()
+        {
+            Series series = new Series() { ChartType = SeriesChartType.ThreeLineBreak };
+            using (Panel panel = new Panel())
+            {
+                ChartPropertyEditor.ChartPropertyPanelBuilder.BuildProperties(panel, series, null);
+                panel.Controls.OfType<ColorComboBox>().Single(c => (string) c.Tag == "Color").SelectedItem = Color.Red;
+                Assert.Equal(Color.Red.ToArgb(), ((Color) FastReport.Utils.Converter.FromString(typeof(Color), series["Color"])).ToArgb());
+            }
+        }
     }
 }

@@ -384,7 +384,7 @@ namespace ChartPropertyEditor
           if (series.ChartType == SeriesChartType.ThreeLineBreak)
           {
             ChartPropertyPanelBuilder.AddLabel(myRes.Get("Color"));
-            ChartPropertyPanelBuilder.AddComboBox("Color", false, "10.0;15.0;20.0;25.0;30.0;50.0");
+            ChartPropertyPanelBuilder.AddColorComboBox("Color");
           }
           break;
         case SeriesChartType.Funnel:
