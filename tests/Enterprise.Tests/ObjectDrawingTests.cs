@@ -19,7 +19,7 @@ namespace Enterprise.Tests
     public class ObjectDrawingTests
     {
         // a report whose title band holds the object at (10, 10)
-        private static Report ReportWith(ReportComponentBase obj)
+        internal static Report ReportWith(ReportComponentBase obj)
         {
             Report report = new Report();
             ReportPage page = new ReportPage() { Name = "Page1" };

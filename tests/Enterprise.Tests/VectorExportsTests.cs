@@ -87,11 +87,7 @@ namespace Enterprise.Tests
             Assert.Equal(Prepared().PreparedPages.Count, Count(curves, "showpage"));
 
             // a turned text is written in curves too
-            Report turned = new Report();
-            ReportPage page = new ReportPage() { Name = "Page1" };
-            turned.Pages.Add(page);
-            page.ReportTitle = new ReportTitleBand() { Name = "Title1", Height = 100 };
-            page.ReportTitle.Objects.Add(new TextObject() { Name = "Turned", Width = 100, Height = 100, Text = "Up", Angle = 90 });
+            Report turned = ObjectDrawingTests.ReportWith(new TextObject() { Text = "Up", Angle = 90 });
             turned.Prepare();
             using (MemoryStream stream = new MemoryStream())
             {
